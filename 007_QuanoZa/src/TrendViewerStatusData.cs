@@ -1,0 +1,14 @@
+namespace QuanoZa
+{
+	class TrendViewerStatusData
+	{
+		public DatapointValue Datapoint;
+		public double CurveValue;
+
+		public TrendViewerStatusData(DatapointValue dpValue, double curveValue)
+		{
+			Datapoint = dpValue;
+			CurveValue = curveValue;
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+namespace RAINBOWOBJECTHANDLERSRVLib {
+	/// <summary>
+	/// Wrapper for the configuration object returned by
+	/// RainbowArchiveMultipleClass.GetConfiguration.
+	/// </summary>
+	[ComImport]
+	[ClassInterface(ClassInterfaceType.None)]
+	[Guid("79AB8353-4C4B-4370-9CF9-7958846882F6")]
+	public class RainbowArchiveConfigurationClass : IRainbowArchiveConfiguration, RainbowArchiveConfiguration {
+		[DispId(1)]
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern bool IsBusy();
+	}
+	
+}
