@@ -437,10 +437,9 @@ namespace EvveDex
 				rd = System.Numerics.BigInteger.DivRem(rd, basenumber, out remainder);
 				sb.Insert(0, ConvertString.Basechars[Math.Abs((int)remainder)]);
 			}
-			// Padding adds '0' characters at the end, not in front, so a padded string reads back
-			// as a value multiplied by a power of the base.
+			// Padding adds leading '0' characters, so a padded string reads back as the same value.
 			if (targetlen > 0 && sb.Length < targetlen)
-				sb.Append(ConvertString.Basechars[0], targetlen - sb.Length);
+				sb.Insert(0, ConvertString.Basechars[0].ToString(), targetlen - sb.Length);
 			return sb.ToString();
 		}
 

@@ -216,9 +216,11 @@ namespace EvveDex
             }
             char quote = Quotes[0];
 
+            bool first = true;
             foreach (string item in items)
             {
-                if (sb.Length > 0) { sb.Append(delimit); }
+                if (!first) { sb.Append(delimit); }
+                first = false;
 
                 // Only items containing the delimiter are quoted, doubling each embedded quote.
                 // Items that hold a quote but no delimiter are written unchanged.

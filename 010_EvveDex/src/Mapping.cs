@@ -7,7 +7,7 @@ using System.IO;
 
 
 using System.Globalization;
-using EvveDex.Objects;
+using static EvveDex.Objects;
 
 namespace EvveDex {
     public sealed partial class Mapping

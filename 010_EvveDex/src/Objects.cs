@@ -859,7 +859,7 @@ namespace EvveDex
                 XmlAttributeCollection ats = n.Attributes;
                 if (ReferenceEquals(ats, null)) return;
                 XmlAttribute vt = ats["vt"];
-                Variant.VariantType type = ReferenceEquals(vt, null) ? Variant.VariantType.VT_EMPTY : (Variant.VariantType)ConvertString.ToUInt16(vt.InnerText);
+                Variant.VariantType type = ReferenceEquals(vt, null) ? Variant.VariantType.Empty : (Variant.VariantType)ConvertString.ToUInt16(vt.InnerText);
                 XmlAttribute va = ats["val"];
                 if (!ReferenceEquals(va, null))
                 {
@@ -1469,7 +1469,7 @@ namespace EvveDex
                 XmlAttributeCollection ats = item.Attributes;
                 if (ReferenceEquals(ats, null)) return;
                 XmlAttribute vt = ats["vt"];
-                Variant.VariantType type = ReferenceEquals(vt, null) ? Variant.VariantType.VT_EMPTY : (Variant.VariantType)ConvertString.ToUInt16(vt.InnerText);
+                Variant.VariantType type = ReferenceEquals(vt, null) ? Variant.VariantType.Empty : (Variant.VariantType)ConvertString.ToUInt16(vt.InnerText);
                 XmlAttribute va = ats["val"];
                 if (!ReferenceEquals(va, null))
                 {

@@ -143,14 +143,14 @@ namespace EvveDex {
                     while (nTotalLength > maxLength) {
                         if (level > 0) {
                             // Each further dropped folder also frees its separator, hence length
-                            // minus one.
-                            nTotalLength -= dirs[--level].Length - 1;
+                            // plus one.
+                            nTotalLength -= dirs[--level].Length + 1;
                         }
                         if (nTotalLength <= maxLength) {
                             break;
                         }
                         if (levelOffset < last) {
-                            nTotalLength -= dirs[++levelOffset].Length - 1;
+                            nTotalLength -= dirs[levelOffset++].Length + 1;
                         }
                         // Stops once every folder between root and last segment is already
                         // dropped, even if the result is still longer than maxLength.

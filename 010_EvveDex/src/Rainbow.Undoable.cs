@@ -33,4 +33,17 @@ namespace EvveDex
 
         bool Modified { get; set; }
     }
+
+    /// <summary>
+    /// Carries the new modified state; a handler may set Modified to veto or change it.
+    /// </summary>
+    public class ModifiedEventArgs : EventArgs
+    {
+        public bool Modified { get; set; }
+
+        public ModifiedEventArgs(bool modified)
+        {
+            Modified = modified;
+        }
+    }
 }

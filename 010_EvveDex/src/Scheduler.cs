@@ -483,13 +483,11 @@ namespace EvveDex
                     break;
                 }
 
-                // The day arguments are passed in the order DayEnd, DayStart, which swaps them
-                // relative to the constructor parameters.
                 return new Scheduler.RuleRange(
                         ruleStart ,
                         ruleEnd ,
-                        rangeSel.DayEnd ,
-                        rangeSel.DayStart );
+                        rangeSel.DayStart ,
+                        rangeSel.DayEnd );
             }
 
             //------------------------------

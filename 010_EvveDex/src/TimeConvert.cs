@@ -21,7 +21,7 @@ namespace EvveDex
 
 	    public static uint ToDateBacNet(this DateTime date)
 	    {
-		    var db = Time.Get(date);
+		    var db = Date.Get(date, false);
 		    return db;
 	    }
 

@@ -234,6 +234,10 @@ namespace EvveDex
                     read = s.Read(b, 0, 8);
                     if (read >= 8) return BitConverter.ToDouble(b, 0);
                     break;
+                case Variant.VariantType.Date:
+                    read = s.Read(b, 0, 8);
+                    if (read >= 8) return DateTime.FromOADate(BitConverter.ToDouble(b, 0));
+                    break;
                 case Variant.VariantType.String:
                     read = s.Read(b, 0, 1);
                     if (read > 0)
@@ -247,8 +251,7 @@ namespace EvveDex
                     }
                     break;
             }
-            // Tags without a case, such as Date and Empty, still consume their tag byte but leave
-            // the payload unread. Any following read then starts mid-value.
+            // Tags without a case, such as Empty, consume only their tag byte.
             return null;
         }
     }

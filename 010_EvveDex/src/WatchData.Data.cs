@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Xml;
-using Belvevik;
 
 namespace EvveDex
 	{

@@ -1,0 +1,123 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using EvveDex;
+using Xunit;
+
+namespace QuanoZa.Tests
+{
+    public class EvveDexTests
+    {
+        [Fact]
+        public void CsvParsesQuotedFieldsAndBuildKeepsLeadingEmptyColumns()
+        {
+            var csv = new Csv { Delimiter = "\t", Quotes = "\"", Comment = "" };
+            Assert.Equal(new[] { "a", "b\tc", "d" }, csv.ParseLine("a\t\"b\tc\"\td"));
+            Assert.Equal("\t\ta", csv.BuildLine(new[] { "", "", "a" }));
+            Assert.Equal(new[] { "", "x", "" }, csv.ParseLine(csv.BuildLine(new[] { "", "x", "" })));
+        }
+
+        [Fact]
+        public void CheckSumIsCrcCcittAndMakesObjectAddresses()
+        {
+            Assert.Equal(0x29B1, CheckSum.Build(Encoding.ASCII.GetBytes("123456789"), 0xFFFF));
+            var id = new ObjectId("0x2000 'UNIT\\NAME'");
+            Assert.Equal(CheckSum.Build("NAME"), Functions.LoWord(id.UniqueId));
+            Assert.Equal(CheckSum.Build("UNIT"), Functions.HiWord(id.UniqueId));
+        }
+
+        [Fact]
+        public void TimeConvertPacksBacNetDateAndTime()
+        {
+            var dt = new DateTime(2024, 3, 15, 13, 5, 30, 250);
+            Assert.Equal(0x050F037Cu, dt.ToDateBacNet());
+            Assert.Equal(0x191E050Du, dt.ToTimeBacNet());
+            Assert.True(TimeConvert.CheckDateRange(new TimeConvert.Date(new DateTime(2024, 3, 1), true), new TimeConvert.Date(new DateTime(2024, 3, 31), true), dt));
+            Assert.False(TimeConvert.CheckDateRange(new TimeConvert.Date(new DateTime(2024, 4, 1), true), new TimeConvert.Date(new DateTime(2024, 4, 30), true), dt));
+        }
+
+        [Fact]
+        public void VariantStreamReadsBackEveryValueInOrder()
+        {
+            var date = new DateTime(2024, 3, 15, 13, 5, 30);
+            var s = new MemoryStream();
+            s.WriteVariant(date);
+            s.WriteVariant((object)7);
+            s.WriteVariant("text");
+            s.Position = 0;
+            var b = new byte[512];
+            Assert.Equal(date, s.ReadVariant(b));
+            Assert.Equal(7, s.ReadVariant(b));
+            Assert.Equal("text", s.ReadVariant(b));
+            Assert.Null(s.ReadVariant(b));
+        }
+
+        [Fact]
+        public void ObjectIdParsesAndCompares()
+        {
+            var id = new ObjectId("0x0010 0x00000005 0x0100");
+            Assert.Equal(0x10, id.Type);
+            Assert.Equal(5u, id.UniqueId);
+            Assert.Equal(0x100, id.MemberId);
+            Assert.Equal(0, ObjectId.Compare(id, new ObjectId(0x10, 5u, 0x100)));
+            Assert.True(ObjectId.Compare(id, new ObjectId(0x10, 6u, 0x100)) < 0);
+            Assert.True(ObjectId.Compare(new ObjectId(0x11, 1u), id) > 0);
+        }
+
+        [Fact]
+        public void ConvertStringToBasePadsInFront()
+        {
+            Assert.Equal("001", ConvertString.ToBase(new byte[] { 1 }, 10, 3));
+            Assert.Equal(new byte[] { 1 }, ConvertString.FromBase("001", 10));
+        }
+
+        [Fact]
+        public void SchedulerSelectRuleKeepsTheSelectedDays()
+        {
+            var day = new Scheduler.Day(new ObjectId(0x11, 1u), new[] { new Scheduler.Rule(8, 0, 1), new Scheduler.Rule(17, 0) });
+            var sel = new Scheduler.RuleRange(new Scheduler.Rule(7, 0), new Scheduler.Rule(12, 0), 1, 3);
+            var range = day.SelectRule(sel);
+            Assert.Equal(1, range.DayStart);
+            Assert.Equal(3, range.DayEnd);
+            Assert.Equal(8, range.RuleStart.Time.Hour);
+            Assert.Equal(17, range.RuleEnd.Time.Hour);
+        }
+
+        [Fact]
+        public void CalendarRulesMatchDateRangeAndWeekday()
+        {
+            var dt = new DateTime(2024, 3, 15);
+            var rule = new CalendarData.Rule { Choice = CalendarData.Choice.Range, DateStart = new TimeConvert.Date(new DateTime(2024, 3, 1), true).Get(), DateEnd = new TimeConvert.Date(new DateTime(2024, 3, 20), true).Get() };
+            Assert.True(CalendarData.Rule.EvalRuleCalendar(dt, rule));
+            Assert.False(CalendarData.Rule.EvalRuleCalendar(dt.AddDays(10), rule));
+            rule.Choice = CalendarData.Choice.Cal;
+            Assert.False(CalendarData.Rule.EvalRuleCalendar(dt, rule));
+        }
+
+        [Fact]
+        public void UndoRedoManagerHandsBackSavedOperations()
+        {
+            var mgr = new UndoRedoManager();
+            object undone = null, redone = null;
+            mgr.HandleUndo += (s, e) => undone = e.Data;
+            mgr.HandleRedo += (s, e) => redone = e.Data;
+            mgr.Save(UndoRedoManager.Action.Add, "op", "data");
+            Assert.True(mgr.CanUndo);
+            mgr.Undo();
+            Assert.False(mgr.CanUndo);
+            Assert.True(mgr.CanRedo);
+            mgr.Redo();
+            Assert.NotNull(undone);
+            Assert.NotNull(redone);
+        }
+
+        [Fact]
+        public void ShortenPathnameDropsWholeFoldersUntilItFits()
+        {
+            var path = "/aaaa/bbbbbbbbbb/cc/dd/file.txt";
+            Assert.Equal("/aaaa\\...\\cc\\dd\\file.txt", PathEx.ShortenPathname(path, 25));
+            Assert.Equal("/...\\cc\\dd\\file.txt", PathEx.ShortenPathname(path, 20));
+        }
+    }
+}
