@@ -265,6 +265,27 @@ namespace RainbowConfig
             }
         }
 
+        private void InitUsbList()
+        {
+            // Lists the USB devices once when the kind is shown; the worker started by
+            // SearchDevices keeps the list current afterwards. As in InitLonList, a server that
+            // cannot be created leaves only the placeholder entry.
+            string devices = string.Empty;
+            try
+            {
+                object usb = Interaction.CreateObject("RainbowUsbSrv.RainbowUSB", "");
+                if (Information.IsReference(usb))
+                {
+                    devices = Conversions.ToString(NewLateBinding.LateGet(usb, null, "QueryDeviceIds", new object[0], null, null, null));
+                    Marshal.FinalReleaseComObject(usb);
+                }
+            }
+            catch (Exception)
+            {
+            }
+            DoFillUsb(devices);
+        }
+
         /// <summary>
         /// Runs on the UI thread, called from the worker's progress report. It does nothing while
         /// _startup or _init is set, so it never overwrites a list that is being loaded.
@@ -581,12 +602,117 @@ namespace RainbowConfig
             _init = false;
         }
 
+        /// <summary>
+        /// Counterpart of GetInterfaceData: writes the controls of the current kind back into its
+        /// stored Kind, in the formats GetInterfaceData reads. The authentication typed for TCP/IP
+        /// or USB goes into Kind.Authentication, which the InterfaceParameter getter hands on.
+        /// </summary>
+        private void SetInterfaceData()
+        {
+            ComKind current = CommunicationKind;
+            string name = GetNameFromKind(current);
+            Data.Settings.Kind kind = string.IsNullOrEmpty(name) ? null : _data.Setting.FindKind(name);
+            if (kind == null)
+            {
+                return;
+            }
+            string[] parts;
+            ListItem item;
+            switch (current)
+            {
+                case ComKind.KindSerial:
+                    // "COM" and the port number in two digits, so "COM01" reads back as port 1.
+                    item = (ListItem)cbComPort.SelectedItem;
+                    if (item != null)
+                    {
+                        kind.Type = "COM" + item.ItemData.ToString("00");
+                    }
+                    Data.Configuration.Parameter serPar = _data.Config.FindSerPar(TargetType);
+                    if (serPar != null)
+                    {
+                        kind.Parameter = serPar.Value;
+                    }
+                    break;
+                case ComKind.KindTcpip:
+                    kind.Parameter = cbTcpAddr.Text.Trim() + "," + tbTcpPort.Text.Trim();
+                    kind.Authentication = tbTcpAuth.Text.Trim();
+                    break;
+                case ComKind.KindModem:
+                    item = (ListItem)cbModem.SelectedItem;
+                    if (item != null)
+                    {
+                        kind.Type = item.Name + Data.DefaultModInterfacetype;
+                    }
+                    kind.Parameter = cbMdmNum.Text.Trim();
+                    break;
+                case ComKind.KindKnx:
+                case ComKind.KindKip:
+                    // Both kinds share these controls and GetInterfaceData lets the KIP addresses
+                    // win, so both get them; the local IP belongs to KIP only.
+                    SetKonnexData(_data.Setting.FindKind("Konnex"), false);
+                    SetKonnexData(_data.Setting.FindKind("KIP"), current == ComKind.KindKip);
+                    break;
+                case ComKind.KindLon:
+                    parts = Strings.Split(kind.Parameter, ";", -1, CompareMethod.Text);
+                    if (parts.Length < 5)
+                    {
+                        Array.Resize(ref parts, 5);
+                    }
+                    // With no interface chosen, or the placeholder, the stored one is kept.
+                    if (cbLonInterface.SelectedIndex >= 0 && !string.Equals(cbLonInterface.Text.Trim(), DeviceNotAvailDesc))
+                    {
+                        parts[0] = cbLonInterface.Text.Trim();
+                    }
+                    parts[1] = cbEchelon.Checked ? "1" : "0";
+                    parts[2] = tbLonDomain.Text.Trim() + "/" + tbLonLocAddr.Text.Trim();
+                    parts[3] = tbLonNrnId.Text.Trim();
+                    // The remote domain has no control; it is kept from the stored address.
+                    parts[4] = Strings.Split(parts[4], "/", -1, CompareMethod.Text)[0].Trim() + "/" + tbLonRemAddr.Text.Trim();
+                    kind.Parameter = string.Join(";", parts);
+                    break;
+                case ComKind.KindUsb:
+                    // Like TargetString, the placeholder gives no device.
+                    string device = cbUsbDevice.Text.Trim();
+                    kind.Parameter = string.Equals(device, DeviceNotAvailDesc) ? string.Empty : device;
+                    kind.Authentication = tbUsbAuth.Text.Trim();
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Writes the hex addresses from the labels into fields 1 and 2 of a Konnex parameter, and
+        /// the local IP into field 5 if asked. Fields 3 and 4 are kept as stored.
+        /// </summary>
+        private void SetKonnexData(Data.Settings.Kind kind, bool localIp)
+        {
+            if (kind != null)
+            {
+                string[] parts = Strings.Split(kind.Parameter, ";", -1, CompareMethod.Text);
+                if (parts.Length < 5)
+                {
+                    Array.Resize(ref parts, 5);
+                }
+                parts[0] = lblLocAddr.Text.Trim();
+                parts[1] = lblRemAddr.Text.Trim();
+                if (localIp)
+                {
+                    parts[4] = cbLocalIP.Text.Trim();
+                }
+                kind.Parameter = string.Join(";", parts);
+            }
+        }
+
         private void SetTargetId()
         {
             cbTarget.Items.Clear();
+            // AllowedTargets is a comma-separated list of target ids; unset lists every target.
+            string allowed = _data.Config.AllowedTargets;
             foreach (Data.Configuration.Target target in _data.Config.Targets)
             {
-                cbTarget.Items.Add(new ListItem(target.Name, target.Id));
+                if (string.IsNullOrEmpty(allowed) || Array.IndexOf(Strings.Split(allowed.Replace(" ", ""), ",", -1, CompareMethod.Text), Conversions.ToString(target.Id)) >= 0)
+                {
+                    cbTarget.Items.Add(new ListItem(target.Name, target.Id));
+                }
             }
         }
 
