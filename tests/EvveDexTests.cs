@@ -119,5 +119,31 @@ namespace QuanoZa.Tests
             Assert.Equal("/aaaa\\...\\cc\\dd\\file.txt", PathEx.ShortenPathname(path, 25));
             Assert.Equal("/...\\cc\\dd\\file.txt", PathEx.ShortenPathname(path, 20));
         }
+            [Fact]
+        public void StoredSecretsRoundTripAndPlainTextPassesThrough()
+        {
+            var stored = Functions.EncryptString("pass,word");
+            Assert.NotEqual("pass,word", stored);
+            Assert.Equal("pass,word", Functions.DecryptString(stored));
+            Assert.Equal("plain", Functions.DecryptString("plain"));
+        }
+
+        [Fact]
+        public void ObjectIdDataRoundTripsWithItsName()
+        {
+            var ids = new[] { new ObjectId(0x2000, 5u), new ObjectId(0x2001, 6u) };
+            string name;
+            var back = Functions.GetObjectIdsFromData(Functions.SetObjectIdsToData("Profile", ids), out name);
+            Assert.Equal("Profile", name);
+            Assert.Equal(ids.Select(i => i.Build()), back.Select(i => i.Build()));
+            Assert.Equal(ids[0].Build(), Functions.GetObjectIdFromData(ids[0].Build()).Build());
+        }
+
+        [Fact]
+        public void CovTypeNamesShareTheDescriptionOfTheirValue()
+        {
+            Assert.Equal("RCOV_VALUE", Functions.GetDescriptionAttribute(CovType.CovIncrement));
+            Assert.Equal(CovType.No, Functions.GetValueFromDescription<CovType>("RCOV_NO"));
+        }
     }
 }

@@ -3,8 +3,11 @@ using System.Collections;
 using System.ComponentModel;
 using System.Globalization;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
+using System.Security.Cryptography;
 using System.Text;
+using System.Threading;
 
 namespace EvveDex
 {
@@ -82,8 +85,10 @@ namespace EvveDex
         /// </summary>
         public static string GetDescriptionAttribute(Enum value)
         {
-            var field = value.GetType().GetField(value.ToString());
-            var attr = ReferenceEquals(field, null) ? null : field.GetCustomAttributes(typeof(DescriptionAttribute), false).OfType<DescriptionAttribute>().FirstOrDefault();
+            // Of the names that share the value, the one with a description gives it.
+            var attr = value.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static)
+                .Where(f => Equals(f.GetValue(null), value))
+                .SelectMany(f => f.GetCustomAttributes(typeof(DescriptionAttribute), false).OfType<DescriptionAttribute>()).FirstOrDefault();
             return ReferenceEquals(attr, null) ? value.ToString() : attr.Description;
         }
 
@@ -171,6 +176,157 @@ namespace EvveDex
             if (type.HasValue)
                 return Objects.MemberDescription.ToString(value, type.Value);
             return Convert.ToString(value, CultureInfo.InvariantCulture);
+        }
+
+        #endregion
+
+        #region Actions and times
+
+        /// <summary>
+        /// Runs an action under the named lock id, so that instances of the program do not write
+        /// the same files at once. The lock is waited for up to timeout milliseconds (the action
+        /// runs after that in any case); an IOException retries the action up to retries times,
+        /// wait milliseconds apart.
+        /// </summary>
+        public static void WaitAction(string id, Action action, int wait, int timeout, int retries)
+        {
+            using (var mutex = new Mutex(false, id))
+            {
+                bool locked = false;
+                try
+                {
+                    try { locked = mutex.WaitOne(timeout); }
+                    catch (AbandonedMutexException) { locked = true; }
+                    for (int attempt = 0; ; attempt++)
+                    {
+                        try { action(); return; }
+                        catch (IOException) when (attempt < retries) { Thread.Sleep(wait); }
+                    }
+                }
+                finally
+                {
+                    if (locked) mutex.ReleaseMutex();
+                }
+            }
+        }
+
+        /// <summary>
+        /// A time as shown in the lists: date and long time in the current culture.
+        /// </summary>
+        public static string GetTime(DateTime time)
+        {
+            return time.ToString("G", CultureInfo.CurrentCulture);
+        }
+
+        #endregion
+
+        #region Stored secrets
+
+        const string SecretPass = "EvveDex.Functions.Secret";
+
+        /// <summary>
+        /// Encrypts a text (an authentication or PIN) for storing in a project or settings file:
+        /// AES with a random salt and IV, written as Base64.
+        /// </summary>
+        public static string EncryptString(string text)
+        {
+            if (string.IsNullOrEmpty(text)) return string.Empty;
+            var salt = new byte[8];
+            using (var rng = RandomNumberGenerator.Create()) rng.GetBytes(salt);
+            using (var aes = CreateCipher(salt))
+            using (var enc = aes.CreateEncryptor())
+            {
+                var plain = Encoding.UTF8.GetBytes(text);
+                var cipher = enc.TransformFinalBlock(plain, 0, plain.Length);
+                return Convert.ToBase64String(salt.Concat(cipher).ToArray());
+            }
+        }
+
+        /// <summary>
+        /// Reverses EncryptString; a text that is not such a value comes back unchanged.
+        /// </summary>
+        public static string DecryptString(string text)
+        {
+            if (string.IsNullOrEmpty(text)) return string.Empty;
+            try
+            {
+                var data = Convert.FromBase64String(text);
+                using (var aes = CreateCipher(data.Take(8).ToArray()))
+                using (var dec = aes.CreateDecryptor())
+                    return Encoding.UTF8.GetString(dec.TransformFinalBlock(data, 8, data.Length - 8));
+            }
+            catch (Exception e) when (e is FormatException || e is CryptographicException || e is ArgumentException)
+            {
+                return text;
+            }
+        }
+
+        private static SymmetricAlgorithm CreateCipher(byte[] salt)
+        {
+            var aes = Aes.Create();
+            using (var key = new Rfc2898DeriveBytes(SecretPass, salt, 1000))
+            {
+                aes.Key = key.GetBytes(32);
+                aes.IV = key.GetBytes(16);
+            }
+            return aes;
+        }
+
+        #endregion
+
+        #region Object id data
+
+        /// <summary>
+        /// The object id in a dragged or copied text (its first line).
+        /// </summary>
+        public static ObjectId GetObjectIdFromData(string data)
+        {
+            var line = (data ?? string.Empty).Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault() ?? string.Empty;
+            return new ObjectId(line.Trim());
+        }
+
+        /// <summary>
+        /// The object ids of a text that SetObjectIdsToData wrote (or of a single id); name gets
+        /// its first line that is no object id.
+        /// </summary>
+        public static List<ObjectId> GetObjectIdsFromData(string data, out string name)
+        {
+            name = string.Empty;
+            var ids = new List<ObjectId>();
+            foreach (var line in (data ?? string.Empty).Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.Trim()))
+            {
+                var id = new ObjectId(line);
+                if (id.Valid) ids.Add(id);
+                else if (name.Length == 0) name = line;
+            }
+            return ids;
+        }
+
+        /// <summary>
+        /// A text with the name in its first line and one object id a line.
+        /// </summary>
+        public static string SetObjectIdsToData(string name, IEnumerable<ObjectId> ids)
+        {
+            return string.Join(Environment.NewLine, new[] { name ?? string.Empty }.Concat(ids.Select(id => id.Build())));
+        }
+
+        #endregion
+
+        #region Mapping files
+
+        /// <summary>
+        /// The mapping files are written in parts (watch pages, then calendars and schedulers
+        /// appended); this leaves them as one table without the empty lines between the parts.
+        /// </summary>
+        public static void FinalizeMappingFile(string folder)
+        {
+            foreach (var name in new[] { Definitions.MappingJsonFile, Definitions.MappingCloudFile })
+            {
+                string file = Path.Combine(folder, name);
+                if (!File.Exists(file)) continue;
+                var lines = File.ReadAllLines(file, Encoding.Unicode).Where(l => l.Trim().Length > 0).ToArray();
+                File.WriteAllLines(file, lines, Encoding.Unicode);
+            }
         }
 
         #endregion

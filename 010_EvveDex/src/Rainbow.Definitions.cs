@@ -55,7 +55,14 @@ namespace EvveDex
         /// member set on changed value, second trend (force)
         /// </summary>
         [System.ComponentModel.Description("RCOV_VALUE2")]
-        Value2 = 3
+        Value2 = 3,
+        // The names the trend and archive panels use for the same values.
+        Valid = Value,
+        CovIncrement = Value,
+        Cycle = Force,
+        All = Force,
+        None = No,
+        CovAll = Value2
     }
 
     public enum EnumType : short
