@@ -74,7 +74,7 @@ namespace RAINBOWHMILib
                             // fields are nulled, so the next add of any event runs Init again.
                             if (Count == 1)
                             {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(this.m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
                                 this.m_aEventSinkHelpers = null;
                             }
@@ -122,7 +122,7 @@ namespace RAINBOWHMILib
                             this.m_ConnectionPoint.Unadvise(tempSinkHelper.m_dwCookie);
                             if (Count == 1)
                             {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(this.m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
                                 this.m_aEventSinkHelpers = null;
                             }
@@ -168,7 +168,7 @@ namespace RAINBOWHMILib
                             this.m_ConnectionPoint.Unadvise(tempSinkHelper.m_dwCookie);
                             if (Count == 1)
                             {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(this.m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
                                 this.m_aEventSinkHelpers = null;
                             }
@@ -214,7 +214,7 @@ namespace RAINBOWHMILib
                             this.m_ConnectionPoint.Unadvise(tempSinkHelper.m_dwCookie);
                             if (Count == 1)
                             {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(this.m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
                                 this.m_aEventSinkHelpers = null;
                             }
@@ -260,7 +260,7 @@ namespace RAINBOWHMILib
                             this.m_ConnectionPoint.Unadvise(tempSinkHelper.m_dwCookie);
                             if (Count == 1)
                             {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(this.m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
                                 this.m_aEventSinkHelpers = null;
                             }
@@ -306,7 +306,7 @@ namespace RAINBOWHMILib
                             this.m_ConnectionPoint.Unadvise(tempSinkHelper.m_dwCookie);
                             if (Count == 1)
                             {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(this.m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
                                 this.m_aEventSinkHelpers = null;
                             }
@@ -352,7 +352,7 @@ namespace RAINBOWHMILib
                             this.m_ConnectionPoint.Unadvise(tempSinkHelper.m_dwCookie);
                             if (Count == 1)
                             {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(this.m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
                                 this.m_aEventSinkHelpers = null;
                             }
@@ -398,7 +398,7 @@ namespace RAINBOWHMILib
                             this.m_ConnectionPoint.Unadvise(tempSinkHelper.m_dwCookie);
                             if (Count == 1)
                             {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(this.m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
                                 this.m_aEventSinkHelpers = null;
                             }
@@ -444,7 +444,7 @@ namespace RAINBOWHMILib
                             this.m_ConnectionPoint.Unadvise(tempSinkHelper.m_dwCookie);
                             if (Count == 1)
                             {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(this.m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
                                 this.m_aEventSinkHelpers = null;
                             }
@@ -477,7 +477,7 @@ namespace RAINBOWHMILib
         /// </summary>
         private System.Runtime.InteropServices.ComTypes.IConnectionPoint m_ConnectionPoint;
 
-        public void Dispose() { this.Finalize(); System.GC.SuppressFinalize(this); }
+        public void Dispose() { typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null); System.GC.SuppressFinalize(this); }
     }
     /// <summary>
     /// These values cross the COM boundary as integers, so the numbers must stay as they are.

@@ -22,7 +22,9 @@ internal sealed partial class _DRainbowHMIEmulationEvents_EventProvider : _DRain
         m_aEventSinkHelpers = new System.Collections.ArrayList();
     }
 
-    public void add_Error(_DRainbowHMIEmulationEvents_ErrorEventHandler value)
+    public event _DRainbowHMIEmulationEvents_ErrorEventHandler Error
+    {
+    add
     {
         _DRainbowHMIEmulationEvents_SinkHelper tempSinkHelper;
         int tempCookie;
@@ -55,8 +57,7 @@ internal sealed partial class _DRainbowHMIEmulationEvents_EventProvider : _DRain
             System.Threading.Monitor.Exit(this);
         }
     }
-
-    public void remove_Error(_DRainbowHMIEmulationEvents_ErrorEventHandler value)
+    remove
     {
         int tempCount;
         int loopCounter;
@@ -88,7 +89,7 @@ internal sealed partial class _DRainbowHMIEmulationEvents_EventProvider : _DRain
                         // next add re-runs Init and re-finds the connection point.
                         if (tempCount == 1)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                         }
@@ -102,8 +103,12 @@ internal sealed partial class _DRainbowHMIEmulationEvents_EventProvider : _DRain
             System.Threading.Monitor.Exit(this);
         }
     }
+    }
 
-    public void add_ReadyStateChange(_DRainbowHMIEmulationEvents_ReadyStateChangeEventHandler value)
+
+    public event _DRainbowHMIEmulationEvents_ReadyStateChangeEventHandler ReadyStateChange
+    {
+    add
     {
         _DRainbowHMIEmulationEvents_SinkHelper tempSinkHelper;
         int tempCookie;
@@ -126,8 +131,7 @@ internal sealed partial class _DRainbowHMIEmulationEvents_EventProvider : _DRain
             System.Threading.Monitor.Exit(this);
         }
     }
-
-    public void remove_ReadyStateChange(_DRainbowHMIEmulationEvents_ReadyStateChangeEventHandler value)
+    remove
     {
         int tempCount;
         int loopCounter;
@@ -148,7 +152,7 @@ internal sealed partial class _DRainbowHMIEmulationEvents_EventProvider : _DRain
                         m_ConnectionPoint.Unadvise(tempSinkHelper.m_dwCookie);
                         if (tempCount == 1)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                         }
@@ -162,8 +166,12 @@ internal sealed partial class _DRainbowHMIEmulationEvents_EventProvider : _DRain
             System.Threading.Monitor.Exit(this);
         }
     }
+    }
 
-    public void add_Click(_DRainbowHMIEmulationEvents_ClickEventHandler value)
+
+    public event _DRainbowHMIEmulationEvents_ClickEventHandler Click
+    {
+    add
     {
         _DRainbowHMIEmulationEvents_SinkHelper tempSinkHelper;
         int tempCookie;
@@ -186,8 +194,7 @@ internal sealed partial class _DRainbowHMIEmulationEvents_EventProvider : _DRain
             System.Threading.Monitor.Exit(this);
         }
     }
-
-    public void remove_Click(_DRainbowHMIEmulationEvents_ClickEventHandler value)
+    remove
     {
         int tempCount;
         int loopCounter;
@@ -208,7 +215,7 @@ internal sealed partial class _DRainbowHMIEmulationEvents_EventProvider : _DRain
                         m_ConnectionPoint.Unadvise(tempSinkHelper.m_dwCookie);
                         if (tempCount == 1)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                         }
@@ -222,8 +229,12 @@ internal sealed partial class _DRainbowHMIEmulationEvents_EventProvider : _DRain
             System.Threading.Monitor.Exit(this);
         }
     }
+    }
 
-    public void add_DblClick(_DRainbowHMIEmulationEvents_DblClickEventHandler value)
+
+    public event _DRainbowHMIEmulationEvents_DblClickEventHandler DblClick
+    {
+    add
     {
         _DRainbowHMIEmulationEvents_SinkHelper tempSinkHelper;
         int tempCookie;
@@ -246,8 +257,7 @@ internal sealed partial class _DRainbowHMIEmulationEvents_EventProvider : _DRain
             System.Threading.Monitor.Exit(this);
         }
     }
-
-    public void remove_DblClick(_DRainbowHMIEmulationEvents_DblClickEventHandler value)
+    remove
     {
         int tempCount;
         int loopCounter;
@@ -268,7 +278,7 @@ internal sealed partial class _DRainbowHMIEmulationEvents_EventProvider : _DRain
                         m_ConnectionPoint.Unadvise(tempSinkHelper.m_dwCookie);
                         if (tempCount == 1)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                         }
@@ -282,6 +292,8 @@ internal sealed partial class _DRainbowHMIEmulationEvents_EventProvider : _DRain
             System.Threading.Monitor.Exit(this);
         }
     }
+    }
+
 
     public _DRainbowHMIEmulationEvents_EventProvider(object container)
     {
@@ -294,7 +306,7 @@ internal sealed partial class _DRainbowHMIEmulationEvents_EventProvider : _DRain
     {
         // Dispose routes through Finalize so that explicit disposal and finalization share the
         // same teardown, then suppresses the later finalizer call.
-        Finalize();
+        typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
         System.GC.SuppressFinalize(this);
     }
 }

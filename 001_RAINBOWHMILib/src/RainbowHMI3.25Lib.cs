@@ -71,6 +71,24 @@ namespace RAINBOWHMILib
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         [PreserveSig()]
         public virtual extern void Save();
+        
+        public virtual extern event _DRainbowHMIEditorEvents_ErrorEventHandler Error;
+        
+        public virtual extern event _DRainbowHMIEditorEvents_ReadyStateChangeEventHandler ReadyStateChange;
+        
+        public virtual extern event _DRainbowHMIEditorEvents_DoCreateEventHandler DoCreate;
+        
+        public virtual extern event _DRainbowHMIEditorEvents_ControlModifiedEventHandler ControlModified;
+        
+        public virtual extern event _DRainbowHMIEditorEvents_SelectPageEventHandler SelectPage;
+        
+        public virtual extern event _DRainbowHMIEditorEvents_GetLangTextEventHandler GetLangText;
+        
+        public virtual extern event _DRainbowHMIEditorEvents_SetLangTextEventHandler SetLangText;
+        
+        public virtual extern event _DRainbowHMIEditorEvents_GetGlobalTextEventHandler GetGlobalText;
+        
+        public virtual extern event _DRainbowHMIEditorEvents_BrowseObjectIdEventHandler BrowseObjectId;
     }
 
     /// <summary>
@@ -126,6 +144,80 @@ namespace RAINBOWHMILib
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         [PreserveSig()]
         public virtual extern void ShowPropertyPages();
+        
+        public virtual extern event _DRainbowHMIEmulationEvents_ErrorEventHandler Error;
+        
+        public virtual extern event _DRainbowHMIEmulationEvents_ReadyStateChangeEventHandler ReadyStateChange;
+        
+        public virtual extern event _DRainbowHMIEmulationEvents_ClickEventHandler Click;
+        
+        public virtual extern event _DRainbowHMIEmulationEvents_DblClickEventHandler DblClick;
+    }
+
+    /// <summary>
+    ///RainbowHMIEditor
+    ///</summary>
+    [Guid("63E621FF-D272-4339-A974-148D629C110B")]
+    [CoClass(typeof(RainbowHMIEditorClass))]
+    [ComImport()]
+    public interface RainbowHMIEditor : _DRainbowHMIEditor, _DRainbowHMIEditorEvents_Event
+    {
+    }
+
+    /// <summary>
+    ///RainbowHMIEmulation
+    ///</summary>
+    [Guid("91FEFE7F-AA2F-4C2D-9FB1-941F3C342D56")]
+    [CoClass(typeof(RainbowHMIEmulationClass))]
+    [ComImport()]
+    public interface RainbowHMIEmulation : _DRainbowHMIEmulation, _DRainbowHMIEmulationEvents_Event
+    {
+    }
+
+    /// <summary>
+    ///_DRainbowHMIEditorEvents_Event
+    ///</summary>
+    [ComEventInterface(typeof(_DRainbowHMIEditorEvents), typeof(_DRainbowHMIEditorEvents_EventProvider))]
+    [TypeLibType(((short)(TypeLibTypeFlags.FHidden)))]
+    [ComVisible(false)]
+    public interface _DRainbowHMIEditorEvents_Event
+    {
+        
+        event _DRainbowHMIEditorEvents_ErrorEventHandler Error;
+        
+        event _DRainbowHMIEditorEvents_ReadyStateChangeEventHandler ReadyStateChange;
+        
+        event _DRainbowHMIEditorEvents_DoCreateEventHandler DoCreate;
+        
+        event _DRainbowHMIEditorEvents_ControlModifiedEventHandler ControlModified;
+        
+        event _DRainbowHMIEditorEvents_SelectPageEventHandler SelectPage;
+        
+        event _DRainbowHMIEditorEvents_GetLangTextEventHandler GetLangText;
+        
+        event _DRainbowHMIEditorEvents_SetLangTextEventHandler SetLangText;
+        
+        event _DRainbowHMIEditorEvents_GetGlobalTextEventHandler GetGlobalText;
+        
+        event _DRainbowHMIEditorEvents_BrowseObjectIdEventHandler BrowseObjectId;
+    }
+
+    /// <summary>
+    ///_DRainbowHMIEmulationEvents_Event
+    ///</summary>
+    [ComEventInterface(typeof(_DRainbowHMIEmulationEvents), typeof(_DRainbowHMIEmulationEvents_EventProvider))]
+    [TypeLibType(((short)(TypeLibTypeFlags.FHidden)))]
+    [ComVisible(false)]
+    public interface _DRainbowHMIEmulationEvents_Event
+    {
+        
+        event _DRainbowHMIEmulationEvents_ErrorEventHandler Error;
+        
+        event _DRainbowHMIEmulationEvents_ReadyStateChangeEventHandler ReadyStateChange;
+        
+        event _DRainbowHMIEmulationEvents_ClickEventHandler Click;
+        
+        event _DRainbowHMIEmulationEvents_DblClickEventHandler DblClick;
     }
 
     /// <summary>

@@ -70,7 +70,7 @@ namespace RAINBOWUTILITYSRVLib
 
 		public void Dispose()
 		{
-			this.Finalize();
+			typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
 			GC.SuppressFinalize(this);
 		}
 
@@ -144,7 +144,7 @@ namespace RAINBOWUTILITYSRVLib
 
 		public void Dispose()
 		{
-			this.Finalize();
+			typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
 			GC.SuppressFinalize(this);
 		}
 
@@ -230,7 +230,9 @@ namespace RAINBOWUTILITYSRVLib
 		//
 		// Event member functions
 		//
-		public void add_DeviceConnected ( _IRainbowTAPIEvents_DeviceConnectedEventHandler value)
+		public event _IRainbowTAPIEvents_DeviceConnectedEventHandler DeviceConnected
+		{
+		add
 		{
 			// Monitor on this serializes add and remove, so Init, Advise and list updates never
 			// interleave between threads.
@@ -271,8 +273,7 @@ namespace RAINBOWUTILITYSRVLib
 				System.Threading.Monitor.Exit(this);
 			}
 		}
-		
-		public void remove_DeviceConnected ( _IRainbowTAPIEvents_DeviceConnectedEventHandler value)
+		remove
 		{
 			try
 			{
@@ -307,7 +308,7 @@ namespace RAINBOWUTILITYSRVLib
 							if(numUsed <= 1)
 							{
 							   //release com object:
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
 							}
@@ -323,8 +324,12 @@ namespace RAINBOWUTILITYSRVLib
 
 			return;
 		}
+		}
 		
-		public void add_DeviceDisconnected ( _IRainbowTAPIEvents_DeviceDisconnectedEventHandler value)
+		
+		public event _IRainbowTAPIEvents_DeviceDisconnectedEventHandler DeviceDisconnected
+		{
+		add
 		{
 			try
 			{
@@ -358,8 +363,7 @@ namespace RAINBOWUTILITYSRVLib
 				System.Threading.Monitor.Exit(this);
 			}
 		}
-		
-		public void remove_DeviceDisconnected ( _IRainbowTAPIEvents_DeviceDisconnectedEventHandler value)
+		remove
 		{
 			try
 			{
@@ -389,7 +393,7 @@ namespace RAINBOWUTILITYSRVLib
 							if(numUsed <= 1)
 							{
 							   //release com object:
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
 							}
@@ -405,6 +409,8 @@ namespace RAINBOWUTILITYSRVLib
 
 			return;
 		}
+		}
+		
 
 
 
@@ -423,7 +429,7 @@ namespace RAINBOWUTILITYSRVLib
 
 		public void Dispose()
 		{
-			this.Finalize();
+			typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
 			GC.SuppressFinalize(this);
 		}
 
@@ -497,7 +503,7 @@ namespace RAINBOWUTILITYSRVLib
 
 		public void Dispose()
 		{
-			this.Finalize();
+			typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
 			GC.SuppressFinalize(this);
 		}
 
@@ -574,7 +580,9 @@ namespace RAINBOWUTILITYSRVLib
 		//
 		// Event member functions
 		//
-		public void add_Thread ( _IRainbowScriptingEvents_ThreadEventHandler value)
+		public event _IRainbowScriptingEvents_ThreadEventHandler Thread
+		{
+		add
 		{
 			try
 			{
@@ -606,8 +614,7 @@ namespace RAINBOWUTILITYSRVLib
 				System.Threading.Monitor.Exit(this);
 			}
 		}
-		
-		public void remove_Thread ( _IRainbowScriptingEvents_ThreadEventHandler value)
+		remove
 		{
 			try
 			{
@@ -634,7 +641,7 @@ namespace RAINBOWUTILITYSRVLib
 							if(numUsed <= 1)
 							{
 							   //release com object:
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
 							}
@@ -650,6 +657,8 @@ namespace RAINBOWUTILITYSRVLib
 
 			return;
 		}
+		}
+		
 
 
 
@@ -668,7 +677,7 @@ namespace RAINBOWUTILITYSRVLib
 
 		public void Dispose()
 		{
-			this.Finalize();
+			typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
 			GC.SuppressFinalize(this);
 		}
 

@@ -88,8 +88,12 @@ namespace RAINBOWUSBSRVLib
 	/// with the COM object and routes event add and remove calls to it.
 	/// </summary>
 	[ComEventInterface(typeof(IRainbowProtocolTransferEvent), typeof(IRainbowProtocolTransferEvent_EventProvider))]
-	internal interface IRainbowProtocolTransferEvent_Event
+	[TypeLibType(TypeLibTypeFlags.FHidden)]
+	[ComVisible(false)]
+	public interface IRainbowProtocolTransferEvent_Event
 	{
+		event IRainbowProtocolTransferEvent_StatusEventHandler Status;
+		event IRainbowProtocolTransferEvent_RecvDataEventHandler RecvData;
 	}
 
 
@@ -118,7 +122,9 @@ namespace RAINBOWUSBSRVLib
 		
 		
 		
-		public void add_Status(IRainbowProtocolTransferEvent_StatusEventHandler handler)
+		public event IRainbowProtocolTransferEvent_StatusEventHandler Status
+		{
+		add
 		{
 			// The lock on this serializes add and remove, so the list, the cookies and the
 			// connection point change together.
@@ -136,14 +142,11 @@ namespace RAINBOWUSBSRVLib
 				// Advise throws, nothing is recorded for this handler.
 				m_ConnectionPoint.Advise(tmpSink, out aCookie);
 				tmpSink.m_dwCookie = aCookie;
-				tmpSink.m_StatusDelegate = handler;
+				tmpSink.m_StatusDelegate = value;
 				m_aEventSinkHelpers.Add(tmpSink);
 			}
 		}
-		
-		
-		
-		public void remove_Status(IRainbowProtocolTransferEvent_StatusEventHandler handler)
+		remove
 		{
 			lock (this)
 			{
@@ -160,7 +163,7 @@ namespace RAINBOWUSBSRVLib
 							// Delegate equality decides the match, and the loop stops at the first
 							// hit. A handler added twice gets two sinks, so it must be removed
 							// twice.
-							if (tmpSinkHelper.m_StatusDelegate.Equals(handler))
+							if (tmpSinkHelper.m_StatusDelegate.Equals(value))
 							{
 								m_aEventSinkHelpers.RemoveAt(i);
 								// The item is removed before Unadvise is called, while lCount
@@ -170,7 +173,7 @@ namespace RAINBOWUSBSRVLib
 								m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
 								if (lCount == 1)
 								{
-									Marshal.ReleaseComObject(m_ConnectionPoint);
+									if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 									m_ConnectionPoint = null;
 									m_aEventSinkHelpers = null;
 								}
@@ -181,10 +184,16 @@ namespace RAINBOWUSBSRVLib
 				}
 			}
 		}
+		}
+		
+		
+		
 
 		
 		
-		public void add_RecvData(IRainbowProtocolTransferEvent_RecvDataEventHandler handler)
+		public event IRainbowProtocolTransferEvent_RecvDataEventHandler RecvData
+		{
+		add
 		{
 			lock (this)
 			{
@@ -196,14 +205,11 @@ namespace RAINBOWUSBSRVLib
 				Int32 aCookie = 0;
 				m_ConnectionPoint.Advise(tmpSink, out aCookie);
 				tmpSink.m_dwCookie = aCookie;
-				tmpSink.m_RecvDataDelegate = handler;
+				tmpSink.m_RecvDataDelegate = value;
 				m_aEventSinkHelpers.Add(tmpSink);
 			}
 		}
-		
-		
-		
-		public void remove_RecvData(IRainbowProtocolTransferEvent_RecvDataEventHandler handler)
+		remove
 		{
 			lock (this)
 			{
@@ -215,13 +221,13 @@ namespace RAINBOWUSBSRVLib
 						IRainbowProtocolTransferEvent_SinkHelper tmpSinkHelper = (IRainbowProtocolTransferEvent_SinkHelper) m_aEventSinkHelpers[i];
 						if (tmpSinkHelper.m_RecvDataDelegate != null)
 						{
-							if (tmpSinkHelper.m_RecvDataDelegate.Equals(handler))
+							if (tmpSinkHelper.m_RecvDataDelegate.Equals(value))
 							{
 								m_aEventSinkHelpers.RemoveAt(i);
 								m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
 								if (lCount == 1)
 								{
-									Marshal.ReleaseComObject(m_ConnectionPoint);
+									if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 									m_ConnectionPoint = null;
 									m_aEventSinkHelpers = null;
 								}
@@ -232,6 +238,10 @@ namespace RAINBOWUSBSRVLib
 				}
 			}
 		}
+		}
+		
+		
+		
 
 		
 		public IRainbowProtocolTransferEvent_EventProvider(System.Object objIn)
@@ -395,8 +405,12 @@ namespace RAINBOWUSBSRVLib
 	public delegate void IRainbowProtocolTransferEventDisp_RecvDataDispEventHandler([In, MarshalAs(UnmanagedType.BStr)] string Info, [In, MarshalAs(UnmanagedType.BStr)] string Data);
 
 	[ComEventInterface(typeof(IRainbowProtocolTransferEventDisp), typeof(IRainbowProtocolTransferEventDisp_EventProvider))]
-	internal interface IRainbowProtocolTransferEventDisp_Event
+	[TypeLibType(TypeLibTypeFlags.FHidden)]
+	[ComVisible(false)]
+	public interface IRainbowProtocolTransferEventDisp_Event
 	{
+		event IRainbowProtocolTransferEventDisp_StatusDispEventHandler StatusDisp;
+		event IRainbowProtocolTransferEventDisp_RecvDataDispEventHandler RecvDataDisp;
 	}
 
 	/// <summary>
@@ -424,7 +438,9 @@ namespace RAINBOWUSBSRVLib
 		
 		
 		
-		public void add_StatusDisp(IRainbowProtocolTransferEventDisp_StatusDispEventHandler handler)
+		public event IRainbowProtocolTransferEventDisp_StatusDispEventHandler StatusDisp
+		{
+		add
 		{
 			lock (this)
 			{
@@ -436,14 +452,11 @@ namespace RAINBOWUSBSRVLib
 				Int32 aCookie = 0;
 				m_ConnectionPoint.Advise(tmpSink, out aCookie);
 				tmpSink.m_dwCookie = aCookie;
-				tmpSink.m_StatusDispDelegate = handler;
+				tmpSink.m_StatusDispDelegate = value;
 				m_aEventSinkHelpers.Add(tmpSink);
 			}
 		}
-		
-		
-		
-		public void remove_StatusDisp(IRainbowProtocolTransferEventDisp_StatusDispEventHandler handler)
+		remove
 		{
 			lock (this)
 			{
@@ -455,13 +468,13 @@ namespace RAINBOWUSBSRVLib
 						IRainbowProtocolTransferEventDisp_SinkHelper tmpSinkHelper = (IRainbowProtocolTransferEventDisp_SinkHelper) m_aEventSinkHelpers[i];
 						if (tmpSinkHelper.m_StatusDispDelegate != null)
 						{
-							if (tmpSinkHelper.m_StatusDispDelegate.Equals(handler))
+							if (tmpSinkHelper.m_StatusDispDelegate.Equals(value))
 							{
 								m_aEventSinkHelpers.RemoveAt(i);
 								m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
 								if (lCount == 1)
 								{
-									Marshal.ReleaseComObject(m_ConnectionPoint);
+									if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 									m_ConnectionPoint = null;
 									m_aEventSinkHelpers = null;
 								}
@@ -472,10 +485,16 @@ namespace RAINBOWUSBSRVLib
 				}
 			}
 		}
+		}
+		
+		
+		
 
 		
 		
-		public void add_RecvDataDisp(IRainbowProtocolTransferEventDisp_RecvDataDispEventHandler handler)
+		public event IRainbowProtocolTransferEventDisp_RecvDataDispEventHandler RecvDataDisp
+		{
+		add
 		{
 			lock (this)
 			{
@@ -487,14 +506,11 @@ namespace RAINBOWUSBSRVLib
 				Int32 aCookie = 0;
 				m_ConnectionPoint.Advise(tmpSink, out aCookie);
 				tmpSink.m_dwCookie = aCookie;
-				tmpSink.m_RecvDataDispDelegate = handler;
+				tmpSink.m_RecvDataDispDelegate = value;
 				m_aEventSinkHelpers.Add(tmpSink);
 			}
 		}
-		
-		
-		
-		public void remove_RecvDataDisp(IRainbowProtocolTransferEventDisp_RecvDataDispEventHandler handler)
+		remove
 		{
 			lock (this)
 			{
@@ -506,13 +522,13 @@ namespace RAINBOWUSBSRVLib
 						IRainbowProtocolTransferEventDisp_SinkHelper tmpSinkHelper = (IRainbowProtocolTransferEventDisp_SinkHelper) m_aEventSinkHelpers[i];
 						if (tmpSinkHelper.m_RecvDataDispDelegate != null)
 						{
-							if (tmpSinkHelper.m_RecvDataDispDelegate.Equals(handler))
+							if (tmpSinkHelper.m_RecvDataDispDelegate.Equals(value))
 							{
 								m_aEventSinkHelpers.RemoveAt(i);
 								m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
 								if (lCount == 1)
 								{
-									Marshal.ReleaseComObject(m_ConnectionPoint);
+									if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 									m_ConnectionPoint = null;
 									m_aEventSinkHelpers = null;
 								}
@@ -523,6 +539,10 @@ namespace RAINBOWUSBSRVLib
 				}
 			}
 		}
+		}
+		
+		
+		
 
 		
 		public IRainbowProtocolTransferEventDisp_EventProvider(System.Object objIn)
@@ -624,5 +644,12 @@ namespace RAINBOWUSBSRVLib
 		[DispId(13)]
 		[return: MarshalAs(UnmanagedType.BStr)]
 		string QueryDeviceIds([In, MarshalAs(UnmanagedType.BStr)] string Separator = ";");
+	}
+
+	[ComImport()]
+	[Guid("37C9A8E6-7AF4-486A-BE53-551021BC1902")]
+	[CoClass(typeof(RainbowUSBClass))]
+	public interface RainbowUSB : IRainbowUsbConfiguration, IRainbowProtocolTransferEventDisp_Event
+	{
 	}
 }

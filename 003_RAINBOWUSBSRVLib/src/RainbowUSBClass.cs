@@ -14,7 +14,7 @@ namespace RAINBOWUSBSRVLib
 	[Guid("7F0CED54-9C79-4657-9ECD-295324FF361B")]
 	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
 	[ComSourceInterfaces("RAINBOWUSBSRVLib.IRainbowProtocolTransferEventDisp\0RAINBOWUSBSRVLib.IRainbowProtocolTransferEvent\0\0")]
-	public class RainbowUSBClass : IRainbowUsbConfiguration, RainbowUSB, IRainbowProtocolTransferEventDisp_Event, IRainbowProtocolTransfer, IRainbowProtocolTransferSync, IRainbowProtocolTransferEvent_Event
+	public class RainbowUSBClass : IRainbowUsbConfiguration, RainbowUSB, IRainbowProtocolTransferEventDisp_Event, IRainbowProtocolTransfer, IRainbowProtocolTransferSync
 	{
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(2)]
@@ -82,5 +82,9 @@ namespace RAINBOWUSBSRVLib
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void UnlockTransfer();
+
+		public virtual extern event IRainbowProtocolTransferEventDisp_StatusDispEventHandler StatusDisp;
+
+		public virtual extern event IRainbowProtocolTransferEventDisp_RecvDataDispEventHandler RecvDataDisp;
 	}
 }

@@ -49,7 +49,9 @@ namespace RAINBOWCOMHANDLERLib
 		/// <summary>
 		/// Each handler gets its own sink and its own Advise; removal matches by delegate equality.
 		/// </summary>
-		public void add_Status(IRainbowComTransportEvent_StatusEventHandler handler)
+		public event IRainbowComTransportEvent_StatusEventHandler Status
+		{
+		add
 		{
 			Monitor.Enter(this);
 			try
@@ -64,7 +66,7 @@ namespace RAINBOWCOMHANDLERLib
 				// unchanged.
 				this.m_ConnectionPoint.Advise(iRainbowComTransportEvent_SinkHelper, out dwCookie);
 				iRainbowComTransportEvent_SinkHelper.m_dwCookie = dwCookie;
-				iRainbowComTransportEvent_SinkHelper.m_StatusDelegate = handler;
+				iRainbowComTransportEvent_SinkHelper.m_StatusDelegate = value;
 				this.m_aEventSinkHelpers.Add(iRainbowComTransportEvent_SinkHelper);
 			}
 			finally
@@ -72,8 +74,7 @@ namespace RAINBOWCOMHANDLERLib
 				Monitor.Exit(this);
 			}
 		}
-
-		public void remove_Status(IRainbowComTransportEvent_StatusEventHandler handler)
+		remove
 		{
 			Monitor.Enter(this);
 			try
@@ -83,21 +84,21 @@ namespace RAINBOWCOMHANDLERLib
 					// Count is read before removal, so 1 means this was the last sink of any event
 					// kind.
 					int count = this.m_aEventSinkHelpers.Count;
-					for (int value = 0; value < count; value++)
+					for (int i = 0; i < count; i++)
 					{
-						IRainbowComTransportEvent_SinkHelper iRainbowComTransportEvent_SinkHelper = (IRainbowComTransportEvent_SinkHelper)this.m_aEventSinkHelpers[value];
+						IRainbowComTransportEvent_SinkHelper iRainbowComTransportEvent_SinkHelper = (IRainbowComTransportEvent_SinkHelper)this.m_aEventSinkHelpers[i];
 						// The first sink with an equal delegate is removed, so a duplicate handler
 						// needs one removal per add.
-						if (iRainbowComTransportEvent_SinkHelper.m_StatusDelegate != null && iRainbowComTransportEvent_SinkHelper.m_StatusDelegate.Equals(handler))
+						if (iRainbowComTransportEvent_SinkHelper.m_StatusDelegate != null && iRainbowComTransportEvent_SinkHelper.m_StatusDelegate.Equals(value))
 						{
-							this.m_aEventSinkHelpers.RemoveAt(value);
+							this.m_aEventSinkHelpers.RemoveAt(i);
 							this.m_ConnectionPoint.Unadvise(iRainbowComTransportEvent_SinkHelper.m_dwCookie);
 							// Releases the connection point once no sinks are left;
 							// m_aEventSinkHelpers then becomes null, and later removals do
 							// nothing.
 							if (count <= 1)
 							{
-								Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;
 								this.m_aEventSinkHelpers = null;
 							}
@@ -111,11 +112,15 @@ namespace RAINBOWCOMHANDLERLib
 				Monitor.Exit(this);
 			}
 		}
+		}
+
 
 		/// <summary>
 		/// Same pattern as add_Status, for responses.
 		/// </summary>
-		public void add_ReceiveReponse(IRainbowComTransportEvent_ReceiveReponseEventHandler handler)
+		public event IRainbowComTransportEvent_ReceiveReponseEventHandler ReceiveReponse
+		{
+		add
 		{
 			Monitor.Enter(this);
 			try
@@ -128,55 +133,58 @@ namespace RAINBOWCOMHANDLERLib
 				int dwCookie = 0;
 				this.m_ConnectionPoint.Advise(iRainbowComTransportEvent_SinkHelper, out dwCookie);
 				iRainbowComTransportEvent_SinkHelper.m_dwCookie = dwCookie;
-				iRainbowComTransportEvent_SinkHelper.m_ReceiveReponseDelegate = handler;
+				iRainbowComTransportEvent_SinkHelper.m_ReceiveReponseDelegate = value;
 				this.m_aEventSinkHelpers.Add(iRainbowComTransportEvent_SinkHelper);
 			}
 			finally
 			{
 				Monitor.Exit(this);
 			}
+		}
+		remove
+		{
+			Monitor.Enter(this);
+			try
+			{
+				if (this.m_aEventSinkHelpers != null)
+				{
+					int count = this.m_aEventSinkHelpers.Count;
+					for (int i = 0; i < count; i++)
+					{
+						IRainbowComTransportEvent_SinkHelper iRainbowComTransportEvent_SinkHelper = (IRainbowComTransportEvent_SinkHelper)this.m_aEventSinkHelpers[i];
+						if (iRainbowComTransportEvent_SinkHelper.m_ReceiveReponseDelegate != null && iRainbowComTransportEvent_SinkHelper.m_ReceiveReponseDelegate.Equals(value))
+						{
+							this.m_aEventSinkHelpers.RemoveAt(i);
+							this.m_ConnectionPoint.Unadvise(iRainbowComTransportEvent_SinkHelper.m_dwCookie);
+							if (count <= 1)
+							{
+								if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								this.m_ConnectionPoint = null;
+								this.m_aEventSinkHelpers = null;
+							}
+							break;
+						}
+					}
+				}
+			}
+			finally
+			{
+				Monitor.Exit(this);
+			}
+		}
 		}
 
 		/// <summary>
 		/// Same pattern as remove_Status; the connection point is released only when every event
 		/// kind has no handlers left.
 		/// </summary>
-		public void remove_ReceiveReponse(IRainbowComTransportEvent_ReceiveReponseEventHandler handler)
-		{
-			Monitor.Enter(this);
-			try
-			{
-				if (this.m_aEventSinkHelpers != null)
-				{
-					int count = this.m_aEventSinkHelpers.Count;
-					for (int value = 0; value < count; value++)
-					{
-						IRainbowComTransportEvent_SinkHelper iRainbowComTransportEvent_SinkHelper = (IRainbowComTransportEvent_SinkHelper)this.m_aEventSinkHelpers[value];
-						if (iRainbowComTransportEvent_SinkHelper.m_ReceiveReponseDelegate != null && iRainbowComTransportEvent_SinkHelper.m_ReceiveReponseDelegate.Equals(handler))
-						{
-							this.m_aEventSinkHelpers.RemoveAt(value);
-							this.m_ConnectionPoint.Unadvise(iRainbowComTransportEvent_SinkHelper.m_dwCookie);
-							if (count <= 1)
-							{
-								Marshal.ReleaseComObject(this.m_ConnectionPoint);
-								this.m_ConnectionPoint = null;
-								this.m_aEventSinkHelpers = null;
-							}
-							break;
-						}
-					}
-				}
-			}
-			finally
-			{
-				Monitor.Exit(this);
-			}
-		}
 
 		/// <summary>
 		/// Same pattern as add_Status, for events.
 		/// </summary>
-		public void add_ReceiveEvent(IRainbowComTransportEvent_ReceiveEventEventHandler handler)
+		public event IRainbowComTransportEvent_ReceiveEventEventHandler ReceiveEvent
+		{
+		add
 		{
 			Monitor.Enter(this);
 			try
@@ -189,7 +197,7 @@ namespace RAINBOWCOMHANDLERLib
 				int dwCookie = 0;
 				this.m_ConnectionPoint.Advise(iRainbowComTransportEvent_SinkHelper, out dwCookie);
 				iRainbowComTransportEvent_SinkHelper.m_dwCookie = dwCookie;
-				iRainbowComTransportEvent_SinkHelper.m_ReceiveEventDelegate = handler;
+				iRainbowComTransportEvent_SinkHelper.m_ReceiveEventDelegate = value;
 				this.m_aEventSinkHelpers.Add(iRainbowComTransportEvent_SinkHelper);
 			}
 			finally
@@ -197,8 +205,7 @@ namespace RAINBOWCOMHANDLERLib
 				Monitor.Exit(this);
 			}
 		}
-
-		public void remove_ReceiveEvent(IRainbowComTransportEvent_ReceiveEventEventHandler handler)
+		remove
 		{
 			Monitor.Enter(this);
 			try
@@ -206,16 +213,16 @@ namespace RAINBOWCOMHANDLERLib
 				if (this.m_aEventSinkHelpers != null)
 				{
 					int count = this.m_aEventSinkHelpers.Count;
-					for (int value = 0; value < count; value++)
+					for (int i = 0; i < count; i++)
 					{
-						IRainbowComTransportEvent_SinkHelper iRainbowComTransportEvent_SinkHelper = (IRainbowComTransportEvent_SinkHelper)this.m_aEventSinkHelpers[value];
-						if (iRainbowComTransportEvent_SinkHelper.m_ReceiveEventDelegate != null && iRainbowComTransportEvent_SinkHelper.m_ReceiveEventDelegate.Equals(handler))
+						IRainbowComTransportEvent_SinkHelper iRainbowComTransportEvent_SinkHelper = (IRainbowComTransportEvent_SinkHelper)this.m_aEventSinkHelpers[i];
+						if (iRainbowComTransportEvent_SinkHelper.m_ReceiveEventDelegate != null && iRainbowComTransportEvent_SinkHelper.m_ReceiveEventDelegate.Equals(value))
 						{
-							this.m_aEventSinkHelpers.RemoveAt(value);
+							this.m_aEventSinkHelpers.RemoveAt(i);
 							this.m_ConnectionPoint.Unadvise(iRainbowComTransportEvent_SinkHelper.m_dwCookie);
 							if (count <= 1)
 							{
-								Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;
 								this.m_aEventSinkHelpers = null;
 							}
@@ -229,11 +236,15 @@ namespace RAINBOWCOMHANDLERLib
 				Monitor.Exit(this);
 			}
 		}
+		}
+
 
 		/// <summary>
 		/// Same pattern as add_Status, for raw header and data.
 		/// </summary>
-		public void add_ReceiveRaw(IRainbowComTransportEvent_ReceiveRawEventHandler handler)
+		public event IRainbowComTransportEvent_ReceiveRawEventHandler ReceiveRaw
+		{
+		add
 		{
 			Monitor.Enter(this);
 			try
@@ -246,7 +257,7 @@ namespace RAINBOWCOMHANDLERLib
 				int dwCookie = 0;
 				this.m_ConnectionPoint.Advise(iRainbowComTransportEvent_SinkHelper, out dwCookie);
 				iRainbowComTransportEvent_SinkHelper.m_dwCookie = dwCookie;
-				iRainbowComTransportEvent_SinkHelper.m_ReceiveRawDelegate = handler;
+				iRainbowComTransportEvent_SinkHelper.m_ReceiveRawDelegate = value;
 				this.m_aEventSinkHelpers.Add(iRainbowComTransportEvent_SinkHelper);
 			}
 			finally
@@ -254,8 +265,7 @@ namespace RAINBOWCOMHANDLERLib
 				Monitor.Exit(this);
 			}
 		}
-
-		public void remove_ReceiveRaw(IRainbowComTransportEvent_ReceiveRawEventHandler handler)
+		remove
 		{
 			Monitor.Enter(this);
 			try
@@ -263,16 +273,16 @@ namespace RAINBOWCOMHANDLERLib
 				if (this.m_aEventSinkHelpers != null)
 				{
 					int count = this.m_aEventSinkHelpers.Count;
-					for (int value = 0; value < count; value++)
+					for (int i = 0; i < count; i++)
 					{
-						IRainbowComTransportEvent_SinkHelper iRainbowComTransportEvent_SinkHelper = (IRainbowComTransportEvent_SinkHelper)this.m_aEventSinkHelpers[value];
-						if (iRainbowComTransportEvent_SinkHelper.m_ReceiveRawDelegate != null && iRainbowComTransportEvent_SinkHelper.m_ReceiveRawDelegate.Equals(handler))
+						IRainbowComTransportEvent_SinkHelper iRainbowComTransportEvent_SinkHelper = (IRainbowComTransportEvent_SinkHelper)this.m_aEventSinkHelpers[i];
+						if (iRainbowComTransportEvent_SinkHelper.m_ReceiveRawDelegate != null && iRainbowComTransportEvent_SinkHelper.m_ReceiveRawDelegate.Equals(value))
 						{
-							this.m_aEventSinkHelpers.RemoveAt(value);
+							this.m_aEventSinkHelpers.RemoveAt(i);
 							this.m_ConnectionPoint.Unadvise(iRainbowComTransportEvent_SinkHelper.m_dwCookie);
 							if (count <= 1)
 							{
-								Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;
 								this.m_aEventSinkHelpers = null;
 							}
@@ -286,6 +296,8 @@ namespace RAINBOWCOMHANDLERLib
 				Monitor.Exit(this);
 			}
 		}
+		}
+
 
 
 		/// <summary>

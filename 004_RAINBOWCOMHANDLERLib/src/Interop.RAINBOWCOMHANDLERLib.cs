@@ -52,12 +52,18 @@ namespace RAINBOWCOMHANDLERLib
     /// exactly.
     /// </summary>
     [ComImport, ClassInterface(ClassInterfaceType.None), Guid("B14C61DD-E5EB-4735-941E-03E400367B2E"), TypeLibType(TypeLibTypeFlags.FCanCreate), ComSourceInterfaces("RAINBOWCOMHANDLERLib._IRainbowComConfigurationEvents\0RAINBOWCOMHANDLERLib.IRainbowComTransportEvent\0RAINBOWCOMHANDLERLib._IRainbowComTransportEvent\0\0")]
-    public class RainbowCommunicationClass : IRainbowComConfiguration2, RainbowCommunication, _IRainbowComConfigurationEvents_Event, IRainbowComTransport2, IRainbowComTransportEvent_Event, _IRainbowComTransportEvent_Event
+    public class RainbowCommunicationClass : IRainbowComConfiguration2, RainbowCommunication, _IRainbowComConfigurationEvents_Event, IRainbowComTransport2, IRainbowComTransportEvent_Event
     {
         /// <summary>
         /// The DispId values here must stay the same as on IRainbowComConfiguration2, because
         /// late-bound callers dispatch by these numbers.
         /// </summary>
+        [DispId(1)]
+        public virtual extern string InterfaceType { [DispId(1), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; [DispId(1), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(2)]
+        public virtual extern int TargetType { [DispId(2), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [DispId(2), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [param: In] set; }
+        [DispId(3)]
+        public virtual extern string InterfaceParameter { [DispId(3), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; [DispId(3), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
         [DispId(4), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public virtual extern void Connect([In] bool Async = true);
         [DispId(5), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
@@ -95,6 +101,12 @@ namespace RAINBOWCOMHANDLERLib
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public virtual extern int SendDataAckEx([In] int Subsystem, [In] int Request, [In] int SndDatalen, [In] ref byte SndData, [In] int RcvDatalen, out byte RcvData, [In, Out] ref int Par1, [In, Out] ref int Par2, [In] int Timeout = 0);
+        public virtual extern event _IRainbowComConfigurationEvents_ConnectionEventHandler Connection;
+        public virtual extern event _IRainbowComConfigurationEvents_ConnectionStatusEventHandler ConnectionStatus;
+        public virtual extern event IRainbowComTransportEvent_StatusEventHandler Status;
+        public virtual extern event IRainbowComTransportEvent_ReceiveReponseEventHandler ReceiveReponse;
+        public virtual extern event IRainbowComTransportEvent_ReceiveEventEventHandler ReceiveEvent;
+        public virtual extern event IRainbowComTransportEvent_ReceiveRawEventHandler ReceiveRaw;
     }
 
     /// <summary>
@@ -104,6 +116,12 @@ namespace RAINBOWCOMHANDLERLib
     [ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid("8C6F6F7D-8CAA-4381-A5CA-1660EE033F5F")]
     public interface IRainbowComConfiguration2 : RAINBOWCOMHANDLERLib.IRainbowComConfiguration
     {
+        [DispId(1)]
+        new string InterfaceType { [DispId(1), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; [DispId(1), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(2)]
+        new int TargetType { [DispId(2), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [DispId(2), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [param: In] set; }
+        [DispId(3)]
+        new string InterfaceParameter { [DispId(3), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; [DispId(3), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
         [DispId(4), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         void Connect([In] bool Async = true);
         [DispId(5), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
@@ -198,5 +216,34 @@ namespace RAINBOWCOMHANDLERLib
         void Connection([In] bool Connected);
         [DispId(2), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         void ConnectionStatus([In] int Status, [In, MarshalAs(UnmanagedType.BStr)] string Text);
+    }
+    [ComImport, Guid("8C6F6F7D-8CAA-4381-A5CA-1660EE033F5F"), CoClass(typeof(RainbowCommunicationClass))]
+    public interface RainbowCommunication : IRainbowComConfiguration2, _IRainbowComConfigurationEvents_Event
+    {
+    }
+
+    [ComEventInterface(typeof(_IRainbowComConfigurationEvents), typeof(_IRainbowComConfigurationEvents_EventProvider)), TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    public interface _IRainbowComConfigurationEvents_Event
+    {
+        event _IRainbowComConfigurationEvents_ConnectionEventHandler Connection;
+        event _IRainbowComConfigurationEvents_ConnectionStatusEventHandler ConnectionStatus;
+    }
+
+    [ComEventInterface(typeof(IRainbowComTransportEvent), typeof(IRainbowComTransportEvent_EventProvider)), TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    public interface IRainbowComTransportEvent_Event
+    {
+        event IRainbowComTransportEvent_StatusEventHandler Status;
+        event IRainbowComTransportEvent_ReceiveReponseEventHandler ReceiveReponse;
+        event IRainbowComTransportEvent_ReceiveEventEventHandler ReceiveEvent;
+        event IRainbowComTransportEvent_ReceiveRawEventHandler ReceiveRaw;
+    }
+
+    [ComEventInterface(typeof(_IRainbowComTransportEvent), typeof(_IRainbowComTransportEvent_EventProvider)), TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    public interface _IRainbowComTransportEvent_Event
+    {
+        event _IRainbowComTransportEvent_StatusEventHandler Status;
+        event _IRainbowComTransportEvent_ReceiveReponseEventHandler ReceiveReponse;
+        event _IRainbowComTransportEvent_ReceiveEventEventHandler ReceiveEvent;
+        event _IRainbowComTransportEvent_ReceiveRawEventHandler ReceiveRaw;
     }
 }

@@ -46,7 +46,9 @@ namespace RAINBOWCOMHANDLERLib
 			this.m_aEventSinkHelpers = new ArrayList();
 		}
 
-		public void add_Connection(_IRainbowComConfigurationEvents_ConnectionEventHandler handler)
+		public event _IRainbowComConfigurationEvents_ConnectionEventHandler Connection
+		{
+		add
 		{
 			Monitor.Enter(this);
 			try
@@ -61,7 +63,7 @@ namespace RAINBOWCOMHANDLERLib
 				// nothing registered on this side.
 				this.m_ConnectionPoint.Advise(iRainbowComConfigurationEvents_SinkHelper, out dwCookie);
 				iRainbowComConfigurationEvents_SinkHelper.m_dwCookie = dwCookie;
-				iRainbowComConfigurationEvents_SinkHelper.m_ConnectionDelegate = handler;
+				iRainbowComConfigurationEvents_SinkHelper.m_ConnectionDelegate = value;
 				this.m_aEventSinkHelpers.Add(iRainbowComConfigurationEvents_SinkHelper);
 			}
 			finally
@@ -69,8 +71,7 @@ namespace RAINBOWCOMHANDLERLib
 				Monitor.Exit(this);
 			}
 		}
-
-		public void remove_Connection(_IRainbowComConfigurationEvents_ConnectionEventHandler handler)
+		remove
 		{
 			Monitor.Enter(this);
 			try
@@ -79,20 +80,20 @@ namespace RAINBOWCOMHANDLERLib
 				{
 					// Count is taken before RemoveAt, so a value of 1 means the list is now empty.
 					int count = this.m_aEventSinkHelpers.Count;
-					for (int value = 0; value < count; value++)
+					for (int i = 0; i < count; i++)
 					{
-						_IRainbowComConfigurationEvents_SinkHelper iRainbowComConfigurationEvents_SinkHelper = (_IRainbowComConfigurationEvents_SinkHelper)this.m_aEventSinkHelpers[value];
+						_IRainbowComConfigurationEvents_SinkHelper iRainbowComConfigurationEvents_SinkHelper = (_IRainbowComConfigurationEvents_SinkHelper)this.m_aEventSinkHelpers[i];
 						// Delegate equality finds the first matching sink only, so a handler added
 						// twice needs two removals.
-						if (iRainbowComConfigurationEvents_SinkHelper.m_ConnectionDelegate != null && iRainbowComConfigurationEvents_SinkHelper.m_ConnectionDelegate.Equals(handler))
+						if (iRainbowComConfigurationEvents_SinkHelper.m_ConnectionDelegate != null && iRainbowComConfigurationEvents_SinkHelper.m_ConnectionDelegate.Equals(value))
 						{
-							this.m_aEventSinkHelpers.RemoveAt(value);
+							this.m_aEventSinkHelpers.RemoveAt(i);
 							this.m_ConnectionPoint.Unadvise(iRainbowComConfigurationEvents_SinkHelper.m_dwCookie);
 							// The connection point is released after the last sink, so the next
 							// add calls Init again.
 							if (count <= 1)
 							{
-								Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;
 								this.m_aEventSinkHelpers = null;
 							}
@@ -106,12 +107,16 @@ namespace RAINBOWCOMHANDLERLib
 				Monitor.Exit(this);
 			}
 		}
+		}
+
 
 		/// <summary>
 		/// Each handler gets its own sink and its own Advise, even when the same handler is added
 		/// for both events.
 		/// </summary>
-		public void add_ConnectionStatus(_IRainbowComConfigurationEvents_ConnectionStatusEventHandler handler)
+		public event _IRainbowComConfigurationEvents_ConnectionStatusEventHandler ConnectionStatus
+		{
+		add
 		{
 			Monitor.Enter(this);
 			try
@@ -124,7 +129,7 @@ namespace RAINBOWCOMHANDLERLib
 				int dwCookie = 0;
 				this.m_ConnectionPoint.Advise(iRainbowComConfigurationEvents_SinkHelper, out dwCookie);
 				iRainbowComConfigurationEvents_SinkHelper.m_dwCookie = dwCookie;
-				iRainbowComConfigurationEvents_SinkHelper.m_ConnectionStatusDelegate = handler;
+				iRainbowComConfigurationEvents_SinkHelper.m_ConnectionStatusDelegate = value;
 				this.m_aEventSinkHelpers.Add(iRainbowComConfigurationEvents_SinkHelper);
 			}
 			finally
@@ -132,9 +137,7 @@ namespace RAINBOWCOMHANDLERLib
 				Monitor.Exit(this);
 			}
 		}
-
-
-		public void remove_ConnectionStatus(_IRainbowComConfigurationEvents_ConnectionStatusEventHandler handler)
+		remove
 		{
 			Monitor.Enter(this);
 			try
@@ -142,16 +145,16 @@ namespace RAINBOWCOMHANDLERLib
 				if (this.m_aEventSinkHelpers != null)
 				{
 					int count = this.m_aEventSinkHelpers.Count;
-					for (int value = 0; value < count; value++)
+					for (int i = 0; i < count; i++)
 					{
-						_IRainbowComConfigurationEvents_SinkHelper iRainbowComConfigurationEvents_SinkHelper = (_IRainbowComConfigurationEvents_SinkHelper)this.m_aEventSinkHelpers[value];
-						if (iRainbowComConfigurationEvents_SinkHelper.m_ConnectionStatusDelegate != null && iRainbowComConfigurationEvents_SinkHelper.m_ConnectionStatusDelegate.Equals(handler))
+						_IRainbowComConfigurationEvents_SinkHelper iRainbowComConfigurationEvents_SinkHelper = (_IRainbowComConfigurationEvents_SinkHelper)this.m_aEventSinkHelpers[i];
+						if (iRainbowComConfigurationEvents_SinkHelper.m_ConnectionStatusDelegate != null && iRainbowComConfigurationEvents_SinkHelper.m_ConnectionStatusDelegate.Equals(value))
 						{
-							this.m_aEventSinkHelpers.RemoveAt(value);
+							this.m_aEventSinkHelpers.RemoveAt(i);
 							this.m_ConnectionPoint.Unadvise(iRainbowComConfigurationEvents_SinkHelper.m_dwCookie);
 							if (count <= 1)
 							{
-								Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;
 								this.m_aEventSinkHelpers = null;
 							}
@@ -165,6 +168,9 @@ namespace RAINBOWCOMHANDLERLib
 				Monitor.Exit(this);
 			}
 		}
+		}
+
+
 
 
 

@@ -48,7 +48,9 @@ namespace RAINBOWCOMHANDLERLib
 		/// <summary>
 		/// Each subscription creates one sink and one Advise; the cookie is stored for Unadvise.
 		/// </summary>
-		public void add_Status(_IRainbowComTransportEvent_StatusEventHandler handler)
+		public event _IRainbowComTransportEvent_StatusEventHandler Status
+		{
+		add
 		{
 			Monitor.Enter(this);
 			try
@@ -63,7 +65,7 @@ namespace RAINBOWCOMHANDLERLib
 				// by finally.
 				this.m_ConnectionPoint.Advise(iRainbowComTransportEvent_SinkHelper, out dwCookie);
 				iRainbowComTransportEvent_SinkHelper.m_dwCookie = dwCookie;
-				iRainbowComTransportEvent_SinkHelper.m_StatusDelegate = handler;
+				iRainbowComTransportEvent_SinkHelper.m_StatusDelegate = value;
 				this.m_aEventSinkHelpers.Add(iRainbowComTransportEvent_SinkHelper);
 			}
 			finally
@@ -71,8 +73,7 @@ namespace RAINBOWCOMHANDLERLib
 				Monitor.Exit(this);
 			}
 		}
-
-		public void remove_Status(_IRainbowComTransportEvent_StatusEventHandler handler)
+		remove
 		{
 			Monitor.Enter(this);
 
@@ -82,20 +83,20 @@ namespace RAINBOWCOMHANDLERLib
 				{
 					// Count before RemoveAt; 1 means the list is now empty across all event kinds.
 					int count = this.m_aEventSinkHelpers.Count;
-					for (int value = 0; value < count; value++)
+					for (int i = 0; i < count; i++)
 					{
-						_IRainbowComTransportEvent_SinkHelper iRainbowComTransportEvent_SinkHelper = (_IRainbowComTransportEvent_SinkHelper)this.m_aEventSinkHelpers[value];
+						_IRainbowComTransportEvent_SinkHelper iRainbowComTransportEvent_SinkHelper = (_IRainbowComTransportEvent_SinkHelper)this.m_aEventSinkHelpers[i];
 						// Removes only the first sink whose delegate equals the handler; if none
 						// matches, nothing happens.
-						if (iRainbowComTransportEvent_SinkHelper.m_StatusDelegate != null && iRainbowComTransportEvent_SinkHelper.m_StatusDelegate.Equals(handler))
+						if (iRainbowComTransportEvent_SinkHelper.m_StatusDelegate != null && iRainbowComTransportEvent_SinkHelper.m_StatusDelegate.Equals(value))
 						{
-							this.m_aEventSinkHelpers.RemoveAt(value);
+							this.m_aEventSinkHelpers.RemoveAt(i);
 							this.m_ConnectionPoint.Unadvise(iRainbowComTransportEvent_SinkHelper.m_dwCookie);
 							// With no sinks left, the connection point is released and both fields
 							// are nulled, so the next add runs Init.
 							if (count <= 1)
 							{
-								Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;
 								this.m_aEventSinkHelpers = null;
 							}
@@ -109,11 +110,15 @@ namespace RAINBOWCOMHANDLERLib
 				Monitor.Exit(this);
 			}
 		}
+		}
+
 
 		/// <summary>
 		/// Same pattern as add_Status, for responses.
 		/// </summary>
-		public void add_ReceiveReponse(_IRainbowComTransportEvent_ReceiveReponseEventHandler handler)
+		public event _IRainbowComTransportEvent_ReceiveReponseEventHandler ReceiveReponse
+		{
+		add
 		{
 			Monitor.Enter(this);
 			try
@@ -126,13 +131,45 @@ namespace RAINBOWCOMHANDLERLib
 				int dwCookie = 0;
 				this.m_ConnectionPoint.Advise(iRainbowComTransportEvent_SinkHelper, out dwCookie);
 				iRainbowComTransportEvent_SinkHelper.m_dwCookie = dwCookie;
-				iRainbowComTransportEvent_SinkHelper.m_ReceiveReponseDelegate = handler;
+				iRainbowComTransportEvent_SinkHelper.m_ReceiveReponseDelegate = value;
 				this.m_aEventSinkHelpers.Add(iRainbowComTransportEvent_SinkHelper);
 			}
 			finally
 			{
 				Monitor.Exit(this);
 			}
+		}
+		remove
+		{
+			Monitor.Enter(this);
+			try
+			{
+				if (this.m_aEventSinkHelpers != null)
+				{
+					int count = this.m_aEventSinkHelpers.Count;
+					for (int i = 0; i < count; i++)
+					{
+						_IRainbowComTransportEvent_SinkHelper iRainbowComTransportEvent_SinkHelper = (_IRainbowComTransportEvent_SinkHelper)this.m_aEventSinkHelpers[i];
+						if (iRainbowComTransportEvent_SinkHelper.m_ReceiveReponseDelegate != null && iRainbowComTransportEvent_SinkHelper.m_ReceiveReponseDelegate.Equals(value))
+						{
+							this.m_aEventSinkHelpers.RemoveAt(i);
+							this.m_ConnectionPoint.Unadvise(iRainbowComTransportEvent_SinkHelper.m_dwCookie);
+							if (count <= 1)
+							{
+								if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								this.m_ConnectionPoint = null;
+								this.m_aEventSinkHelpers = null;
+							}
+							break;
+						}
+					}
+				}
+			}
+			finally
+			{
+				Monitor.Exit(this);
+			}
+		}
 		}
 
 
@@ -140,42 +177,13 @@ namespace RAINBOWCOMHANDLERLib
 		/// <summary>
 		/// Same removal rules as remove_Status.
 		/// </summary>
-		public void remove_ReceiveReponse(_IRainbowComTransportEvent_ReceiveReponseEventHandler handler)
-		{
-			Monitor.Enter(this);
-			try
-			{
-				if (this.m_aEventSinkHelpers != null)
-				{
-					int count = this.m_aEventSinkHelpers.Count;
-					for (int value = 0; value < count; value++)
-					{
-						_IRainbowComTransportEvent_SinkHelper iRainbowComTransportEvent_SinkHelper = (_IRainbowComTransportEvent_SinkHelper)this.m_aEventSinkHelpers[value];
-						if (iRainbowComTransportEvent_SinkHelper.m_ReceiveReponseDelegate != null && iRainbowComTransportEvent_SinkHelper.m_ReceiveReponseDelegate.Equals(handler))
-						{
-							this.m_aEventSinkHelpers.RemoveAt(value);
-							this.m_ConnectionPoint.Unadvise(iRainbowComTransportEvent_SinkHelper.m_dwCookie);
-							if (count <= 1)
-							{
-								Marshal.ReleaseComObject(this.m_ConnectionPoint);
-								this.m_ConnectionPoint = null;
-								this.m_aEventSinkHelpers = null;
-							}
-							break;
-						}
-					}
-				}
-			}
-			finally
-			{
-				Monitor.Exit(this);
-			}
-		}
 
 		/// <summary>
 		/// Same pattern as add_Status, for events.
 		/// </summary>
-		public void add_ReceiveEvent(_IRainbowComTransportEvent_ReceiveEventEventHandler handler)
+		public event _IRainbowComTransportEvent_ReceiveEventEventHandler ReceiveEvent
+		{
+		add
 		{
 			Monitor.Enter(this);
 			try
@@ -188,7 +196,7 @@ namespace RAINBOWCOMHANDLERLib
 				int dwCookie = 0;
 				this.m_ConnectionPoint.Advise(iRainbowComTransportEvent_SinkHelper, out dwCookie);
 				iRainbowComTransportEvent_SinkHelper.m_dwCookie = dwCookie;
-				iRainbowComTransportEvent_SinkHelper.m_ReceiveEventDelegate = handler;
+				iRainbowComTransportEvent_SinkHelper.m_ReceiveEventDelegate = value;
 				this.m_aEventSinkHelpers.Add(iRainbowComTransportEvent_SinkHelper);
 			}
 			finally
@@ -196,8 +204,7 @@ namespace RAINBOWCOMHANDLERLib
 				Monitor.Exit(this);
 			}
 		}
-
-		public void remove_ReceiveEvent(_IRainbowComTransportEvent_ReceiveEventEventHandler handler)
+		remove
 		{
 			Monitor.Enter(this);
 			try
@@ -205,16 +212,16 @@ namespace RAINBOWCOMHANDLERLib
 				if (this.m_aEventSinkHelpers != null)
 				{
 					int count = this.m_aEventSinkHelpers.Count;
-					for (int value = 0; value < count; value++)
+					for (int i = 0; i < count; i++)
 					{
-						_IRainbowComTransportEvent_SinkHelper iRainbowComTransportEvent_SinkHelper = (_IRainbowComTransportEvent_SinkHelper)this.m_aEventSinkHelpers[value];
-						if (iRainbowComTransportEvent_SinkHelper.m_ReceiveEventDelegate != null && iRainbowComTransportEvent_SinkHelper.m_ReceiveEventDelegate.Equals(handler))
+						_IRainbowComTransportEvent_SinkHelper iRainbowComTransportEvent_SinkHelper = (_IRainbowComTransportEvent_SinkHelper)this.m_aEventSinkHelpers[i];
+						if (iRainbowComTransportEvent_SinkHelper.m_ReceiveEventDelegate != null && iRainbowComTransportEvent_SinkHelper.m_ReceiveEventDelegate.Equals(value))
 						{
-							this.m_aEventSinkHelpers.RemoveAt(value);
+							this.m_aEventSinkHelpers.RemoveAt(i);
 							this.m_ConnectionPoint.Unadvise(iRainbowComTransportEvent_SinkHelper.m_dwCookie);
 							if (count <= 1)
 							{
-								Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;
 								this.m_aEventSinkHelpers = null;
 							}
@@ -228,11 +235,15 @@ namespace RAINBOWCOMHANDLERLib
 				Monitor.Exit(this);
 			}
 		}
+		}
+
 
 		/// <summary>
 		/// Same pattern as add_Status, for raw data.
 		/// </summary>
-		public void add_ReceiveRaw(_IRainbowComTransportEvent_ReceiveRawEventHandler handler)
+		public event _IRainbowComTransportEvent_ReceiveRawEventHandler ReceiveRaw
+		{
+		add
 		{
 			Monitor.Enter(this);
 			try
@@ -245,7 +256,7 @@ namespace RAINBOWCOMHANDLERLib
 				int dwCookie = 0;
 				this.m_ConnectionPoint.Advise(iRainbowComTransportEvent_SinkHelper, out dwCookie);
 				iRainbowComTransportEvent_SinkHelper.m_dwCookie = dwCookie;
-				iRainbowComTransportEvent_SinkHelper.m_ReceiveRawDelegate = handler;
+				iRainbowComTransportEvent_SinkHelper.m_ReceiveRawDelegate = value;
 				this.m_aEventSinkHelpers.Add(iRainbowComTransportEvent_SinkHelper);
 			}
 			finally
@@ -253,8 +264,7 @@ namespace RAINBOWCOMHANDLERLib
 				Monitor.Exit(this);
 			}
 		}
-
-		public void remove_ReceiveRaw(_IRainbowComTransportEvent_ReceiveRawEventHandler handler)
+		remove
 		{
 			Monitor.Enter(this);
 			try
@@ -262,16 +272,16 @@ namespace RAINBOWCOMHANDLERLib
 				if (this.m_aEventSinkHelpers != null)
 				{
 					int count = this.m_aEventSinkHelpers.Count;
-					for (int value = 0; value < count; value++)
+					for (int i = 0; i < count; i++)
 					{
-						_IRainbowComTransportEvent_SinkHelper iRainbowComTransportEvent_SinkHelper = (_IRainbowComTransportEvent_SinkHelper)this.m_aEventSinkHelpers[value];
-						if (iRainbowComTransportEvent_SinkHelper.m_ReceiveRawDelegate != null && iRainbowComTransportEvent_SinkHelper.m_ReceiveRawDelegate.Equals(handler))
+						_IRainbowComTransportEvent_SinkHelper iRainbowComTransportEvent_SinkHelper = (_IRainbowComTransportEvent_SinkHelper)this.m_aEventSinkHelpers[i];
+						if (iRainbowComTransportEvent_SinkHelper.m_ReceiveRawDelegate != null && iRainbowComTransportEvent_SinkHelper.m_ReceiveRawDelegate.Equals(value))
 						{
-							this.m_aEventSinkHelpers.RemoveAt(value);
+							this.m_aEventSinkHelpers.RemoveAt(i);
 							this.m_ConnectionPoint.Unadvise(iRainbowComTransportEvent_SinkHelper.m_dwCookie);
 							if (count <= 1)
 							{
-								Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;
 								this.m_aEventSinkHelpers = null;
 							}
@@ -285,6 +295,8 @@ namespace RAINBOWCOMHANDLERLib
 				Monitor.Exit(this);
 			}
 		}
+		}
+
 
 
 		/// <summary>

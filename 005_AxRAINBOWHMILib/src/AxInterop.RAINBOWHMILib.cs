@@ -20,7 +20,7 @@ namespace AxRAINBOWHMILib
 		/// Null until AttachInterfaces succeeds and after the control handle is gone; every member
 		/// checks it before touching the editor.
 		/// </summary>
-		private RAINBOWHMILib._DRainbowHMIEditor ocx = null;
+		private RAINBOWHMILib.IRainbowHMIEditor ocx = null;
 		private AxRainbowHMIEditorEventMulticaster eventMulticaster = null;
 		/// <summary>
 		/// Keeps the event connection alive; DetachSink uses it to unhook the multicaster from the
@@ -490,7 +490,7 @@ namespace AxRAINBOWHMILib
 		{
 			if(ocx == null)
 				throw new AxHost.InvalidActiveXStateException("get_Caption", AxHost.ActiveXInvokeKind.MethodInvoke);
-			string ret = ocx.Caption;
+			string ret = ocx.get_Caption();
 			return ret;
 		}
 
@@ -571,7 +571,7 @@ namespace AxRAINBOWHMILib
 		{
 			try 
 			{
-				ocx = (RAINBOWHMILib._DRainbowHMIEditor)GetOcx();
+				ocx = (RAINBOWHMILib.IRainbowHMIEditor)GetOcx();
 			}
 			catch
 			{

@@ -424,6 +424,48 @@ cancelDisplay=e.cancelDisplay;
     public delegate void _DRainbowHMIEditorEvents_SetLangTextEventHandler(object sender, _DRainbowHMIEditorEvents_SetLangTextEvent e);
     #endregion Event Handlers declaration
 
+    #region _DRainbowHMIEmulationEvents Event class
+
+    /// <summary>
+    ///_DRainbowHMIEmulationEvents_ErrorEvent
+    /// </summary>
+    public class _DRainbowHMIEmulationEvents_ErrorEvent
+    {
+        public short number;
+        public string description;
+        public int scode;
+        public string source;
+        public string helpFile;
+        public int helpContext;
+        public bool cancelDisplay;
+
+        public _DRainbowHMIEmulationEvents_ErrorEvent(short number, string description, int scode, string source, string helpFile, int helpContext, bool cancelDisplay)
+        {
+            this.number = number;
+            this.description = description;
+            this.scode = scode;
+            this.source = source;
+            this.helpFile = helpFile;
+            this.helpContext = helpContext;
+            this.cancelDisplay = cancelDisplay;
+        }
+    }
+
+    /// <summary>
+    ///_DRainbowHMIEmulationEvents_ReadyStateChangeEvent
+    /// </summary>
+    public class _DRainbowHMIEmulationEvents_ReadyStateChangeEvent
+    {
+        public int state;
+
+        public _DRainbowHMIEmulationEvents_ReadyStateChangeEvent(int state)
+        {
+            this.state = state;
+        }
+    }
+
+    #endregion Event class
+
         #region _DRainbowHMIEmulationEvents Event Handlers
 
         /// <summary>

@@ -195,6 +195,16 @@ namespace RAINBOWAPPLICATIONSRVLib {
     public interface IRainbowStateInfo {
         
         /// <summary>
+        /// True while the loaded application runs; it reads the Running field of RainbowStateInfo_t.
+        /// </summary>
+        [System.Runtime.InteropServices.DispIdAttribute(2)]
+        bool IsRunning {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.InteropServices.DispIdAttribute(2)]
+            get;
+        }
+        
+        /// <summary>
         /// SpecialName makes this the getter of an indexed property, EntryPointState[Index]. Index
         /// defaults to 0, so a call without an index reads the first entry.
         /// </summary>
@@ -265,6 +275,12 @@ namespace RAINBOWAPPLICATIONSRVLib {
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(4)]
         public virtual extern void Cancel();
+
+        public virtual extern event _IRainbowChangeLogEvents_ReadStartedEventHandler ReadStarted;
+
+        public virtual extern event _IRainbowChangeLogEvents_ReadProgressEventHandler ReadProgress;
+
+        public virtual extern event _IRainbowChangeLogEvents_ReadFinishedEventHandler ReadFinished;
     }
     
     /// <summary>
@@ -294,6 +310,10 @@ namespace RAINBOWAPPLICATIONSRVLib {
         ChangeLogStateParameterSave = 9,
         
         ChangeLogStateParameterRestore = 10,
+        
+        ChangeLogState_ReadFilter = 11,
+        
+        ChangeLogState_WriteFilter = 12,
     }
     
     /// <summary>
@@ -563,6 +583,10 @@ namespace RAINBOWAPPLICATIONSRVLib {
                         [System.Runtime.InteropServices.InAttribute()] short Bright, 
                         [System.Runtime.InteropServices.InAttribute()] short Contrast, 
                         [System.Runtime.InteropServices.InAttribute()] short Id);
+
+        public virtual extern event _IRainbowHMIEvents_DisplayEventHandler Display;
+
+        public virtual extern event _IRainbowHMIEvents_IdentificationEventHandler Identification;
     }
     
     /// <summary>
@@ -652,5 +676,177 @@ namespace RAINBOWAPPLICATIONSRVLib {
         HMILED_FLASH1 = 2,
         
         HMILED_FLASH2 = 3,
+    }
+    
+    [System.Runtime.InteropServices.ComImportAttribute()]
+    [System.Runtime.InteropServices.GuidAttribute("1CBCC318-FECA-466E-8914-E651EC7D4142")]
+    [System.Runtime.InteropServices.CoClassAttribute(typeof(RainbowLoaderClass))]
+    public interface RainbowLoader : IRainbowLoader4, _IRainbowLoaderEvents_Event {
+    }
+    
+    [System.Runtime.InteropServices.ComImportAttribute()]
+    [System.Runtime.InteropServices.GuidAttribute("F8E8A715-55BF-4284-AA21-881AC5606978")]
+    [System.Runtime.InteropServices.CoClassAttribute(typeof(RainbowStateClass))]
+    public interface RainbowState : IRainbowState2, _IRainbowStateEvents_Event {
+    }
+    
+    [System.Runtime.InteropServices.ComImportAttribute()]
+    [System.Runtime.InteropServices.GuidAttribute("1D37ED13-6276-489A-86EA-4C05790285E1")]
+    [System.Runtime.InteropServices.CoClassAttribute(typeof(RainbowStateInfoClass))]
+    public interface RainbowStateInfo : IRainbowStateInfo {
+    }
+    
+    [System.Runtime.InteropServices.ComImportAttribute()]
+    [System.Runtime.InteropServices.GuidAttribute("D158D227-6104-4129-AE5D-AFC988DD3EE0")]
+    [System.Runtime.InteropServices.CoClassAttribute(typeof(RainbowChangeLogClass))]
+    public interface RainbowChangeLog : IRainbowChangeLog, _IRainbowChangeLogEvents_Event {
+    }
+    
+    [System.Runtime.InteropServices.ComImportAttribute()]
+    [System.Runtime.InteropServices.GuidAttribute("16476306-CE7F-475A-A0C5-CB9AC91C75F9")]
+    [System.Runtime.InteropServices.CoClassAttribute(typeof(RainbowControllerInfoClass))]
+    public interface RainbowControllerInfo : IRainbowControllerInfo {
+    }
+    
+    [System.Runtime.InteropServices.ComImportAttribute()]
+    [System.Runtime.InteropServices.GuidAttribute("26F6C56F-5032-495A-AC52-9D4385A9F579")]
+    [System.Runtime.InteropServices.CoClassAttribute(typeof(RainbowDebugClass))]
+    public interface RainbowDebug : IRainbowDebug5 {
+    }
+    
+    [System.Runtime.InteropServices.ComImportAttribute()]
+    [System.Runtime.InteropServices.GuidAttribute("43F0521E-26C8-4786-A29B-855C70370FFD")]
+    [System.Runtime.InteropServices.CoClassAttribute(typeof(RainbowHMIClass))]
+    public interface RainbowHMI : IRainbowHMI, _IRainbowHMIEvents_Event {
+    }
+    
+    [System.Runtime.InteropServices.ComImportAttribute()]
+    [System.Runtime.InteropServices.GuidAttribute("9121A873-46A8-4130-9805-D5A6697884EF")]
+    [System.Runtime.InteropServices.CoClassAttribute(typeof(RainbowHMIInfoClass))]
+    public interface RainbowHMIInfo : IRainbowHMIInfo {
+    }
+    
+    [System.Runtime.InteropServices.ComImportAttribute()]
+    [System.Runtime.InteropServices.GuidAttribute("CEF72023-6567-402E-9E8C-7BD64B34FE50")]
+    [System.Runtime.InteropServices.CoClassAttribute(typeof(RainbowOnlineMonitorClass))]
+    public interface RainbowOnlineMonitor : IRainbowOnlineMonitor, _IRainbowOnlineMonitorEvents_Event {
+    }
+    
+    [System.Runtime.InteropServices.ComEventInterfaceAttribute(typeof(_IRainbowLoaderEvents), typeof(_IRainbowLoaderEvents_EventProvider))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
+    [System.Runtime.InteropServices.ComVisibleAttribute(false)]
+    public interface _IRainbowLoaderEvents_Event {
+        
+        event _IRainbowLoaderEvents_LoadProgressEventHandler LoadProgress;
+        
+        event _IRainbowLoaderEvents_LoadFinishedEventHandler LoadFinished;
+    }
+    
+    [System.Runtime.InteropServices.ComEventInterfaceAttribute(typeof(_IRainbowStateEvents), typeof(_IRainbowStateEvents_EventProvider))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
+    [System.Runtime.InteropServices.ComVisibleAttribute(false)]
+    public interface _IRainbowStateEvents_Event {
+        
+        event _IRainbowStateEvents_ChangedEventHandler Changed;
+        
+        event _IRainbowStateEvents_ErrorEventHandler Error;
+    }
+    
+    [System.Runtime.InteropServices.ComEventInterfaceAttribute(typeof(_IRainbowChangeLogEvents), typeof(_IRainbowChangeLogEvents_EventProvider))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
+    [System.Runtime.InteropServices.ComVisibleAttribute(false)]
+    public interface _IRainbowChangeLogEvents_Event {
+        
+        event _IRainbowChangeLogEvents_ReadStartedEventHandler ReadStarted;
+        
+        event _IRainbowChangeLogEvents_ReadProgressEventHandler ReadProgress;
+        
+        event _IRainbowChangeLogEvents_ReadFinishedEventHandler ReadFinished;
+    }
+    
+    [System.Runtime.InteropServices.ComEventInterfaceAttribute(typeof(_IRainbowHMIEvents), typeof(_IRainbowHMIEvents_EventProvider))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
+    [System.Runtime.InteropServices.ComVisibleAttribute(false)]
+    public interface _IRainbowHMIEvents_Event {
+        
+        event _IRainbowHMIEvents_DisplayEventHandler Display;
+        
+        event _IRainbowHMIEvents_IdentificationEventHandler Identification;
+    }
+    
+    [System.Runtime.InteropServices.ComEventInterfaceAttribute(typeof(_IRainbowOnlineMonitorEvents), typeof(_IRainbowOnlineMonitorEvents_EventProvider))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
+    [System.Runtime.InteropServices.ComVisibleAttribute(false)]
+    public interface _IRainbowOnlineMonitorEvents_Event {
+        
+        event _IRainbowOnlineMonitorEvents_SetDataFinishedEventHandler SetDataFinished;
+        
+        event _IRainbowOnlineMonitorEvents_GetDataFinishedEventHandler GetDataFinished;
+    }
+    
+    /// <summary>
+    /// One change log record as ReadProgress delivers it. Its interface id and dispatch ids are not
+    /// in this project's sources; the ones given here are this declaration's own.
+    /// </summary>
+    [System.Runtime.InteropServices.ComImportAttribute()]
+    [System.Runtime.InteropServices.GuidAttribute("2EABE5E5-59F0-413A-BCD3-859D8BC1CF12")]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute((System.Runtime.InteropServices.TypeLibTypeFlags.FDual | System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable))]
+    public interface RainbowChangeLogEntry {
+        
+        [System.Runtime.InteropServices.DispIdAttribute(1)]
+        string ObjectId {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.InteropServices.DispIdAttribute(1)] [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            get;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(2)]
+        System.DateTime Date {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.InteropServices.DispIdAttribute(2)]
+            get;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(3)]
+        object OldValue {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.InteropServices.DispIdAttribute(3)] [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Struct)]
+            get;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(4)]
+        object NewValue {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.InteropServices.DispIdAttribute(4)] [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Struct)]
+            get;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(5)]
+        int OldType {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.InteropServices.DispIdAttribute(5)]
+            get;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(6)]
+        int NewType {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.InteropServices.DispIdAttribute(6)]
+            get;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(7)]
+        RainbowChangeLogState_t State {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.InteropServices.DispIdAttribute(7)]
+            get;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(8)]
+        int AccessLevel {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.InteropServices.DispIdAttribute(8)]
+            get;
+        }
     }
 }

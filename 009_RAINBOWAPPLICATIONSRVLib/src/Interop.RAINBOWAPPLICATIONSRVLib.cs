@@ -44,7 +44,9 @@ namespace RAINBOWAPPLICATIONSRVLib
         /// Each call makes its own sink helper and its own Advise cookie. Adding the same handler
         /// twice advises twice, and it then takes two removes to detach both.
         /// </summary>
-        public void add_SetDataFinished(_IRainbowOnlineMonitorEvents_SetDataFinishedEventHandler handler)
+        public event _IRainbowOnlineMonitorEvents_SetDataFinishedEventHandler SetDataFinished
+        {
+        add
         {
             _IRainbowOnlineMonitorEvents_SinkHelper eventSinkHelper;
             int punkCookie;
@@ -66,16 +68,11 @@ namespace RAINBOWAPPLICATIONSRVLib
                 eventSinkHelper.m_dwCookie = punkCookie;
                 // A helper carries only the delegate for the event it was created for. The other
                 // delegate field stays null.
-                eventSinkHelper.m_SetDataFinishedDelegate = handler;
+                eventSinkHelper.m_SetDataFinishedDelegate = value;
                 m_aEventSinkHelpers.Add(eventSinkHelper);
             }
         }
-
-        /// <summary>
-        /// Removes only the first helper whose SetDataFinished delegate equals the handler. If the
-        /// handler is not found, or nothing was ever added, the method does nothing.
-        /// </summary>
-        public void remove_SetDataFinished(_IRainbowOnlineMonitorEvents_SetDataFinishedEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -95,7 +92,7 @@ namespace RAINBOWAPPLICATIONSRVLib
                             // The null check skips helpers that were made for the other event.
                             // Delegate.Equals matches on the same target and method, not on
                             // reference identity.
-                            if (eventSinkHelper.m_SetDataFinishedDelegate != null && eventSinkHelper.m_SetDataFinishedDelegate.Equals(handler))
+                            if (eventSinkHelper.m_SetDataFinishedDelegate != null && eventSinkHelper.m_SetDataFinishedDelegate.Equals(value))
                             {
                                 // The helper leaves the list before Unadvise is called. If
                                 // Unadvise throws, the helper is already gone from the list.
@@ -106,7 +103,7 @@ namespace RAINBOWAPPLICATIONSRVLib
                                 // fields are cleared, and the next add calls Init again.
                                 if (count == 1)
                                 {
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -121,12 +118,20 @@ namespace RAINBOWAPPLICATIONSRVLib
                 }
             }
         }
+        }
+
+        /// <summary>
+        /// Removes only the first helper whose SetDataFinished delegate equals the handler. If the
+        /// handler is not found, or nothing was ever added, the method does nothing.
+        /// </summary>
 
         /// <summary>
         /// This works the same way as add_SetDataFinished and shares the same connection point and
         /// list. One Advise is made per handler, whichever event it is for.
         /// </summary>
-        public void add_GetDataFinished(_IRainbowOnlineMonitorEvents_GetDataFinishedEventHandler handler)
+        public event _IRainbowOnlineMonitorEvents_GetDataFinishedEventHandler GetDataFinished
+        {
+        add
         {
             _IRainbowOnlineMonitorEvents_SinkHelper eventSinkHelper;
             int punkCookie;
@@ -142,15 +147,11 @@ namespace RAINBOWAPPLICATIONSRVLib
                 punkCookie = 0;
                 m_ConnectionPoint.Advise(eventSinkHelper, out punkCookie);
                 eventSinkHelper.m_dwCookie = punkCookie;
-                eventSinkHelper.m_GetDataFinishedDelegate = handler;
+                eventSinkHelper.m_GetDataFinishedDelegate = value;
                 m_aEventSinkHelpers.Add(eventSinkHelper);
             }
         }
-
-        /// <summary>
-        /// This mirrors remove_SetDataFinished but matches only m_GetDataFinishedDelegate.
-        /// </summary>
-        public void remove_GetDataFinished(_IRainbowOnlineMonitorEvents_GetDataFinishedEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -165,7 +166,7 @@ namespace RAINBOWAPPLICATIONSRVLib
                             _IRainbowOnlineMonitorEvents_SinkHelper eventSinkHelper = (_IRainbowOnlineMonitorEvents_SinkHelper)m_aEventSinkHelpers[index];
                             // Helpers made for SetDataFinished have a null GetDataFinished
                             // delegate and are skipped here.
-                            if (eventSinkHelper.m_GetDataFinishedDelegate != null && eventSinkHelper.m_GetDataFinishedDelegate.Equals(handler))
+                            if (eventSinkHelper.m_GetDataFinishedDelegate != null && eventSinkHelper.m_GetDataFinishedDelegate.Equals(value))
                             {
                                 m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
@@ -173,7 +174,7 @@ namespace RAINBOWAPPLICATIONSRVLib
                                 // connection point is released and the list is dropped.
                                 if (count == 1)
                                 {
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -186,6 +187,11 @@ namespace RAINBOWAPPLICATIONSRVLib
                 }
             }
         }
+        }
+
+        /// <summary>
+        /// This mirrors remove_SetDataFinished but matches only m_GetDataFinishedDelegate.
+        /// </summary>
 
         /// <summary>
         /// The cast throws InvalidCastException at construction if the container does not implement
@@ -204,7 +210,7 @@ namespace RAINBOWAPPLICATIONSRVLib
         /// </summary>
         public void Dispose()
         {
-            Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
     }

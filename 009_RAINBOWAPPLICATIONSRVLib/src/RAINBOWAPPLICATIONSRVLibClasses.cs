@@ -106,7 +106,10 @@ namespace RAINBOWAPPLICATIONSRVLib {
         /// Every add makes a new sink and its own Advise call. Adding the same handler twice gives
         /// two connections, and the handler is then called twice per event.
         /// </summary>
-        public void add_Changed(_IRainbowStateEvents_ChangedEventHandler handler) {
+        public event _IRainbowStateEvents_ChangedEventHandler Changed
+        {
+        add
+        {
             _IRainbowStateEvents_SinkHelper sinkHelper = default(_IRainbowStateEvents_SinkHelper);
             int cookie = 0;
             bool lockTaken = default(bool);
@@ -128,20 +131,15 @@ namespace RAINBOWAPPLICATIONSRVLib {
                 sinkHelper.m_dwCookie = cookie;
                 // The delegate is assigned after Advise succeeds. An event that arrives in between
                 // finds it null and is dropped.
-                sinkHelper.m_ChangedDelegate = handler;
+                sinkHelper.m_ChangedDelegate = value;
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally {
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
-        
-        /// <summary>
-        /// Only the first sink whose Changed delegate equals the handler is removed. Delegate
-        /// equality means the same target and method. A handler added twice needs two removes. If
-        /// there is no list or no match, the call does nothing.
-        /// </summary>
-        public void remove_Changed(_IRainbowStateEvents_ChangedEventHandler handler) {
+        remove
+        {
             int eventCount = 0;
             int index = 0;
             _IRainbowStateEvents_SinkHelper sinkHelper = default(_IRainbowStateEvents_SinkHelper);
@@ -155,7 +153,7 @@ namespace RAINBOWAPPLICATIONSRVLib {
                     for (index = 0; (index < eventCount); index = (index + 1)) {
                         sinkHelper = ((_IRainbowStateEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
                         if (((sinkHelper.m_ChangedDelegate != null) 
-                                    && (sinkHelper.m_ChangedDelegate.Equals(handler) == true))) {
+                                    && (sinkHelper.m_ChangedDelegate.Equals(value) == true))) {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             // The sink is already out of the list before Unadvise is called. If
                             // Unadvise throws, the server may still hold a sink that this provider
@@ -168,7 +166,7 @@ namespace RAINBOWAPPLICATIONSRVLib {
                             }
                             // The removed sink was the only one. The connection point is released,
                             // and both fields are nulled so that the next add runs Init again.
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(this.m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                             this.m_ConnectionPoint = null;
                             this.m_aEventSinkHelpers = null;
                             break;
@@ -180,12 +178,22 @@ namespace RAINBOWAPPLICATIONSRVLib {
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
+        }
+        
+        /// <summary>
+        /// Only the first sink whose Changed delegate equals the handler is removed. Delegate
+        /// equality means the same target and method. A handler added twice needs two removes. If
+        /// there is no list or no match, the call does nothing.
+        /// </summary>
         
         /// <summary>
         /// This works like add_Changed but fills only the Error delegate. Error handlers and
         /// Changed handlers therefore never share a sink.
         /// </summary>
-        public void add_Error(_IRainbowStateEvents_ErrorEventHandler handler) {
+        public event _IRainbowStateEvents_ErrorEventHandler Error
+        {
+        add
+        {
             _IRainbowStateEvents_SinkHelper sinkHelper = default(_IRainbowStateEvents_SinkHelper);
             int cookie = 0;
             bool lockTaken = default(bool);
@@ -198,19 +206,15 @@ namespace RAINBOWAPPLICATIONSRVLib {
                 cookie = 0;
                 this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                 sinkHelper.m_dwCookie = cookie;
-                sinkHelper.m_ErrorDelegate = handler;
+                sinkHelper.m_ErrorDelegate = value;
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally {
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
-        
-        /// <summary>
-        /// This mirrors remove_Changed, matching on the Error delegate only. A handler registered
-        /// through add_Changed is never found here.
-        /// </summary>
-        public void remove_Error(_IRainbowStateEvents_ErrorEventHandler handler) {
+        remove
+        {
             int eventCount = 0;
             int index = 0;
             _IRainbowStateEvents_SinkHelper sinkHelper = default(_IRainbowStateEvents_SinkHelper);
@@ -222,7 +226,7 @@ namespace RAINBOWAPPLICATIONSRVLib {
                     for (index = 0; (index < eventCount); index = (index + 1)) {
                         sinkHelper = ((_IRainbowStateEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
                         if (((sinkHelper.m_ErrorDelegate != null) 
-                                    && (sinkHelper.m_ErrorDelegate.Equals(handler) == true))) {
+                                    && (sinkHelper.m_ErrorDelegate.Equals(value) == true))) {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                             // Other sinks remain, whichever event they serve, so the connection
@@ -230,7 +234,7 @@ namespace RAINBOWAPPLICATIONSRVLib {
                             if ((eventCount > 1)) {
                                 break;
                             }
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(this.m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                             this.m_ConnectionPoint = null;
                             this.m_aEventSinkHelpers = null;
                             break;
@@ -242,6 +246,12 @@ namespace RAINBOWAPPLICATIONSRVLib {
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
+        }
+        
+        /// <summary>
+        /// This mirrors remove_Changed, matching on the Error delegate only. A handler registered
+        /// through add_Changed is never found here.
+        /// </summary>
 
         /// <summary>
         /// The container must implement IConnectionPointContainer, or this cast throws at
@@ -256,7 +266,7 @@ namespace RAINBOWAPPLICATIONSRVLib {
         /// finalization again.
         /// </summary>
         public void Dispose() {
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
     }
@@ -346,7 +356,10 @@ namespace RAINBOWAPPLICATIONSRVLib {
         /// Each call adds one sink and one Advise connection. Duplicate handlers are called once
         /// for each time they were added.
         /// </summary>
-        public void add_LoadProgress(_IRainbowLoaderEvents_LoadProgressEventHandler handler) {
+        public event _IRainbowLoaderEvents_LoadProgressEventHandler LoadProgress
+        {
+        add
+        {
             _IRainbowLoaderEvents_SinkHelper sinkHelper = default(_IRainbowLoaderEvents_SinkHelper);
             int cookie = 0;
             bool lockTaken = default(bool);
@@ -361,19 +374,15 @@ namespace RAINBOWAPPLICATIONSRVLib {
                 cookie = 0;
                 this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                 sinkHelper.m_dwCookie = cookie;
-                sinkHelper.m_LoadProgressDelegate = handler;
+                sinkHelper.m_LoadProgressDelegate = value;
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally {
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
-        
-        /// <summary>
-        /// This removes the first sink whose LoadProgress delegate equals the handler. If there is
-        /// no list or no match, the call does nothing.
-        /// </summary>
-        public void remove_LoadProgress(_IRainbowLoaderEvents_LoadProgressEventHandler handler) {
+        remove
+        {
             int eventCount = 0;
             int index = 0;
             _IRainbowLoaderEvents_SinkHelper sinkHelper = default(_IRainbowLoaderEvents_SinkHelper);
@@ -385,7 +394,7 @@ namespace RAINBOWAPPLICATIONSRVLib {
                     for (index = 0; (index < eventCount); index = (index + 1)) {
                         sinkHelper = ((_IRainbowLoaderEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
                         if (((sinkHelper.m_LoadProgressDelegate != null) 
-                                    && (sinkHelper.m_LoadProgressDelegate.Equals(handler) == true))) {
+                                    && (sinkHelper.m_LoadProgressDelegate.Equals(value) == true))) {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                             // Other loader sinks remain, so the connection point is kept.
@@ -394,7 +403,7 @@ namespace RAINBOWAPPLICATIONSRVLib {
                             }
                             // The last sink is gone, so the connection point is released and state
                             // is reset for a later Init.
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(this.m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                             this.m_ConnectionPoint = null;
                             this.m_aEventSinkHelpers = null;
                             break;
@@ -406,11 +415,20 @@ namespace RAINBOWAPPLICATIONSRVLib {
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
+        }
+        
+        /// <summary>
+        /// This removes the first sink whose LoadProgress delegate equals the handler. If there is
+        /// no list or no match, the call does nothing.
+        /// </summary>
         
         /// <summary>
         /// This fills only the LoadFinished delegate. Its sink ignores LoadProgress calls.
         /// </summary>
-        public void add_LoadFinished(_IRainbowLoaderEvents_LoadFinishedEventHandler handler) {
+        public event _IRainbowLoaderEvents_LoadFinishedEventHandler LoadFinished
+        {
+        add
+        {
             _IRainbowLoaderEvents_SinkHelper sinkHelper = default(_IRainbowLoaderEvents_SinkHelper);
             int cookie = 0;
             bool lockTaken = default(bool);
@@ -423,18 +441,15 @@ namespace RAINBOWAPPLICATIONSRVLib {
                 cookie = 0;
                 this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                 sinkHelper.m_dwCookie = cookie;
-                sinkHelper.m_LoadFinishedDelegate = handler;
+                sinkHelper.m_LoadFinishedDelegate = value;
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally {
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
-        
-        /// <summary>
-        /// This matches only on the LoadFinished delegate. It removes at most one sink per call.
-        /// </summary>
-        public void remove_LoadFinished(_IRainbowLoaderEvents_LoadFinishedEventHandler handler) {
+        remove
+        {
             int eventCount = 0;
             int index = 0;
             _IRainbowLoaderEvents_SinkHelper sinkHelper = default(_IRainbowLoaderEvents_SinkHelper);
@@ -446,7 +461,7 @@ namespace RAINBOWAPPLICATIONSRVLib {
                     for (index = 0; (index < eventCount); index = (index + 1)) {
                         sinkHelper = ((_IRainbowLoaderEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
                         if (((sinkHelper.m_LoadFinishedDelegate != null) 
-                                    && (sinkHelper.m_LoadFinishedDelegate.Equals(handler) == true))) {
+                                    && (sinkHelper.m_LoadFinishedDelegate.Equals(value) == true))) {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                             // The count was taken before RemoveAt, so a value above 1 means at
@@ -454,7 +469,7 @@ namespace RAINBOWAPPLICATIONSRVLib {
                             if ((eventCount > 1)) {
                                 break;
                             }
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(this.m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                             this.m_ConnectionPoint = null;
                             this.m_aEventSinkHelpers = null;
                             break;
@@ -466,6 +481,11 @@ namespace RAINBOWAPPLICATIONSRVLib {
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
+        }
+        
+        /// <summary>
+        /// This matches only on the LoadFinished delegate. It removes at most one sink per call.
+        /// </summary>
 
         /// <summary>
         /// The cast to IConnectionPointContainer is checked here, but the connection point is
@@ -476,7 +496,7 @@ namespace RAINBOWAPPLICATIONSRVLib {
         }
         
         public void Dispose() {
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
     }
@@ -561,7 +581,10 @@ namespace RAINBOWAPPLICATIONSRVLib {
         /// Each handler gets its own sink and cookie. Removing one handler never disconnects
         /// another.
         /// </summary>
-        public void add_Display(_IRainbowHMIEvents_DisplayEventHandler handler) {
+        public event _IRainbowHMIEvents_DisplayEventHandler Display
+        {
+        add
+        {
             _IRainbowHMIEvents_SinkHelper sinkHelper = default(_IRainbowHMIEvents_SinkHelper);
             int cookie = 0;
             bool lockTaken = default(bool);
@@ -574,19 +597,15 @@ namespace RAINBOWAPPLICATIONSRVLib {
                 cookie = 0;
                 this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                 sinkHelper.m_dwCookie = cookie;
-                sinkHelper.m_DisplayDelegate = handler;
+                sinkHelper.m_DisplayDelegate = value;
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally {
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
-        
-        /// <summary>
-        /// Only the first matching Display sink is removed. When the list becomes empty, the
-        /// connection is torn down and later adds reconnect.
-        /// </summary>
-        public void remove_Display(_IRainbowHMIEvents_DisplayEventHandler handler) {
+        remove
+        {
             int eventCount = 0;
             int index = 0;
             _IRainbowHMIEvents_SinkHelper sinkHelper = default(_IRainbowHMIEvents_SinkHelper);
@@ -598,7 +617,7 @@ namespace RAINBOWAPPLICATIONSRVLib {
                     for (index = 0; (index < eventCount); index = (index + 1)) {
                         sinkHelper = ((_IRainbowHMIEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
                         if (((sinkHelper.m_DisplayDelegate != null) 
-                                    && (sinkHelper.m_DisplayDelegate.Equals(handler) == true))) {
+                                    && (sinkHelper.m_DisplayDelegate.Equals(value) == true))) {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                             if ((eventCount > 1)) {
@@ -606,7 +625,7 @@ namespace RAINBOWAPPLICATIONSRVLib {
                             }
                             // The list held only this sink, so the connection point is released,
                             // both fields return to null, and the next add calls Init again.
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(this.m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                             this.m_ConnectionPoint = null;
                             this.m_aEventSinkHelpers = null;
                             break;
@@ -618,11 +637,20 @@ namespace RAINBOWAPPLICATIONSRVLib {
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
+        }
+        
+        /// <summary>
+        /// Only the first matching Display sink is removed. When the list becomes empty, the
+        /// connection is torn down and later adds reconnect.
+        /// </summary>
         
         /// <summary>
         /// This fills only the Identification delegate, leaving Display null on this sink.
         /// </summary>
-        public void add_Identification(_IRainbowHMIEvents_IdentificationEventHandler handler) {
+        public event _IRainbowHMIEvents_IdentificationEventHandler Identification
+        {
+        add
+        {
             _IRainbowHMIEvents_SinkHelper sinkHelper = default(_IRainbowHMIEvents_SinkHelper);
             int cookie = 0;
             bool lockTaken = default(bool);
@@ -635,19 +663,15 @@ namespace RAINBOWAPPLICATIONSRVLib {
                 cookie = 0;
                 this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                 sinkHelper.m_dwCookie = cookie;
-                sinkHelper.m_IdentificationDelegate = handler;
+                sinkHelper.m_IdentificationDelegate = value;
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally {
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
-        
-        /// <summary>
-        /// This matches on the Identification delegate alone. Display sinks are skipped even if
-        /// they wrap the same method.
-        /// </summary>
-        public void remove_Identification(_IRainbowHMIEvents_IdentificationEventHandler handler) {
+        remove
+        {
             int eventCount = 0;
             int index = 0;
             _IRainbowHMIEvents_SinkHelper sinkHelper = default(_IRainbowHMIEvents_SinkHelper);
@@ -659,14 +683,14 @@ namespace RAINBOWAPPLICATIONSRVLib {
                     for (index = 0; (index < eventCount); index = (index + 1)) {
                         sinkHelper = ((_IRainbowHMIEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
                         if (((sinkHelper.m_IdentificationDelegate != null) 
-                                    && (sinkHelper.m_IdentificationDelegate.Equals(handler) == true))) {
+                                    && (sinkHelper.m_IdentificationDelegate.Equals(value) == true))) {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                             // Sinks for either display event keep the shared connection open.
                             if ((eventCount > 1)) {
                                 break;
                             }
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(this.m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                             this.m_ConnectionPoint = null;
                             this.m_aEventSinkHelpers = null;
                             break;
@@ -678,13 +702,19 @@ namespace RAINBOWAPPLICATIONSRVLib {
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
+        }
+        
+        /// <summary>
+        /// This matches on the Identification delegate alone. Display sinks are skipped even if
+        /// they wrap the same method.
+        /// </summary>
 
         public _IRainbowHMIEvents_EventProvider(object container) {
             this.m_wkConnectionPointContainer = new System.WeakReference(((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(container)), false);
         }
         
         public void Dispose() {
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
     }
@@ -786,7 +816,10 @@ namespace RAINBOWAPPLICATIONSRVLib {
         /// Each call adds one sink for ReadStarted only. Adding the same handler twice gives two
         /// connections.
         /// </summary>
-        public void add_ReadStarted(_IRainbowChangeLogEvents_ReadStartedEventHandler handler) {
+        public event _IRainbowChangeLogEvents_ReadStartedEventHandler ReadStarted
+        {
+        add
+        {
             _IRainbowChangeLogEvents_SinkHelper sinkHelper = default(_IRainbowChangeLogEvents_SinkHelper);
             int cookie = 0;
             bool lockTaken = default(bool);
@@ -799,19 +832,15 @@ namespace RAINBOWAPPLICATIONSRVLib {
                 cookie = 0;
                 this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                 sinkHelper.m_dwCookie = cookie;
-                sinkHelper.m_ReadStartedDelegate = handler;
+                sinkHelper.m_ReadStartedDelegate = value;
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally {
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
-        
-        /// <summary>
-        /// This removes at most one ReadStarted sink per call. If there is no list or no match, the
-        /// call does nothing.
-        /// </summary>
-        public void remove_ReadStarted(_IRainbowChangeLogEvents_ReadStartedEventHandler handler) {
+        remove
+        {
             int eventCount = 0;
             int index = 0;
             _IRainbowChangeLogEvents_SinkHelper sinkHelper = default(_IRainbowChangeLogEvents_SinkHelper);
@@ -823,7 +852,7 @@ namespace RAINBOWAPPLICATIONSRVLib {
                     for (index = 0; (index < eventCount); index = (index + 1)) {
                         sinkHelper = ((_IRainbowChangeLogEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
                         if (((sinkHelper.m_ReadStartedDelegate != null) 
-                                    && (sinkHelper.m_ReadStartedDelegate.Equals(handler) == true))) {
+                                    && (sinkHelper.m_ReadStartedDelegate.Equals(value) == true))) {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                             if ((eventCount > 1)) {
@@ -831,7 +860,7 @@ namespace RAINBOWAPPLICATIONSRVLib {
                             }
                             // This is the last sink of any of the three change-log kinds, so the
                             // connection is released and state is reset.
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(this.m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                             this.m_ConnectionPoint = null;
                             this.m_aEventSinkHelpers = null;
                             break;
@@ -843,12 +872,21 @@ namespace RAINBOWAPPLICATIONSRVLib {
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
+        }
+        
+        /// <summary>
+        /// This removes at most one ReadStarted sink per call. If there is no list or no match, the
+        /// call does nothing.
+        /// </summary>
         
         /// <summary>
         /// This is a separate sink for ReadProgress. Handlers for the three reading steps are
         /// advised independently.
         /// </summary>
-        public void add_ReadProgress(_IRainbowChangeLogEvents_ReadProgressEventHandler handler) {
+        public event _IRainbowChangeLogEvents_ReadProgressEventHandler ReadProgress
+        {
+        add
+        {
             _IRainbowChangeLogEvents_SinkHelper sinkHelper = default(_IRainbowChangeLogEvents_SinkHelper);
             int cookie = 0;
             bool lockTaken = default(bool);
@@ -861,19 +899,15 @@ namespace RAINBOWAPPLICATIONSRVLib {
                 cookie = 0;
                 this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                 sinkHelper.m_dwCookie = cookie;
-                sinkHelper.m_ReadProgressDelegate = handler;
+                sinkHelper.m_ReadProgressDelegate = value;
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally {
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
-        
-        /// <summary>
-        /// This matches only on the ReadProgress delegate. The loop breaks right after the single
-        /// removal.
-        /// </summary>
-        public void remove_ReadProgress(_IRainbowChangeLogEvents_ReadProgressEventHandler handler) {
+        remove
+        {
             int eventCount = 0;
             int index = 0;
             _IRainbowChangeLogEvents_SinkHelper sinkHelper = default(_IRainbowChangeLogEvents_SinkHelper);
@@ -885,13 +919,13 @@ namespace RAINBOWAPPLICATIONSRVLib {
                     for (index = 0; (index < eventCount); index = (index + 1)) {
                         sinkHelper = ((_IRainbowChangeLogEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
                         if (((sinkHelper.m_ReadProgressDelegate != null) 
-                                    && (sinkHelper.m_ReadProgressDelegate.Equals(handler) == true))) {
+                                    && (sinkHelper.m_ReadProgressDelegate.Equals(value) == true))) {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                             if ((eventCount > 1)) {
                                 break;
                             }
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(this.m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                             this.m_ConnectionPoint = null;
                             this.m_aEventSinkHelpers = null;
                             break;
@@ -903,11 +937,20 @@ namespace RAINBOWAPPLICATIONSRVLib {
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
+        }
+        
+        /// <summary>
+        /// This matches only on the ReadProgress delegate. The loop breaks right after the single
+        /// removal.
+        /// </summary>
         
         /// <summary>
         /// This is a sink for ReadFinished only.
         /// </summary>
-        public void add_ReadFinished(_IRainbowChangeLogEvents_ReadFinishedEventHandler handler) {
+        public event _IRainbowChangeLogEvents_ReadFinishedEventHandler ReadFinished
+        {
+        add
+        {
             _IRainbowChangeLogEvents_SinkHelper sinkHelper = default(_IRainbowChangeLogEvents_SinkHelper);
             int cookie = 0;
             bool lockTaken = default(bool);
@@ -920,19 +963,15 @@ namespace RAINBOWAPPLICATIONSRVLib {
                 cookie = 0;
                 this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
                 sinkHelper.m_dwCookie = cookie;
-                sinkHelper.m_ReadFinishedDelegate = handler;
+                sinkHelper.m_ReadFinishedDelegate = value;
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally {
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
-        
-        /// <summary>
-        /// This matches only on the ReadFinished delegate. A handler registered for the other steps
-        /// is not affected.
-        /// </summary>
-        public void remove_ReadFinished(_IRainbowChangeLogEvents_ReadFinishedEventHandler handler) {
+        remove
+        {
             int eventCount = 0;
             int index = 0;
             _IRainbowChangeLogEvents_SinkHelper sinkHelper = default(_IRainbowChangeLogEvents_SinkHelper);
@@ -944,13 +983,13 @@ namespace RAINBOWAPPLICATIONSRVLib {
                     for (index = 0; (index < eventCount); index = (index + 1)) {
                         sinkHelper = ((_IRainbowChangeLogEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
                         if (((sinkHelper.m_ReadFinishedDelegate != null) 
-                                    && (sinkHelper.m_ReadFinishedDelegate.Equals(handler) == true))) {
+                                    && (sinkHelper.m_ReadFinishedDelegate.Equals(value) == true))) {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                             if ((eventCount > 1)) {
                                 break;
                             }
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(this.m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                             this.m_ConnectionPoint = null;
                             this.m_aEventSinkHelpers = null;
                             break;
@@ -962,6 +1001,12 @@ namespace RAINBOWAPPLICATIONSRVLib {
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
+        }
+        
+        /// <summary>
+        /// This matches only on the ReadFinished delegate. A handler registered for the other steps
+        /// is not affected.
+        /// </summary>
 
         /// <summary>
         /// The cast requires the container to implement IConnectionPointContainer. The connection
@@ -972,7 +1017,7 @@ namespace RAINBOWAPPLICATIONSRVLib {
         }
         
         public void Dispose() {
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
     }

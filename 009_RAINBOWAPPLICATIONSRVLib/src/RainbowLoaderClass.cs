@@ -148,5 +148,9 @@ namespace RAINBOWAPPLICATIONSRVLib
         //     gespeicherten HME deinstalliert.
         [MethodImpl(MethodImplOptions.InternalCall)]
         public extern virtual void AppInitUcf([In] [MarshalAs(UnmanagedType.BStr)] string File = "");
+
+        public virtual extern event _IRainbowLoaderEvents_LoadProgressEventHandler LoadProgress;
+
+        public virtual extern event _IRainbowLoaderEvents_LoadFinishedEventHandler LoadFinished;
     }
 }

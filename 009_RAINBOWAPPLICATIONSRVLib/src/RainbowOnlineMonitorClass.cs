@@ -38,5 +38,9 @@ namespace RAINBOWAPPLICATIONSRVLib
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         public extern virtual void SetTaskState([In] uint TaskId, [In] ushort State);
+
+        public virtual extern event _IRainbowOnlineMonitorEvents_SetDataFinishedEventHandler SetDataFinished;
+
+        public virtual extern event _IRainbowOnlineMonitorEvents_GetDataFinishedEventHandler GetDataFinished;
     }
 }

@@ -75,5 +75,9 @@ namespace RAINBOWAPPLICATIONSRVLib
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(7)]
         public extern virtual void StopWatchState();
+
+        public virtual extern event _IRainbowStateEvents_ChangedEventHandler Changed;
+
+        public virtual extern event _IRainbowStateEvents_ErrorEventHandler Error;
     }
 }

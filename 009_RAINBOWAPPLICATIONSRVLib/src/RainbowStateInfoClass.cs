@@ -13,6 +13,9 @@ namespace RAINBOWAPPLICATIONSRVLib
     [Guid("E0CCD02F-820C-4F06-9CE1-88CE9B9A8ACC")]
     public class RainbowStateInfoClass : IRainbowStateInfo, RainbowStateInfo, IRainbowStateInfoRaw
     {
+        [DispId(2)]
+        public extern virtual bool IsRunning { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(2)] get; }
+
         /// <summary>
         /// Gets the state of the entry point.
         /// </summary>

@@ -499,7 +499,7 @@ namespace AxRAINBOWDEVICELib
             if ((ocx == null))
                 throw new AxHost.InvalidActiveXStateException("get_Caption", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             string temp0;
-            temp0 = ocx.Caption;
+            temp0 = ocx.get_Caption();
             return temp0;
         }
         

@@ -125,7 +125,7 @@ namespace TrView20Lib {
                                 // sink. Only then is the connection point released. With a Click
                                 // and a KeyDown handler attached, removing Click leaves the
                                 // connection point in place.
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                 // Clearing the field after the release prevents any later call
                                 // from using a released runtime wrapper.
                                 m_ConnectionPoint = null;
@@ -197,7 +197,7 @@ namespace TrView20Lib {
                             if ((numSinks == 1)) {
                                 // Released only when this was the last sink across all event types
                                 // in the shared list.
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -259,7 +259,7 @@ namespace TrView20Lib {
                             if ((numSinks == 1)) {
                                 // The shared list governs this release, so an Error handler can be
                                 // the last sink even when other events were used earlier.
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -320,7 +320,7 @@ namespace TrView20Lib {
                             if ((numSinks == 1)) {
                                 // Reached only when the list held exactly one sink before this
                                 // removal.
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -381,7 +381,7 @@ namespace TrView20Lib {
                             if ((numSinks == 1)) {
                                 // Releases the connection point only when no sinks of any event
                                 // type remain.
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -440,7 +440,7 @@ namespace TrView20Lib {
                             // so that FindConnectionPoint can create a new Connection Point the next time we work with this object. 
                             if ((numSinks == 1)) {
                                 // Released only when this was the last sink of any kind.
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -500,7 +500,7 @@ namespace TrView20Lib {
                             // so that FindConnectionPoint can create a new Connection Point the next time we work with this object. 
                             if ((numSinks == 1)) {
                                 // Released only when this was the last sink of any kind.
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -559,7 +559,7 @@ namespace TrView20Lib {
                             // so that FindConnectionPoint can create a new Connection Point the next time we work with this object. 
                             if ((numSinks == 1)) {
                                 // Released only when this was the last sink of any kind.
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -618,7 +618,7 @@ namespace TrView20Lib {
                             // so that FindConnectionPoint can create a new Connection Point the next time we work with this object. 
                             if ((numSinks == 1)) {
                                 // Released only when this was the last sink of any kind.
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -677,7 +677,7 @@ namespace TrView20Lib {
                             // so that FindConnectionPoint can create a new Connection Point the next time we work with this object. 
                             if ((numSinks == 1)) {
                                 // Released only when this was the last sink of any kind.
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -736,7 +736,7 @@ namespace TrView20Lib {
                             // so that FindConnectionPoint can create a new Connection Point the next time we work with this object. 
                             if ((numSinks == 1)) {
                                 // Released only when this was the last sink of any kind.
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -795,7 +795,7 @@ namespace TrView20Lib {
                             // so that FindConnectionPoint can create a new Connection Point the next time we work with this object. 
                             if ((numSinks == 1)) {
                                 // Released only when this was the last sink of any kind.
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -854,7 +854,7 @@ namespace TrView20Lib {
                             // so that FindConnectionPoint can create a new Connection Point the next time we work with this object. 
                             if ((numSinks == 1)) {
                                 // Released only when this was the last sink of any kind.
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -913,7 +913,7 @@ namespace TrView20Lib {
                             // so that FindConnectionPoint can create a new Connection Point the next time we work with this object. 
                             if ((numSinks == 1)) {
                                 // Released only when this was the last sink of any kind.
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -972,7 +972,7 @@ namespace TrView20Lib {
                             // so that FindConnectionPoint can create a new Connection Point the next time we work with this object. 
                             if ((numSinks == 1)) {
                                 // Released only when this was the last sink of any kind.
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -1077,7 +1077,7 @@ namespace TrView20Lib {
         public void Dispose() {
             // Suppressing finalization afterwards keeps the finalizer from running a second time
             // for this object.
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
     }

@@ -110,5 +110,35 @@ namespace TrView20Lib
 		[DispId(12016)]
 		[MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
 		public virtual extern bool IsCustomEventEnabled(enumCustomScaleEvent EventID);
+
+		public virtual extern event _DScaleEvents_ClickEventHandler Click;
+
+		public virtual extern event _DScaleEvents_DblClickEventHandler DblClick;
+
+		public virtual extern event _DScaleEvents_ErrorEventHandler Error;
+
+		public virtual extern event _DScaleEvents_KeyDownEventHandler KeyDown;
+
+		public virtual extern event _DScaleEvents_KeyPressEventHandler KeyPress;
+
+		public virtual extern event _DScaleEvents_KeyUpEventHandler KeyUp;
+
+		public virtual extern event _DScaleEvents_MouseDownEventHandler MouseDown;
+
+		public virtual extern event _DScaleEvents_MouseMoveEventHandler MouseMove;
+
+		public virtual extern event _DScaleEvents_MouseUpEventHandler MouseUp;
+
+		public virtual extern event _DScaleEvents_ScaleColorChangedEventHandler ScaleColorChanged;
+
+		public virtual extern event _DScaleEvents_TimeFormatChangedEventHandler TimeFormatChanged;
+
+		public virtual extern event _DScaleEvents_ScaleRangeChangedEventHandler ScaleRangeChanged;
+
+		public virtual extern event _DScaleEvents_InsufficientTextSpaceEventHandler InsufficientTextSpace;
+
+		public virtual extern event _DScaleEvents_FormatScaleTextEventHandler FormatScaleText;
+
+		public virtual extern event _DScaleEvents_ActualRangeChangeEventHandler ActualRangeChange;
 	}
 }

@@ -1628,5 +1628,45 @@ public class TrendClass :
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
     [SpecialName]
     public virtual extern enumCurveInterpolStyle get_CurveInterpolStyle(enumCurveNumber CurveNumber);
+
+    public virtual extern event _DTrendEvents_ClickEventHandler Click;
+
+    public virtual extern event _DTrendEvents_DblClickEventHandler DblClick;
+
+    public virtual extern event _DTrendEvents_KeyDownEventHandler KeyDown;
+
+    public virtual extern event _DTrendEvents_KeyPressEventHandler KeyPress;
+
+    public virtual extern event _DTrendEvents_KeyUpEventHandler KeyUp;
+
+    public virtual extern event _DTrendEvents_MouseDownEventHandler MouseDown;
+
+    public virtual extern event _DTrendEvents_MouseMoveEventHandler MouseMove;
+
+    public virtual extern event _DTrendEvents_MouseUpEventHandler MouseUp;
+
+    public virtual extern event _DTrendEvents_OwnerDrawUpdateCallEventHandler OwnerDrawUpdateCall;
+
+    public virtual extern event _DTrendEvents_XScaleChangedEventHandler XScaleChanged;
+
+    public virtual extern event _DTrendEvents_CurveChangedEventHandler CurveChanged;
+
+    public virtual extern event _DTrendEvents_YScaleChangedEventHandler YScaleChanged;
+
+    public virtual extern event _DTrendEvents_RulerPosChangedEventHandler RulerPosChanged;
+
+    public virtual extern event _DTrendEvents_InsufficientTextSpaceEventHandler InsufficientTextSpace;
+
+    public virtual extern event _DTrendEvents_PreDrawCurvesEventHandler PreDrawCurves;
+
+    public virtual extern event _DTrendEvents_PostDrawCurvesEventHandler PostDrawCurves;
+
+    public virtual extern event _DTrendEvents_XScFormatTextEventHandler XScFormatText;
+
+    public virtual extern event _DTrendEvents_YScFormatTextEventHandler YScFormatText;
+
+    public virtual extern event _DTrendEvents_XScActualRangeChangeEventHandler XScActualRangeChange;
+
+    public virtual extern event _DTrendEvents_YScActualRangeChangeEventHandler YScActualRangeChange;
 }
 }

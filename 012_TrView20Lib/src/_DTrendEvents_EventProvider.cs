@@ -114,7 +114,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 								// point now, instead of waiting for garbage collection. The field
 								// is cleared right after, so the released wrapper is never touched
 								// again.
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null; m_aEventSinkHelpers = null;
 							}
 							// Only the first matching sink is removed. A handler added twice gets
@@ -170,7 +170,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 							m_ConnectionPoint.Unadvise(_EventSinkHelper.m_dwCookie);
 							if (cnt == 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null; m_aEventSinkHelpers = null;
 							}
 							break;
@@ -215,7 +215,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 							m_ConnectionPoint.Unadvise(_EventSinkHelper.m_dwCookie);
 							if (cnt == 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null; m_aEventSinkHelpers = null;
 							}
 							break;
@@ -260,7 +260,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 							m_ConnectionPoint.Unadvise(_EventSinkHelper.m_dwCookie);
 							if (cnt == 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null; m_aEventSinkHelpers = null;
 							}
 							break;
@@ -305,7 +305,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 							m_ConnectionPoint.Unadvise(_EventSinkHelper.m_dwCookie);
 							if (cnt == 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null; m_aEventSinkHelpers = null;
 							}
 							break;
@@ -350,7 +350,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 							m_ConnectionPoint.Unadvise(_EventSinkHelper.m_dwCookie);
 							if (cnt == 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null; m_aEventSinkHelpers = null;
 							}
 							break;
@@ -395,7 +395,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 							m_ConnectionPoint.Unadvise(_EventSinkHelper.m_dwCookie);
 							if (cnt == 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null; m_aEventSinkHelpers = null;
 							}
 							break;
@@ -440,7 +440,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 							m_ConnectionPoint.Unadvise(_EventSinkHelper.m_dwCookie);
 							if (cnt == 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null; m_aEventSinkHelpers = null;
 							}
 							break;
@@ -485,7 +485,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 							m_ConnectionPoint.Unadvise(_EventSinkHelper.m_dwCookie);
 							if (cnt == 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null; m_aEventSinkHelpers = null;
 							}
 							break;
@@ -530,7 +530,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 							m_ConnectionPoint.Unadvise(_EventSinkHelper.m_dwCookie);
 							if (cnt == 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null; m_aEventSinkHelpers = null;
 							}
 							break;
@@ -575,7 +575,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 							m_ConnectionPoint.Unadvise(_EventSinkHelper.m_dwCookie);
 							if (cnt == 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null; m_aEventSinkHelpers = null;
 							}
 							break;
@@ -620,7 +620,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 							m_ConnectionPoint.Unadvise(_EventSinkHelper.m_dwCookie);
 							if (cnt == 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null; m_aEventSinkHelpers = null;
 							}
 							break;
@@ -665,7 +665,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 							m_ConnectionPoint.Unadvise(_EventSinkHelper.m_dwCookie);
 							if (cnt == 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null; m_aEventSinkHelpers = null;
 							}
 							break;
@@ -710,7 +710,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 							m_ConnectionPoint.Unadvise(_EventSinkHelper.m_dwCookie);
 							if (cnt == 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null; m_aEventSinkHelpers = null;
 							}
 							break;
@@ -755,7 +755,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 							m_ConnectionPoint.Unadvise(_EventSinkHelper.m_dwCookie);
 							if (cnt == 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null; m_aEventSinkHelpers = null;
 							}
 							break;
@@ -800,7 +800,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 							m_ConnectionPoint.Unadvise(_EventSinkHelper.m_dwCookie);
 							if (cnt == 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null; m_aEventSinkHelpers = null;
 							}
 							break;
@@ -845,7 +845,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 							m_ConnectionPoint.Unadvise(_EventSinkHelper.m_dwCookie);
 							if (cnt == 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null; m_aEventSinkHelpers = null;
 							}
 							break;
@@ -890,7 +890,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 							m_ConnectionPoint.Unadvise(_EventSinkHelper.m_dwCookie);
 							if (cnt == 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null; m_aEventSinkHelpers = null;
 							}
 							break;
@@ -935,7 +935,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 							m_ConnectionPoint.Unadvise(_EventSinkHelper.m_dwCookie);
 							if (cnt == 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null; m_aEventSinkHelpers = null;
 							}
 							break;
@@ -980,7 +980,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 							m_ConnectionPoint.Unadvise(_EventSinkHelper.m_dwCookie);
 							if (cnt == 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null; m_aEventSinkHelpers = null;
 							}
 							break;
@@ -990,6 +990,127 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
 			}
 		}
 		
+
+        // The interface events forward to the add and remove methods above.
+        event _DTrendEvents_ClickEventHandler _DTrendEvents_Event.Click
+        {
+            add { add_Click(value); }
+            remove { remove_Click(value); }
+        }
+
+        event _DTrendEvents_DblClickEventHandler _DTrendEvents_Event.DblClick
+        {
+            add { add_DblClick(value); }
+            remove { remove_DblClick(value); }
+        }
+
+        event _DTrendEvents_KeyDownEventHandler _DTrendEvents_Event.KeyDown
+        {
+            add { add_KeyDown(value); }
+            remove { remove_KeyDown(value); }
+        }
+
+        event _DTrendEvents_KeyPressEventHandler _DTrendEvents_Event.KeyPress
+        {
+            add { add_KeyPress(value); }
+            remove { remove_KeyPress(value); }
+        }
+
+        event _DTrendEvents_KeyUpEventHandler _DTrendEvents_Event.KeyUp
+        {
+            add { add_KeyUp(value); }
+            remove { remove_KeyUp(value); }
+        }
+
+        event _DTrendEvents_MouseDownEventHandler _DTrendEvents_Event.MouseDown
+        {
+            add { add_MouseDown(value); }
+            remove { remove_MouseDown(value); }
+        }
+
+        event _DTrendEvents_MouseMoveEventHandler _DTrendEvents_Event.MouseMove
+        {
+            add { add_MouseMove(value); }
+            remove { remove_MouseMove(value); }
+        }
+
+        event _DTrendEvents_MouseUpEventHandler _DTrendEvents_Event.MouseUp
+        {
+            add { add_MouseUp(value); }
+            remove { remove_MouseUp(value); }
+        }
+
+        event _DTrendEvents_OwnerDrawUpdateCallEventHandler _DTrendEvents_Event.OwnerDrawUpdateCall
+        {
+            add { add_OwnerDrawUpdateCall(value); }
+            remove { remove_OwnerDrawUpdateCall(value); }
+        }
+
+        event _DTrendEvents_XScaleChangedEventHandler _DTrendEvents_Event.XScaleChanged
+        {
+            add { add_XScaleChanged(value); }
+            remove { remove_XScaleChanged(value); }
+        }
+
+        event _DTrendEvents_CurveChangedEventHandler _DTrendEvents_Event.CurveChanged
+        {
+            add { add_CurveChanged(value); }
+            remove { remove_CurveChanged(value); }
+        }
+
+        event _DTrendEvents_YScaleChangedEventHandler _DTrendEvents_Event.YScaleChanged
+        {
+            add { add_YScaleChanged(value); }
+            remove { remove_YScaleChanged(value); }
+        }
+
+        event _DTrendEvents_RulerPosChangedEventHandler _DTrendEvents_Event.RulerPosChanged
+        {
+            add { add_RulerPosChanged(value); }
+            remove { remove_RulerPosChanged(value); }
+        }
+
+        event _DTrendEvents_InsufficientTextSpaceEventHandler _DTrendEvents_Event.InsufficientTextSpace
+        {
+            add { add_InsufficientTextSpace(value); }
+            remove { remove_InsufficientTextSpace(value); }
+        }
+
+        event _DTrendEvents_PreDrawCurvesEventHandler _DTrendEvents_Event.PreDrawCurves
+        {
+            add { add_PreDrawCurves(value); }
+            remove { remove_PreDrawCurves(value); }
+        }
+
+        event _DTrendEvents_PostDrawCurvesEventHandler _DTrendEvents_Event.PostDrawCurves
+        {
+            add { add_PostDrawCurves(value); }
+            remove { remove_PostDrawCurves(value); }
+        }
+
+        event _DTrendEvents_XScFormatTextEventHandler _DTrendEvents_Event.XScFormatText
+        {
+            add { add_XScFormatText(value); }
+            remove { remove_XScFormatText(value); }
+        }
+
+        event _DTrendEvents_YScFormatTextEventHandler _DTrendEvents_Event.YScFormatText
+        {
+            add { add_YScFormatText(value); }
+            remove { remove_YScFormatText(value); }
+        }
+
+        event _DTrendEvents_XScActualRangeChangeEventHandler _DTrendEvents_Event.XScActualRangeChange
+        {
+            add { add_XScActualRangeChange(value); }
+            remove { remove_XScActualRangeChange(value); }
+        }
+
+        event _DTrendEvents_YScActualRangeChangeEventHandler _DTrendEvents_Event.YScActualRangeChange
+        {
+            add { add_YScActualRangeChange(value); }
+            remove { remove_YScActualRangeChange(value); }
+        }
 
         /// <summary>
         /// The cast throws InvalidCastException if the object passed is not a COM connection point
@@ -1004,7 +1125,7 @@ internal sealed partial class _DTrendEvents_EventProvider : _DTrendEvents_Event,
         public void Dispose()
         {
             // Cleanup runs explicitly on Dispose.
-            Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             // The finalizer is suppressed after the explicit cleanup, so the garbage collector
             // does not run it again for this object.
             GC.SuppressFinalize(this);

@@ -47,7 +47,9 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 		#endregion
 
 		#region Update
-		public void add_Update(_IRainbowAlarmEvents_UpdateEventHandler TempDelegateObject)
+		public event _IRainbowAlarmEvents_UpdateEventHandler Update
+		{
+		add
 		{
 			// Every add and remove locks this provider, so the connection point and sink list
 			// always change together. The remove methods depend on that, because they null both
@@ -67,12 +69,11 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 				// Unadvise needs it later.
 				m_ConnectionPoint.Advise(EventSink, out Cookie);
 				EventSink.m_dwCookie = Cookie;
-				EventSink.m_UpdateDelegate = TempDelegateObject;
+				EventSink.m_UpdateDelegate = value;
 				m_aEventSinkHelpers.Add(EventSink);
 			}
 		}
-
-		public void remove_Update(_IRainbowAlarmEvents_UpdateEventHandler TempDelegateObject)
+		remove
 		{
 			lock (this)
 			{
@@ -90,7 +91,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 						// The match uses Delegate.Equals, so a handler is found by equal target
 						// and method, not by reference. Sinks whose delegate is null for this
 						// event (those serving another event) are skipped.
-						if (EventSink.m_UpdateDelegate != null && EventSink.m_UpdateDelegate.Equals(TempDelegateObject) == true)
+						if (EventSink.m_UpdateDelegate != null && EventSink.m_UpdateDelegate.Equals(value) == true)
 						{
 							// The sink leaves the list before Unadvise is called. If Unadvise
 							// throws, the sink is already gone and the connection point stays
@@ -103,7 +104,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 							// performs a fresh FindConnectionPoint.
 							if (Count <= 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
 							}
@@ -116,10 +117,14 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 				}
 			}
 		}
+		}
+
 		#endregion
 
 		#region KeepAliveError
-		public void add_KeepAliveError(_IRainbowAlarmEvents_KeepAliveErrorEventHandler TempDelegateObject)
+		public event _IRainbowAlarmEvents_KeepAliveErrorEventHandler KeepAliveError
+		{
+		add
 		{
 			lock (this)
 			{
@@ -131,12 +136,11 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 				int Cookie = 0;
 				m_ConnectionPoint.Advise(EventSink, out Cookie);
 				EventSink.m_dwCookie = Cookie;
-				EventSink.m_KeepAliveErrorDelegate = TempDelegateObject;
+				EventSink.m_KeepAliveErrorDelegate = value;
 				m_aEventSinkHelpers.Add(EventSink);
 			}
 		}
-
-		public void remove_KeepAliveError(_IRainbowAlarmEvents_KeepAliveErrorEventHandler TempDelegateObject)
+		remove
 		{
 			lock (this)
 			{
@@ -147,13 +151,13 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 					for (int index = 0; index < Count; index++)
 					{
 						EventSink = (_IRainbowAlarmEvents_SinkHelper) m_aEventSinkHelpers[index];
-						if (EventSink.m_KeepAliveErrorDelegate != null && EventSink.m_KeepAliveErrorDelegate.Equals(TempDelegateObject) == true)
+						if (EventSink.m_KeepAliveErrorDelegate != null && EventSink.m_KeepAliveErrorDelegate.Equals(value) == true)
 						{
 							m_aEventSinkHelpers.RemoveAt(index);
 							m_ConnectionPoint.Unadvise(EventSink.m_dwCookie);
 							if (Count <= 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
 							}
@@ -163,10 +167,14 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 				}
 			}
 		}
+		}
+
 		#endregion
 
 		#region Update2
-		public void add_Update2(_IRainbowAlarmEvents_Update2EventHandler TempDelegateObject)
+		public event _IRainbowAlarmEvents_Update2EventHandler Update2
+		{
+		add
 		{
 			lock (this)
 			{
@@ -178,12 +186,11 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 				int Cookie = 0;
 				m_ConnectionPoint.Advise(EventSink, out Cookie);
 				EventSink.m_dwCookie = Cookie;
-				EventSink.m_Update2Delegate = TempDelegateObject;
+				EventSink.m_Update2Delegate = value;
 				m_aEventSinkHelpers.Add(EventSink);
 			}
 		}
-
-		public void remove_Update2(_IRainbowAlarmEvents_Update2EventHandler TempDelegateObject)
+		remove
 		{
 			lock (this)
 			{
@@ -194,13 +201,13 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 					for (int index = 0; index < Count; index++)
 					{
 						EventSink = (_IRainbowAlarmEvents_SinkHelper) m_aEventSinkHelpers[index];
-						if (EventSink.m_Update2Delegate != null && EventSink.m_Update2Delegate.Equals(TempDelegateObject) == true)
+						if (EventSink.m_Update2Delegate != null && EventSink.m_Update2Delegate.Equals(value) == true)
 						{
 							m_aEventSinkHelpers.RemoveAt(index);
 							m_ConnectionPoint.Unadvise(EventSink.m_dwCookie);
 							if (Count <= 1)
 							{
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
 							}
@@ -210,6 +217,8 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 				}
 			}
 		}
+		}
+
 		#endregion
 
 		#region IDisposable implementation for _IRainbowAlarmEvents_EventProvider

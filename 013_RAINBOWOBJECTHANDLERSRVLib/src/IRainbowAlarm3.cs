@@ -37,5 +37,8 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         [System.Runtime.InteropServices.DispId(6)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
         string GetText([System.Runtime.InteropServices.In][System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string ObjectId, [System.Runtime.InteropServices.In][System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string Format, [System.Runtime.InteropServices.In][System.Runtime.InteropServices.Optional][System.Runtime.InteropServices.DefaultParameterValue((short)0)] short Type, [System.Runtime.InteropServices.In][System.Runtime.InteropServices.Optional][System.Runtime.InteropServices.DefaultParameterValue(-1)] int Language, [System.Runtime.InteropServices.In][System.Runtime.InteropServices.ComAliasName("RAINBOWOBJECTHANDLERSRVLib.RainbowUnitSystemType_t")][System.Runtime.InteropServices.Optional][System.Runtime.InteropServices.DefaultParameterValue(RainbowUnitSystemType_t.UNITSYSTEM_NONE)] RainbowUnitSystemType_t UnitSystem);
+
+        [System.Runtime.InteropServices.DispId(7)]
+        int Language { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [param: System.Runtime.InteropServices.In] set; }
     }
 }

@@ -261,5 +261,15 @@ namespace RAINBOWOBJECTHANDLERSRVLib {
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern RainbowViewNode GetViewNode([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string ViewNodeObjectId, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string InheritedObjectId, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.OptionalAttribute()] [System.Runtime.InteropServices.DefaultParameterValueAttribute(-1)] int Language, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.OptionalAttribute()] [System.Runtime.InteropServices.DefaultParameterValueAttribute(0)] int SecLevel, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.OptionalAttribute()] [System.Runtime.InteropServices.DefaultParameterValueAttribute(RainbowUnitSystemType_t.UNITSYSTEM_NONE)] [System.Runtime.InteropServices.ComAliasNameAttribute("RAINBOWOBJECTHANDLERSRVLib.RainbowUnitSystemType_t")] RainbowUnitSystemType_t UnitSystem, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.OutAttribute()] [System.Runtime.InteropServices.OptionalAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Struct)] ref object State, [System.Runtime.InteropServices.OptionalAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Struct)] out object ViewNodeItemCollection);
+
+        public virtual extern event _IRainbowObjectHandlerEvents_ProgressObjectTypeInformationEventHandler ProgressObjectTypeInformation;
+
+        public virtual extern event _IRainbowObjectHandlerEvents_FinishedObjectTypeInformationEventHandler FinishedObjectTypeInformation;
+
+        public virtual extern event _IRainbowObjectHandlerEvents_ProgressObjectTypeDescriptionEventHandler ProgressObjectTypeDescription;
+
+        public virtual extern event _IRainbowObjectHandlerEvents_FinishedObjectTypeDescriptionEventHandler FinishedObjectTypeDescription;
+
+        public virtual extern event _IRainbowObjectHandlerEvents_ReadObjectProcessEventHandler ReadObjectProcess;
     }
 }

@@ -24,7 +24,9 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 
-        public void add_ReadValuesStarted(_IRainbowArchiveEvents_ReadValuesStartedEventHandler value)
+        public event _IRainbowArchiveEvents_ReadValuesStartedEventHandler ReadValuesStarted
+        {
+        add
         {
             _IRainbowArchiveEvents_SinkHelper sinkHelper;
             int cookie;
@@ -53,17 +55,14 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
         }
-
-        public void remove_ReadValuesStarted(_IRainbowArchiveEvents_ReadValuesStartedEventHandler value)
+        remove
         {
             int eventSinkCount;
             int i;
-            _IRainbowArchiveEvents_SinkHelper sinkHelper;
+            _IRainbowArchiveMultipleEvents_SinkHelper sinkHelper;
 
             lock (this)
             {
-                // A null list means nothing is subscribed, or the last handler was already
-                // removed. Removing then does nothing and raises no error.
                 if (m_aEventSinkHelpers == null)
                     return;
 
@@ -71,26 +70,21 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 
                 for (i = 0; i < eventSinkCount; i++)
                 {
-                    sinkHelper = (_IRainbowArchiveEvents_SinkHelper)m_aEventSinkHelpers[i];
+                    sinkHelper = (_IRainbowArchiveMultipleEvents_SinkHelper)m_aEventSinkHelpers[i];
 
-                    // A match needs this helper to carry this event's delegate and to compare
-                    // equal by delegate equality. Helpers created for other events hold null here
-                    // and are skipped. Only the first match is removed, so a handler added twice
-                    // needs two removes.
+                    // Matches by delegate equality only among helpers created for started notices.
+                    // The first match wins.
                     if (sinkHelper.m_ReadValuesStartedDelegate != null && sinkHelper.m_ReadValuesStartedDelegate.Equals(value))
                     {
-                        // The helper is taken out of the list before Unadvise. The loop breaks
-                        // right after this, so the shifted indexes are never read.
                         m_aEventSinkHelpers.RemoveAt(i);
                         m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 
-                        // The count was taken before RemoveAt, so a value of 1 means the list is
-                        // now empty. Releasing the connection point and nulling the list returns
-                        // the provider to its uninitialised state, and the next add calls Init
-                        // again.
+                        // The count was taken before removal, so 1 means this was the last helper
+                        // of any event kind. The connection point is released and Init will run
+                        // again on the next add.
                         if (eventSinkCount <= 1)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
 
                             m_aEventSinkHelpers = null;
@@ -101,8 +95,12 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 }
             }
         }
+        }
 
-        public void add_ReadValuesProgress(_IRainbowArchiveEvents_ReadValuesProgressEventHandler value)
+
+        public event _IRainbowArchiveEvents_ReadValuesProgressEventHandler ReadValuesProgress
+        {
+        add
         {
             _IRainbowArchiveEvents_SinkHelper sinkHelper;
             int cookie;
@@ -127,12 +125,11 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
         }
-
-        public void remove_ReadValuesProgress(_IRainbowArchiveEvents_ReadValuesProgressEventHandler value)
+        remove
         {
             int eventSinkCount;
             int i;
-            _IRainbowArchiveEvents_SinkHelper sinkHelper;
+            _IRainbowArchiveMultipleEvents_SinkHelper sinkHelper;
 
             lock (this)
             {
@@ -143,18 +140,16 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 
                 for (i = 0; i < eventSinkCount; i++)
                 {
-                    sinkHelper = (_IRainbowArchiveEvents_SinkHelper)m_aEventSinkHelpers[i];
+                    sinkHelper = (_IRainbowArchiveMultipleEvents_SinkHelper)m_aEventSinkHelpers[i];
 
                     if (sinkHelper.m_ReadValuesProgressDelegate != null && sinkHelper.m_ReadValuesProgressDelegate.Equals(value))
                     {
                         m_aEventSinkHelpers.RemoveAt(i);
                         m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 
-                        // Same last-subscriber rule: with one entry before removal, the shared
-                        // connection point is released for all events of this interface.
                         if (eventSinkCount <= 1)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
 
                             m_aEventSinkHelpers = null;
@@ -165,8 +160,12 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 }
             }
         }
+        }
 
-        public void add_ReadValuesFinished(_IRainbowArchiveEvents_ReadValuesFinishedEventHandler value)
+
+        public event _IRainbowArchiveEvents_ReadValuesFinishedEventHandler ReadValuesFinished
+        {
+        add
         {
             _IRainbowArchiveEvents_SinkHelper sinkHelper;
             int cookie;
@@ -187,12 +186,11 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
         }
-
-        public void remove_ReadValuesFinished(_IRainbowArchiveEvents_ReadValuesFinishedEventHandler value)
+        remove
         {
             int eventSinkCount;
             int i;
-            _IRainbowArchiveEvents_SinkHelper sinkHelper;
+            _IRainbowArchiveMultipleEvents_SinkHelper sinkHelper;
 
             lock (this)
             {
@@ -203,18 +201,16 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 
                 for (i = 0; i < eventSinkCount; i++)
                 {
-                    sinkHelper = (_IRainbowArchiveEvents_SinkHelper)m_aEventSinkHelpers[i];
+                    sinkHelper = (_IRainbowArchiveMultipleEvents_SinkHelper)m_aEventSinkHelpers[i];
 
                     if (sinkHelper.m_ReadValuesFinishedDelegate != null && sinkHelper.m_ReadValuesFinishedDelegate.Equals(value))
                     {
                         m_aEventSinkHelpers.RemoveAt(i);
                         m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 
-                        // Releases the shared connection point only when the finished handler was
-                        // the last helper of any kind.
                         if (eventSinkCount <= 1)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
 
                             m_aEventSinkHelpers = null;
@@ -225,8 +221,12 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 }
             }
         }
+        }
 
-        public void add_ReadValuesFinished2(_IRainbowArchiveEvents_ReadValuesFinished2EventHandler value)
+
+        public event _IRainbowArchiveEvents_ReadValuesFinished2EventHandler ReadValuesFinished2
+        {
+        add
         {
             _IRainbowArchiveEvents_SinkHelper sinkHelper;
             int cookie;
@@ -247,8 +247,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
         }
-
-        public void remove_ReadValuesFinished2(_IRainbowArchiveEvents_ReadValuesFinished2EventHandler value)
+        remove
         {
             int eventSinkCount;
             int i;
@@ -274,7 +273,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                         // events, and in that case the connection stays open.
                         if (eventSinkCount <= 1)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
 
                             m_aEventSinkHelpers = null;
@@ -285,8 +284,12 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 }
             }
         }
+        }
 
-        public void add_ReadValuesProgress2(_IRainbowArchiveEvents_ReadValuesProgress2EventHandler value)
+
+        public event _IRainbowArchiveEvents_ReadValuesProgress2EventHandler ReadValuesProgress2
+        {
+        add
         {
             _IRainbowArchiveEvents_SinkHelper sinkHelper;
             int cookie;
@@ -307,8 +310,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
         }
-
-        public void remove_ReadValuesProgress2(_IRainbowArchiveEvents_ReadValuesProgress2EventHandler value)
+        remove
         {
             int eventSinkCount;
             int i;
@@ -333,7 +335,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                         // Same last-subscriber release as the other remove methods.
                         if (eventSinkCount <= 1)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
 
                             m_aEventSinkHelpers = null;
@@ -344,6 +346,8 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 }
             }
         }
+        }
+
 
         public _IRainbowArchiveEvents_EventProvider(object container)
         {
@@ -357,7 +361,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         {
             // Runs the provider's finalization cleanup right away. Finalization is then suppressed
             // so the cleanup does not run a second time from the finalizer thread.
-            Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
 
             System.GC.SuppressFinalize(this);
         }
@@ -462,7 +466,9 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 
-        public void add_ReadValuesStarted(_IRainbowArchiveMultipleEvents_ReadValuesStartedEventHandler value)
+        public event _IRainbowArchiveMultipleEvents_ReadValuesStartedEventHandler ReadValuesStarted
+        {
+        add
         {
             _IRainbowArchiveMultipleEvents_SinkHelper sinkHelper;
             int cookie;
@@ -484,8 +490,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
         }
-
-        public void remove_ReadValuesStarted(_IRainbowArchiveMultipleEvents_ReadValuesStartedEventHandler value)
+        remove
         {
             int eventSinkCount;
             int i;
@@ -514,7 +519,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                         // again on the next add.
                         if (eventSinkCount <= 1)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
 
                             m_aEventSinkHelpers = null;
@@ -525,8 +530,12 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 }
             }
         }
+        }
 
-        public void add_ReadValuesProgress(_IRainbowArchiveMultipleEvents_ReadValuesProgressEventHandler value)
+
+        public event _IRainbowArchiveMultipleEvents_ReadValuesProgressEventHandler ReadValuesProgress
+        {
+        add
         {
             _IRainbowArchiveMultipleEvents_SinkHelper sinkHelper;
             int cookie;
@@ -546,8 +555,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
         }
-
-        public void remove_ReadValuesProgress(_IRainbowArchiveMultipleEvents_ReadValuesProgressEventHandler value)
+        remove
         {
             int eventSinkCount;
             int i;
@@ -571,7 +579,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 
                         if (eventSinkCount <= 1)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
 
                             m_aEventSinkHelpers = null;
@@ -582,8 +590,12 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 }
             }
         }
+        }
 
-        public void add_ReadValuesProgressStatus(_IRainbowArchiveMultipleEvents_ReadValuesProgressStatusEventHandler value)
+
+        public event _IRainbowArchiveMultipleEvents_ReadValuesProgressStatusEventHandler ReadValuesProgressStatus
+        {
+        add
         {
             _IRainbowArchiveMultipleEvents_SinkHelper sinkHelper;
             int cookie;
@@ -605,8 +617,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
         }
-
-        public void remove_ReadValuesProgressStatus(_IRainbowArchiveMultipleEvents_ReadValuesProgressStatusEventHandler value)
+        remove
         {
             int eventSinkCount;
             int i;
@@ -631,7 +642,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 
                         if (eventSinkCount <= 1)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
 
                             m_aEventSinkHelpers = null;
@@ -642,8 +653,12 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 }
             }
         }
+        }
 
-        public void add_ReadValuesFinished(_IRainbowArchiveMultipleEvents_ReadValuesFinishedEventHandler value)
+
+        public event _IRainbowArchiveMultipleEvents_ReadValuesFinishedEventHandler ReadValuesFinished
+        {
+        add
         {
             _IRainbowArchiveMultipleEvents_SinkHelper sinkHelper;
             int cookie;
@@ -663,8 +678,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
         }
-
-        public void remove_ReadValuesFinished(_IRainbowArchiveMultipleEvents_ReadValuesFinishedEventHandler value)
+        remove
         {
             int eventSinkCount;
             int i;
@@ -688,7 +702,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 
                         if (eventSinkCount <= 1)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
 
                             m_aEventSinkHelpers = null;
@@ -699,6 +713,8 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 }
             }
         }
+        }
+
 
         public _IRainbowArchiveMultipleEvents_EventProvider(object container)
         {
@@ -710,7 +726,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         public void Dispose()
         {
             // Runs cleanup now and suppresses the later finalizer call, so cleanup happens once.
-            Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
 
             System.GC.SuppressFinalize(this);
         }

@@ -115,6 +115,16 @@ namespace RAINBOWOBJECTHANDLERSRVLib {
         UNITSYSTEM_METRIC = 2,
         
         UNITSYSTEM_IMPERIAL = 3,
+        
+        rainbowUnitSystemNone = 0,
+        
+        rainbowUnitSystemDeviceCurrent = 1,
+        
+        rainbowUnitSystemANSI = 2,
+        
+        RUST_Metric = 2,
+        
+        rainbowUnitSystemIMPERIAL = 3,
     }
     
     /// <summary>
@@ -226,6 +236,9 @@ namespace RAINBOWOBJECTHANDLERSRVLib {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(14)]
         public virtual extern void RemoveObjects([System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] ref object ObjectIds);
+
+        [System.Runtime.InteropServices.DispIdAttribute(15)]
+        public virtual extern string FileName { [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] get; }
     }
     
     /// <summary>
@@ -294,6 +307,9 @@ namespace RAINBOWOBJECTHANDLERSRVLib {
         [System.Runtime.InteropServices.DispId(9)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
         public virtual extern RAINBOWOBJECTHANDLERSRVLib.RainbowMemberDescription FindEx([System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] ref object ObjectType, [System.Runtime.InteropServices.In()] int MemberId, [System.Runtime.InteropServices.In()] bool NoExceptionNotFound = true);
+
+        [System.Runtime.InteropServices.DispIdAttribute(10)]
+        public virtual extern string FileName { [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] get; }
     }
     
     /// <summary>

@@ -170,5 +170,17 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         /// </summary>
         [DispId(1)]
         bool IsBusy();
+
+        [DispId(2)]
+        int MultipleState { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
+        [DispId(3)]
+        short MultipleEntries { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
+        [DispId(4)]
+        object MultipleObjects { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Struct)] get; }
+
+        [DispId(5)]
+        int Percentage { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 }

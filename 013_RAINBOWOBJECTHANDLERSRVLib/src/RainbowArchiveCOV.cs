@@ -70,5 +70,13 @@ namespace RAINBOWOBJECTHANDLERSRVLib {
 		[DispId(9)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void OpenMultiple([In][ComAliasName("RAINBOWOBJECTHANDLERSRVLib.RainbowUnitSystemType_t")] RainbowUnitSystemType_t UnitSystem = RainbowUnitSystemType_t.UNITSYSTEM_NONE, [In] int UpdateTime = 0);
+
+		public virtual extern event _IRainbowCOVEvents_UpdateEventHandler Update;
+
+		public virtual extern event _IRainbowCOVEvents_KeepAliveErrorEventHandler KeepAliveError;
+
+		public virtual extern event _IRainbowCOVEvents_KeepAliveError2EventHandler KeepAliveError2;
+
+		public virtual extern event _IRainbowCOVEvents_UpdateMultipleEventHandler UpdateMultiple;
 	}
 }

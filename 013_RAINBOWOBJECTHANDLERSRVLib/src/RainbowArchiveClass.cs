@@ -108,5 +108,15 @@ namespace RAINBOWOBJECTHANDLERSRVLib {
 		[DispId(17)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern bool IsBusy();
+
+		public virtual extern event _IRainbowArchiveEvents_ReadValuesStartedEventHandler ReadValuesStarted;
+
+		public virtual extern event _IRainbowArchiveEvents_ReadValuesProgressEventHandler ReadValuesProgress;
+
+		public virtual extern event _IRainbowArchiveEvents_ReadValuesFinishedEventHandler ReadValuesFinished;
+
+		public virtual extern event _IRainbowArchiveEvents_ReadValuesFinished2EventHandler ReadValuesFinished2;
+
+		public virtual extern event _IRainbowArchiveEvents_ReadValuesProgress2EventHandler ReadValuesProgress2;
 	}
 }

@@ -13,6 +13,18 @@ namespace RAINBOWOBJECTHANDLERSRVLib {
 		[DispId(1)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern bool IsBusy();
+
+		[DispId(2)]
+		public virtual extern int MultipleState { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
+		[DispId(3)]
+		public virtual extern short MultipleEntries { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
+		[DispId(4)]
+		public virtual extern object MultipleObjects { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Struct)] get; }
+
+		[DispId(5)]
+		public virtual extern int Percentage { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 	}
 	
 }

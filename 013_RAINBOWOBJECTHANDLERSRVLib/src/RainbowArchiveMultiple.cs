@@ -76,6 +76,9 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 
         [DispId(15)]
         void Erase([In] [MarshalAs(UnmanagedType.BStr)] string TrendObjectId);
+
+        [DispId(16)]
+        int Language { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] [param: In] set; }
     }
 
     /// <summary>

@@ -78,5 +78,16 @@ namespace RAINBOWOBJECTHANDLERSRVLib {
 		[DispId(15)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void Erase([In][MarshalAs(UnmanagedType.BStr)] string TrendObjectId);
+
+		public virtual extern event _IRainbowArchiveMultipleEvents_ReadValuesStartedEventHandler ReadValuesStarted;
+
+		public virtual extern event _IRainbowArchiveMultipleEvents_ReadValuesProgressEventHandler ReadValuesProgress;
+
+		public virtual extern event _IRainbowArchiveMultipleEvents_ReadValuesProgressStatusEventHandler ReadValuesProgressStatus;
+
+		public virtual extern event _IRainbowArchiveMultipleEvents_ReadValuesFinishedEventHandler ReadValuesFinished;
+
+		[DispId(16)]
+		public virtual extern int Language { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] [param: In] set; }
 	}
 }

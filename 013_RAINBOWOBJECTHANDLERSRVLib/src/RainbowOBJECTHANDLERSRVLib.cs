@@ -90,6 +90,9 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall), DispId(14)]
         void RemoveObjects([In, MarshalAs(UnmanagedType.Struct)] ref object ObjectIds);
+
+        [DispId(15)]
+        string FileName { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; }
     }
 
     /// <summary>
@@ -187,6 +190,9 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         [MethodImpl(MethodImplOptions.InternalCall), DispId(9)]
         [return: MarshalAs(UnmanagedType.Interface)]
         RainbowMemberDescription FindEx([In, MarshalAs(UnmanagedType.Struct)] ref object ObjectType, [In] int MemberId, [In, Optional, DefaultParameterValue(true)] bool NoExceptionNotFound);
+
+        [DispId(10)]
+        string FileName { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; }
     }
 
     /// <summary>
@@ -315,5 +321,14 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         [DispId(6), MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.BStr)]
         public virtual extern string GetText([In, MarshalAs(UnmanagedType.BStr)] string ObjectId, [In, MarshalAs(UnmanagedType.BStr)] string Format, [In, Optional, DefaultParameterValue((short)0)] short Type, [In, Optional, DefaultParameterValue(-1)] int Language, [In, Optional, DefaultParameterValue(RainbowUnitSystemType_t.UNITSYSTEM_NONE), ComAliasName("RAINBOWOBJECTHANDLERSRVLib.RainbowUnitSystemType_t")] RainbowUnitSystemType_t UnitSystem);
+
+        public virtual extern event _IRainbowAlarmEvents_UpdateEventHandler Update;
+
+        public virtual extern event _IRainbowAlarmEvents_KeepAliveErrorEventHandler KeepAliveError;
+
+        public virtual extern event _IRainbowAlarmEvents_Update2EventHandler Update2;
+
+        [DispId(7)]
+        public virtual extern int Language { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] [param: In] set; }
     }
 }

@@ -39,7 +39,9 @@ internal sealed partial class _IRainbowCOVEvents_EventProvider : _IRainbowCOVEve
     /// Advises a new sink for every add, so duplicate handlers each get a separate cookie. The lock
     /// keeps Init, Advise and the list update atomic.
     /// </summary>
-    public void add_Update(_IRainbowCOVEvents_UpdateEventHandler value)
+    public event _IRainbowCOVEvents_UpdateEventHandler Update
+    {
+    add
     {
         var lockTaken = false;
         try
@@ -58,12 +60,7 @@ internal sealed partial class _IRainbowCOVEvents_EventProvider : _IRainbowCOVEve
             if (lockTaken) Monitor.Exit(this);
         }
     }
-
-    /// <summary>
-    /// Removes the first sink whose Update delegate equals the handler. With nothing subscribed, or
-    /// no match, it is a no-op.
-    /// </summary>
-    public void remove_Update(_IRainbowCOVEvents_UpdateEventHandler value)
+    remove
     {
         var lockTaken = false;
         try
@@ -87,7 +84,7 @@ internal sealed partial class _IRainbowCOVEvents_EventProvider : _IRainbowCOVEve
                             // connection point is then released and the next add re-initialises.
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -106,11 +103,19 @@ internal sealed partial class _IRainbowCOVEvents_EventProvider : _IRainbowCOVEve
             if (lockTaken) Monitor.Exit(this);
         }
     }
+    }
+
+    /// <summary>
+    /// Removes the first sink whose Update delegate equals the handler. With nothing subscribed, or
+    /// no match, it is a no-op.
+    /// </summary>
 
     /// <summary>
     /// Same pattern as add_Update, with only the keep-alive error delegate set.
     /// </summary>
-    public void add_KeepAliveError(_IRainbowCOVEvents_KeepAliveErrorEventHandler value)
+    public event _IRainbowCOVEvents_KeepAliveErrorEventHandler KeepAliveError
+    {
+    add
     {
         var lockTaken = false;
         try
@@ -129,11 +134,7 @@ internal sealed partial class _IRainbowCOVEvents_EventProvider : _IRainbowCOVEve
             if (lockTaken) Monitor.Exit(this);
         }
     }
-
-    /// <summary>
-    /// Removes at most one sink whose keep-alive error delegate equals the handler.
-    /// </summary>
-    public void remove_KeepAliveError(_IRainbowCOVEvents_KeepAliveErrorEventHandler value)
+    remove
     {
         var lockTaken = false;
         try
@@ -155,7 +156,7 @@ internal sealed partial class _IRainbowCOVEvents_EventProvider : _IRainbowCOVEve
                             m_ConnectionPoint.Unadvise(_IRainbowCOVEvents_SinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -172,11 +173,18 @@ internal sealed partial class _IRainbowCOVEvents_EventProvider : _IRainbowCOVEve
             if (lockTaken) Monitor.Exit(this);
         }
     }
+    }
+
+    /// <summary>
+    /// Removes at most one sink whose keep-alive error delegate equals the handler.
+    /// </summary>
 
     /// <summary>
     /// Same pattern as add_Update, with only the second keep-alive error delegate set.
     /// </summary>
-    public void add_KeepAliveError2(_IRainbowCOVEvents_KeepAliveError2EventHandler value)
+    public event _IRainbowCOVEvents_KeepAliveError2EventHandler KeepAliveError2
+    {
+    add
     {
         var lockTaken = false;
         try
@@ -195,11 +203,7 @@ internal sealed partial class _IRainbowCOVEvents_EventProvider : _IRainbowCOVEve
             if (lockTaken) Monitor.Exit(this);
         }
     }
-
-    /// <summary>
-    /// Removes at most one sink whose second keep-alive error delegate equals the handler.
-    /// </summary>
-    public void remove_KeepAliveError2(_IRainbowCOVEvents_KeepAliveError2EventHandler value)
+    remove
     {
         var lockTaken = false;
         try
@@ -221,7 +225,7 @@ internal sealed partial class _IRainbowCOVEvents_EventProvider : _IRainbowCOVEve
                             m_ConnectionPoint.Unadvise(_IRainbowCOVEvents_SinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -238,11 +242,18 @@ internal sealed partial class _IRainbowCOVEvents_EventProvider : _IRainbowCOVEve
             if (lockTaken) Monitor.Exit(this);
         }
     }
+    }
+
+    /// <summary>
+    /// Removes at most one sink whose second keep-alive error delegate equals the handler.
+    /// </summary>
 
     /// <summary>
     /// Same pattern as add_Update, with only the multiple-update delegate set.
     /// </summary>
-    public void add_UpdateMultiple(_IRainbowCOVEvents_UpdateMultipleEventHandler value)
+    public event _IRainbowCOVEvents_UpdateMultipleEventHandler UpdateMultiple
+    {
+    add
     {
         var lockTaken = false;
         try
@@ -261,11 +272,7 @@ internal sealed partial class _IRainbowCOVEvents_EventProvider : _IRainbowCOVEve
             if (lockTaken) Monitor.Exit(this);
         }
     }
-
-    /// <summary>
-    /// Removes at most one sink whose multiple-update delegate equals the handler.
-    /// </summary>
-    public void remove_UpdateMultiple(_IRainbowCOVEvents_UpdateMultipleEventHandler value)
+    remove
     {
         var lockTaken = false;
         try
@@ -287,7 +294,7 @@ internal sealed partial class _IRainbowCOVEvents_EventProvider : _IRainbowCOVEve
                             m_ConnectionPoint.Unadvise(_IRainbowCOVEvents_SinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -304,6 +311,11 @@ internal sealed partial class _IRainbowCOVEvents_EventProvider : _IRainbowCOVEve
             if (lockTaken) Monitor.Exit(this);
         }
     }
+    }
+
+    /// <summary>
+    /// Removes at most one sink whose multiple-update delegate equals the handler.
+    /// </summary>
 
     /// <summary>
     /// Casting at construction makes a container without connection points fail immediately.
@@ -312,7 +324,7 @@ internal sealed partial class _IRainbowCOVEvents_EventProvider : _IRainbowCOVEve
 
     public void Dispose()
     {
-        Finalize();
+        typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
         GC.SuppressFinalize(this);
     }
 }

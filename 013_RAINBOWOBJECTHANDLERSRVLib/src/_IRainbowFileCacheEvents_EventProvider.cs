@@ -45,7 +45,9 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         /// Each subscription gets its own sink helper and its own Advise cookie, even for the same
         /// event. Adding one handler twice makes two connections, and the server calls both.
         /// </summary>
-        public void add_ReadObjectTypeInformationFinished(_IRainbowFileCacheEvents_ReadObjectTypeInformationFinishedEventHandler value)
+        public event _IRainbowFileCacheEvents_ReadObjectTypeInformationFinishedEventHandler ReadObjectTypeInformationFinished
+        {
+        add
         {
             // Init, Advise and the list update run under one lock so two adds cannot both run Init
             // or interleave list changes.
@@ -67,193 +69,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 this.m_aEventSinkHelpers.Add(helper);
             }
         }
-
-        /// <summary>
-        /// Same pattern as the other adds: a new helper and a new connection for each handler.
-        /// </summary>
-        public void add_ReadObjectTypeInformationProgress(_IRainbowFileCacheEvents_ReadObjectTypeInformationProgressEventHandler value)
-        {
-            lock (this)
-            {
-                if (this.m_ConnectionPoint == null)
-                {
-                    this.Init();
-                }
-                _IRainbowFileCacheEvents_SinkHelper helper = new _IRainbowFileCacheEvents_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
-                helper.m_dwCookie = pdwCookie;
-                helper.m_ReadObjectTypeInformationProgressDelegate = (_IRainbowFileCacheEvents_ReadObjectTypeInformationProgressEventHandler) Delegate.Combine(helper.m_ReadObjectTypeInformationProgressDelegate, value);
-                this.m_aEventSinkHelpers.Add(helper);
-            }
-        }
-
-        /// <summary>
-        /// Same pattern as the other adds: a new helper and a new connection for each handler.
-        /// </summary>
-        public void add_ReadObjectTypeDescriptionFinished(_IRainbowFileCacheEvents_ReadObjectTypeDescriptionFinishedEventHandler value)
-        {
-            lock (this)
-            {
-                if (this.m_ConnectionPoint == null)
-                {
-                    this.Init();
-                }
-                _IRainbowFileCacheEvents_SinkHelper helper = new _IRainbowFileCacheEvents_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
-                helper.m_dwCookie = pdwCookie;
-                helper.m_ReadObjectTypeDescriptionFinishedDelegate = (_IRainbowFileCacheEvents_ReadObjectTypeDescriptionFinishedEventHandler) Delegate.Combine(helper.m_ReadObjectTypeDescriptionFinishedDelegate, value);
-                this.m_aEventSinkHelpers.Add(helper);
-            }
-        }
-
-        /// <summary>
-        /// Same pattern as the other adds: a new helper and a new connection for each handler.
-        /// </summary>
-        public void add_ReadObjectTypeDescriptionProgress(_IRainbowFileCacheEvents_ReadObjectTypeDescriptionProgressEventHandler value)
-        {
-            lock (this)
-            {
-                if (this.m_ConnectionPoint == null)
-                {
-                    this.Init();
-                }
-                _IRainbowFileCacheEvents_SinkHelper helper = new _IRainbowFileCacheEvents_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
-                helper.m_dwCookie = pdwCookie;
-                helper.m_ReadObjectTypeDescriptionProgressDelegate = (_IRainbowFileCacheEvents_ReadObjectTypeDescriptionProgressEventHandler) Delegate.Combine(helper.m_ReadObjectTypeDescriptionProgressDelegate, value);
-                this.m_aEventSinkHelpers.Add(helper);
-            }
-        }
-
-        /// <summary>
-        /// Same pattern as the other adds: a new helper and a new connection for each handler.
-        /// </summary>
-        public void add_ReadObjectInstanceDataFinished(_IRainbowFileCacheEvents_ReadObjectInstanceDataFinishedEventHandler value)
-        {
-            lock (this)
-            {
-                if (this.m_ConnectionPoint == null)
-                {
-                    this.Init();
-                }
-                _IRainbowFileCacheEvents_SinkHelper helper = new _IRainbowFileCacheEvents_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
-                helper.m_dwCookie = pdwCookie;
-                helper.m_ReadObjectInstanceDataFinishedDelegate = (_IRainbowFileCacheEvents_ReadObjectInstanceDataFinishedEventHandler) Delegate.Combine(helper.m_ReadObjectInstanceDataFinishedDelegate, value);
-                this.m_aEventSinkHelpers.Add(helper);
-            }
-        }
-
-        /// <summary>
-        /// Same pattern as the other adds: a new helper and a new connection for each handler.
-        /// </summary>
-        public void add_ReadObjectInstanceDataProgress(_IRainbowFileCacheEvents_ReadObjectInstanceDataProgressEventHandler value)
-        {
-            lock (this)
-            {
-                if (this.m_ConnectionPoint == null)
-                {
-                    this.Init();
-                }
-                _IRainbowFileCacheEvents_SinkHelper helper = new _IRainbowFileCacheEvents_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
-                helper.m_dwCookie = pdwCookie;
-                helper.m_ReadObjectInstanceDataProgressDelegate = (_IRainbowFileCacheEvents_ReadObjectInstanceDataProgressEventHandler) Delegate.Combine(helper.m_ReadObjectInstanceDataProgressDelegate, value);
-                this.m_aEventSinkHelpers.Add(helper);
-            }
-        }
-
-        /// <summary>
-        /// Same pattern as the other adds: a new helper and a new connection for each handler.
-        /// </summary>
-        public void add_ReadObjectFilesFinished(_IRainbowFileCacheEvents_ReadObjectFilesFinishedEventHandler value)
-        {
-            lock (this)
-            {
-                if (this.m_ConnectionPoint == null)
-                {
-                    this.Init();
-                }
-                _IRainbowFileCacheEvents_SinkHelper helper = new _IRainbowFileCacheEvents_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
-                helper.m_dwCookie = pdwCookie;
-                helper.m_ReadObjectFilesFinishedDelegate = (_IRainbowFileCacheEvents_ReadObjectFilesFinishedEventHandler) Delegate.Combine(helper.m_ReadObjectFilesFinishedDelegate, value);
-                this.m_aEventSinkHelpers.Add(helper);
-            }
-        }
-
-        /// <summary>
-        /// Same pattern as the other adds: a new helper and a new connection for each handler.
-        /// </summary>
-        public void add_WriteObjectInstanceDataFinished(_IRainbowFileCacheEvents_WriteObjectInstanceDataFinishedEventHandler value)
-        {
-            lock (this)
-            {
-                if (this.m_ConnectionPoint == null)
-                {
-                    this.Init();
-                }
-                _IRainbowFileCacheEvents_SinkHelper helper = new _IRainbowFileCacheEvents_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
-                helper.m_dwCookie = pdwCookie;
-                helper.m_WriteObjectInstanceDataFinishedDelegate = (_IRainbowFileCacheEvents_WriteObjectInstanceDataFinishedEventHandler) Delegate.Combine(helper.m_WriteObjectInstanceDataFinishedDelegate, value);
-                this.m_aEventSinkHelpers.Add(helper);
-            }
-        }
-
-        /// <summary>
-        /// Same pattern as the other adds: a new helper and a new connection for each handler.
-        /// </summary>
-        public void add_WriteObjectInstanceDataProgress(_IRainbowFileCacheEvents_WriteObjectInstanceDataProgressEventHandler value)
-        {
-            lock (this)
-            {
-                if (this.m_ConnectionPoint == null)
-                {
-                    this.Init();
-                }
-                _IRainbowFileCacheEvents_SinkHelper helper = new _IRainbowFileCacheEvents_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
-                helper.m_dwCookie = pdwCookie;
-                helper.m_WriteObjectInstanceDataProgressDelegate = (_IRainbowFileCacheEvents_WriteObjectInstanceDataProgressEventHandler) Delegate.Combine(helper.m_WriteObjectInstanceDataProgressDelegate, value);
-                this.m_aEventSinkHelpers.Add(helper);
-            }
-        }
-
-        /// <summary>
-        /// Same pattern as the other adds: a new helper and a new connection for each handler.
-        /// </summary>
-        public void add_WriteObjectInstanceDataFileFinished(_IRainbowFileCacheEvents_WriteObjectInstanceDataFileFinishedEventHandler value)
-        {
-            lock (this)
-            {
-                if (this.m_ConnectionPoint == null)
-                {
-                    this.Init();
-                }
-                _IRainbowFileCacheEvents_SinkHelper helper = new _IRainbowFileCacheEvents_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
-                helper.m_dwCookie = pdwCookie;
-                helper.m_WriteObjectInstanceDataFileFinishedDelegate = (_IRainbowFileCacheEvents_WriteObjectInstanceDataFileFinishedEventHandler) Delegate.Combine(helper.m_WriteObjectInstanceDataFileFinishedDelegate, value);
-                this.m_aEventSinkHelpers.Add(helper);
-            }
-        }
-
-        /// <summary>
-        /// Removes one subscription: the first helper whose delegate for this event equals the
-        /// given handler. A handler added twice needs two removes. An unknown handler, or a call
-        /// with no subscribers, changes nothing.
-        /// </summary>
-        public void remove_ReadObjectTypeInformationFinished(_IRainbowFileCacheEvents_ReadObjectTypeInformationFinishedEventHandler value)
+        remove
         {
             lock (this)
             {
@@ -281,7 +97,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                             // fields are reset. The next add then runs Init and looks it up again.
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
                                 this.m_aEventSinkHelpers = null;
                             }
@@ -291,12 +107,30 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 }
             }
         }
+        }
 
         /// <summary>
-        /// Same as the other removes: only the first matching helper is unadvised, and the
-        /// connection point is released when it was the last one.
+        /// Same pattern as the other adds: a new helper and a new connection for each handler.
         /// </summary>
-        public void remove_ReadObjectTypeInformationProgress(_IRainbowFileCacheEvents_ReadObjectTypeInformationProgressEventHandler value)
+        public event _IRainbowFileCacheEvents_ReadObjectTypeInformationProgressEventHandler ReadObjectTypeInformationProgress
+        {
+        add
+        {
+            lock (this)
+            {
+                if (this.m_ConnectionPoint == null)
+                {
+                    this.Init();
+                }
+                _IRainbowFileCacheEvents_SinkHelper helper = new _IRainbowFileCacheEvents_SinkHelper();
+                int pdwCookie = 0;
+                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
+                helper.m_dwCookie = pdwCookie;
+                helper.m_ReadObjectTypeInformationProgressDelegate = (_IRainbowFileCacheEvents_ReadObjectTypeInformationProgressEventHandler) Delegate.Combine(helper.m_ReadObjectTypeInformationProgressDelegate, value);
+                this.m_aEventSinkHelpers.Add(helper);
+            }
+        }
+        remove
         {
             lock (this)
             {
@@ -312,7 +146,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                             this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
                                 this.m_aEventSinkHelpers = null;
                             }
@@ -322,12 +156,30 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 }
             }
         }
+        }
 
         /// <summary>
-        /// Same as the other removes: only the first matching helper is unadvised, and the
-        /// connection point is released when it was the last one.
+        /// Same pattern as the other adds: a new helper and a new connection for each handler.
         /// </summary>
-        public void remove_ReadObjectTypeDescriptionFinished(_IRainbowFileCacheEvents_ReadObjectTypeDescriptionFinishedEventHandler value)
+        public event _IRainbowFileCacheEvents_ReadObjectTypeDescriptionFinishedEventHandler ReadObjectTypeDescriptionFinished
+        {
+        add
+        {
+            lock (this)
+            {
+                if (this.m_ConnectionPoint == null)
+                {
+                    this.Init();
+                }
+                _IRainbowFileCacheEvents_SinkHelper helper = new _IRainbowFileCacheEvents_SinkHelper();
+                int pdwCookie = 0;
+                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
+                helper.m_dwCookie = pdwCookie;
+                helper.m_ReadObjectTypeDescriptionFinishedDelegate = (_IRainbowFileCacheEvents_ReadObjectTypeDescriptionFinishedEventHandler) Delegate.Combine(helper.m_ReadObjectTypeDescriptionFinishedDelegate, value);
+                this.m_aEventSinkHelpers.Add(helper);
+            }
+        }
+        remove
         {
             lock (this)
             {
@@ -343,7 +195,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                             this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
                                 this.m_aEventSinkHelpers = null;
                             }
@@ -353,12 +205,30 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 }
             }
         }
+        }
 
         /// <summary>
-        /// Same as the other removes: only the first matching helper is unadvised, and the
-        /// connection point is released when it was the last one.
+        /// Same pattern as the other adds: a new helper and a new connection for each handler.
         /// </summary>
-        public void remove_ReadObjectTypeDescriptionProgress(_IRainbowFileCacheEvents_ReadObjectTypeDescriptionProgressEventHandler value)
+        public event _IRainbowFileCacheEvents_ReadObjectTypeDescriptionProgressEventHandler ReadObjectTypeDescriptionProgress
+        {
+        add
+        {
+            lock (this)
+            {
+                if (this.m_ConnectionPoint == null)
+                {
+                    this.Init();
+                }
+                _IRainbowFileCacheEvents_SinkHelper helper = new _IRainbowFileCacheEvents_SinkHelper();
+                int pdwCookie = 0;
+                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
+                helper.m_dwCookie = pdwCookie;
+                helper.m_ReadObjectTypeDescriptionProgressDelegate = (_IRainbowFileCacheEvents_ReadObjectTypeDescriptionProgressEventHandler) Delegate.Combine(helper.m_ReadObjectTypeDescriptionProgressDelegate, value);
+                this.m_aEventSinkHelpers.Add(helper);
+            }
+        }
+        remove
         {
             lock (this)
             {
@@ -374,7 +244,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                             this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
                                 this.m_aEventSinkHelpers = null;
                             }
@@ -384,12 +254,30 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 }
             }
         }
+        }
 
         /// <summary>
-        /// Same as the other removes: only the first matching helper is unadvised, and the
-        /// connection point is released when it was the last one.
+        /// Same pattern as the other adds: a new helper and a new connection for each handler.
         /// </summary>
-        public void remove_ReadObjectInstanceDataFinished(_IRainbowFileCacheEvents_ReadObjectInstanceDataFinishedEventHandler value)
+        public event _IRainbowFileCacheEvents_ReadObjectInstanceDataFinishedEventHandler ReadObjectInstanceDataFinished
+        {
+        add
+        {
+            lock (this)
+            {
+                if (this.m_ConnectionPoint == null)
+                {
+                    this.Init();
+                }
+                _IRainbowFileCacheEvents_SinkHelper helper = new _IRainbowFileCacheEvents_SinkHelper();
+                int pdwCookie = 0;
+                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
+                helper.m_dwCookie = pdwCookie;
+                helper.m_ReadObjectInstanceDataFinishedDelegate = (_IRainbowFileCacheEvents_ReadObjectInstanceDataFinishedEventHandler) Delegate.Combine(helper.m_ReadObjectInstanceDataFinishedDelegate, value);
+                this.m_aEventSinkHelpers.Add(helper);
+            }
+        }
+        remove
         {
             lock (this)
             {
@@ -405,7 +293,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                             this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
                                 this.m_aEventSinkHelpers = null;
                             }
@@ -415,12 +303,30 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 }
             }
         }
+        }
 
         /// <summary>
-        /// Same as the other removes: only the first matching helper is unadvised, and the
-        /// connection point is released when it was the last one.
+        /// Same pattern as the other adds: a new helper and a new connection for each handler.
         /// </summary>
-        public void remove_ReadObjectInstanceDataProgress(_IRainbowFileCacheEvents_ReadObjectInstanceDataProgressEventHandler value)
+        public event _IRainbowFileCacheEvents_ReadObjectInstanceDataProgressEventHandler ReadObjectInstanceDataProgress
+        {
+        add
+        {
+            lock (this)
+            {
+                if (this.m_ConnectionPoint == null)
+                {
+                    this.Init();
+                }
+                _IRainbowFileCacheEvents_SinkHelper helper = new _IRainbowFileCacheEvents_SinkHelper();
+                int pdwCookie = 0;
+                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
+                helper.m_dwCookie = pdwCookie;
+                helper.m_ReadObjectInstanceDataProgressDelegate = (_IRainbowFileCacheEvents_ReadObjectInstanceDataProgressEventHandler) Delegate.Combine(helper.m_ReadObjectInstanceDataProgressDelegate, value);
+                this.m_aEventSinkHelpers.Add(helper);
+            }
+        }
+        remove
         {
             lock (this)
             {
@@ -436,7 +342,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                             this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
                                 this.m_aEventSinkHelpers = null;
                             }
@@ -446,12 +352,30 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 }
             }
         }
+        }
 
         /// <summary>
-        /// Same as the other removes: only the first matching helper is unadvised, and the
-        /// connection point is released when it was the last one.
+        /// Same pattern as the other adds: a new helper and a new connection for each handler.
         /// </summary>
-        public void remove_ReadObjectFilesFinished(_IRainbowFileCacheEvents_ReadObjectFilesFinishedEventHandler value)
+        public event _IRainbowFileCacheEvents_ReadObjectFilesFinishedEventHandler ReadObjectFilesFinished
+        {
+        add
+        {
+            lock (this)
+            {
+                if (this.m_ConnectionPoint == null)
+                {
+                    this.Init();
+                }
+                _IRainbowFileCacheEvents_SinkHelper helper = new _IRainbowFileCacheEvents_SinkHelper();
+                int pdwCookie = 0;
+                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
+                helper.m_dwCookie = pdwCookie;
+                helper.m_ReadObjectFilesFinishedDelegate = (_IRainbowFileCacheEvents_ReadObjectFilesFinishedEventHandler) Delegate.Combine(helper.m_ReadObjectFilesFinishedDelegate, value);
+                this.m_aEventSinkHelpers.Add(helper);
+            }
+        }
+        remove
         {
             lock (this)
             {
@@ -467,7 +391,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                             this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
                                 this.m_aEventSinkHelpers = null;
                             }
@@ -477,12 +401,30 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 }
             }
         }
+        }
 
         /// <summary>
-        /// Same as the other removes: only the first matching helper is unadvised, and the
-        /// connection point is released when it was the last one.
+        /// Same pattern as the other adds: a new helper and a new connection for each handler.
         /// </summary>
-        public void remove_WriteObjectInstanceDataFinished(_IRainbowFileCacheEvents_WriteObjectInstanceDataFinishedEventHandler value)
+        public event _IRainbowFileCacheEvents_WriteObjectInstanceDataFinishedEventHandler WriteObjectInstanceDataFinished
+        {
+        add
+        {
+            lock (this)
+            {
+                if (this.m_ConnectionPoint == null)
+                {
+                    this.Init();
+                }
+                _IRainbowFileCacheEvents_SinkHelper helper = new _IRainbowFileCacheEvents_SinkHelper();
+                int pdwCookie = 0;
+                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
+                helper.m_dwCookie = pdwCookie;
+                helper.m_WriteObjectInstanceDataFinishedDelegate = (_IRainbowFileCacheEvents_WriteObjectInstanceDataFinishedEventHandler) Delegate.Combine(helper.m_WriteObjectInstanceDataFinishedDelegate, value);
+                this.m_aEventSinkHelpers.Add(helper);
+            }
+        }
+        remove
         {
             lock (this)
             {
@@ -498,7 +440,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                             this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
                                 this.m_aEventSinkHelpers = null;
                             }
@@ -508,12 +450,30 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 }
             }
         }
+        }
 
         /// <summary>
-        /// Same as the other removes: only the first matching helper is unadvised, and the
-        /// connection point is released when it was the last one.
+        /// Same pattern as the other adds: a new helper and a new connection for each handler.
         /// </summary>
-        public void remove_WriteObjectInstanceDataProgress(_IRainbowFileCacheEvents_WriteObjectInstanceDataProgressEventHandler value)
+        public event _IRainbowFileCacheEvents_WriteObjectInstanceDataProgressEventHandler WriteObjectInstanceDataProgress
+        {
+        add
+        {
+            lock (this)
+            {
+                if (this.m_ConnectionPoint == null)
+                {
+                    this.Init();
+                }
+                _IRainbowFileCacheEvents_SinkHelper helper = new _IRainbowFileCacheEvents_SinkHelper();
+                int pdwCookie = 0;
+                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
+                helper.m_dwCookie = pdwCookie;
+                helper.m_WriteObjectInstanceDataProgressDelegate = (_IRainbowFileCacheEvents_WriteObjectInstanceDataProgressEventHandler) Delegate.Combine(helper.m_WriteObjectInstanceDataProgressDelegate, value);
+                this.m_aEventSinkHelpers.Add(helper);
+            }
+        }
+        remove
         {
             lock (this)
             {
@@ -529,7 +489,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                             this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
                                 this.m_aEventSinkHelpers = null;
                             }
@@ -539,12 +499,30 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 }
             }
         }
+        }
 
         /// <summary>
-        /// Same as the other removes: only the first matching helper is unadvised, and the
-        /// connection point is released when it was the last one.
+        /// Same pattern as the other adds: a new helper and a new connection for each handler.
         /// </summary>
-        public void remove_WriteObjectInstanceDataFileFinished(_IRainbowFileCacheEvents_WriteObjectInstanceDataFileFinishedEventHandler value)
+        public event _IRainbowFileCacheEvents_WriteObjectInstanceDataFileFinishedEventHandler WriteObjectInstanceDataFileFinished
+        {
+        add
+        {
+            lock (this)
+            {
+                if (this.m_ConnectionPoint == null)
+                {
+                    this.Init();
+                }
+                _IRainbowFileCacheEvents_SinkHelper helper = new _IRainbowFileCacheEvents_SinkHelper();
+                int pdwCookie = 0;
+                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
+                helper.m_dwCookie = pdwCookie;
+                helper.m_WriteObjectInstanceDataFileFinishedDelegate = (_IRainbowFileCacheEvents_WriteObjectInstanceDataFileFinishedEventHandler) Delegate.Combine(helper.m_WriteObjectInstanceDataFileFinishedDelegate, value);
+                this.m_aEventSinkHelpers.Add(helper);
+            }
+        }
+        remove
         {
             lock (this)
             {
@@ -560,7 +538,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                             this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                if (Marshal.IsComObject(this.m_ConnectionPoint)) Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                 this.m_ConnectionPoint = null;
                                 this.m_aEventSinkHelpers = null;
                             }
@@ -570,6 +548,58 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 }
             }
         }
+        }
+
+        /// <summary>
+        /// Removes one subscription: the first helper whose delegate for this event equals the
+        /// given handler. A handler added twice needs two removes. An unknown handler, or a call
+        /// with no subscribers, changes nothing.
+        /// </summary>
+
+        /// <summary>
+        /// Same as the other removes: only the first matching helper is unadvised, and the
+        /// connection point is released when it was the last one.
+        /// </summary>
+
+        /// <summary>
+        /// Same as the other removes: only the first matching helper is unadvised, and the
+        /// connection point is released when it was the last one.
+        /// </summary>
+
+        /// <summary>
+        /// Same as the other removes: only the first matching helper is unadvised, and the
+        /// connection point is released when it was the last one.
+        /// </summary>
+
+        /// <summary>
+        /// Same as the other removes: only the first matching helper is unadvised, and the
+        /// connection point is released when it was the last one.
+        /// </summary>
+
+        /// <summary>
+        /// Same as the other removes: only the first matching helper is unadvised, and the
+        /// connection point is released when it was the last one.
+        /// </summary>
+
+        /// <summary>
+        /// Same as the other removes: only the first matching helper is unadvised, and the
+        /// connection point is released when it was the last one.
+        /// </summary>
+
+        /// <summary>
+        /// Same as the other removes: only the first matching helper is unadvised, and the
+        /// connection point is released when it was the last one.
+        /// </summary>
+
+        /// <summary>
+        /// Same as the other removes: only the first matching helper is unadvised, and the
+        /// connection point is released when it was the last one.
+        /// </summary>
+
+        /// <summary>
+        /// Same as the other removes: only the first matching helper is unadvised, and the
+        /// connection point is released when it was the last one.
+        /// </summary>
 
         /// <summary>
         /// The container must implement IConnectionPointContainer or the cast throws here. The
@@ -586,7 +616,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         {
             // Runs the finalization cleanup now, then suppresses the finalizer so the cleanup does
             // not run a second time.
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             GC.SuppressFinalize(this);
         }
     }

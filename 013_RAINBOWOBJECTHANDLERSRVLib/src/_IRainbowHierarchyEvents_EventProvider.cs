@@ -34,7 +34,9 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         /// Each added handler gets its own sink helper and Advise call, so adding the same delegate
         /// twice gives two cookies, and the handler is raised twice per event.
         /// </summary>
-        public void add_ReadHierarchy1(_IRainbowHierarchyEvents_ReadHierarchy1EventHandler handler)
+        public event _IRainbowHierarchyEvents_ReadHierarchy1EventHandler ReadHierarchy1
+        {
+        add
         {
             bool lockTaken = false;
             try
@@ -52,7 +54,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 // the list.
                 m_ConnectionPoint.Advise(tmpSinkHelper, out tmpCookie);
                 tmpSinkHelper.m_dwCookie = tmpCookie;
-                tmpSinkHelper.m_ReadHierarchy1Delegate = handler;
+                tmpSinkHelper.m_ReadHierarchy1Delegate = value;
                 m_aEventSinkHelpers.Add(tmpSinkHelper);
             }
             finally
@@ -60,11 +62,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
-        /// <summary>
-        /// Removes only the first helper whose ReadHierarchy1 delegate equals the handler; other
-        /// events' helpers are never matched here.
-        /// </summary>
-        public void remove_ReadHierarchy1(_IRainbowHierarchyEvents_ReadHierarchy1EventHandler handler)
+        remove
         {
             bool lockTaken = false;
             try
@@ -78,7 +76,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 {
                     _IRainbowHierarchyEvents_SinkHelper tmpSink = (_IRainbowHierarchyEvents_SinkHelper)m_aEventSinkHelpers[i];
                     // Helpers for other events leave this delegate null and are skipped.
-                    if ((null != tmpSink.m_ReadHierarchy1Delegate) && ((tmpSink.m_ReadHierarchy1Delegate.Equals(handler))))
+                    if ((null != tmpSink.m_ReadHierarchy1Delegate) && ((tmpSink.m_ReadHierarchy1Delegate.Equals(value))))
                     {
                         m_aEventSinkHelpers.RemoveAt(i);
                         // The cookie from Advise identifies exactly this sink to the server.
@@ -88,7 +86,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                         // rebuilds it.
                         if (tmpCnt == 1)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                         }
@@ -103,10 +101,17 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
+        }
+        /// <summary>
+        /// Removes only the first helper whose ReadHierarchy1 delegate equals the handler; other
+        /// events' helpers are never matched here.
+        /// </summary>
         /// <summary>
         /// Same scheme as add_ReadHierarchy1, but stores the ReadHierarchyFinished delegate.
         /// </summary>
-        public void add_ReadHierarchyFinished(_IRainbowHierarchyEvents_ReadHierarchyFinishedEventHandler handler)
+        public event _IRainbowHierarchyEvents_ReadHierarchyFinishedEventHandler ReadHierarchyFinished
+        {
+        add
         {
             bool lockTaken = false;
             try
@@ -118,51 +123,54 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 int tmpCookie;
                 m_ConnectionPoint.Advise(tmpSinkHelper, out tmpCookie);
                 tmpSinkHelper.m_dwCookie = tmpCookie;
-                tmpSinkHelper.m_ReadHierarchyFinishedDelegate = handler;
+                tmpSinkHelper.m_ReadHierarchyFinishedDelegate = value;
                 m_aEventSinkHelpers.Add(tmpSinkHelper);
             }
             finally
             {
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
+        }
+        remove
+        {
+            bool lockTaken = false;
+            try
+            {
+                System.Threading.Monitor.Enter(this, ref lockTaken);
+                if (m_aEventSinkHelpers == null) return;
+                int tmpCnt = m_aEventSinkHelpers.Count;
+                for (int i = 0; i < tmpCnt; ++i)
+                {
+                    _IRainbowHierarchyEvents_SinkHelper tmpSink = (_IRainbowHierarchyEvents_SinkHelper)m_aEventSinkHelpers[i];
+                    if ((null != tmpSink.m_ReadHierarchyFinishedDelegate) && ((tmpSink.m_ReadHierarchyFinishedDelegate.Equals(value))))
+                    {
+                        m_aEventSinkHelpers.RemoveAt(i);
+                        m_ConnectionPoint.Unadvise(tmpSink.m_dwCookie);
+                        if (tmpCnt == 1)
+                        {
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                            m_ConnectionPoint = null;
+                            m_aEventSinkHelpers = null;
+                        }
+                        break;
+                    }
+                }
+            }
+            finally
+            {
+                if (lockTaken) System.Threading.Monitor.Exit(this);
+            }
+        }
         }
         /// <summary>
         /// Mirrors remove_ReadHierarchy1 and matches only ReadHierarchyFinished delegates.
         /// </summary>
-        public void remove_ReadHierarchyFinished(_IRainbowHierarchyEvents_ReadHierarchyFinishedEventHandler handler)
-        {
-            bool lockTaken = false;
-            try
-            {
-                System.Threading.Monitor.Enter(this, ref lockTaken);
-                if (m_aEventSinkHelpers == null) return;
-                int tmpCnt = m_aEventSinkHelpers.Count;
-                for (int i = 0; i < tmpCnt; ++i)
-                {
-                    _IRainbowHierarchyEvents_SinkHelper tmpSink = (_IRainbowHierarchyEvents_SinkHelper)m_aEventSinkHelpers[i];
-                    if ((null != tmpSink.m_ReadHierarchyFinishedDelegate) && ((tmpSink.m_ReadHierarchyFinishedDelegate.Equals(handler))))
-                    {
-                        m_aEventSinkHelpers.RemoveAt(i);
-                        m_ConnectionPoint.Unadvise(tmpSink.m_dwCookie);
-                        if (tmpCnt == 1)
-                        {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
-                            m_ConnectionPoint = null;
-                            m_aEventSinkHelpers = null;
-                        }
-                        break;
-                    }
-                }
-            }
-            finally
-            {
-                if (lockTaken) System.Threading.Monitor.Exit(this);
-            }
-        }
         /// <summary>
         /// Same scheme as add_ReadHierarchy1, but stores the ReadHierarchy2 delegate.
         /// </summary>
-        public void add_ReadHierarchy2(_IRainbowHierarchyEvents_ReadHierarchy2EventHandler handler)
+        public event _IRainbowHierarchyEvents_ReadHierarchy2EventHandler ReadHierarchy2
+        {
+        add
         {
             bool lockTaken = false;
             try
@@ -174,7 +182,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 int tmpCookie;
                 m_ConnectionPoint.Advise(tmpSinkHelper, out tmpCookie);
                 tmpSinkHelper.m_dwCookie = tmpCookie;
-                tmpSinkHelper.m_ReadHierarchy2Delegate = handler;
+                tmpSinkHelper.m_ReadHierarchy2Delegate = value;
                 m_aEventSinkHelpers.Add(tmpSinkHelper);
             }
             finally
@@ -182,10 +190,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
-        /// <summary>
-        /// Mirrors remove_ReadHierarchy1 and matches only ReadHierarchy2 delegates.
-        /// </summary>
-        public void remove_ReadHierarchy2(_IRainbowHierarchyEvents_ReadHierarchy2EventHandler handler)
+        remove
         {
             bool lockTaken = false;
             try
@@ -196,13 +201,13 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 for (int i = 0; i < tmpCnt; ++i)
                 {
                     _IRainbowHierarchyEvents_SinkHelper tmpSink = (_IRainbowHierarchyEvents_SinkHelper)m_aEventSinkHelpers[i];
-                    if ((null != tmpSink.m_ReadHierarchy2Delegate) && ((tmpSink.m_ReadHierarchy2Delegate.Equals(handler))))
+                    if ((null != tmpSink.m_ReadHierarchy2Delegate) && ((tmpSink.m_ReadHierarchy2Delegate.Equals(value))))
                     {
                         m_aEventSinkHelpers.RemoveAt(i);
                         m_ConnectionPoint.Unadvise(tmpSink.m_dwCookie);
                         if (tmpCnt == 1)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                         }
@@ -215,6 +220,10 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 if (lockTaken) System.Threading.Monitor.Exit(this);
             }
         }
+        }
+        /// <summary>
+        /// Mirrors remove_ReadHierarchy1 and matches only ReadHierarchy2 delegates.
+        /// </summary>
 
         /// <summary>
         /// The cast throws InvalidCastException unless the source implements
@@ -226,7 +235,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         }
         public void Dispose()
         {
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             GC.SuppressFinalize(this);
         }
     }

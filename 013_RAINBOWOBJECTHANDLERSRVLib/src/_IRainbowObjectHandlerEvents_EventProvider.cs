@@ -45,7 +45,9 @@ internal sealed partial class _IRainbowObjectHandlerEvents_EventProvider : _IRai
     /// added twice. Holding the lock keeps Init, Advise and the list update together as one step
     /// against concurrent add and remove.
     /// </summary>
-    public void add_ProgressObjectTypeInformation(_IRainbowObjectHandlerEvents_ProgressObjectTypeInformationEventHandler value)
+    public event _IRainbowObjectHandlerEvents_ProgressObjectTypeInformationEventHandler ProgressObjectTypeInformation
+    {
+    add
     {
         var lockTaken = false;
         try
@@ -66,13 +68,7 @@ internal sealed partial class _IRainbowObjectHandlerEvents_EventProvider : _IRai
             if (lockTaken) Monitor.Exit(this);
         }
     }
-
-    /// <summary>
-    /// Removes only the first sink whose delegate of this event type equals the handler. If the
-    /// handler was added twice, it takes two removes. A handler that was never added, or a remove
-    /// with nothing subscribed, does nothing.
-    /// </summary>
-    public void remove_ProgressObjectTypeInformation(_IRainbowObjectHandlerEvents_ProgressObjectTypeInformationEventHandler value)
+    remove
     {
         var lockTaken = false;
         try
@@ -99,7 +95,7 @@ internal sealed partial class _IRainbowObjectHandlerEvents_EventProvider : _IRai
                             // the next add calls Init again.
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -118,12 +114,21 @@ internal sealed partial class _IRainbowObjectHandlerEvents_EventProvider : _IRai
             if (lockTaken) Monitor.Exit(this);
         }
     }
+    }
+
+    /// <summary>
+    /// Removes only the first sink whose delegate of this event type equals the handler. If the
+    /// handler was added twice, it takes two removes. A handler that was never added, or a remove
+    /// with nothing subscribed, does nothing.
+    /// </summary>
 
     /// <summary>
     /// Same pattern as the progress-information add, with only the finished-information delegate
     /// set on the new sink.
     /// </summary>
-    public void add_FinishedObjectTypeInformation(_IRainbowObjectHandlerEvents_FinishedObjectTypeInformationEventHandler value)
+    public event _IRainbowObjectHandlerEvents_FinishedObjectTypeInformationEventHandler FinishedObjectTypeInformation
+    {
+    add
     {
         var lockTaken = false;
         try
@@ -142,12 +147,7 @@ internal sealed partial class _IRainbowObjectHandlerEvents_EventProvider : _IRai
             if (lockTaken) Monitor.Exit(this);
         }
     }
-
-    /// <summary>
-    /// Matches only sinks whose finished-information delegate equals the handler and removes at
-    /// most one of them.
-    /// </summary>
-    public void remove_FinishedObjectTypeInformation(_IRainbowObjectHandlerEvents_FinishedObjectTypeInformationEventHandler value)
+    remove
     {
         var lockTaken = false;
         try
@@ -171,7 +171,7 @@ internal sealed partial class _IRainbowObjectHandlerEvents_EventProvider : _IRai
                             // shared list. Sinks of other event types keep it alive.
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -188,11 +188,19 @@ internal sealed partial class _IRainbowObjectHandlerEvents_EventProvider : _IRai
             if (lockTaken) Monitor.Exit(this);
         }
     }
+    }
+
+    /// <summary>
+    /// Matches only sinks whose finished-information delegate equals the handler and removes at
+    /// most one of them.
+    /// </summary>
 
     /// <summary>
     /// Same pattern as the other adds, with only the progress-description delegate set.
     /// </summary>
-    public void add_ProgressObjectTypeDescription(_IRainbowObjectHandlerEvents_ProgressObjectTypeDescriptionEventHandler value)
+    public event _IRainbowObjectHandlerEvents_ProgressObjectTypeDescriptionEventHandler ProgressObjectTypeDescription
+    {
+    add
     {
         var lockTaken = false;
         try
@@ -211,11 +219,7 @@ internal sealed partial class _IRainbowObjectHandlerEvents_EventProvider : _IRai
             if (lockTaken) Monitor.Exit(this);
         }
     }
-
-    /// <summary>
-    /// Removes at most one sink whose progress-description delegate equals the handler.
-    /// </summary>
-    public void remove_ProgressObjectTypeDescription(_IRainbowObjectHandlerEvents_ProgressObjectTypeDescriptionEventHandler value)
+    remove
     {
         var lockTaken = false;
         try
@@ -237,7 +241,7 @@ internal sealed partial class _IRainbowObjectHandlerEvents_EventProvider : _IRai
                             m_ConnectionPoint.Unadvise(_IRainbowObjectHandlerEvents_SinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -254,11 +258,18 @@ internal sealed partial class _IRainbowObjectHandlerEvents_EventProvider : _IRai
             if (lockTaken) Monitor.Exit(this);
         }
     }
+    }
+
+    /// <summary>
+    /// Removes at most one sink whose progress-description delegate equals the handler.
+    /// </summary>
 
     /// <summary>
     /// Same pattern as the other adds, with only the finished-description delegate set.
     /// </summary>
-    public void add_FinishedObjectTypeDescription(_IRainbowObjectHandlerEvents_FinishedObjectTypeDescriptionEventHandler value)
+    public event _IRainbowObjectHandlerEvents_FinishedObjectTypeDescriptionEventHandler FinishedObjectTypeDescription
+    {
+    add
     {
         var lockTaken = false;
         try
@@ -277,11 +288,7 @@ internal sealed partial class _IRainbowObjectHandlerEvents_EventProvider : _IRai
             if (lockTaken) Monitor.Exit(this);
         }
     }
-
-    /// <summary>
-    /// Removes at most one sink whose finished-description delegate equals the handler.
-    /// </summary>
-    public void remove_FinishedObjectTypeDescription(_IRainbowObjectHandlerEvents_FinishedObjectTypeDescriptionEventHandler value)
+    remove
     {
         var lockTaken = false;
         try
@@ -303,7 +310,7 @@ internal sealed partial class _IRainbowObjectHandlerEvents_EventProvider : _IRai
                             m_ConnectionPoint.Unadvise(_IRainbowObjectHandlerEvents_SinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -320,11 +327,18 @@ internal sealed partial class _IRainbowObjectHandlerEvents_EventProvider : _IRai
             if (lockTaken) Monitor.Exit(this);
         }
     }
+    }
+
+    /// <summary>
+    /// Removes at most one sink whose finished-description delegate equals the handler.
+    /// </summary>
 
     /// <summary>
     /// Same pattern as the other adds, with only the read-object-process delegate set.
     /// </summary>
-    public void add_ReadObjectProcess(_IRainbowObjectHandlerEvents_ReadObjectProcessEventHandler value)
+    public event _IRainbowObjectHandlerEvents_ReadObjectProcessEventHandler ReadObjectProcess
+    {
+    add
     {
         var lockTaken = false;
         try
@@ -343,11 +357,7 @@ internal sealed partial class _IRainbowObjectHandlerEvents_EventProvider : _IRai
             if (lockTaken) Monitor.Exit(this);
         }
     }
-
-    /// <summary>
-    /// Removes at most one sink whose read-object-process delegate equals the handler.
-    /// </summary>
-    public void remove_ReadObjectProcess(_IRainbowObjectHandlerEvents_ReadObjectProcessEventHandler value)
+    remove
     {
         var lockTaken = false;
         try
@@ -369,7 +379,7 @@ internal sealed partial class _IRainbowObjectHandlerEvents_EventProvider : _IRai
                             m_ConnectionPoint.Unadvise(_IRainbowObjectHandlerEvents_SinkHelper.m_dwCookie);
                             if (count <= 1)
                             {
-                                Marshal.ReleaseComObject(m_ConnectionPoint);
+                                if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -386,6 +396,11 @@ internal sealed partial class _IRainbowObjectHandlerEvents_EventProvider : _IRai
             if (lockTaken) Monitor.Exit(this);
         }
     }
+    }
+
+    /// <summary>
+    /// Removes at most one sink whose read-object-process delegate equals the handler.
+    /// </summary>
 
     /// <summary>
     /// The cast throws when the container does not implement IConnectionPointContainer, so a bad
@@ -395,7 +410,7 @@ internal sealed partial class _IRainbowObjectHandlerEvents_EventProvider : _IRai
 
     public void Dispose()
     {
-        Finalize();
+        typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
         GC.SuppressFinalize(this);
     }
 }
