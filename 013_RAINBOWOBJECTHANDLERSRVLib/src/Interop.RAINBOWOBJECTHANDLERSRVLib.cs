@@ -59,7 +59,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         {
             int eventSinkCount;
             int i;
-            _IRainbowArchiveMultipleEvents_SinkHelper sinkHelper;
+            _IRainbowArchiveEvents_SinkHelper sinkHelper;
 
             lock (this)
             {
@@ -70,7 +70,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 
                 for (i = 0; i < eventSinkCount; i++)
                 {
-                    sinkHelper = (_IRainbowArchiveMultipleEvents_SinkHelper)m_aEventSinkHelpers[i];
+                    sinkHelper = (_IRainbowArchiveEvents_SinkHelper)m_aEventSinkHelpers[i];
 
                     // Matches by delegate equality only among helpers created for started notices.
                     // The first match wins.
@@ -129,7 +129,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         {
             int eventSinkCount;
             int i;
-            _IRainbowArchiveMultipleEvents_SinkHelper sinkHelper;
+            _IRainbowArchiveEvents_SinkHelper sinkHelper;
 
             lock (this)
             {
@@ -140,7 +140,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 
                 for (i = 0; i < eventSinkCount; i++)
                 {
-                    sinkHelper = (_IRainbowArchiveMultipleEvents_SinkHelper)m_aEventSinkHelpers[i];
+                    sinkHelper = (_IRainbowArchiveEvents_SinkHelper)m_aEventSinkHelpers[i];
 
                     if (sinkHelper.m_ReadValuesProgressDelegate != null && sinkHelper.m_ReadValuesProgressDelegate.Equals(value))
                     {
@@ -190,7 +190,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         {
             int eventSinkCount;
             int i;
-            _IRainbowArchiveMultipleEvents_SinkHelper sinkHelper;
+            _IRainbowArchiveEvents_SinkHelper sinkHelper;
 
             lock (this)
             {
@@ -201,7 +201,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 
                 for (i = 0; i < eventSinkCount; i++)
                 {
-                    sinkHelper = (_IRainbowArchiveMultipleEvents_SinkHelper)m_aEventSinkHelpers[i];
+                    sinkHelper = (_IRainbowArchiveEvents_SinkHelper)m_aEventSinkHelpers[i];
 
                     if (sinkHelper.m_ReadValuesFinishedDelegate != null && sinkHelper.m_ReadValuesFinishedDelegate.Equals(value))
                     {

@@ -267,6 +267,32 @@ namespace RAINBOWOBJECTHANDLERSRVLib
     [ComImport, Guid("29539D47-A0BC-4E61-A4B6-2BDEDC25B113"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     public interface RainbowArchiveInfo
     {
+        [DispId(1)]
+        int AutoStoreCycle { get; }
+
+        [DispId(2)]
+        int TotalNumberOfValues { get; }
+
+        [DispId(3)]
+        float COV { get; }
+
+        [DispId(4)]
+        DateTime TimeStart { get; }
+
+        [DispId(5)]
+        DateTime TimeEnd { get; }
+
+        [DispId(6)]
+        string TrendName { [return: MarshalAs(UnmanagedType.BStr)] get; }
+
+        [DispId(7)]
+        bool UpdateMethod { get; }
+
+        [DispId(8)]
+        bool StopWhenFull { get; }
+
+        [DispId(9)]
+        short TrendState { get; }
     }
 
     /// <summary>
@@ -304,6 +330,15 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 
         [DispId(8)]
         int LastEntrySequence { get; }
+
+        [DispId(9)]
+        float COV { get; }
+
+        [DispId(10)]
+        DateTime FirstEntryTime { get; }
+
+        [DispId(11)]
+        DateTime LastEntryTime { get; }
     }
 
     [ComImport, Guid("D3A2E2FC-D1C2-4DB6-963A-4F9552108FF6")]

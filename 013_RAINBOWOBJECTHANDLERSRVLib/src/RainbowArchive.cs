@@ -182,5 +182,8 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 
         [DispId(5)]
         int Percentage { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
+        [DispId(6)]
+        object SingleObjects { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Struct)] get; }
     }
 }

@@ -25,6 +25,9 @@ namespace RAINBOWOBJECTHANDLERSRVLib {
 
 		[DispId(5)]
 		public virtual extern int Percentage { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
+		[DispId(6)]
+		public virtual extern object SingleObjects { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Struct)] get; }
 	}
 	
 }

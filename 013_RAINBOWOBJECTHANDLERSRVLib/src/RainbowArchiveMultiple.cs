@@ -98,5 +98,14 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         [DispId(-4)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
         new IEnumerator GetEnumerator();
+
+        [DispId(1)]
+        int Count { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
+        /// <summary>
+        /// The items are counted from 1.
+        /// </summary>
+        [DispId(0)]
+        RainbowArchiveTrendConfiguration this[[In] int Index] { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 }

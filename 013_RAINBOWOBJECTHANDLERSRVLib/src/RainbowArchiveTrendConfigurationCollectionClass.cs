@@ -18,5 +18,11 @@ namespace RAINBOWOBJECTHANDLERSRVLib {
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
 		public extern virtual IEnumerator GetEnumerator();
+
+		[DispId(1)]
+		public virtual extern int Count { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
+		[DispId(0)]
+		public virtual extern RainbowArchiveTrendConfiguration this[[In] int Index] { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
 	}
 }
