@@ -9,20 +9,21 @@ using System.Drawing.Printing;
 using System.Xml;
 using System.Xml.Xsl;
 
-using PdfSharp;
-using PdfSharp.Drawing;
-using PdfSharp.Pdf;
-using PdfSharp.Pdf.Advanced;
-using PdfSharp.Pdf.Security;
+using PdfSharpCore;
+using PdfSharpCore.Drawing;
+using PdfSharpCore.Pdf;
+using PdfSharpCore.Pdf.Advanced;
+using PdfSharpCore.Pdf.Security;
 
-using MigraDoc.Rendering;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.Rendering;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 
 using FO = Fonet;
 
 namespace QuanoZa
 {
+    using MigraDoc = MigraDocCore;
     /// <summary>
     /// Class for documentation data.
     /// </summary>
@@ -966,7 +967,7 @@ namespace QuanoZa
                                                           CcmLteData.ComVariable cv = cvs[iRow];
                                                           row.Cells[2].AddParagraph(AdjustIfTooWideToFitIn(row.Cells[2], cv.Name, migraFont));
                                                           row.Cells[3].AddParagraph(AdjustIfTooWideToFitIn(row.Cells[3], cv.Prop.ToString(System.Globalization.CultureInfo.InvariantCulture), migraFont));
-                                                          row.Cells[4].AddParagraph(AdjustIfTooWideToFitIn(row.Cells[4], Enum.GetName(typeof(CcmLteControl.MappingLteDatatypeEnum), cv.DataType), migraFont));
+                                                          row.Cells[4].AddParagraph(AdjustIfTooWideToFitIn(row.Cells[4], Enum.GetName(typeof(ZenvafenLteControl.MappingLteDatatypeEnum), cv.DataType), migraFont));
                                                           if (!ReferenceEquals(usrDps, null))
                                                           {
                                                               // Only the first data point linked to the variable

@@ -1,10 +1,9 @@
 #region Using Directives
 
-using Ini;
 using ICSharpCode.SharpZipLib.Zip;
 using Microsoft.Win32;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.Rendering;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.Rendering;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -20,24 +19,9 @@ using TD.SandDock;
 
 using RAINBOWAPPLICATIONSRVLib;
 using RAINBOWCOMHANDLERLib;
-using EVVEDEXMANAGERSRVLib;
-using RAINBOWLib;
 using RAINBOWOBJECTHANDLERSRVLib;
 
-using nsCompress;
-using nsForms;
-using nsHTTP;
-using nsINI;
-using nsIni;
-using nsIO;
-using nsMemory;
-using nsOBDA;
-using nsUtility;
-using nsWin32;
-using nsXML;
 
-using nsGlobal;
-using nsXMLProject;
 
 using EvveDex;
 using RainbowComponents;
@@ -70,7 +54,7 @@ namespace QuanoZa
             // nor closed.
             List<DockControl> dockCoList = sandDockManager.GetDockControls().Where(dc => dc is TabbedDocument && (dcLeave == null || !ReferenceEquals(dcLeave, dc)) && dc.DockSituation != DockSituation.None).ToList();
 
-            foreach (DockControl dc in dockCoList.Where(Functions.IsModifiedText))
+            foreach (DockControl dc in dockCoList.Where(RainbowComponents.Functions.IsModifiedText))
                 saveDocumentForm.AddItem(dc.Text);
 
             if (saveDocumentForm.ThereAreItems)
@@ -84,7 +68,7 @@ namespace QuanoZa
                         // not prompt a second time for the same document.
                         foreach (DockControl dc in dockCoList)
                         {
-                            Functions.ModifiedText(dc, false);
+                            RainbowComponents.Functions.ModifiedText(dc, false);
                             dc.Close();
                         }
                         tvProject.SelectedNode = null;
@@ -121,7 +105,7 @@ namespace QuanoZa
         {
             bool retVal = true;
 
-            if (Functions.IsModifiedText(dc))
+            if (RainbowComponents.Functions.IsModifiedText(dc))
             {
                 using (SaveDocumentForm saveDocumentForm = new SaveDocumentForm())
                 {
@@ -132,7 +116,7 @@ namespace QuanoZa
                             retVal = false;
                             break;
                         case System.Windows.Forms.DialogResult.No:
-                            Functions.ModifiedText(dc, false);
+                            RainbowComponents.Functions.ModifiedText(dc, false);
                             StopDoc(dc);
                             tvProject.SelectedNode = null;
                             break;
@@ -286,7 +270,7 @@ namespace QuanoZa
                 // there is no project to work with.
                 if (!converted)
                 {
-                    QuanoZa.Show("Default project is not converted to VVS11 -> terminate application!",
+                    MessageBox.Show("Default project is not converted to VVS11 -> terminate application!",
                                     MsgText,
                                     MessageBoxButtons.OK,
                                     MessageBoxIcon.Error);
@@ -647,7 +631,7 @@ namespace QuanoZa
         }
         private void ucTarget_ControlModified(object sender, ModifiedEventArgs e)
         {
-            Functions.ModifiedText(dwLoader, true);
+            RainbowComponents.Functions.ModifiedText(dwLoader, true);
             ChangeSaveButton(true);
             ChangeUndoRedo();
         }
@@ -765,7 +749,7 @@ namespace QuanoZa
                     return;
 
                 // Eudc-Bilder löschen.
-                Functions.ClearEudc();
+                RainbowComponents.Functions.ClearEudc();
 
                 // Config-Datei auslesen
                 string DestProjectName = "Project";
@@ -792,7 +776,7 @@ namespace QuanoZa
                 // empty, so nothing from the old project survives into the unzipped one.
                 if (Directory.Exists(PathDest))
                 {
-                    if (DialogResult.No == QuanoZa.Show($"'{DestProjectName}' folder exist. You you want to overwrite?", this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
+                    if (DialogResult.No == MessageBox.Show($"'{DestProjectName}' folder exist. You you want to overwrite?", this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
                         return;
 
                     Directory.Delete(PathDest, true);
@@ -892,7 +876,7 @@ namespace QuanoZa
                     if (Properties.Settings.Default.ShowProjectExportMessage)
                     {
                         using (var info = new MessageForm(this.Text, $"Project successfully exported.{Environment.NewLine}{Environment.NewLine}See Protocol.")
-                                            { Type = MessageForm.MessageType.Info, Bold = true })
+                                            { Type = MessageForm.MessageType.Information, Bold = true })
                         {
                             if (DialogResult.OK == info.ShowDialog())
                                 Properties.Settings.Default.ShowProjectExportMessage = info.ShowAgain;
@@ -928,7 +912,7 @@ namespace QuanoZa
             }
             catch
             {
-                QuanoZa.Show("File cannot be opened.");
+                MessageBox.Show("File cannot be opened.");
             }
         }
 
