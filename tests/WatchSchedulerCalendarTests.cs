@@ -1,0 +1,243 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using EvveDex;
+using RainbowComponents;
+using Xunit;
+
+namespace QuanoZa.Tests
+{
+    public class WatchSchedulerCalendarTests : IDisposable
+    {
+        private static readonly string[] Levels = { "0|Full Access", "4|Service", "253|Enduser" };
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "WatchSchedulerCalendarTests" + Guid.NewGuid().ToString("N"));
+
+        public WatchSchedulerCalendarTests()
+        {
+            Directory.CreateDirectory(Path.Combine(_dir, "Input"));
+            Directory.CreateDirectory(Path.Combine(_dir, "System"));
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_dir, true);
+        }
+
+        private string Input
+        {
+            get { return Path.Combine(_dir, "Input"); }
+        }
+
+        /// <summary>
+        /// The watch pages window as the main window loads it (LoadWatchPagesControl), offline.
+        /// </summary>
+        private WatchPagesControl OpenWatchPages()
+        {
+            var uc = new WatchPagesControl
+            {
+                WorkingDirectory = Input,
+                CommonDirectory = Path.Combine(_dir, "Oem"),
+                SystemDirectory = Path.Combine(_dir, "System"),
+                SecurityDescriptions = Levels,
+                DefaultHome = "Page10",
+                LanguageDescriptions = new[] { "0|English|0" },
+            };
+            uc.LoadControl(null);
+            uc.Settings(0, 0, 0, false);
+            uc.Online = false;
+            uc.SetInterface(null);
+            uc.Start();
+            return uc;
+        }
+
+        private static Objects.MemberInstanceData Member(ushort type, int member, object value)
+        {
+            return new Objects.MemberInstanceData(type, 1, member, value, 0, 0, 0, string.Empty, 0);
+        }
+
+        /// <summary>
+        /// A controller's data: a scheduler of a real value (command 0x2200/5, calendar 0x2209/1)
+        /// with no switching times yet, and the calendar with its ten rules unused (a second rule,
+        /// member 0x0215, makes an object a calendar).
+        /// </summary>
+        private Objects.ObjectInstanceData ControllerData(string file)
+        {
+            var list = new List<Objects.MemberInstanceData>
+            {
+                Member(ObjectId.TypeSchedulerReal, ObjectId.MemberDisplayName, "Heating"),
+                Member(ObjectId.TypeSchedulerReal, ObjectId.MemberPresentValue, 20f),
+                Member(ObjectId.TypeSchedulerReal, ObjectId.MemberSchedCalendarType, (ushort)ObjectId.TypeCalendar),
+                Member(ObjectId.TypeSchedulerReal, ObjectId.MemberSchedCalendarId, 1u),
+                Member(ObjectId.TypeSchedulerReal, ObjectId.MemberSchedCommandType, (ushort)0x2200),
+                new Objects.MemberInstanceData(ObjectId.TypeSchedulerReal, 1, ObjectId.MemberSchedCommandId, 5u, 0, 0, 0, string.Empty, 0),
+                Member(ObjectId.TypeCalendar, ObjectId.MemberDisplayName, "Holidays"),
+            };
+            for (int i = 0; i < Scheduler.MaxRules; i++)
+            {
+                list.Add(Member(ObjectId.TypeSchedulerReal, ObjectId.MemberScheduleDayTime + i, uint.MaxValue));
+                list.Add(Member(ObjectId.TypeSchedulerReal, ObjectId.MemberScheduleDayValue + i, float.NaN));
+            }
+            for (int i = 0; i < 10; i++)
+            {
+                list.Add(Member(ObjectId.TypeCalendar, ObjectId.MemberCalendarChoice + i, (ushort)CalendarData.Choice.Cal));
+                foreach (var member in new[] { ObjectId.MemberCalendarStart, ObjectId.MemberCalendarEnd, ObjectId.MemberCalendarWNday })
+                {
+                    list.Add(Member(ObjectId.TypeCalendar, member + i, uint.MaxValue));
+                }
+            }
+            var data = new Objects.ObjectInstanceData(list, null, "V1", file);
+            data.WriteFile();
+            return new Objects.ObjectInstanceData(file, false);
+        }
+
+        private static object Value(Objects.ObjectInstanceData data, ushort type, int member)
+        {
+            return data.Get(new ObjectId(type, 1u, member)).Value;
+        }
+
+        private static string[] Rows(SchedulersControl uc)
+        {
+            return uc.Rules.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToArray();
+        }
+
+        [Fact]
+        public void WatchPagesAreSavedToTheProjectAndLoadedFromFilesAndFromTheDeviceConfiguration()
+        {
+            var uc = OpenWatchPages();
+            Assert.Equal(new[] { "Root" }, uc.Data.Pages.Select(p => p.Name));
+            var page = uc.AddPage();
+            Assert.Equal("Page1", page.Name);
+            Assert.Equal("Root", page.Home);
+            Assert.NotNull(uc.AddItem(new ObjectId("0x2200 0x00000005 0x0100")));
+            uc.SelectPage("Root");
+            Assert.NotNull(uc.AddLink("Page1"));
+            uc.SaveControl();
+            Assert.True(File.Exists(Path.Combine(Input, "WatchPages.xml")));
+
+            var again = OpenWatchPages();
+            Assert.Equal(new[] { "Root", "Page1" }, again.Data.Pages.Select(p => p.Name));
+            var item = again.Data.GetPage("Page1").Items.Single().Item;
+            Assert.Equal(new ObjectId(0x2200, 5u), item.ObjectId);
+            Assert.Equal(ObjectId.MemberPresentValue, item.MemberRead);
+            Assert.Equal("Page1", again.Data.RootPage.Items.Single().Page);
+
+            // Light mode shows the pages of the device configuration, which it cannot change.
+            var config = new WatchPagesControl { Service = true, SecurityDescriptions = Levels };
+            config.LoadControl(again.Data.Save().DocumentElement);
+            config.Settings(0, 0, 0, false);
+            Assert.Equal(new[] { "Root", "Page1" }, config.Data.Pages.Select(p => p.Name));
+            Assert.Null(config.AddPage());
+            Assert.False(config.SaveControl());
+        }
+
+        [Fact]
+        public void WatchPageRemovalIsUndoneAndRedoneAndTheUndoneStateIsSaved()
+        {
+            var uc = OpenWatchPages();
+            int undoEvents = 0, modifiedEvents = 0;
+            uc.UndoModified += (s, e) => undoEvents++;
+            uc.ControlModified += (s, e) => modifiedEvents++;
+            uc.AddPage();
+            Assert.True(uc.RemovePage());
+            Assert.False(uc.Data.HasPage("Page1"));
+            Assert.True(uc.Modified);
+            Assert.Equal(2, modifiedEvents);
+
+            uc.Undo();
+            Assert.True(uc.Data.HasPage("Page1"));
+            Assert.True(uc.CanRedo);
+            uc.Redo();
+            Assert.False(uc.Data.HasPage("Page1"));
+            uc.Undo();
+            Assert.Equal(5, undoEvents);
+
+            uc.SaveControl();
+            Assert.True(OpenWatchPages().Data.HasPage("Page1"));
+        }
+
+        [Fact]
+        public void SchedulerRangesAreWrittenToTheSwitchingTimesSavedAndShownAgain()
+        {
+            string file = Path.Combine(_dir, "ObjInstData.bin");
+            var data = ControllerData(file);
+            var uc = new SchedulersControl { ProjectDirectory = Input, ObjectInstanceData = data, ObjectInstanceDataDefault = data, SecurityDescriptions = Levels };
+            var errors = new List<string>();
+            uc.ControlError += (s, e) => errors.Add(e.Text);
+            uc.LoadControl(null);
+            uc.Settings(0, 0, 0);
+            uc.SetInterface(null);
+            uc.Start();
+            Assert.Equal("Heating", uc.Schedulers.Rows[0].Cells[0].Value);
+            Assert.Equal("Holidays", uc.Schedulers.Rows[0].Cells[2].Value);
+
+            uc.SelectScheduler(0);
+            Assert.True(uc.SetRange("08:00", "17:00", "21.5"));
+            Assert.Equal(new Scheduler.Rule(8, 0).TimeBacNet, Value(data, ObjectId.TypeSchedulerReal, ObjectId.MemberScheduleDayTime));
+            Assert.Equal(21.5f, Value(data, ObjectId.TypeSchedulerReal, ObjectId.MemberScheduleDayValue));
+            Assert.Equal(new Scheduler.Rule(17, 0).TimeBacNet, Value(data, ObjectId.TypeSchedulerReal, ObjectId.MemberScheduleDayTime + 1));
+            // The end of a range switches to no value: NaN for a real command.
+            Assert.True(float.IsNaN((float)Value(data, ObjectId.TypeSchedulerReal, ObjectId.MemberScheduleDayValue + 1)));
+
+            // A range inside another splits it; the seventh switching time is refused.
+            Assert.True(uc.SetRange("12:00", "13:00", "18"));
+            Assert.True(uc.SetRange("18:00", "19:00", "15"));
+            Assert.False(uc.SetRange("20:00", "21:00", "15"));
+            Assert.Single(errors);
+            uc.Schedulers.Rows[0].Cells[5].Value = ObjectAccess.LevelText(4, Levels);
+            Assert.True(uc.Modified);
+            uc.SaveControl();
+
+            var reloaded = new Objects.ObjectInstanceData(file, false);
+            var again = new SchedulersControl { ProjectDirectory = Input, ObjectInstanceData = reloaded, ObjectInstanceDataDefault = reloaded, SecurityDescriptions = Levels };
+            again.LoadControl(null);
+            again.Settings(0, 0, 0);
+            again.SelectScheduler(0);
+            Assert.Equal(new[] { "08:00 12:00 21.5", "12:00 13:00 18", "13:00 17:00 21.5", "18:00 19:00 15" }, Rows(again));
+            Assert.Equal(ObjectAccess.LevelText(4, Levels), again.Schedulers.Rows[0].Cells[5].Value);
+
+            // Deleting a range leaves the time without a value.
+            Assert.True(again.DeleteRange(1));
+            Assert.Equal(new[] { "08:00 12:00 21.5", "13:00 17:00 21.5", "18:00 19:00 15" }, Rows(again));
+        }
+
+        [Fact]
+        public void TheSchedulersCalendarOpensAndItsRulesAreWritten()
+        {
+            var data = ControllerData(Path.Combine(_dir, "ObjInstData.bin"));
+            var schedulers = new SchedulersControl { ProjectDirectory = Input, ObjectInstanceData = data, ObjectInstanceDataDefault = data };
+            var calendars = new CalendarsControl { ProjectDirectory = Input, ObjectInstanceData = data, ObjectInstanceDataDefault = data, SecurityDescriptions = Levels };
+            schedulers.ControlCalendar += (s, e) => calendars.Select(e.ObjectId);
+            schedulers.LoadControl(null);
+            schedulers.Settings(0, 0, 0);
+            calendars.LoadControl(null);
+            calendars.Settings(0, 0, 0);
+            schedulers.SelectScheduler(0);
+            schedulers.OpenCalendar();
+            Assert.Equal(10, calendars.Rules.Count);
+
+            Assert.True(calendars.SetRule(-1, "Range", "2024-03-01", "2024-03-20", string.Empty));
+            var monday = CultureInfo.CurrentCulture.DateTimeFormat.GetShortestDayName(DayOfWeek.Monday);
+            Assert.True(calendars.SetRule(-1, "Weekday", string.Empty, string.Empty, monday));
+            Assert.Equal((ushort)CalendarData.Choice.Range, Value(data, ObjectId.TypeCalendar, ObjectId.MemberCalendarChoice));
+            Assert.True(CalendarData.Rule.EvalRuleCalendar(new DateTime(2024, 3, 15), calendars.Rules[0]));
+            Assert.False(CalendarData.Rule.EvalRuleCalendar(new DateTime(2024, 3, 25), calendars.Rules[0]));
+            Assert.True(CalendarData.Rule.EvalRuleCalendar(new DateTime(2024, 3, 18), calendars.Rules[1]));
+            Assert.False(CalendarData.Rule.EvalRuleCalendar(new DateTime(2024, 3, 19), calendars.Rules[1]));
+            // The weekday as shown is read back to the same rule.
+            uint week;
+            Assert.True(CalendarsControl.TryParseWeek(TimeConvert.GetBacNetWeek(calendars.Rules[1].Week), out week));
+            Assert.Equal(calendars.Rules[1].Week, week);
+
+            Assert.True(calendars.SetRule(0, "-", string.Empty, string.Empty, string.Empty));
+            Assert.Equal(CalendarData.Choice.Cal, calendars.Rules[0].Choice);
+            calendars.SaveControl();
+            var saved = new CalendarData();
+            saved.Load(Input);
+            Assert.Equal(new[] { new ObjectId(ObjectId.TypeCalendar, 1u) }, saved.ListObjects.Select(o => new ObjectId(o.Type, o.UniqueId)));
+        }
+    }
+}
