@@ -9,7 +9,7 @@ using System.Drawing;
 using System.Xml;
 using System.IO;
 using EvveDex;
-using EvveDex.Objects;
+using static EvveDex.Objects;
 using RainbowComponents;
 using RAINBOWOBJECTHANDLERSRVLib;
 using TD.SandDock;
@@ -251,6 +251,42 @@ namespace QuanoZa
             SetInterface(null);
 
             base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// null releases the COM objects; a non-null value creates them on first use and binds
+        /// them to the interface.
+        /// </summary>
+        public void SetInterface(object com)
+        {
+            if (ReferenceEquals(com, null))
+            {
+                if (!ReferenceEquals(_alarm, null))
+                {
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_alarm);
+                    _alarm = null;
+                }
+                if (!ReferenceEquals(_obh, null))
+                {
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_obh);
+                    _obh = null;
+                }
+                if (!ReferenceEquals(_info, null))
+                {
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_info);
+                    _info = null;
+                }
+            }
+            else
+            {
+                if (ReferenceEquals(_alarm, null)) { _alarm = new RainbowAlarmClass(); }
+                if (ReferenceEquals(_obh, null)) { _obh = new RainbowObjectHandlerClass(); }
+                if (ReferenceEquals(_info, null)) { _info = new RainbowInformationClass(); }
+
+                _alarm.SetInterface(com, 0);
+                _obh.SetInterface(com, 0);
+                _info.SetInterface(com, 0);
+            }
         }
 
         #region Events
@@ -1836,14 +1872,14 @@ namespace QuanoZa
             {
                 // Only the view is cleared here. The file is replaced with the emptied list on the
                 // next WriteLoggging.
-                if (DialogResult.Yes == QuanoZa.Show(string.Format("Alarm logging file will also be deleted! Continue?"), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
+                if (DialogResult.Yes == MessageBox.Show(string.Format("Alarm logging file will also be deleted! Continue?"), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
                 {
                     lv.Items.Clear();
                 }
             }
             if (ReferenceEquals(lv, lvEventLogging))
             {
-                if (DialogResult.Yes == QuanoZa.Show(string.Format("Event logging file will also be deleted! Continue?"), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
+                if (DialogResult.Yes == MessageBox.Show(string.Format("Event logging file will also be deleted! Continue?"), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
                 {
                     lv.Items.Clear();
                 }

@@ -9,8 +9,8 @@ using System.Windows.Forms;
 using System.Xml;
 using RainbowComponents;
 using EvveDex;
-using EvveDex.ObjectId;
-using EvveDex.Objects;
+using static EvveDex.ObjectId;
+using static EvveDex.Objects;
 using TD.SandDock;
 
 namespace QuanoZa

@@ -317,7 +317,7 @@ namespace QuanoZa
 		{
 			EventHandler<FileEventArgs> end = End;
 			if (ReferenceEquals(end, null)) return true;
-			FileEventArgs e = new FileEventArgs(file);
+			FileEventArgs e = new FileEventArgs(file, true);
 			end(this, e);
 			return e.Result;
 		}

@@ -44,7 +44,7 @@ namespace QuanoZa
 			Cov = 0.1f;
 			AutoStoreCycle = 1;
 			TotalNumberOfValues = 0;
-			DataType = EvveDex.MDT_DATATYPES.MDT_DT_FLOAT;
+			DataType = EvveDex.MDT_DATATYPES.MDT_FLOAT;
 			Dimension = string.Empty;
 			EngineeringUnit = -1;
 			UpdateMethod = ArchiveUpdateMethodEnum.Cov;
@@ -90,6 +90,30 @@ namespace QuanoZa
 			Values = info.GetValue("values", typeof(DatapointValue[])) as DatapointValue[];
 			StartDate = info.GetDateTime("startDate");
 			EndDate = info.GetDateTime("endDate");
+		}
+
+		/// <summary>
+		/// Writes the values that the deserialization constructor reads.
+		/// </summary>
+		public void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			info.AddValue("objectType", ObjectType);
+			info.AddValue("objectUniqueID", ObjectUniqueId);
+			info.AddValue("memberID", MemberId);
+			info.AddValue("description", Description);
+			info.AddValue("cov", Cov);
+			info.AddValue("autoStoreCycle", AutoStoreCycle);
+			info.AddValue("totalNumberOfValues", TotalNumberOfValues);
+			info.AddValue("dataType", (RainbowObjectTypeEnum)(byte)DataType);
+			info.AddValue("dimension", Dimension);
+			info.AddValue("engunit", (short)EngineeringUnit);
+			info.AddValue("updateMethod", UpdateMethod);
+			info.AddValue("bufferMode", BufferUpdateMethod);
+			info.AddValue("itemChecked", ItemChecked);
+			info.AddValue("yScale", YScale);
+			info.AddValue("values", Values);
+			info.AddValue("startDate", StartDate);
+			info.AddValue("endDate", EndDate);
 		}
 
 		#endregion

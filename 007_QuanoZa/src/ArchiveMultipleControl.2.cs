@@ -4,32 +4,16 @@ using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
 using EvveDex;
-using EvveDex.Forms;
 using System.Data;
 using System.Windows.Forms.VisualStyles;
 using System.Globalization;
-using EvveDex.Generic;
-using EvveDex.Objects;
+using static EvveDex.Objects;
 using System.Linq;
-using EvveDex.Exceptions;
 using System.Runtime.InteropServices;
 using RainbowComponents;
 
 namespace QuanoZa
 {
-  /// <summary>
-  /// Values are passed to the controller as RainbowUnitSystemType_t by plain cast, so Metric and
-  /// Imperial must keep the numbers 2 and 3. Default and Enable are resolved to one of them before
-  /// any call.
-  /// </summary>
-  enum EngUnit
-  {
-    Default = 0,
-    Metric = 2,
-    Imperial = 3,
-    Enable = 1,
-  }
-
   internal sealed partial class ArchiveMultipleControl : UserControl, IModifiable
   {
     #region Class: ArchiveMultipleControl
@@ -399,7 +383,7 @@ namespace QuanoZa
                 item.SubItems.Add(new ListViewItem.ListViewSubItem(item, Enum.GetName(typeof(ArchiveBufferUpdateMethodEnum), amt.StoreApproach ? 1 : 0)));
                 item.SubItems.Add(new ListViewItem.ListViewSubItem(item, Enum.GetName(typeof(ArchiveMultipleUpdateMethod), amt.UpdateMethod ? 1 : 0)));
                 item.SubItems.Add(new ListViewItem.ListViewSubItem(item, ConvertString.ToString((float)tcfg.Interval)));
-                item.SubItems.Add(new ListViewItem.ListViewSubItem(item, Enum.GetName(typeof(ArchiveTrendObjectStateEnum), tcfg.TrendState)));
+                item.SubItems.Add(new ListViewItem.ListViewSubItem(item, Enum.GetName(typeof(ArchiveTrendObjectStateEnum), (short)tcfg.TrendState)));
                 item.SubItems.Add(new ListViewItem.ListViewSubItem(item, ConvertString.ToString((float)values)));
 
                 lvTarget.Items.Add(item);
@@ -530,7 +514,7 @@ namespace QuanoZa
         {
           object missing = System.Reflection.Missing.Value;
           var choose = ((RAINBOWOBJECTHANDLERSRVLib.IRainbowObjectHandler7)_obh).ReadDataPropertyMember(objectId.ToString(), -1, -1, 0, default(RAINBOWOBJECTHANDLERSRVLib.RainbowUnitSystemType_t), ref missing);
-          data = Functions.CreateMemberInstanceData((RAINBOWOBJECTHANDLERSRVLib.IRainbowMemberInstanceData2)choose);
+          data = RainbowComponents.Functions.CreateMemberInstanceData((RAINBOWOBJECTHANDLERSRVLib.IRainbowMemberInstanceData2)choose);
           Marshal.FinalReleaseComObject(choose);
         }
         // Use DP db table if offline

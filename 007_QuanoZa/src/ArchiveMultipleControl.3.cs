@@ -29,7 +29,7 @@ namespace QuanoZa
 
 			List<Tuple<bool, ObjectId, List<ObjectId>>> configTarget = rtc.Cast<RainbowArchiveTrendConfiguration>()
 				.Select(t => new Tuple<bool, ObjectId, List<ObjectId>>(
-					((IRainbowArchiveTrendConfiguration)t).TrendState == TrendState_t.TrendDisabled, 
+					((IRainbowArchiveTrendConfiguration)t).TrendState == RainbowArchiveTrendState_t.RainbowArchiveTrendState_Undefined, 
 					new ObjectId(((IRainbowArchiveTrendConfiguration)t).TrendObject),
 					ArchiveManager.ConvertObjects(((IRainbowArchiveTrendConfiguration)t).Objects))).ToList();	
 
@@ -53,7 +53,7 @@ namespace QuanoZa
 				// configuration there, so the whole action is refused.
 				if (objIdMultipleUsage)
 				{
-					QuanoZa.Show(string.Format("The selection contains multiple trend objects!{0}Please change selection and try again.", Environment.NewLine),
+					MessageBox.Show(string.Format("The selection contains multiple trend objects!{0}Please change selection and try again.", Environment.NewLine),
 						Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return;
 				}
@@ -68,7 +68,7 @@ namespace QuanoZa
 			{
 				if (freeTargetTrendObjs.Count == 0)
 				{
-					QuanoZa.Show(string.Format("There is no free space available for trend objects anymore!{0}Please check Protocol.", Environment.NewLine),
+					MessageBox.Show(string.Format("There is no free space available for trend objects anymore!{0}Please check Protocol.", Environment.NewLine),
 						Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 					// Once the slots run out, the remaining unassigned trends keep type 0xFFFF and
 					// still reach SetTrendConfiguration below.
@@ -91,7 +91,7 @@ namespace QuanoZa
 				// is skipped and the others go on.
 				if (objIds.Count > maxObjects)
 				{
-					QuanoZa.Show(string.Format("Too many objects for trend={1}.{0}Please reduce object list.", Environment.NewLine, amt.Name),
+					MessageBox.Show(string.Format("Too many objects for trend={1}.{0}Please reduce object list.", Environment.NewLine, amt.Name),
 						Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 					continue;
 				}
@@ -108,7 +108,7 @@ namespace QuanoZa
 					{
 						if (freeTargetTrendObjs.Count == 0)
 						{
-							DialogResult diaR = QuanoZa.Show(
+							DialogResult diaR = MessageBox.Show(
 								string.Format("Configuration in profile '{1}' differs from exiting target configuration. Values will be erased!{0}Do you want continue?", Environment.NewLine, amt.Name),
 								Text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 							switch (diaR)
@@ -121,7 +121,7 @@ namespace QuanoZa
 						}
 						else
 						{
-							DialogResult diaR = QuanoZa.Show(
+							DialogResult diaR = MessageBox.Show(
 								string.Format("Configuration in profile '{1}' differs from exiting target configuration!{0}Do you want to add to another trend configuration?", Environment.NewLine, amt.Name),
 								Text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3);
 							switch (diaR)
@@ -150,7 +150,7 @@ namespace QuanoZa
 				int valueCount = ArchiveMultipleTrendValue.CountOfValues(DbConnection, amt.Id);
 				if (valueCount > 0)
 				{
-					DialogResult diaR = QuanoZa.Show(
+					DialogResult diaR = MessageBox.Show(
 						string.Format("Configuration in profile '{1}' has already values. Shall the values be deleted?{0}Otherwise you get a mismatch in the profile configuration.", 
 						Environment.NewLine, amt.Name),
 						Text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
@@ -442,7 +442,7 @@ EndAdd:
 			{
 				return md.GetEnumDataType();
 			}
-			return MDT_DATATYPES.MDT_DT_NONE;
+			return MDT_DATATYPES.MDT_UNKNOWN;
 		}
 
 		/// <summary>

@@ -8,6 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using EvveDex;
+using RainbowComponents;
 
 using QuanoZa.Properties;
 
@@ -244,7 +245,7 @@ namespace QuanoZa {
         this.prbProfile.Visible = false;
 
         if(doNotify) {
-          QuanoZa.Show("There was a problem during import. Please take a look at the protocol log for more details.", "Import Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+          MessageBox.Show("There was a problem during import. Please take a look at the protocol log for more details.", "Import Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
       }
     }
@@ -394,7 +395,7 @@ namespace QuanoZa {
       if(e.Data.GetDataPresent(DataFormats.UnicodeText)) {
         String clip = e.Data.GetData(DataFormats.UnicodeText).ToString();
         String cliptype;
-        List<ObjectId> ids = Functions.GetObjectIdsFromData(clip, out cliptype);
+        List<ObjectId> ids = EvveDex.Functions.GetObjectIdsFromData(clip, out cliptype);
         if(ids.Count > 0) {
           e.Effect = DragDropEffects.Copy;
         }
@@ -474,7 +475,7 @@ namespace QuanoZa {
       // Init suppresses the selection handler while items are removed and reselected here.
       this.Init = true;
       ArchiveMultipleConfig cfg = this.cbxProfile.SelectedItem as ArchiveMultipleConfig;
-      if((cfg != null) && (DialogResult.Yes == QuanoZa.Show(String.Format(Strings.QueryDeleteArchiveProfile, cfg.Name), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))) {
+      if((cfg != null) && (DialogResult.Yes == MessageBox.Show(String.Format(Strings.QueryDeleteArchiveProfile, cfg.Name), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))) {
         try {
           // The database is released before deleting its file; an open connection would keep the
           // file locked.
@@ -615,7 +616,7 @@ namespace QuanoZa {
 
     private void tsbProfileDelete_Click(Object sender, EventArgs e) {
       if(this.lvProfile.Items.Count > 0) {
-        DialogResult result = QuanoZa.Show(Strings.ArchiveDeleteDataQuery, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+        DialogResult result = MessageBox.Show(Strings.ArchiveDeleteDataQuery, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
         if(result == DialogResult.Yes) {
           foreach(ListViewItem item in this.lvProfile.Items.Cast<ListViewItem>()) {
             ArchiveMultipleTrend trd = item.Tag as ArchiveMultipleTrend;
@@ -637,7 +638,7 @@ namespace QuanoZa {
       if(count == 0) {
         return;
       }
-      DialogResult result = QuanoZa.Show(Strings.ArchiveDeleteDataValuesQuery, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+      DialogResult result = MessageBox.Show(Strings.ArchiveDeleteDataValuesQuery, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
       if(result == DialogResult.Yes) {
         foreach(ListViewItem item in this.lvProfile.Items.Cast<ListViewItem>()) {
           ArchiveMultipleTrend trd = item.Tag as ArchiveMultipleTrend;

@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using EvveDex;
-using EvveDex.Objects;
+using static EvveDex.Objects;
 using Microsoft.Win32;
 
 
@@ -66,7 +66,7 @@ namespace QuanoZa
             }
 
             string data = e.Data.GetData(DataFormats.UnicodeText).ToString();
-            ObjectId oid = Functions.GetObjectIdFromData(data);
+            ObjectId oid = EvveDex.Functions.GetObjectIdFromData(data);
             if (!oid.Valid) {
                 return;
             }
@@ -114,7 +114,7 @@ namespace QuanoZa
             if (e.Data.GetDataPresent(DataFormats.UnicodeText))
             {
                 string data = e.Data.GetData(DataFormats.UnicodeText).ToString();
-                ObjectId oid = Functions.GetObjectIdFromData(data);
+                ObjectId oid = EvveDex.Functions.GetObjectIdFromData(data);
                 Point clientPoint = lvProfile.PointToClient(new Point(e.X, e.Y));
                 ListViewItem dest = lvProfile.GetItemAt(clientPoint.X, clientPoint.Y);
 
@@ -263,7 +263,7 @@ namespace QuanoZa
             // menu costs one database query per selected trend.
             var oids = mts.Where(m => m.GetById(DbConnection)).Select(m => m.ObjectId).Where(o => o.Valid).ToList();
             var clipboardText = Clipboard.GetText(TextDataFormat.UnicodeText);
-            var oid = Functions.GetObjectIdFromData(clipboardText);
+            var oid = EvveDex.Functions.GetObjectIdFromData(clipboardText);
 
             mnuProjectAdd.Visible = (mts.Count > 0) && Online;
             mnuProjectRename.Visible = mts.Count == 1;
@@ -333,7 +333,7 @@ namespace QuanoZa
             if (Clipboard.ContainsText(TextDataFormat.UnicodeText))
             {
                 string data = Clipboard.GetText(TextDataFormat.UnicodeText);
-                ObjectId oid = Functions.GetObjectIdFromData(data);
+                ObjectId oid = EvveDex.Functions.GetObjectIdFromData(data);
                 
                 // With nothing selected a null row is passed, the same as a drop on the empty
                 // area.
@@ -356,7 +356,7 @@ namespace QuanoZa
                     text = string.Format(Strings.ArchiveDeleteDataQueryFmt, item.Name);    
                 }
 
-                DialogResult ret = QuanoZa.Show(text, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+                DialogResult ret = MessageBox.Show(text, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
                 if (ret == DialogResult.Yes)
                 {
                     foreach (ListViewItem item in lvProfile.SelectedItems.Cast<ListViewItem>()) {
@@ -387,7 +387,7 @@ namespace QuanoZa
                     text = string.Format(Strings.ArchiveDeleteDataValuesQueryFmt, item.Text);
                 }
 
-                DialogResult ret = QuanoZa.Show(text, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+                DialogResult ret = MessageBox.Show(text, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
                 if (ret == DialogResult.Yes) {
                     foreach (ListViewItem item in lvProfile.SelectedItems.Cast<ListViewItem>()) {
                         var mt = item.Tag as ArchiveMultipleTrend;

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using RainbowComponents;
 using RainbowConfig;
 using EvveDex;
-using EvveDex.Objects;
+using static EvveDex.Objects;
 using RAINBOWOBJECTHANDLERSRVLib;
 
 namespace QuanoZa
@@ -128,7 +128,7 @@ namespace QuanoZa
             // still returns true and the caller refreshes the list.
             if (!ReferenceEquals(null, newconfiguration))
             {
-                DialogResult result = QuanoZa.Show("Target configuration will be changed and existing values will be erased!" +
+                DialogResult result = MessageBox.Show("Target configuration will be changed and existing values will be erased!" +
                     Environment.NewLine + "Do you want to continue?.",
                     Text,
                     MessageBoxButtons.YesNo,
@@ -202,7 +202,7 @@ namespace QuanoZa
             {
                 return;
             }
-            if (DialogResult.Yes == QuanoZa.Show(Strings.ArchiveDeleteDataQuery, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+            if (DialogResult.Yes == MessageBox.Show(Strings.ArchiveDeleteDataQuery, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
             {
                 var tl = lvTarget.Items.Cast<ListViewItem>().
                     Where(item => item.Checked).Select(item => item.Tag as ArchiveMultipleTrend).Where(dp => !ReferenceEquals(null, dp)).ToList();
@@ -222,7 +222,7 @@ namespace QuanoZa
 
         private void tsbTargetErase_Click(object sender, EventArgs e)
         {
-            if (DialogResult.Yes == QuanoZa.Show(Strings.ArchiveDeleteQuestion, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+            if (DialogResult.Yes == MessageBox.Show(Strings.ArchiveDeleteQuestion, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
             {
                 EraseStart();
             }
@@ -272,7 +272,7 @@ namespace QuanoZa
                 return;
             }
             string dropped = e.Data.GetData(DataFormats.UnicodeText).ToString();
-            var objectid = Functions.GetObjectIdFromData(dropped);
+            var objectid = EvveDex.Functions.GetObjectIdFromData(dropped);
             if (!objectid.Valid)
             {
                 return;
@@ -329,7 +329,7 @@ namespace QuanoZa
                 return;
             }
             var data = e.Data.GetData(DataFormats.UnicodeText) as string;
-            var objectid = Functions.GetObjectIdFromData(data);
+            var objectid = EvveDex.Functions.GetObjectIdFromData(data);
             Point point = lvTarget.PointToClient(new Point(e.X, e.Y));
             ListViewItem item = lvTarget.GetItemAt(point.X, point.Y);
             if (DoPasteTarget(item, objectid))
@@ -356,7 +356,7 @@ namespace QuanoZa
             // only when exactly one such trend is selected.
             List<ObjectId> selectedobjectid = selected.Select(m => m.ObjectId).Where(o => o.Valid).ToList();
             string dropped = Clipboard.GetText(TextDataFormat.UnicodeText);
-            var objectid = Functions.GetObjectIdFromData(dropped);
+            var objectid = EvveDex.Functions.GetObjectIdFromData(dropped);
             mnuTargetRead.Visible = selection;
             mnuSepTarget1.Visible = selection;
             mnuTargetCopy.Visible = count == 1;
@@ -402,7 +402,7 @@ namespace QuanoZa
                 return;
             }
             string data = Clipboard.GetText(TextDataFormat.UnicodeText);
-            var objectid = Functions.GetObjectIdFromData(data);
+            var objectid = EvveDex.Functions.GetObjectIdFromData(data);
             // Pasting uses the first selected row as the target. With no selection a new trend is
             // created.
             ListViewItem item = lvTarget.SelectedItems.Count > 0 ? lvTarget.SelectedItems[0] : null;
@@ -425,7 +425,7 @@ namespace QuanoZa
                 // With exactly one row selected, the prompt names that row.
                 title = String.Format(Strings.ArchiveDeleteDataQueryFmt, item.Name);
             }
-            if (DialogResult.Yes == QuanoZa.Show(title, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+            if (DialogResult.Yes == MessageBox.Show(title, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
             {
                 var tl = lvTarget.SelectedItems.Cast<ListViewItem>().
                     Select(item => item.Tag as ArchiveMultipleTrend).Where(mt => !ReferenceEquals(mt, null)).ToList();

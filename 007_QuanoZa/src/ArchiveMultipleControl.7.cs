@@ -67,7 +67,7 @@ namespace QuanoZa
         {
             // Copies the handler to a local so that a listener removed between the check and the
             // call does not cause a null invocation.
-            var evt = this.oo;
+            var evt = this.ObjectIdSelect;
             if (object.ReferenceEquals(null, evt))
                 return;
 
@@ -84,7 +84,7 @@ namespace QuanoZa
         /// <param name="modified">True, if the source is modified otherwise false</param>
         bool OnControlModified(bool modified)
         {
-            var evt = this.om;
+            var evt = this.ControlModified;
             // With no listener the value passes through unchanged.
             if (object.ReferenceEquals(null, evt))
                 return modified;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Security.AccessControl;
 using System.Configuration;
 
-using Filter = EvveDex.ReadEventsFilter;
 using Keys = System.Windows.Forms.Keys;
 
 namespace QuanoZa {
@@ -203,6 +202,44 @@ namespace QuanoZa {
             // dispose runs.
             this.SetInterface(null);
             base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// null releases the COM objects; a non-null value creates them on first use and binds
+        /// them to the interface.
+        /// </summary>
+        public void SetInterface(object com)
+        {
+            if (ReferenceEquals(com, null))
+            {
+                if (!ReferenceEquals(_archive, null))
+                {
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_archive);
+                    _archive = null;
+                }
+                if (!ReferenceEquals(_obh, null))
+                {
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_obh);
+                    _obh = null;
+                }
+                if (!ReferenceEquals(_info, null))
+                {
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_info);
+                    _info = null;
+                }
+                _com = null;
+            }
+            else
+            {
+                if (ReferenceEquals(_archive, null)) { _archive = new RAINBOWOBJECTHANDLERSRVLib.RainbowArchiveMultipleClass(); }
+                if (ReferenceEquals(_obh, null)) { _obh = new RAINBOWOBJECTHANDLERSRVLib.RainbowObjectHandlerClass(); }
+                if (ReferenceEquals(_info, null)) { _info = new RAINBOWOBJECTHANDLERSRVLib.RainbowInformationClass(); }
+                _com = com as RAINBOWCOMHANDLERLib.RainbowCommunication;
+
+                _archive.SetInterface(com, 0);
+                _obh.SetInterface(com, 0);
+                _info.SetInterface(com, 0);
+            }
         }
         #endregion Destructor
         #region Properties

@@ -11,7 +11,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using RAINBOWAPPLICATIONSRVLib;
 using RAINBOWCOMHANDLERLib;
 using EvveDex;
-using EvveDex.Objects;
+using static EvveDex.Objects;
 using RainbowComponents;
 using RainbowConfig;
 using EVVEDEXMANAGERSRVLib;
@@ -277,7 +277,7 @@ namespace QuanoZa
         private void CreateProfileFromData(string data)
         {
             string objType;
-            List<ObjectId> ids = Functions.GetObjectIdsFromData(data, out objType);
+            List<ObjectId> ids = EvveDex.Functions.GetObjectIdsFromData(data, out objType);
             if (ids.Count > 0)
             {
                 string strConfig = GetNewProfileName("Configuration_" + objType + "{0}");
@@ -330,7 +330,7 @@ namespace QuanoZa
             {
                 string data = e.Data.GetData(DataFormats.UnicodeText).ToString();
                 string objType;
-                List<ObjectId> ids = Functions.GetObjectIdsFromData(data, out objType);
+                List<ObjectId> ids = EvveDex.Functions.GetObjectIdsFromData(data, out objType);
                 if (ids.Count > 0)
                 {
                     e.Effect = DragDropEffects.Copy;
@@ -427,7 +427,7 @@ namespace QuanoZa
             bool dpRead = !Object.ReferenceEquals(null, _currentDatapointRead);
             string data = Clipboard.GetText(System.Windows.Forms.TextDataFormat.UnicodeText);
             string objType;
-            List<ObjectId> ids = Functions.GetObjectIdsFromData(data, out objType);
+            List<ObjectId> ids = EvveDex.Functions.GetObjectIdsFromData(data, out objType);
 
             btnCopy.Visible = enabled;
             btnPaste.Enabled = ids.Count > 0;
@@ -457,7 +457,7 @@ namespace QuanoZa
                 // profile name. Paste turns this back into a new profile.
                 List<ArchiveDatapoint> dps = ArchiveDatapoint.GetAll(DbConnection);
                 var ids = dps.Select(dp => dp.ObjectId);
-                string data = Functions.SetObjectIdsToData(config.Name, ids);
+                string data = EvveDex.Functions.SetObjectIdsToData(config.Name, ids);
                 Clipboard.SetText(data, System.Windows.Forms.TextDataFormat.UnicodeText);
             }
         }
@@ -540,7 +540,7 @@ namespace QuanoZa
         {
             Init = true;
             ArchiveConfig config = cbxProfile.SelectedItem as ArchiveConfig;
-            if (!Object.ReferenceEquals(config, null) && QuanoZa.Show(string.Format(Strings.QueryDeleteArchiveProfile, config.Name),
+            if (!Object.ReferenceEquals(config, null) && MessageBox.Show(string.Format(Strings.QueryDeleteArchiveProfile, config.Name),
                 Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2)
                 == DialogResult.Yes)
             {
@@ -703,7 +703,7 @@ namespace QuanoZa
                 // logged but the row is still kept, with its Value or State left at the default.
                 switch (dpv.Type)
                 {
-                    case (int)ArchiveValueTypeEnum.AVT_DOUBLE:   // double
+                    case (int)ArchiveValueTypeEnum.TT_VALUE:   // double
                         if (!ConvertString.ToDouble(lnValues[4], out dblValue))
                         {
                             _log.WriteLog(string.Format("invalid value {0} in line {1}, file={2}.", lnValues[4], i, file), LogLevel.Error, Text);
@@ -714,7 +714,7 @@ namespace QuanoZa
                         }
                         break;
 
-                    case (int)ArchiveValueTypeEnum.AVT_STATE:   // state
+                    case (int)ArchiveValueTypeEnum.TT_STATE:   // state
                         if (!Enum.TryParse<ArchiveValueStateEnum>(lnValues[4], out state))
                         {
                             _log.WriteLog(string.Format("invalid state {0} in line {1}, file={2}.", lnValues[4], i, file), LogLevel.Error, Text);
@@ -878,7 +878,7 @@ namespace QuanoZa
             if (e.Data.GetDataPresent(DataFormats.UnicodeText))
             {
                 string data = e.Data.GetData(DataFormats.UnicodeText).ToString();
-                ObjectId objectId = Functions.GetObjectIdFromData(data);
+                ObjectId objectId = EvveDex.Functions.GetObjectIdFromData(data);
                 if (ObjectId.IsValid(objectId))
                 {
                     ArchiveDatapoint dp = new ArchiveDatapoint(objectId);
@@ -919,7 +919,7 @@ namespace QuanoZa
             if (e.Data.GetDataPresent(DataFormats.UnicodeText))
             {
                 string data = e.Data.GetData(DataFormats.UnicodeText) as string;
-                ObjectId objectId = Functions.GetObjectIdFromData(data);
+                ObjectId objectId = EvveDex.Functions.GetObjectIdFromData(data);
                 if (AddDatapointToProject(objectId))
                 {
                     UpdateProfileDatapoint();

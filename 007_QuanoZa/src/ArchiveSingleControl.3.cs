@@ -9,23 +9,20 @@ using System.Xml.Serialization;
 using System.Threading;
 using System.Data.SqlServerCe;
 
-using RainbowComponents.ListViewEx;
-using RainbowHWComponents;
+using ListViewEx;
 using ICSharpCode.SharpZipLib.Zip;
 using RAINBOWCOMHANDLERLib;
-using _ProjectInfo = RAINBOWCOMHANDLERLib._ProjectInfo;
 using RAINBOWOBJECTHANDLERSRVLib;
 using RAINBOWAPPLICATIONSRVLib;
-using RainbowComponents.MimicControl;
+using RainbowComponents;
 
 using IArchive = RAINBOWOBJECTHANDLERSRVLib.IRainbowArchive4;
-using ILogging = RAINBOWUTILITYSRVLib.IRainbowLogging2;
 
-using SM = RainbowSMComponents;
-using Strings = QuanoZa.Properties.Strings;
-using Errors = QuanoZa.Properties.Errors;
+using SM = QuanoZa;
+using Strings = QuanoZa.Strings;
+using Errors = QuanoZa.Errors;
 using EvveDex;
-using EvveDex.Objects;
+using static EvveDex.Objects;
 
 namespace QuanoZa
 {
@@ -205,7 +202,7 @@ namespace QuanoZa
          }
          if (fail)
          {
-            QuanoZa.Show(string.Format("At least one datapoint cannot be registered!{0}Please check Protocol.", Environment.NewLine), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(string.Format("At least one datapoint cannot be registered!{0}Please check Protocol.", Environment.NewLine), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
          }
       }
 
@@ -217,7 +214,7 @@ namespace QuanoZa
       {
          if (lvProfile.Items.Count > 0)
          {
-            DialogResult result = QuanoZa.Show(Strings.ArchiveDeleteDataQuery, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+            DialogResult result = MessageBox.Show(Strings.ArchiveDeleteDataQuery, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
             if (result == DialogResult.Yes)
             {
                foreach (int id in lvProfile.Items.Cast<ListViewItem>().Where(item => item.Checked).Select(item => (int)item.Tag))
@@ -240,7 +237,7 @@ namespace QuanoZa
          int items = lvProfile.Items.Count;
          if (items > 0)
          {
-            DialogResult result = QuanoZa.Show(Strings.ArchiveDeleteDataValuesQuery, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+            DialogResult result = MessageBox.Show(Strings.ArchiveDeleteDataValuesQuery, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
             if (result == DialogResult.Yes)
             {
                // The count is taken before the loop. This is fine because deleting values leaves
@@ -468,7 +465,7 @@ namespace QuanoZa
       {
          int items = lvProfile.SelectedItems.Count;
          string data = Clipboard.GetText(TextDataFormat.UnicodeText);
-         ObjectId objectId = Functions.GetObjectIdFromData(data);
+         ObjectId objectId = EvveDex.Functions.GetObjectIdFromData(data);
 
          mnuProjectAdd.Visible = items > 0 && _online;
          mnuProjectRename.Visible = items == 1;
@@ -508,7 +505,7 @@ namespace QuanoZa
 
             if (!success)
             {
-               QuanoZa.Show(String.Format("Datapoint cannot be registered!{0}Please check Protocol.", Environment.NewLine),
+               MessageBox.Show(String.Format("Datapoint cannot be registered!{0}Please check Protocol.", Environment.NewLine),
                                this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
          }
@@ -545,7 +542,7 @@ namespace QuanoZa
          if (Clipboard.ContainsText(TextDataFormat.UnicodeText))
          {
             string data = Clipboard.GetText(TextDataFormat.UnicodeText);
-            ObjectId objectId = Functions.GetObjectIdFromData(data);
+            ObjectId objectId = EvveDex.Functions.GetObjectIdFromData(data);
             if (AddDatapointToProject(objectId))
             {
                UpdateProfileDatapoint();
@@ -564,7 +561,7 @@ namespace QuanoZa
                ListViewItem item = lvProfile.SelectedItems[0];
                message = string.Format(Strings.ArchiveDeleteDataQueryFmt, item.Text);
             }
-            DialogResult result = QuanoZa.Show(message, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+            DialogResult result = MessageBox.Show(message, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
             if (result == DialogResult.Yes)
             {
                foreach (int id in lvProfile.SelectedItems.Cast<ListViewItem>().Select((item) => (int)item.Tag))
@@ -589,7 +586,7 @@ namespace QuanoZa
                ListViewItem item = lvProfile.SelectedItems[0];
                message = string.Format(Strings.ArchiveDeleteDataValuesQueryFmt, item.Text);
             }
-            DialogResult result = QuanoZa.Show(message, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+            DialogResult result = MessageBox.Show(message, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
             if (result == DialogResult.Yes)
             {
                foreach (int id in lvProfile.SelectedItems.Cast<ListViewItem>().Select((item) =>(int)item.Tag))
@@ -726,7 +723,7 @@ namespace QuanoZa
          if (e.Data.GetDataPresent(DataFormats.UnicodeText))
          {
             string data = e.Data.GetData(DataFormats.UnicodeText).ToString();
-            ObjectId objectId = Functions.GetObjectIdFromData(data);
+            ObjectId objectId = EvveDex.Functions.GetObjectIdFromData(data);
             if(IsDatapointValidForTarget(objectId))
             {
                return DragDropEffects.All;
@@ -817,7 +814,7 @@ namespace QuanoZa
          if (e.Data.GetDataPresent(DataFormats.UnicodeText))
          {
             string data = e.Data.GetData(DataFormats.UnicodeText).ToString();
-            ObjectId objectId = Functions.GetObjectIdFromData(data);
+            ObjectId objectId = EvveDex.Functions.GetObjectIdFromData(data);
             DoPasteTarget(objectId);
          }
       }
@@ -837,7 +834,7 @@ namespace QuanoZa
          {
             int items = lvTarget.SelectedItems.Count;
             string data = Clipboard.GetText(TextDataFormat.UnicodeText);
-            ObjectId objectId = Functions.GetObjectIdFromData(data);
+            ObjectId objectId = EvveDex.Functions.GetObjectIdFromData(data);
 
             mnuTargetRead.Visible = items > 0;
             mnuSepTarget1.Visible = items > 0;
@@ -882,7 +879,7 @@ namespace QuanoZa
          if (Clipboard.ContainsText(TextDataFormat.UnicodeText))
          {
             string data = Clipboard.GetText(TextDataFormat.UnicodeText);
-            ObjectId objectId = Functions.GetObjectIdFromData(data);
+            ObjectId objectId = EvveDex.Functions.GetObjectIdFromData(data);
             DoPasteTarget(objectId);
          }
       }

@@ -5,15 +5,10 @@ using System.Windows.Forms;
 
 using TD.SandDock;
 using EvveDex;
-using QuanoZa.Tools;
-using RainbowConfig.Tools;
-using QuanoZa.Renderer;
 using TrView20Lib;
 using ListViewEx;
 using RAINBOWOBJECTHANDLERSRVLib;
-using RainbowComponents.Tools;
 using RainbowConfig;
-using QuanoZa.Extensions;
 
 namespace QuanoZa
 {
@@ -34,7 +29,7 @@ namespace QuanoZa
 					msg = string.Format(Strings.ArchiveDeleteDataQueryFmt, item.Text);
 				}
 
-				if (DialogResult.Yes == QuanoZa.Show(msg, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+				if (DialogResult.Yes == MessageBox.Show(msg, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
 				{
 					ArchiveDatapoint[] datapoints = lvTarget.SelectedItems
 						.Cast<ListViewItem>()
@@ -99,7 +94,7 @@ namespace QuanoZa
 		private void tsbTargetUnregister_Click(object sender, EventArgs e)
 		{
 			int msgCount = lvTarget.Items.Count;
-			if (msgCount > 0 && DialogResult.Yes == QuanoZa.Show(Strings.ArchiveDeleteDataQuery, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+			if (msgCount > 0 && DialogResult.Yes == MessageBox.Show(Strings.ArchiveDeleteDataQuery, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
 			{
 				List<ArchiveDatapoint> datapoints = lvTarget.Items.Cast<ListViewItem>()
 					.Where(item => item.Checked)
@@ -123,7 +118,7 @@ namespace QuanoZa
 
 		private void tsbTargetErase_Click(object sender, EventArgs e)
 		{
-			if (DialogResult.Yes == QuanoZa.Show(Strings.ArchiveDeleteQuestion, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+			if (DialogResult.Yes == MessageBox.Show(Strings.ArchiveDeleteQuestion, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
 			{
 				EraseStart();
 			}
@@ -788,7 +783,7 @@ namespace QuanoZa
 		{
 			// The delegate is copied to a local first, so an unsubscribe during the check cannot
 			// leave a null to invoke.
-			EventHandler<ModifiedEventArgs> handler = mr;
+			EventHandler<ModifiedEventArgs> handler = ControlModified;
 			if (ReferenceEquals(handler, null))
 			{
 				return modified;
@@ -807,7 +802,7 @@ namespace QuanoZa
 
 		private void OnObjectIdSelect(ObjectId objectId)
 		{
-			EventHandler<ObjectId.ObjectEventArgs> handler = ms;
+			EventHandler<ObjectId.ObjectEventArgs> handler = ObjectIdSelect;
 			if (ReferenceEquals(handler, null))
 			{
 				return;

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 
-using TreeNode = RainbowComponents.GenericTree.TreeNode;
-using RainbowComponents.Navbar;
 
 using EVVEDEXMANAGERSRVLib;
 using RAINBOWAPPLICATIONSRVLib;
@@ -9,7 +7,6 @@ using RAINBOWCOMHANDLERLib;
 using RAINBOWOBJECTHANDLERSRVLib;
 using EvveDex;
 using RainbowComponents;
-using EvveDex.Utils;
 
 namespace QuanoZa
 {

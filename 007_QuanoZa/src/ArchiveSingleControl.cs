@@ -29,14 +29,10 @@ using RainbowConfig;
 using EvveDex;
 using TrView20Lib;
 using RAINBOWOBJECTHANDLERSRVLib;
-using EvveDex.Objects;
-using RainbowComponents.Messaging;
+using static EvveDex.Objects;
 using System.Xml.Serialization;
 
-using TrViewData = EvveDex.TrView;
 using RESULT = EVVEDEXMANAGERSRVLib.RESULT_TYPES_t;
-using EvveDex.Data;
-using EvveDex.Model.Archives;
 using System.Security.Cryptography;
 
 #endregion "Using directives"
@@ -169,7 +165,7 @@ namespace QuanoZa
             if (this._online)
             {
                 var t = 0;
-                if (ConvertString.ToInt32(this.txtRead.Text, out t) && t > 0)
+                if (ConvertString.ToInt32(this.txtRead.Text, ref t) && t > 0)
                 {
                     // txtRead holds minutes. For example, 5 gives 300000 ms. Zero, negative or
                     // unparsable input leaves the timer off.
@@ -448,7 +444,7 @@ namespace QuanoZa
                     if (this._online)
                     {
                         object err = null;
-                        obj = this._obh.ReadMember(EngUnitId, -1, out err);
+                        obj = this._obh.ReadMember(EngUnitId, -1, ref err);
                         // ErrorFromState is called whatever the read result. Any non-OK code is
                         // reported through _info.
                         this._info.ErrorFromState(Convert.ToInt32(err), Language);
@@ -483,8 +479,8 @@ namespace QuanoZa
             }
             object err = null;
             object unmanaged = this.ObjectTypeDescription.Unmanaged;
-            var insData = this._obh.ReadObjectSecurity(objectId.Build(), false, Language, out unmanaged,
-                              SecurityLevel, (RainbowUnitSystemType_t)this.EngineeringUnit, out err) as
+            var insData = this._obh.ReadObjectSecurity(objectId.Build(), false, Language, ref unmanaged,
+                              SecurityLevel, (RainbowUnitSystemType_t)this.EngineeringUnit, ref err) as
                           IRainbowObjectInstanceDataCollection2;
             this._info.ErrorFromState(Convert.ToInt32(err), Language);
             // insData is dereferenced here before the null check below, so a failed cast throws at
@@ -513,7 +509,7 @@ namespace QuanoZa
                 { // metric
                     RainbowMemberInstanceData prop;
                     object unmanaged = Missing.Value;
-                    prop = this._obh.ReadDataPropertyMember(objectId.ToString(), -1, -1, 0, 0, out unmanaged);
+                    prop = this._obh.ReadDataPropertyMember(objectId.ToString(), -1, -1, 0, 0, ref unmanaged);
                     mid = prop.CreateMemberInstanceData();
                     // The COM wrapper is released as soon as its data has been copied.
                     Marshal.FinalReleaseComObject(prop);
@@ -525,7 +521,7 @@ namespace QuanoZa
 
                 // Only enum members give a dimension text. All other types, and any failure, leave
                 // "-".
-                if (!ReferenceEquals(null, mid) && mid.EnumType == (byte)MDT_DATATYPES.ENUM)
+                if (!ReferenceEquals(null, mid) && mid.IsDimension())
                 {
                     dimension = mid.EnumText;
                 }
@@ -553,7 +549,7 @@ namespace QuanoZa
                 if (this._online)
                 {
                     object errorCode = 0, obj;
-                    obj = this._obh.ReadMemberSecurity(ObjectIdNumberOfArchive, -1, SecurityLevel, (RainbowUnitSystemType_t)this.EngineeringUnit, out errorCode);
+                    obj = this._obh.ReadMemberSecurity(ObjectIdNumberOfArchive, -1, SecurityLevel, (RainbowUnitSystemType_t)this.EngineeringUnit, ref errorCode);
                     var error = Convert.ToInt32(errorCode);
                     if (error == (int)RESULT.RAINBOW_OK)
                     {
@@ -593,7 +589,7 @@ namespace QuanoZa
                                 if (objectType > 0)
                                 {
                                     dataTmp = objData.Get(new ObjectId(ido, (ushort)MemberIds.OBJECT_INDENTIFIER_INSTANCE_NUMBER));
-                                    var instance = ReferenceEquals(dataTmp, null) ? 0U : Functions.Int2Uint(dataTmp.Value);
+                                    var instance = ReferenceEquals(dataTmp, null) ? 0U : EvveDex.Functions.Int2Uint(dataTmp.Value);
                                     // ignore, if not valid instance
                                     if (instance > 0)
                                     {
@@ -759,7 +755,7 @@ namespace QuanoZa
             {
                 var archConfig = this._archiveMultiple.GetConfiguration();
                 object singleObjects = archConfig.SingleObjects;
-                var trConfig = this._archiveMultiple.GetTrendConfiguration(out singleObjects, (RainbowUnitSystemType_t)this.EngineeringUnit);
+                var trConfig = this._archiveMultiple.GetTrendConfiguration(ref singleObjects, (RainbowUnitSystemType_t)this.EngineeringUnit);
                 // The COM collection is 1-based.
                 for (var i = 1; i <= trConfig.Count; i++)
                 {
@@ -792,7 +788,7 @@ namespace QuanoZa
                                               BufferUpdateMethod = (ArchiveBufferUpdateMethodEnum)(trConfigItem.StoreApproach ? 1 : 0),
                                               TrendObjectId = name
                                           };
-                        result.Add(new Tuple<ArchiveDatapoint, short, string>(adp, trState, trName));
+                        result.Add(new Tuple<ArchiveDatapoint, short, string>(adp, (short)trState, trName));
                     }
 
                     Marshal.FinalReleaseComObject(trConfigItem);
@@ -818,7 +814,7 @@ namespace QuanoZa
                     // are still listed.
                     try
                     {
-                        var archInfo = this._archive.GetInfo2(dp.Build());
+                        var archInfo = this._archive.GetInfo2(dp.Build(), -1);
                         var adp = new ArchiveDatapoint(dp)
                         {
                             AutoStoreCycle = Convert.ToUInt32(archInfo.AutoStoreCycle),

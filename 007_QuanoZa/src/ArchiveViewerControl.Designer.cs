@@ -7,7 +7,7 @@ namespace QuanoZa {
 
     partial class ArchiveViewerControl {
         private System.ComponentModel.IContainer components = null;
-        private RainbowComponents.ToolStripEx tsViewer;
+        private QuanoZa.ToolStripEx tsViewer;
         private System.Windows.Forms.ToolStripButton btnPrintTrend;
         private System.Windows.Forms.ToolStripButton btnRotateTrend;
         private System.Windows.Forms.ToolStripButton btnRestoreYScales;
@@ -24,7 +24,7 @@ namespace QuanoZa {
             /// </summary>
             private void InitializeComponent() {
                 System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ArchiveViewerControl));
-                this.tsViewer = new RainbowComponents.ToolStripEx();
+                this.tsViewer = new QuanoZa.ToolStripEx();
                 this.btnPrintTrend = new System.Windows.Forms.ToolStripButton();
                 this.btnRotateTrend = new System.Windows.Forms.ToolStripButton();
                 this.btnRestoreYScales = new System.Windows.Forms.ToolStripButton();

@@ -6,6 +6,7 @@ using System.Drawing.Printing;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
+using AxTrView20Lib;
 using EvveDex;
 using TrView20Lib;
 
@@ -204,9 +205,9 @@ namespace QuanoZa {
                                     // plain number, so an unknown state still shows a label
                                     // instead of throwing.
                                     if (Enum.IsDefined(typeof(ArchiveValueStateEnum), state)) {
-                                        text = ((ArchiveValueStateEnum)state).GetDescriptionAttribute();
+                                        text = EvveDex.Functions.GetDescriptionAttribute((ArchiveValueStateEnum)state);
                                     }
-                                    double tvt = d.Datapoint.TimestampRaw.OleTimeToTvTime();
+                                    double tvt = TimeConvert.OleTimeToTvTime(d.Datapoint.TimestampRaw);
 
                                     int ax = 0, ay = 0, vx = 0, vy = 0;
                                     // Both scale conversions must succeed before a marker is
@@ -456,7 +457,7 @@ namespace QuanoZa {
 
             axViewer.set_YScActualRangeMin(ys.yScaleNumber, ys.rangeMin);
             axViewer.set_YScActualRangeMax(ys.yScaleNumber, ys.rangeMax);
-            enumCurveNumber tmp = ys.yScaleNumber;
+            enumCurveNumber tmp = (enumCurveNumber)ys.yScaleNumber;
             axViewer.set_CurveInterpolStyle(tmp, ys.interpolStyle);
 
             axViewer.LockUpdate = false;
@@ -641,7 +642,7 @@ namespace QuanoZa {
 
                             switch (val.Type) {
                             case 1: {
-                                    xDataSA.Add(val.TimestampRaw.OleTimeToTvTime());
+                                    xDataSA.Add(TimeConvert.OleTimeToTvTime(val.TimestampRaw));
                                     // NaN is plotted as 0, but lv keeps the raw value for the
                                     // markers that follow.
                                     yDataSA.Add(double.IsNaN(val.Value) ? 0 : val.Value);
@@ -673,8 +674,8 @@ namespace QuanoZa {
 
                 // The X range is converted from OLE time to the control's time base, matching the
                 // point data added above.
-                axViewer.set_XScActualRangeMin(enumXScaleNumber.trnXScale0, minX.OleTimeToTvTime());
-                axViewer.set_XScActualRangeMax(enumXScaleNumber.trnXScale0, maxX.OleTimeToTvTime());
+                axViewer.set_XScActualRangeMin(enumXScaleNumber.trnXScale0, TimeConvert.OleTimeToTvTime(minX));
+                axViewer.set_XScActualRangeMax(enumXScaleNumber.trnXScale0, TimeConvert.OleTimeToTvTime(maxX));
             } finally {
                 Cursor.Current = Cursors.Default;
                 axViewer.LockUpdate = false;

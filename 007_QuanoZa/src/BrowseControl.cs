@@ -3,7 +3,7 @@ namespace QuanoZa {
     using ICSharpCode.SharpZipLib.Zip;
     using ListViewEx;
     using Properties;
-    using ProjectFile;
+    using static QuanoZa.ProjectFile;
     using RainbowComponents;
     using EvveDex;
     using RAINBOWCOMHANDLERLib;
@@ -620,9 +620,9 @@ namespace QuanoZa {
                             lvItem.SubItems[this.colEngUnit.Index].Text = ((EngUnit)fileParameters.EngineeringUnit).ToString();
                         }
                     } else {
-                        lvItem.ForeColor = Definitions.NotFoundColor;
-                        subItem.ForeColor = Definitions.NotFoundColor;
-                        lvItem.SubItems[this.colDesc.Index].ForeColor = Definitions.NotFoundColor;
+                        lvItem.ForeColor = RainbowComponents.Definitions.NotFoundColor;
+                        subItem.ForeColor = RainbowComponents.Definitions.NotFoundColor;
+                        lvItem.SubItems[this.colDesc.Index].ForeColor = RainbowComponents.Definitions.NotFoundColor;
                     }
                 }
             }
@@ -756,7 +756,7 @@ namespace QuanoZa {
                 if (0 == this._selFile) {
                     string name = item.Text;
                     if (DialogResult.Yes ==
-                        QuanoZa.Show(string.Format(CultureInfo.InvariantCulture, Strings.BrowserRenameFileQuestion, name), this.Text, MessageBoxButtons.YesNo,
+                        MessageBox.Show(string.Format(CultureInfo.InvariantCulture, Strings.BrowserRenameFileQuestion, name), this.Text, MessageBoxButtons.YesNo,
                                         MessageBoxIcon.Question, MessageBoxDefaultButton.Button2)) {
                         this.DoCopyOffline();
                     }
@@ -780,7 +780,7 @@ namespace QuanoZa {
                 string fullNameDef = Path.Combine(this._cacheDir, file + "Def.bin");
                 string fullNameObjCov = Path.Combine(this._cacheDir, file + "ObjCOV.txt");
                 if (DialogResult.Yes ==
-                    QuanoZa.Show(string.Format(CultureInfo.InvariantCulture, Strings.QueryDelete, name), this.Text, MessageBoxButtons.YesNo,
+                    MessageBox.Show(string.Format(CultureInfo.InvariantCulture, Strings.QueryDelete, name), this.Text, MessageBoxButtons.YesNo,
                                     MessageBoxIcon.Question, MessageBoxDefaultButton.Button2)) {
                     while (File.Exists(fullName) || File.Exists(fullNameCsv) || File.Exists(fullNameDef) || File.Exists(fullNameObjCov)) {
                         File.Delete(fullName);
@@ -833,7 +833,7 @@ namespace QuanoZa {
         private void DoCopyOffline() {
             try {
                 if (0 != this._selFile) {
-                    QuanoZa.Show("Please select the online configuration.");
+                    MessageBox.Show("Please select the online configuration.");
                     return;
                 }
 
@@ -892,7 +892,7 @@ namespace QuanoZa {
                 var actionItem = new BrowseToSettingsNotification() {WhatToDo = BrowseToSettingsNotification.ActionEnum.Add, Parameters = attrib};
                 this.OnSendNotification(new NotifiedEventArgs(actionItem, new List<string> {"SettingsControl"}));
 
-                QuanoZa.Show("Online configuration has been copied to offline cache files.");
+                MessageBox.Show("Online configuration has been copied to offline cache files.");
             } catch (Exception ex) {
                 this._log.WriteLog(Errors.ErrUnableToImportCacheFile, LogLevel.Error, ex.Message);
             }
@@ -926,7 +926,7 @@ namespace QuanoZa {
                         param.TargetType = this.TargetType;
                     }
                     using (ZipFile zf = ZipFile.Create(zipFileName)) {
-                        zf.BeginUpdate(new DiskArchiveStorage(zf, FileUpdateMode.Direct), new ZipDiskDataSource());
+                        zf.BeginUpdate(new DiskArchiveStorage(zf, FileUpdateMode.Direct), new DynamicDiskDataSource());
 
                         if (0 < this._selFile) {
                             if (File.Exists(Path.Combine(this._cacheDir, configTitle + ".bin"))) {
@@ -962,14 +962,14 @@ namespace QuanoZa {
                             zf.Add(Path.Combine(this._cacheDir, "ObjCOV.txt"), configTitle + "ObjCOV.txt");
                         }
 
-                        var s = param.SerializeToStream();
+                        var s = BinarySerializer.SerializeToStream(param);
                         var dataSource = new CustomStaticDataSource();
                         dataSource.SetStream(s);
                         zf.Add(dataSource, "cache.settings");
                         zf.CommitUpdate();
                         zf.Close();
                     }
-                    QuanoZa.Show(string.Format(CultureInfo.InvariantCulture, "{0} has been successfully exported to {1}", configTitle, zipFileName));
+                    MessageBox.Show(string.Format(CultureInfo.InvariantCulture, "{0} has been successfully exported to {1}", configTitle, zipFileName));
                 } catch (Exception ex) {
                     this._log.WriteLog(Errors.ErrUnableToExportCacheFile, LogLevel.Error, ex.Message);
                 }
@@ -994,7 +994,7 @@ namespace QuanoZa {
                                 throw new Exception("cache.settings has not been found in Zip.");
                             }
                             using (Stream stream = zf.GetInputStream(entry)) {
-                                param = (cParamUpAndDown) stream.DeserializeFromStream();
+                                param = (cParamUpAndDown) BinarySerializer.DeserializeFromStream(stream);
                             }
                         }
                     }
@@ -1052,7 +1052,7 @@ namespace QuanoZa {
 
                     var actionItem = new BrowseToSettingsNotification {WhatToDo = BrowseToSettingsNotification.ActionEnum.Add, Parameters = param};
                     this.OnSendNotification(new NotifiedEventArgs(actionItem, new List<string> {"SettingsControl"}));
-                    QuanoZa.Show(string.Format(CultureInfo.InvariantCulture, "{0} has been successfully imported", configTitle));
+                    MessageBox.Show(string.Format(CultureInfo.InvariantCulture, "{0} has been successfully imported", configTitle));
                 } catch (Exception ex) {
                     this._log.WriteLog(Errors.ErrUnableToImportCacheFile, LogLevel.Error, ex.Message);
                 }
@@ -1172,7 +1172,7 @@ namespace QuanoZa {
             if (this.Online) {
                 if (IsConnected) {
                     string msg = string.Format(CultureInfo.InvariantCulture, "{0}{1}Reload?", e.Text, Environment.NewLine);
-                    if (DialogResult.Yes == QuanoZa.Show(msg, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2)) {
+                    if (DialogResult.Yes == MessageBox.Show(msg, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2)) {
                         this.Read(this.Online, true);
                     }
                 } else {
@@ -1344,7 +1344,7 @@ namespace QuanoZa {
                                     string valid = PathEx.ReplaceInvalidFileChars(end);
                                     if (!string.Equals(end, valid)) {
                                         DialogResult res =
-                                            QuanoZa.Show(this, string.Format(CultureInfo.InvariantCulture, Strings.QueryInvalidChars, Environment.NewLine, valid),
+                                            MessageBox.Show(this, string.Format(CultureInfo.InvariantCulture, Strings.QueryInvalidChars, Environment.NewLine, valid),
                                                             this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                         switch (res) {
                                             case DialogResult.No:
@@ -1419,7 +1419,7 @@ namespace QuanoZa {
                 this.OnEndLoad(fileName);
             }
 
-            if (BrowseToSettingsNotification.ActionEnum.Ignore != action.WhatToDo && this.Modified) {
+            if (BrowseToSettingsNotification.ActionEnum.None != action.WhatToDo && this.Modified) {
                 this.OnSendNotification(new NotifiedEventArgs(action, new List<string> {"SettingsControl"}));
             }
         }

@@ -13,7 +13,7 @@ using System.Xml;
 using ListViewEx;
 using RainbowComponents;
 using EvveDex;
-using EvveDex.Objects;
+using static EvveDex.Objects;
 
 namespace QuanoZa
 {
@@ -224,11 +224,11 @@ namespace QuanoZa
 
 			if (string.IsNullOrEmpty(pathName))
 			{
-				QuanoZa.Show("OEM project is not available!", Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show("OEM project is not available!", Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
 			else if (DatabaseProvider.IsReadOnly(pathName, true) || DatabaseProvider.IsReadOnly(usrPathName, false))
 			{
-				QuanoZa.Show(String.Format("The Database is already opened by somebody else.{0}You have only read access to the database!", Environment.NewLine), Text,
+				MessageBox.Show(String.Format("The Database is already opened by somebody else.{0}You have only read access to the database!", Environment.NewLine), Text,
 								MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
 			else
@@ -361,7 +361,7 @@ namespace QuanoZa
 						}
 						if (!found)
 						{
-							tnSet = new TreeNode(setText) { Name = "tnComSet" + setTag.ToString(CultureInfo.InvariantCulture), ForeColor = Definitions.NotFoundColor, Tag = setTag };
+							tnSet = new TreeNode(setText) { Name = "tnComSet" + setTag.ToString(CultureInfo.InvariantCulture), ForeColor = RainbowComponents.Definitions.NotFoundColor, Tag = setTag };
 							tvComChannel.Nodes.Add(tnSet);
 						}
 
@@ -379,7 +379,7 @@ namespace QuanoZa
 						}
 						if (!found)
 						{
-							tnGroup = new TreeNode(grpText) { Name = "tnComGroup" + grpTag.ToString(CultureInfo.InvariantCulture), Tag = grpTag, ForeColor = Definitions.NotFoundColor };
+							tnGroup = new TreeNode(grpText) { Name = "tnComGroup" + grpTag.ToString(CultureInfo.InvariantCulture), Tag = grpTag, ForeColor = RainbowComponents.Definitions.NotFoundColor };
 							tnSet.Nodes.Add(tnGroup);
 						}
 
@@ -395,7 +395,7 @@ namespace QuanoZa
 						}
 						if (!found)
 						{
-							TreeNode tnVariable = new TreeNode(varText) { Name = "tnComVariable" + varTag.ToString(CultureInfo.InvariantCulture), Tag = varTag, ForeColor = Definitions.NotFoundColor };
+							TreeNode tnVariable = new TreeNode(varText) { Name = "tnComVariable" + varTag.ToString(CultureInfo.InvariantCulture), Tag = varTag, ForeColor = RainbowComponents.Definitions.NotFoundColor };
 							tnGroup.Nodes.Add(tnVariable);
 							// The error summary is logged only for the first mismatch. Each
 							// missing variable still gets its own warning.
@@ -1344,7 +1344,7 @@ namespace QuanoZa
 			if (!ReferenceEquals(_currentNode, null) && !_dbConOem.IsOpenReadOnly())
 			{
 				// No is the default button, so Enter does not delete.
-				if (DialogResult.Yes == QuanoZa.Show(String.Format(Strings.QueryDelete, _currentNode.Text),
+				if (DialogResult.Yes == MessageBox.Show(String.Format(Strings.QueryDelete, _currentNode.Text),
 														Text,
 														MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
 				{
@@ -1797,7 +1797,7 @@ namespace QuanoZa
 			try
 			{
 				if (!ReferenceEquals(null, _autoObjectsItem) && !_dbConUsr.IsOpenReadOnly() &&
-					(DialogResult.Yes == QuanoZa.Show(String.Format(Strings.QueryDelete, _autoObjectsItem.Text), Text,
+					(DialogResult.Yes == MessageBox.Show(String.Format(Strings.QueryDelete, _autoObjectsItem.Text), Text,
 														 MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2)))
 				{
 					object o = _autoObjectsItem.Tag;

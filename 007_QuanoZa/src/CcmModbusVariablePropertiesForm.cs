@@ -705,7 +705,7 @@ namespace QuanoZa
 
         if (!freeRegisterFound)
         {
-          QuanoZa.Show("no free register number anymore", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+          MessageBox.Show("no free register number anymore", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
           // With DialogResult set to Cancel, FormClosing skips the substitution check while the
           // dialog closes from Load.
           DialogResult = DialogResult.Cancel;
@@ -729,7 +729,7 @@ namespace QuanoZa
         }
         catch (Exception ex)
         {
-          QuanoZa.Show(ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+          MessageBox.Show(ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
           // Cancelling keeps the dialog open with the entered values so the user can correct them.
           e.Cancel = true;
         }

@@ -34,7 +34,7 @@ namespace QuanoZa
         private readonly DataGridViewCellStyle _cellUnassignedStyle =
             new DataGridViewCellStyle { ForeColor = Color.DimGray };
         private readonly DataGridViewCellStyle _cellUnassignedAndNoDefaultValueStyle =
-            new DataGridViewCellStyle { ForeColor = Definitions.NotFoundColor };
+            new DataGridViewCellStyle { ForeColor = RainbowComponents.Definitions.NotFoundColor };
 
         #endregion
 
@@ -271,7 +271,7 @@ namespace QuanoZa
                     curRow.Cells[colAssigned.Index].Value = dbToken.Assigned;
                     curRow.Cells[colAssigned.Index].ToolTipText = dbToken.Additional;
                     curRow.Cells[colInputtype.Index].Value =
-                        Functions.GetDescriptionAttribute((SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype)dbToken.Type);
+                        EvveDex.Functions.GetDescriptionAttribute((SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype)dbToken.Type);
                     curRow.Cells[colInputtype.Index].ToolTipText = dbToken.Additional;
                     // Style precedence: an assigned value is black, and a missing default colours
                     // the whole row. Otherwise only the Address cell is grey.
@@ -295,7 +295,7 @@ namespace QuanoZa
                     {
                         curRow.Cells[colAddress.Index].ErrorText = string.Format(
                             "Given value '{0}' is not of type {1}", dbToken.AssignedValue,
-                            Functions.GetDescriptionAttribute((SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype)dbToken.Type));
+                            EvveDex.Functions.GetDescriptionAttribute((SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype)dbToken.Type));
                     }
                 }
             }
@@ -404,7 +404,7 @@ namespace QuanoZa
                         else
                         {
                             currentRow.Cells[colAddress.Index].ErrorText = string.Format("Given value '{0}' is not of type {1}",
-                                parsedValue, Functions.GetDescriptionAttribute((SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype)token.Type));
+                                parsedValue, EvveDex.Functions.GetDescriptionAttribute((SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype)token.Type));
                         }
                     }
                 }
@@ -424,17 +424,17 @@ namespace QuanoZa
 
             switch (snippetLineToken.Type)
             {
-                case (int)SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype.hexadecimal:
+                case (int)SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype.Integer:
                     int val = 0;
                     // A hexadecimal token is valid whenever ConvertString can parse it as a 32-bit
                     // integer.
                     ret = ConvertString.ToInt32(inputValue, ref val);
                     break;
-                case (int)SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype.of_type_float:
+                case (int)SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype.Float:
                     float value;
                     ret = ConvertString.ToSingle(inputValue, out value);
                     break;
-                case (int)SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype.STRING_with_number:
+                case (int)SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype.StringWithIntegerAtTheEnd:
                     // A STRING_with_number value must end in at least one digit. For example,
                     // "Out12" passes, while "Out" and "12a" fail.
                     if (!Regex.IsMatch(inputValue, RegexToMatchDatatype4))
@@ -588,7 +588,7 @@ namespace QuanoZa
                             {
                                 currentRow.Cells[colAddress.Index].ErrorText = string.Format(
                                     "Given value '{0}' is not of type {1}", token.AssignedValue,
-                                    Functions.GetDescriptionAttribute((SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype)token.Type));
+                                    EvveDex.Functions.GetDescriptionAttribute((SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype)token.Type));
                             }
                         }
 
@@ -626,7 +626,7 @@ namespace QuanoZa
                         {
                             currentRow.Cells[colAddress.Index].ErrorText = string.Format(
                                 "Given value '{0}' is not of type {1}", token.AssignedValue,
-                                Functions.GetDescriptionAttribute((SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype)token.Type));
+                                EvveDex.Functions.GetDescriptionAttribute((SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype)token.Type));
                         }
 
                         Modified = true;
@@ -668,16 +668,16 @@ namespace QuanoZa
                     {
                         _log.WriteLog(string.Format("The line with: ObjectID = '{0}', comment = '{1}' has different datatype '{2}', should be '{3}'.",
                             row.Cells[colObject.Index].Value, row.Cells[colComment.Index].Value,
-                            Functions.GetDescriptionAttribute((SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype)curToken.Type),
-                            Functions.GetDescriptionAttribute((SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype)curType)),
+                            EvveDex.Functions.GetDescriptionAttribute((SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype)curToken.Type),
+                            EvveDex.Functions.GetDescriptionAttribute((SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype)curType)),
                             LogLevel.Error,
                             Text);
                         return;
                     }
                 }
 
-                if (curType == (int) SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype.hexadecimal ||
-                    curType ==(int) SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype.STRING_with_number)
+                if (curType == (int) SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype.Integer ||
+                    curType ==(int) SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype.StringWithIntegerAtTheEnd)
                 {
                     CcmSnippetAutoNumberingForm curNumbering = new CcmSnippetAutoNumberingForm();
                     Point point = PointToScreen(mnuAutoNumbering.Bounds.Location);
@@ -710,13 +710,13 @@ namespace QuanoZa
 
                                 switch (curType)
                                 {
-                                    case (int) SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype.hexadecimal:
+                                    case (int) SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype.Integer:
                                         // For hexadecimal tokens the earlier value is thrown away
                                         // and replaced by the bare format. With start 10 and 4
                                         // digits the result is "0010".
                                         curToken.AssignedValue = stringFormat;
                                         break;
-                                    case (int) SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype.STRING_with_number:
+                                    case (int) SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype.StringWithIntegerAtTheEnd:
                                         // Only the trailing digit run is replaced by the format.
                                         // For example, "Port7" with 3 digits becomes "Port{0:D3}"
                                         // and then "Port005" for start 5. If the value has no
@@ -749,7 +749,7 @@ namespace QuanoZa
                 }
                 else
                 {
-                    _log.WriteLog(string.Format("Datatype '{0}' does not support auto numbering.", Functions.GetDescriptionAttribute((SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype)curType))
+                    _log.WriteLog(string.Format("Datatype '{0}' does not support auto numbering.", EvveDex.Functions.GetDescriptionAttribute((SnippetMappingFile.CommunicationSnippetToken.SnippetTokenDatatype)curType))
                         ,LogLevel.Error, Text);
                 }
             }

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 using RainbowComponents;
 using EvveDex;
-using EvveDex.Objects;
+using static EvveDex.Objects;
 using RAINBOWAPPLICATIONSRVLib;
 using RAINBOWOBJECTHANDLERSRVLib;
 
@@ -398,6 +398,28 @@ namespace QuanoZa
             }
             base.Dispose(disposing);
         }
+
+        /// <summary>
+        /// null releases the COM objects; a non-null value creates them on first use and binds
+        /// them to the interface.
+        /// </summary>
+        public void SetInterface(object com)
+        {
+            if (ReferenceEquals(com, null))
+            {
+                if (!ReferenceEquals(_changeLog, null))
+                {
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_changeLog);
+                    _changeLog = null;
+                }
+            }
+            else
+            {
+                if (ReferenceEquals(_changeLog, null)) { _changeLog = new RainbowChangeLogClass(); }
+
+                _changeLog.SetInterface(com, 0);
+            }
+        }
         #endregion
 
         #region [Parameters]
@@ -739,7 +761,7 @@ namespace QuanoZa
                         // word with none of these three bits set writes no row for the entry.
                         if (((value >> 16) & 1u) != 0x00000000u)
                         {
-                            string value0 = String.Format("{0} ({1})", newValue, Functions.GetDescriptionAttribute(ParameterInfoRestoreFilterStatus.TrendAndArchive));
+                            string value0 = String.Format("{0} ({1})", newValue, EvveDex.Functions.GetDescriptionAttribute(ParameterInfoRestoreFilterStatus.TrendAndArchive));
 
                             fails.Write(
                                 @"<row object=""" + objId + @""">" +
@@ -755,7 +777,7 @@ namespace QuanoZa
 
                         if (((value >> 17) & 1u) != 0x00000000u)
                         {
-                            string value0 = String.Format("{0} ({1})", newValue, Functions.GetDescriptionAttribute(ParameterInfoRestoreFilterStatus.CalendarAndScheduler));
+                            string value0 = String.Format("{0} ({1})", newValue, EvveDex.Functions.GetDescriptionAttribute(ParameterInfoRestoreFilterStatus.CalendarAndScheduler));
 
                             fails.Write(
                                 @"<row object=""" + objId + @""">" +
@@ -771,7 +793,7 @@ namespace QuanoZa
 
                         if (((value >> 18) & 1u) != 0x00000000u)
                         {
-                            string value0 = String.Format("{0} ({1})", newValue, Functions.GetDescriptionAttribute(ParameterInfoRestoreFilterStatus.AcComCardObject));
+                            string value0 = String.Format("{0} ({1})", newValue, EvveDex.Functions.GetDescriptionAttribute(ParameterInfoRestoreFilterStatus.AcComCardObject));
 
                             fails.Write(
                                 @"<row object=""" + objId + @""">" +
@@ -834,7 +856,7 @@ namespace QuanoZa
                 }
                 else
                 {
-                    QuanoZa.Show("GUID isn't in the correct format.", this.Text, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                    MessageBox.Show("GUID isn't in the correct format.", this.Text, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                 }
             }
             finally
@@ -852,7 +874,7 @@ namespace QuanoZa
                 this.EnableControls(false);
 
                 // The default button is No, so pressing Enter doesn't erase the log.
-                if (QuanoZa.Show("Delete the entire change log?", this.Text, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation, System.Windows.Forms.MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+                if (MessageBox.Show("Delete the entire change log?", this.Text, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation, System.Windows.Forms.MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
                     short result = this._changeLog.Erase(this.txtUUID.Text.Trim());
 

@@ -1668,7 +1668,7 @@ namespace QuanoZa
         {
             if (currentNode != null)
             {
-                if (DialogResult.Yes != QuanoZa.Show(string.Format("Do you want to delete '{0}'?", currentNode.Text), strText, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
+                if (DialogResult.Yes != MessageBox.Show(string.Format("Do you want to delete '{0}'?", currentNode.Text), strText, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
                 {
                     return;
                 }

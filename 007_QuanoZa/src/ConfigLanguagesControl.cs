@@ -26,7 +26,7 @@ namespace QuanoZa {
 				DropDownStyle = ComboBoxStyle.DropDownList,
 				FormattingEnabled = true,
 				Sorted = true };
-			lvLanguages.StateImageList = Functions.GetCheckBoxImageList();
+			lvLanguages.StateImageList = RainbowComponents.Functions.GetCheckBoxImageList();
 		}
 
 		#region designer
@@ -624,7 +624,7 @@ namespace QuanoZa {
                 uc.Save(null);
 			}
 			foreach (DockControl tabDoc in documents) {
-				Functions.ModifiedText(tabDoc, false);
+				RainbowComponents.Functions.ModifiedText(tabDoc, false);
 			}
 		}
 
@@ -642,7 +642,7 @@ namespace QuanoZa {
 			if (!object.ReferenceEquals(control, null)) {
 				TabbedDocument document = control.Parent as TabbedDocument;
 				if (!object.ReferenceEquals(document, null)) {
-					Functions.ModifiedText(document, true);
+					RainbowComponents.Functions.ModifiedText(document, true);
 				}
 			}
 			Modified = true;
@@ -656,7 +656,7 @@ namespace QuanoZa {
 			control.Save(null);
 			TabbedDocument document = control.Parent as TabbedDocument;
 			if (!object.ReferenceEquals(document, null)) {
-				Functions.ModifiedText(document, false);
+				RainbowComponents.Functions.ModifiedText(document, false);
 			}
 			OnControlConfirm();
 		}
@@ -667,7 +667,7 @@ namespace QuanoZa {
 				control.Save(null);
 				TabbedDocument document = control.Parent as TabbedDocument;
 				if (!object.ReferenceEquals(document, null)) {
-					Functions.ModifiedText(document, false);
+					RainbowComponents.Functions.ModifiedText(document, false);
 				}
 				// The catalog's language columns may have changed, so the global choices are read
 				// again.
@@ -714,7 +714,7 @@ namespace QuanoZa {
 			string name = item.SubItems[colName.Index].Text;
 			int sel = item.Index;
 			if (CanDeleteLanguageItem(sel)) {
-				DialogResult result = QuanoZa.Show(string.Format(Strings.QueryDeleteLanguage, name, Environment.NewLine),
+				DialogResult result = MessageBox.Show(string.Format(Strings.QueryDeleteLanguage, name, Environment.NewLine),
 					Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 				if (result == DialogResult.Yes) {
 					lvLanguages.Items.RemoveAt(sel);
@@ -927,7 +927,7 @@ namespace QuanoZa {
 		private string _pathOem = string.Empty;
 		private DockControl _dock;
 		private bool _modified;
-		private readonly EvveDex.LogWriter _log = EvveDex.LogWriter.GetInstance();
+		private readonly LogWriter _log = LogWriter.GetInstance();
 		#endregion
 		#endregion
 		

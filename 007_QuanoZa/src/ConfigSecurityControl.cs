@@ -296,7 +296,7 @@ namespace QuanoZa
             }
             string strs = String.Format("Security level values have been changed!{0}" +
                                          "Do you want to change them in watch pages?", Environment.NewLine);
-            DialogResult dr = QuanoZa.Show(strs, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question,
+            DialogResult dr = MessageBox.Show(strs, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question,
                                               MessageBoxDefaultButton.Button2);
             // Button2 (No) is the default, so pressing Enter keeps watch pages unchanged. The
             // snapshot is then left as is, and the rename is offered again on the next save.
@@ -304,7 +304,7 @@ namespace QuanoZa
                 Tuple<bool, int> result = OnSecurityLevelRenamed(renamed);
                 // Null means no SecurityLevelRenamed handler is attached, so nothing is reported.
                 if (!ReferenceEquals(null, result)) {
-                    QuanoZa.Show(String.Format("{0} occurrence(s) replaced.", result.Item2), Text);
+                    MessageBox.Show(String.Format("{0} occurrence(s) replaced.", result.Item2), Text);
                     // Item1 is the handler's Result; the snapshot is refreshed only when the
                     // handler reports success.
                     if (result.Item1) {
@@ -399,7 +399,7 @@ namespace QuanoZa
                     s = String.Format(Strings.QueryDelete, li.Name);
                 }
             }
-            DialogResult dr = QuanoZa.Show(s, Text, MessageBoxButtons.YesNo,
+            DialogResult dr = MessageBox.Show(s, Text, MessageBoxButtons.YesNo,
                                               MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
             if (DialogResult.No == dr) {
                 return;

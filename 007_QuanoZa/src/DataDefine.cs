@@ -72,7 +72,20 @@ namespace QuanoZa
         [Description("Reconfiguration")] LogRECONFIG = 134,
         [Description("Invalid")] LogFAIL = 135,
         [Description("Time Changed")] LogTIME_CHANGED = 136,
-        [Description("Erased On Stop")] LogTIME_ERASESTOP = 137
+        [Description("Erased On Stop")] LogTIME_ERASESTOP = 137,
+        [Description("Schedule Execution")] ScheduleExecutionMode = 138,
+        [Description("Access Time")] AccessTime = 139
+    };
+
+    /// <summary>
+    /// Execution mode carried in the top byte of a ScheduleExecutionMode value.
+    /// </summary>
+    public enum ScheduleExecutionModeEnum
+    {
+        ScheduledStart = 0,
+        ManualStart = 1,
+        Command = 2,
+        EmergencyStop = 3
     };
 
     public enum ArchiveValueTypeEnum : short
@@ -225,7 +238,38 @@ namespace QuanoZa
         Info,     //More general messages describe progress
         Warn,     //Potentially harmful situations
         Error,    //Error messages
-        Fatal     //Very severe error events that will presumably lead the application to abort
+        Fatal,    //Very severe error events that will presumably lead the application to abort
+        Warning = Warn,  //Same level as Warn
+        Default = Debug  //The level WriteLog uses when none is given
+    }
+
+    /// <summary>
+    /// Connection states held in Project._conState (an int): -1 while a connection is requested,
+    /// 0 without connection, 1 when connected.
+    /// </summary>
+    public static class ScopeConnectionStates
+    {
+        public const int Cancel = -1;
+        public const int Disconnected = 0;
+        public const int Connected = 1;
+    }
+
+    /// <summary>
+    /// Application states held in Project._appRun (an int), as EvalAppState takes them.
+    /// </summary>
+    public static class ScopeApplicationStates
+    {
+        public const int StateUnknown = -1;
+        public const int Stop = 0;
+        public const int Run = 1;
+    }
+
+    /// <summary>
+    /// Mode of the application on the target; Inactive is not running.
+    /// </summary>
+    public enum RainbowMode
+    {
+        Inactive = 0
     }
 
     #endregion
@@ -287,5 +331,21 @@ namespace QuanoZa
         Project = 0,
         Oem = 1,
         System = 2
+    }
+
+    /// <summary>
+    /// Object type of an emptied archive datapoint slot (the one DeleteEmpty removes)
+    /// </summary>
+    static class MemberTypeEnum
+    {
+        public const ushort EMPTY = UInt16.MaxValue;
+    }
+
+    /// <summary>
+    /// Member id of a datapoint slot without member
+    /// </summary>
+    static class MemberEnum
+    {
+        public const ushort NOT_SET = UInt16.MaxValue;
     }
 }

@@ -864,14 +864,14 @@ txtField3.Text, txtField4.Text, txtField5.Text };
                 /* check if parameter file was loaded */
                 if (File.Exists( name ))
                 {
-                    string s = Functions.GetFileTime( name );
+                    string s = EvveDex.Functions.GetFileTime( name );
                     lvFile.Items[i].SubItems[colParTime.Index].Text = s;
                 }
                 else
                 {
                     // A found file does not reset the colour, so a cell once marked as not found
                     // keeps that colour until the row is rebuilt.
-                    subItem.ForeColor = Definitions.NotFoundColor;
+                    subItem.ForeColor = RainbowComponents.Definitions.NotFoundColor;
                 }
             }
         }
@@ -900,12 +900,12 @@ txtField3.Text, txtField4.Text, txtField5.Text };
                 /* check if mapping file exists */
                 if (File.Exists( name ))
                 {
-                    string s = Functions.GetFileTime( name );
+                    string s = EvveDex.Functions.GetFileTime( name );
                     lvMapping.Items[i].SubItems[colMapTime.Index].Text = s;
                 }
                 else
                 {
-                    subItem.ForeColor = Definitions.NotFoundColor;
+                    subItem.ForeColor = RainbowComponents.Definitions.NotFoundColor;
                 }
             }
         }
@@ -1181,7 +1181,7 @@ uc.UpdateDocumentation  +=  UpdateDocumentationViewControl;
                     question = string.Format( Strings.QueryDelete, item.Text );
                 }
                 // The default button is No, so pressing Enter does not delete.
-                if (DialogResult.Yes == QuanoZa.Show( question, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2 ))
+                if (DialogResult.Yes == MessageBox.Show( question, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2 ))
                 {
                     try
                     {
@@ -1250,7 +1250,7 @@ uc.UpdateDocumentation  +=  UpdateDocumentationViewControl;
                         var item = lvMapping.SelectedItems[0];
                         question = string.Format( Strings.QueryDelete, item.Text );
                     }
-                    if (DialogResult.Yes == QuanoZa.Show( question, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2 ))
+                    if (DialogResult.Yes == MessageBox.Show( question, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2 ))
                     {
                         /* for all selected items */
                         foreach (var item in lvMapping.SelectedItems.Cast<ListViewItem>())
@@ -1777,7 +1777,7 @@ private void btnDownload_Click( object sender, EventArgs e )
                     // accepts the cleaned name or cancels.
                     if (strText != strFile)
                     {
-                        DialogResult dr = QuanoZa.Show( this, string.Format( Strings.QueryInvalidChars, Environment.NewLine, strFile ), Text,
+                        DialogResult dr = MessageBox.Show( this, string.Format( Strings.QueryInvalidChars, Environment.NewLine, strFile ), Text,
                             MessageBoxButtons.YesNo, MessageBoxIcon.Question );
                         switch (dr)
                         {
@@ -1951,7 +1951,7 @@ private void lvMapping_SubItemEndEditing( object sender, SubItemEndEditingEventA
                         {
                                 if (strText != strFile)
                             {
-                                    DialogResult dr = QuanoZa.Show( string.Format( Strings.QueryInvalidChars, Environment.NewLine, strFile ), Text,
+                                    DialogResult dr = MessageBox.Show( string.Format( Strings.QueryInvalidChars, Environment.NewLine, strFile ), Text,
                                         MessageBoxButtons.YesNo, MessageBoxIcon.Question );
                                     switch (dr)
                             {
@@ -2262,7 +2262,7 @@ private void lvMapping_SubItemEndEditing( object sender, SubItemEndEditingEventA
                 }
                 catch (Exception ex)
                 {
-                    QuanoZa.Show( string.Format( "Font not supported. Choose another font. {0}", ex.Message ), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning );
+                    MessageBox.Show( string.Format( "Font not supported. Choose another font. {0}", ex.Message ), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning );
                 }
                 finally
                 {

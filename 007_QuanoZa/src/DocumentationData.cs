@@ -115,7 +115,7 @@ namespace QuanoZa
         /// <summary>
         /// PDF-Style font options.
         /// </summary>
-        private readonly XPdfFontOptions _pdfSharpFontOptions = new XPdfFontOptions(PdfFontEncoding.Unicode, PdfFontEmbedding.None);
+        private readonly XPdfFontOptions _pdfSharpFontOptions = new XPdfFontOptions(PdfFontEncoding.Unicode);
         
         /// <summary>
         /// PDF-Style.
@@ -396,8 +396,8 @@ namespace QuanoZa
                                                                  dlgFont.Font.GdiCharSet,
                                                                  dlgFont.Font.GdiVerticalFont);
 
-            _pdfSharpFont = new XFont(sdFont, _pdfSharpFontOptions);
-            _pdfSharpColor = XColor.FromArgb(dlgFont.Color);
+            _pdfSharpFont = new XFont(sdFont.Name, sdFont.SizeInPoints, (XFontStyle)sdFont.Style, _pdfSharpFontOptions);
+            _pdfSharpColor = XColor.FromArgb(dlgFont.Color.ToArgb());
             // The style flags are rebuilt from scratch, so a style from an earlier font does not
             // remain set.
             _pdfStyle = 0;
@@ -473,7 +473,7 @@ namespace QuanoZa
             // Fills the dialog with the current print font and colour, the reverse of
             // GetPdfSharpFontFromDrawingFont.
             fontDialog.Font = GetDrawingFontFromPdfSharpFont(_pdfSharpFont);
-            fontDialog.Color = _pdfSharpColor.ToGdiColor();
+            fontDialog.Color = System.Drawing.Color.FromArgb((int)(_pdfSharpColor.A * 255), _pdfSharpColor.R, _pdfSharpColor.G, _pdfSharpColor.B);
         }
 
         /// <summary>
@@ -544,7 +544,7 @@ namespace QuanoZa
                           XGraphics gfxFromPdf = XGraphics.FromPdfPage(pdfPage);
 
                           XFont xFont = _pdfSharpFont;
-                          double fHeight = xFont.GetHeight(gfxFromPdf);
+                          double fHeight = xFont.GetHeight();
 
                           // fBottomPoint is the font's descent in points, scaled from em units.
                           // For example, at size 10 with a descent of 300 and an em height of
@@ -1150,8 +1150,8 @@ namespace QuanoZa
                 FormattedText t = new FormattedText();
                 texts.Add(t);
             }
-            TextMeasurement tMeasurement = new TextMeasurement(migraFont);
-            SizeF size = tMeasurement.MeasureString("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789", UnitType.Point);
+            TextMeasurement tMeasurement = new TextMeasurement(XGraphics.CreateMeasureContext(new XSize(2000, 2000), XGraphicsUnit.Point, XPageDirection.Downwards), migraFont);
+            XSize size = tMeasurement.MeasureString("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789", UnitType.Point);
             double fSizeAll = size.Width;
             // The average character width over a sample string is used to turn the available width
             // into a character count for truncation.
@@ -1168,7 +1168,7 @@ namespace QuanoZa
                 if (astrFoot[index].Contains("@@@"))
                 {
                     astrFoot[index] = astrFoot[index].Replace("@@@", System.DateTime.Now.ToShortDateString());
-                    SizeF size1 = tMeasurement.MeasureString(astrFoot[index], UnitType.Point);
+                    XSize size1 = tMeasurement.MeasureString(astrFoot[index], UnitType.Point);
                     if (size1.Width >= (float)TextWidthUnit)
                     {
                         // An over-wide line is cut to the estimated character count minus 4, then
@@ -1184,7 +1184,7 @@ namespace QuanoZa
                     if (astrFoot[index].Contains("$$$"))
                     {
                         astrFoot[index] = astrFoot[index].Replace("$$$", projectName);
-                        SizeF size2 = tMeasurement.MeasureString(astrFoot[index], UnitType.Point);
+                        XSize size2 = tMeasurement.MeasureString(astrFoot[index], UnitType.Point);
                         if (size2.Width >= (float)TextWidthUnit)
                         {
                             astrFoot[index] = astrFoot[index].Substring(0, (int)((double)TextWidthUnit / d2) - 4) + "...";
@@ -1199,7 +1199,7 @@ namespace QuanoZa
                             // remaining text, so "Page ###" renders as "Page " followed by the
                             // number.
                             astrFoot[index] = astrFoot[index].Replace("###", string.Empty);
-                            SizeF size3 = tMeasurement.MeasureString(astrFoot[index], UnitType.Point);
+                            XSize size3 = tMeasurement.MeasureString(astrFoot[index], UnitType.Point);
                             if (size3.Width >= (float)TextWidthUnit)
                             {
                                 astrFoot[index] = astrFoot[index].Substring(0, (int)((double)TextWidthUnit / d2) - 4) + "...";
@@ -1209,7 +1209,7 @@ namespace QuanoZa
                         }
                         else
                         {
-                            SizeF size4 = tMeasurement.MeasureString(astrFoot[index], UnitType.Point);
+                            XSize size4 = tMeasurement.MeasureString(astrFoot[index], UnitType.Point);
                             if (size4.Width >= (float)TextWidthUnit)
                             {
                                 astrFoot[index] = astrFoot[index].Substring(0, (int)((double)TextWidthUnit / d2) - 4) + "...";
@@ -1253,7 +1253,7 @@ namespace QuanoZa
         private void AddFooterToPdfPage(double tmpPdfPageWidth, double tmpPdfPageHeight, int pageNumber, string projectName, double tmpChunkWidth, XGraphics tmpGfxFromPdf, XPen tmpXPen, XBrush tmpXBrush)
         {
             XFont xFont = new XFont(_pdfSharpFont.FontFamily.Name, _pdfSharpFont.Size, _pdfSharpFont.Style, _pdfSharpFontOptions);
-            double height = xFont.GetHeight(tmpGfxFromPdf);
+            double height = xFont.GetHeight();
             XUnit marginBottom = XUnit.FromInch(_marginBottom / 100);
             XUnit marginLeft = XUnit.FromInch(_marginLeft / 100);
             XUnit marginRight = XUnit.FromInch(_marginRight / 100);
@@ -1488,10 +1488,10 @@ namespace QuanoZa
         /// <returns>true or false</returns>
         private bool TooWide(string word, MigraDoc.DocumentObjectModel.Unit width, MigraDoc.DocumentObjectModel.Font migraFont)
         {
-            TextMeasurement tm = new TextMeasurement(migraFont);
+            TextMeasurement tm = new TextMeasurement(XGraphics.CreateMeasureContext(new XSize(2000, 2000), XGraphicsUnit.Point, XPageDirection.Downwards), migraFont);
             float w;
-            SizeF sizeTemp = tm.MeasureString(word, UnitType.Point);
-            w = sizeTemp.Width;
+            XSize sizeTemp = tm.MeasureString(word, UnitType.Point);
+            w = (float)sizeTemp.Width;
             return w > width.Point;
         }
 

@@ -189,7 +189,7 @@ namespace QuanoZa
                     // Files are read and written back as UTF-16 (Encoding.Unicode), so their
                     // encoding stays the same.
                     var data = File.ReadAllLines(item, Encoding.Unicode);
-                    var ss = data.Select(csv.SplitLine).ToList();
+                    var ss = data.Select(csv.ParseLine).ToList();
                     // Header values start at index 2. After the loop, c equals 2 plus the number
                     // of header values. For example, 3 values leave c at 5.
                     c = 2;

@@ -8,8 +8,8 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using RainbowComponents;
 using EvveDex;
-using EvveDex.GlobalText;
-using EvveDex.ObjectId;
+using static EvveDex.GlobalText;
+using static EvveDex.ObjectId;
 using EVVEDEXMANAGERSRVLib;
 using QuanoZa.Properties;
 using TD.SandDock;
@@ -399,7 +399,7 @@ namespace QuanoZa
             // This is only a warning; the system file opens anyway.
             if (isSystem && !EditSystem)
             {
-                QuanoZa.Show(string.Format("'{0}' is a system file. This file shouldn't be changed and might be overwritten by the next installation!", name),
+                MessageBox.Show(string.Format("'{0}' is a system file. This file shouldn't be changed and might be overwritten by the next installation!", name),
                            Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
 
@@ -495,7 +495,7 @@ namespace QuanoZa
         private void mnuEditIcon_Click(object sender, EventArgs e)
         {
             var folder = Path.Combine(OemDirectory, "Mapping");
-            if (Functions.CopyIcon(folder))
+            if (RainbowComponents.Functions.CopyIcon(folder))
             {
                 // The editor starts only when CopyIcon reports success. With EnableRaisingEvents,
                 // Exited fires when the user closes the editor.
@@ -515,7 +515,7 @@ namespace QuanoZa
             // Exited is raised on a worker thread, not on the UI thread, because no
             // SynchronizingObject is set. SaveIcon then runs once the editor has closed.
             var folder = Path.Combine(OemDirectory, "Mapping");
-            Functions.SaveIcon(folder);
+            RainbowComponents.Functions.SaveIcon(folder);
             _process = null;
         }
 
@@ -526,7 +526,7 @@ namespace QuanoZa
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void mnuClearIcon_Click(object sender, EventArgs e)
         {
-            Functions.ClearEudc();
+            RainbowComponents.Functions.ClearEudc();
         }
 
         #endregion

@@ -1,8 +1,8 @@
 namespace QuanoZa {
     using RainbowComponents;
     using EvveDex;
-    using EvveDex.GlobalText;
-    using EvveDex.ObjectId;
+    using static EvveDex.GlobalText;
+    using static EvveDex.ObjectId;
     using System;
     using System.ComponentModel;
     using System.Data;
@@ -767,7 +767,7 @@ namespace QuanoZa {
         private void EditControlLoaded(object sender, FileEventArgs e) {
             // The handler is copied to a local first, so a subscriber that detaches between the
             // null check and the call cannot cause a null invocation.
-            EventHandler<FileEventArgs> h = lm;
+            EventHandler<FileEventArgs> h = ControlLoaded;
             if (!object.ReferenceEquals(h, null)) {
                 h(this, e);
             }
@@ -779,7 +779,7 @@ namespace QuanoZa {
             var control = sender as HmiEditControl;
             if (!object.ReferenceEquals(control, null)) {
                 var page = control.Parent as TD.SandDock.TabbedDocument;
-                Functions.ModifiedText(page, true);
+                RainbowComponents.Functions.ModifiedText(page, true);
             }
 
         }
@@ -804,7 +804,7 @@ namespace QuanoZa {
         }
 
         private void EditObjectIdSelect(object sender, ObjectEventArgs e) {
-            EventHandler<ObjectEventArgs> h = ln;
+            EventHandler<ObjectEventArgs> h = ObjectIdSelect;
             if (!object.ReferenceEquals(h, null)) {
                 h(sender, e);
             }
@@ -844,7 +844,7 @@ namespace QuanoZa {
             if (object.ReferenceEquals(newDir, null) || String.Equals(newDir, dlgOpenXSLT.InitialDirectory, StringComparison.OrdinalIgnoreCase))
                 return;
 
-            QuanoZa.Show(Errors.ErrChangeFolder, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(Errors.ErrChangeFolder, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             e.Cancel = true;
         }
 

@@ -20,7 +20,6 @@ using QuanoZa.Properties;
 
 using TD.SandDock;
 
-using RainbowProjectAdministration;
 
 namespace QuanoZa
 {
@@ -58,7 +57,7 @@ namespace QuanoZa
             {
                 return;
             }
-            QuanoZa.Show(Errors.ErrChangeFolder, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(Errors.ErrChangeFolder, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             e.Cancel = true;
         }
 
@@ -100,7 +99,7 @@ namespace QuanoZa
                 if (control.IsModifiedText())
                 {
                     string text = control.Text.Trim().ModifiedText(false);
-                    DialogResult dr = QuanoZa.Show(string.Format(Strings.QuerySaveFile, text), Text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3);
+                    DialogResult dr = MessageBox.Show(string.Format(Strings.QuerySaveFile, text), Text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3);
                     switch (dr)
                     {
                         case DialogResult.Yes:
@@ -415,7 +414,7 @@ namespace QuanoZa
                     if (isWatchPage)
                     {
                         string text = _lvFileItem.Text;
-                        DialogResult result = QuanoZa.Show(string.Format(Strings.QueryDelete, text), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+                        DialogResult result = MessageBox.Show(string.Format(Strings.QueryDelete, text), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
                         if (DialogResult.Yes == result)
                         {
                             // An open tab is keyed by the database name without extension, so it
@@ -480,7 +479,7 @@ namespace QuanoZa
         {
             if (object.ReferenceEquals(null, ObjectTypeDescriptionUnmanaged) || object.ReferenceEquals(null, ObjectInstanceDataDefaultUnmanaged))
             {
-                QuanoZa.Show(string.Format("Watch page cannot be imported!{0}Please connect.", Environment.NewLine), 
+                MessageBox.Show(string.Format("Watch page cannot be imported!{0}Please connect.", Environment.NewLine), 
                     Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
@@ -489,7 +488,7 @@ namespace QuanoZa
             // Files older than version 11 are refused before any existing database is touched.
             if (wpVersion < 11)
             {
-                QuanoZa.Show("Wrong version of watch page file, import aborted!", Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Wrong version of watch page file, import aborted!", Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
             // The watch page argument is a comma-separated list: the project file first, then the
@@ -504,7 +503,7 @@ namespace QuanoZa
             string outputFile = Path.Combine(_inputDir, "HMI_WP.mdb");
             if (File.Exists(outputFile))
             {
-                switch (QuanoZa.Show("Import file exists. Overwrite?", Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
+                switch (MessageBox.Show("Import file exists. Overwrite?", Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
                 {
                     case DialogResult.Yes:
                         // Open documents are saved and closed before HMI_WP.mdb is deleted, so no
@@ -826,7 +825,7 @@ namespace QuanoZa
                 }
                 else
                 {
-                    tb.ForeColor = Definitions.NotFoundColor;
+                    tb.ForeColor = RainbowComponents.Definitions.NotFoundColor;
                 }
             }
         }
@@ -848,7 +847,7 @@ namespace QuanoZa
                 }
                 else
                 {
-                    tb.ForeColor = Definitions.NotFoundColor;
+                    tb.ForeColor = RainbowComponents.Definitions.NotFoundColor;
                 }
             }
         }
@@ -870,7 +869,7 @@ namespace QuanoZa
                 }
                 else
                 {
-                    tb.ForeColor = Definitions.NotFoundColor;
+                    tb.ForeColor = RainbowComponents.Definitions.NotFoundColor;
                 }
             }
         }
@@ -893,7 +892,7 @@ namespace QuanoZa
                 }
                 else
                 {
-                    tb.ForeColor = Definitions.NotFoundColor;
+                    tb.ForeColor = RainbowComponents.Definitions.NotFoundColor;
                 }
             }
         }
@@ -914,7 +913,7 @@ namespace QuanoZa
                 }
                 else
                 {
-                    tb.ForeColor = Definitions.NotFoundColor;
+                    tb.ForeColor = RainbowComponents.Definitions.NotFoundColor;
                 }
             }
         }
@@ -970,7 +969,7 @@ namespace QuanoZa
         /// </summary>
         private bool OnControlModified(bool modified)
         {
-            EventHandler<ModifiedEventArgs> eh = _modified;
+            EventHandler<ModifiedEventArgs> eh = ControlModified;
             if (object.ReferenceEquals(eh, null))
             {
                 return modified;

@@ -8,21 +8,11 @@ using System.IO;
 using System.Xml.Xsl;
 
 using System.Xml.Serialization;
-using IServiceProvider = EvveDex.IServiceProvider;
-using Security;
 
-using Process = EvveDex.Process;      // resolve ambiguity with SystemDiagnostics
-using Scaler;
-using RainbowServices;
-using PFProtocolDevice;
 using TD.SandDock;
 using ListViewEx;
 using EvveDex;
-using EvveDex.Serialize;
-using RainbowComponents.Dialog;
 using RainbowComponents;
-using QuanoZa.Tools;
-using Siemens.RainbowDev.Tools.DbgTools;
 using System.Diagnostics;
 
 namespace QuanoZa

@@ -8,7 +8,7 @@ namespace QuanoZa {
     using AxRAINBOWHMILib;
     using RainbowComponents;
     using EvveDex;
-    using EvveDex.GlobalText;
+    using static EvveDex.GlobalText;
     using TD.SandDock.Rendering;
 
     /// <summary>
@@ -322,7 +322,7 @@ namespace QuanoZa {
                 if (i >= 0) {
                     tabHMI.TabPages.RemoveAt(i);
                 }
-                QuanoZa.Show(String.Format("HMI editor cannot be opened!{0}Please connect.", Environment.NewLine),
+                MessageBox.Show(String.Format("HMI editor cannot be opened!{0}Please connect.", Environment.NewLine),
                     Text, MessageBoxButtons.OK, MessageBoxIcon.Error);//Language Resources
             }
             i = tabHMI.TabPages.IndexOf(tpLang);

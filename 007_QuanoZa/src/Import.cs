@@ -8,12 +8,12 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using CcmLteData;
+using static QuanoZa.CcmLteData;
 using RainbowComponents;
 using EvveDex;
 using QuanoZa.Properties;
 using TrView20Lib;
-using Datapoint = CcmLteData.Datapoint;
+using Datapoint = QuanoZa.CcmLteData.Datapoint;
 using MessageBox = System.Windows.Forms.MessageBox;
 
 // ReSharper disable CheckNamespace
@@ -718,7 +718,7 @@ namespace QuanoZa
             if (File.Exists(globalText))
             {
                 if (File.Exists(projectText)) // in rare cases the project contains both tables, project text takes precedence
-                    FileEx.MoveToDirectory(globalText, obsolete, FileEx.OverwriteType.KeepOriginal);
+                    FileEx.MoveToDirectory(globalText, obsolete, FileEx.OverwriteType.Leave);
                 else
                     File.Move(globalText, projectText); 
             }
@@ -771,12 +771,12 @@ namespace QuanoZa
             var bins = Directory.GetFiles(input, string.Format("Archive{0}.bin.sav", "*"), SearchOption.TopDirectoryOnly);
             foreach (var bin in bins)
             {
-                FileEx.MoveToDirectory(bin, obsolete, FileEx.OverwriteType.KeepOriginal);
+                FileEx.MoveToDirectory(bin, obsolete, FileEx.OverwriteType.Leave);
             }
             var mdb = Path.Combine(input, "ArchiveData.mdb");
-            FileEx.MoveToDirectory(mdb, obsolete, FileEx.OverwriteType.KeepOriginal);
+            FileEx.MoveToDirectory(mdb, obsolete, FileEx.OverwriteType.Leave);
             var profile = Path.Combine(input, "TrendCurveProfile.xml") + ".sav";
-            FileEx.MoveToDirectory(profile, obsolete, FileEx.OverwriteType.KeepOriginal);
+            FileEx.MoveToDirectory(profile, obsolete, FileEx.OverwriteType.Leave);
         }
 
         /// <summary>
@@ -966,7 +966,7 @@ namespace QuanoZa
             if (File.Exists(ccmsdf))
             {
                 if (File.Exists(ccmmdb))
-                    FileEx.MoveToDirectory(ccmmdb, obsolete, FileEx.OverwriteType.KeepOriginal);
+                    FileEx.MoveToDirectory(ccmmdb, obsolete, FileEx.OverwriteType.Leave);
                 return;
             }
 
@@ -1017,7 +1017,7 @@ namespace QuanoZa
             }
 
             // move 'ccm.mdb' to Obsolete Folder
-            FileEx.MoveToDirectory(ccmmdb, obsolete, FileEx.OverwriteType.KeepOriginal);
+            FileEx.MoveToDirectory(ccmmdb, obsolete, FileEx.OverwriteType.Leave);
         }
 
         /// <summary>
@@ -1071,6 +1071,17 @@ namespace QuanoZa
                 }
             }
 
+        }
+
+        /// <summary>
+        /// Converts a VVS9 project folder to VVS10: the virtual object members get their doc flag
+        /// and the project is marked as version 200.
+        /// </summary>
+        public static string FromVvs9(string projectPath, ProjectFile projectFile)
+        {
+            AddDocVirtual(projectPath);
+            projectFile.Version = 200;
+            return projectPath;
         }
 
         /// <summary>
@@ -1165,7 +1176,7 @@ namespace QuanoZa
             if (File.Exists(ccmsdf))
             {
                 if (File.Exists(ccmmdb))
-                    FileEx.MoveToDirectory(ccmmdb, obsolete, FileEx.OverwriteType.KeepOriginal);
+                    FileEx.MoveToDirectory(ccmmdb, obsolete, FileEx.OverwriteType.Leave);
                 return;
             }
 
@@ -1227,7 +1238,7 @@ namespace QuanoZa
             }
 
             // move 'ccm.mdb' to Obsolete Folder
-            FileEx.MoveToDirectory(ccmmdb, obsolete, FileEx.OverwriteType.KeepOriginal);
+            FileEx.MoveToDirectory(ccmmdb, obsolete, FileEx.OverwriteType.Leave);
         }
 
         private static int AddColumnToHmi(string strPath)

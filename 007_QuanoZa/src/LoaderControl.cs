@@ -228,6 +228,37 @@ namespace QuanoZa
             SetInterface(null);
             base.Dispose(disposing);
         }
+
+        /// <summary>
+        /// null releases the COM objects; a non-null value creates them on first use and binds
+        /// them to the interface.
+        /// </summary>
+        public void SetInterface(object com)
+        {
+            if (ReferenceEquals(com, null))
+            {
+                if (!ReferenceEquals(m_load, null))
+                {
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(m_load);
+                    m_load = null;
+                }
+                if (!ReferenceEquals(m_obh, null))
+                {
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(m_obh);
+                    m_obh = null;
+                }
+                m_RbCom = null;
+            }
+            else
+            {
+                if (ReferenceEquals(m_load, null)) { m_load = new RainbowLoaderClass(); }
+                if (ReferenceEquals(m_obh, null)) { m_obh = new RainbowObjectHandlerClass(); }
+                m_RbCom = com as RainbowCommunication;
+
+                m_load.SetInterface(com, 0);
+                m_obh.SetInterface(com, 0);
+            }
+        }
         #endregion
 
         #region Public Event
@@ -397,7 +428,7 @@ namespace QuanoZa
                                             // File names start in the not-found colour until
                                             // ValidateFiles checks them.
                                             var sub = item.SubItems.Add(strFile);
-                                            sub.ForeColor = Definitions.NotFoundColor;
+                                            sub.ForeColor = RainbowComponents.Definitions.NotFoundColor;
                                             item.SubItems.Add(@"-");
                                             // Only the UCF list has the GUID and Target columns.
                                             // UCF rows get 6 sub-items and BIN rows get 4, and
@@ -503,8 +534,8 @@ namespace QuanoZa
         private void SetFile(ListViewItem item, string path, bool valid)
         {
             var subitem = item.SubItems[colFile.Index];
-            subitem.ForeColor = valid ? SystemColors.WindowText : Definitions.NotFoundColor;
-            item.SubItems[colTime.Index].Text = Functions.GetFileTime(path);
+            subitem.ForeColor = valid ? SystemColors.WindowText : RainbowComponents.Definitions.NotFoundColor;
+            item.SubItems[colTime.Index].Text = EvveDex.Functions.GetFileTime(path);
             var strExt = Path.GetExtension(path);
             if (string.Equals(@".ucf", strExt, StringComparison.OrdinalIgnoreCase))
             {
@@ -535,7 +566,7 @@ namespace QuanoZa
                             Guid guiTarget;
                             // A mismatch, or either value not parsing as a GUID, colours both
                             // cells as not found.
-                            Color = (Guid.TryParse(strGuid, out gui) && Guid.TryParse(strTarget, out guiTarget) && gui == guiTarget) ? SystemColors.WindowText : Definitions.NotFoundColor;
+                            Color = (Guid.TryParse(strGuid, out gui) && Guid.TryParse(strTarget, out guiTarget) && gui == guiTarget) ? SystemColors.WindowText : RainbowComponents.Definitions.NotFoundColor;
                         }
                     }
                     item.SubItems[colGuid.Index].Text = strGuid;
@@ -737,7 +768,7 @@ namespace QuanoZa
                                 bool bCancel = false;
                                 if (File.Exists(strPath))
                                 {
-                                    switch (QuanoZa.Show(string.Format(Strings.QueryFileExistOverwrite, strFile),
+                                    switch (MessageBox.Show(string.Format(Strings.QueryFileExistOverwrite, strFile),
                                         Text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
                                     {
                                         case DialogResult.Yes:
@@ -789,7 +820,7 @@ namespace QuanoZa
                     var strFolder = Path.GetDirectoryName(dlg.FileName);
                     if (!string.IsNullOrEmpty(strFolder) && !string.Equals(strFolder, dlg.InitialDirectory, StringComparison.CurrentCultureIgnoreCase))
                     {
-                        QuanoZa.Show(Errors.ErrChangeFolder, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(Errors.ErrChangeFolder, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         e.Cancel = true;
                     }
                 }
@@ -960,7 +991,7 @@ namespace QuanoZa
                 // BSP flashing is blocked while a program runs or when offline, even if the file
                 // exists.
                 btnLoadBSP.Enabled = (Running > 0 || !Online) ? false : bEnable;
-                txtBSP.ForeColor = bEnable ? SystemColors.WindowText : Definitions.NotFoundColor;
+                txtBSP.ForeColor = bEnable ? SystemColors.WindowText : RainbowComponents.Definitions.NotFoundColor;
                 if (!string.IsNullOrEmpty(str) && !bEnable)
                 {
                     m_log.WriteLog(string.Format("BSP File '{0}' does not exist", str), LogLevel.Warn, Text);
@@ -1269,7 +1300,7 @@ namespace QuanoZa
 
         private void btnErase_Click(object sender, System.EventArgs e)
         {
-            if (DialogResult.Yes == QuanoZa.Show(this, @"Erasing might be a long running process! Continue?", Text, MessageBoxButtons.YesNo,
+            if (DialogResult.Yes == MessageBox.Show(this, @"Erasing might be a long running process! Continue?", Text, MessageBoxButtons.YesNo,
                 MessageBoxIcon.Question, MessageBoxDefaultButton.Button1))
             {
                 // The bit order 0 Application, 1 HMI, 2 Mapping, 3 File System must match the
@@ -1338,7 +1369,7 @@ namespace QuanoZa
                 if (!e.Cancelled)
                 {
                     m_log.WriteLog(Strings.DeviceDeleted, LogLevel.Info, Text);
-                    QuanoZa.Show(Strings.DeviceDeleted, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(Strings.DeviceDeleted, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 else
                 {

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.IO;
 using EvveDex;
 using RainbowComponents;
-using EvveDex.Objects;
+using static EvveDex.Objects;
 using EVVEDEXMANAGERSRVLib;
 using TD.SandDock;
 using CommunicationChannelList = System.Collections.Generic.List<QuanoZa.CommunicationChannelItem>;
@@ -130,6 +130,28 @@ namespace QuanoZa
             }
 
             base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// null detaches and releases the language handler; a non-null value creates it on first
+        /// use and binds it to the interface.
+        /// </summary>
+        public void SetInterface(object com)
+        {
+            if (ReferenceEquals(com, null))
+            {
+                if (!ReferenceEquals(_obhdm, null))
+                {
+                    _obhdm.SetInterface(null, 0);
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_obhdm);
+                    _obhdm = null;
+                }
+            }
+            else
+            {
+                if (ReferenceEquals(_obhdm, null)) { _obhdm = new RainbowObjectHandlerClass(); }
+                _obhdm.SetInterface(com, 0);
+            }
         }
 
         #region ### properties from interface ###
@@ -1022,7 +1044,7 @@ namespace QuanoZa
                         else
                         {
                             date = "-";
-                            color = Definitions.NotFoundColor;
+                            color = RainbowComponents.Definitions.NotFoundColor;
                         }
                         break;
 
@@ -1038,7 +1060,7 @@ namespace QuanoZa
                         else
                         {
                             date = "-";
-                            color = Definitions.NotFoundColor;
+                            color = RainbowComponents.Definitions.NotFoundColor;
                         }
                         break;
 
@@ -1056,7 +1078,7 @@ namespace QuanoZa
                             else
                             {
                                 date = "-";
-                                color = Definitions.NotFoundColor;
+                                color = RainbowComponents.Definitions.NotFoundColor;
                             }
                         }
                         break;
@@ -1075,7 +1097,7 @@ namespace QuanoZa
                             else
                             {
                                 date = "-";
-                                color = Definitions.NotFoundColor;
+                                color = RainbowComponents.Definitions.NotFoundColor;
                             }
                         }
                         break;
@@ -1116,9 +1138,9 @@ namespace QuanoZa
                             returnValue = false;
                         }
                     }
-                    else if (contrl is CcmLteControl)
+                    else if (contrl is ZenvafenLteControl)
                     {
-                        var contrl1 = contrl as CcmLteControl;
+                        var contrl1 = contrl as ZenvafenLteControl;
                         if (!contrl1.Save())
                         {
                             returnValue = false;
@@ -1169,9 +1191,9 @@ namespace QuanoZa
                         var contrl1 = contrl as MappingEditControl;
                         contrl1.Stop();
                     }
-                    else if (contrl is CcmLteControl)
+                    else if (contrl is ZenvafenLteControl)
                     {
-                        var contrl1 = contrl as CcmLteControl;
+                        var contrl1 = contrl as ZenvafenLteControl;
                         contrl1.Stop();
                     }
                     else if (contrl is CcmModbusControl)

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 using System.Xml;
 using RainbowComponents;
 using EvveDex;
-using EvveDex.ObjectId;
+using static EvveDex.ObjectId;
 using QuanoZa.Properties;
 using EVVEDEXMANAGERSRVLib;
 using TD.SandDock;
@@ -52,7 +52,7 @@ namespace QuanoZa
                     case ConfigurationType.MappingFileP2P:
                         // The control is never shown; it only lives long enough to load, save and
                         // stop, and the using block disposes it afterwards.
-                        using (var ctrl = new CcmLteControl
+                        using (var ctrl = new ZenvafenLteControl
                         {
                             Text = "CCMLTE",
                             MappingFile = path,
@@ -126,7 +126,7 @@ namespace QuanoZa
                         // UpdateEdit, so a path differing only in case will not match here.
                         return doc.Close();
                     }
-                    var ccmCtrl = control as CcmLteControl;
+                    var ccmCtrl = control as ZenvafenLteControl;
                     if (!ReferenceEquals(ccmCtrl, null) && ccmCtrl.MappingFile == langFile)
                     {
                         // The && short-circuits: when the tab refuses to close, the control is not
@@ -173,7 +173,7 @@ namespace QuanoZa
             var docs = GetTabbedDocuments();
             foreach (var doc in docs)
             {
-                Functions.ModifiedText(doc, false);
+                RainbowComponents.Functions.ModifiedText(doc, false);
                 CloseDoc(doc);
                 doc.Close();
             }

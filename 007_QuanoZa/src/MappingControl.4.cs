@@ -48,7 +48,7 @@ namespace QuanoZa
                     {
                         curTabbedDocument =
                              dockControls.FirstOrDefault(
-                                 t => t.Controls.OfType<CcmLteControl>().Any(
+                                 t => t.Controls.OfType<ZenvafenLteControl>().Any(
                                      uc => String.Equals(uc.MappingFile, path,
                                                          StringComparison.OrdinalIgnoreCase)));
                         break;
@@ -114,7 +114,7 @@ namespace QuanoZa
                         {
                             var dockControls = GetTabbedDocuments();
                             var doc = dockControls.FirstOrDefault(
-                                t => t.Controls.OfType<CcmLteControl>().Any(
+                                t => t.Controls.OfType<ZenvafenLteControl>().Any(
                                     uc => String.Equals(uc.MappingFile, path,
                                                         StringComparison.OrdinalIgnoreCase)));
                             if (!ReferenceEquals(doc, null))
@@ -125,7 +125,7 @@ namespace QuanoZa
                             {
                                 string text = desc;
                         
-                                var ucP2P = new CcmLteControl
+                                var ucP2P = new ZenvafenLteControl
                                                          {
                                                              Text = desc,
                                                              Name = "ucCCMLTE",
@@ -224,16 +224,16 @@ namespace QuanoZa
                             // Pairs each tab with its first snippet control that has the same
                             // MappingFile (case-insensitive), then takes the first pair whose
                             // control isn't null.
-                            ec<DockControl,CcmSnippetControl> tabbedDoc = dockControls.Select(
+                            var tabbedDoc = dockControls.Select(
                                     t =>
-                                    new ec<DockControl, CcmSnippetControl>(t,
+                                    new { Document = t, Control =
                                                                               t.Controls.OfType<CcmSnippetControl>().
                                                                                   FirstOrDefault(
                                                                                       uc =>
                                                                                       String.Equals(uc.MappingFile, path,
                                                                                                          StringComparison
                                                                                                              .
-                                                                                                             OrdinalIgnoreCase))))
+                                                                                                             OrdinalIgnoreCase)) })
                                     .
                                     FirstOrDefault(t => !ReferenceEquals(t.Control, null));
                             if (!ReferenceEquals(tabbedDoc, null))
@@ -263,7 +263,7 @@ namespace QuanoZa
                                 // read-only suffix.
                                 if (!ucSnippet.Start())
                                 {
-                                    QuanoZa.Show(string.Format("The Database is already opened by somebody else.{0}You have only read access to the database!", Environment.NewLine), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                    MessageBox.Show(string.Format("The Database is already opened by somebody else.{0}You have only read access to the database!", Environment.NewLine), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                     text += " [Read Only]";
                                 }
                                 TabbedDocument currTabbedDocument = new TabbedDocument(sandDockManager, ucSnippet, text) //create new tabbed document inside of the sandDock manager
@@ -527,7 +527,7 @@ namespace QuanoZa
             // marked modified in every case.
             if (!_init) Modified = true;
 
-            var csender = sender as CcmLteControl;
+            var csender = sender as ZenvafenLteControl;
             if (!ReferenceEquals(csender, null))
             {
                 var currTabbedDocument =

@@ -7,7 +7,6 @@ using System.Runtime.Serialization.Formatters.Soap;
 
 using ICSharpCode.SharpZipLib.Zip;
 
-using DataStates = EvveDex.DataStates;
 using FileEx = EvveDex.FileEx;
 using PathEx = EvveDex.PathEx;
 using ListViewEx;
@@ -34,7 +33,7 @@ namespace QuanoZa {
                 }
                 // The default button is No (Button2), so pressing Enter by mistake deletes
                 // nothing.
-                if (DialogResult.Yes == QuanoZa.Show(msg, Text, MessageBoxButtons.YesNo,
+                if (DialogResult.Yes == MessageBox.Show(msg, Text, MessageBoxButtons.YesNo,
                     MessageBoxIcon.Question, MessageBoxDefaultButton.Button2)) {
                     // delete items
                     foreach (ListViewItem i in lvMem.SelectedItems.Cast<ListViewItem>()) {
@@ -524,7 +523,7 @@ namespace QuanoZa {
                     string file = Path.Combine(_inputDir, name);
                     // rename if file exists
                     if (File.Exists(file) || CheckFile(name)) {
-                        if (DialogResult.No == QuanoZa.Show(
+                        if (DialogResult.No == MessageBox.Show(
                             String.Format(Strings.QueryFileExistRename, name), Text,
                             MessageBoxButtons.YesNo, MessageBoxIcon.Question,
                             MessageBoxDefaultButton.Button2)) return;
@@ -621,10 +620,10 @@ namespace QuanoZa {
                 string mmb = mi.SubItems[colDescConf.Index].Text;
                 msg = String.Format(Strings.QueryDelete, mmb);
             }
-            if (DialogResult.Yes == QuanoZa.Show(msg, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question,
+            if (DialogResult.Yes == MessageBox.Show(msg, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question,
                 MessageBoxDefaultButton.Button2)) {
                 // delet mapping files
-                bool file = DialogResult.Yes == QuanoZa.Show(Strings.QueryDeleteMappingFiles, Text,
+                bool file = DialogResult.Yes == MessageBox.Show(Strings.QueryDeleteMappingFiles, Text,
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
                 // delete items
                 foreach(ListViewItem item in lvFiles.SelectedItems.Cast<ListViewItem>()) {

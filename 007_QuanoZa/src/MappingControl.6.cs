@@ -8,31 +8,13 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using AllenBradleyData;
-using Cec100Data;
-using CcmConfigurationData;
-using CcmIpData;
-using CcmModbusData;
-using CcmRouter;
-using ccrDNP30Client;
-using ComTradeData;
-using ExcelFormat;
-using ExcelImport;
-using HmiData;
-using HmiDataExport;
+using static QuanoZa.CcmModbusData;
 using ListViewEx;
-using LoginBroker;
-using ModbusData;
 using RainbowComponents;
 using RainbowConfig;
 using EvveDex;
-using EvveDex.Dnp3;
-using RainbowInterfaces;
-using SelProtocolData;
 using TD.SandDock;
-using UsbData;
-using CommunicationChannelItem = RainbowComponents.CommunicationChannelItem;
-using CommunicationChannelType = RainbowComponents.CommunicationChannelType;
+using CommunicationChannelItem = QuanoZa.CommunicationChannelItem;
 
 namespace QuanoZa
 {
@@ -226,7 +208,7 @@ namespace QuanoZa
                                 // leaves e.Cancel as it was.
                                 if (!string.Equals(newText, newFullName, StringComparison.OrdinalIgnoreCase))
                                 {
-                                    DialogResult dr = QuanoZa.Show(
+                                    DialogResult dr = MessageBox.Show(
                                         this,
                                         string.Format(
                                             Strings.QueryInvalidChars,
@@ -576,7 +558,7 @@ namespace QuanoZa
         private void btnMemFilesNew_Click(object sender, EventArgs e)
         {
             string templateFile = Path.Combine(ProjectInfo.TemplateDirectory, "ObjLang.csv");
-            string filename = FileEx.CreateFileName(_inputDir, "MemLang{0}.csv");
+            string filename = FileEx.CreateFileName(_inputDir, "MemLang{0}.csv", true);
             try
             {
                 if (File.Exists(templateFile))
@@ -610,7 +592,7 @@ namespace QuanoZa
 
             // Button2 (No) is the default, so a stray Enter does not delete the file.
             if (DialogResult.Yes ==
-                QuanoZa.Show(
+                MessageBox.Show(
                     this,
                     string.Format(Strings.QueryDelete, item.Name),
                     Text,
@@ -702,7 +684,7 @@ namespace QuanoZa
                 {
                     string text = window.Text.Trim();
                     text = text.ModifiedText(false);
-                    DialogResult res = QuanoZa.Show(
+                    DialogResult res = MessageBox.Show(
                         this,
                         string.Format(Strings.QuerySaveFile, text),
                         Text,
@@ -877,7 +859,7 @@ namespace QuanoZa
         {
             if (CanOpenLteDb())
             {
-                string filename = FileEx.CreateFileName(_inputDir, "ObjLang{0}.csv");
+                string filename = FileEx.CreateFileName(_inputDir, "ObjLang{0}.csv", true);
                 string templateFile = Path.Combine(ProjectInfo.TemplateDirectory, "ObjLang.csv");
                 if (File.Exists(templateFile))
                 {
@@ -920,7 +902,7 @@ namespace QuanoZa
                     };
                 if (dlgProp.ShowDialog() == DialogResult.OK)
                 {
-                    string fn = FileEx.CreateFileName(_inputDir, "ObjLang{0}.csv");
+                    string fn = FileEx.CreateFileName(_inputDir, "ObjLang{0}.csv", true);
                     string templateFile = Path.Combine(ProjectInfo.TemplateDirectory, "ObjLang.csv");
                     if (File.Exists(templateFile))
                     {

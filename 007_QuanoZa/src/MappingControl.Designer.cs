@@ -1123,6 +1123,5 @@ namespace QuanoZa
             this.ctxDocMenu.ResumeLayout(false);
             this.ResumeLayout(false);
         }
-        private ListViewEx.ListViewEx lvMem;
     }
 }

@@ -8,8 +8,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ListViewEx;
-using ProjectFile;
-using RainbowAppLibAutomation;
+using static QuanoZa.ProjectFile;
 using RainbowComponents;
 using EvveDex;
 using QuanoZa.Properties;
@@ -96,6 +95,42 @@ namespace QuanoZa
             // disposing is false.
             SetInterface(null);
             base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// null releases the COM objects; a non-null value creates them on first use and binds
+        /// them to the interface.
+        /// </summary>
+        public void SetInterface(object com)
+        {
+            if (ReferenceEquals(com, null))
+            {
+                if (!ReferenceEquals(_obh, null))
+                {
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_obh);
+                    _obh = null;
+                }
+                if (!ReferenceEquals(_fileCache, null))
+                {
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_fileCache);
+                    _fileCache = null;
+                }
+                if (!ReferenceEquals(_load, null))
+                {
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_load);
+                    _load = null;
+                }
+            }
+            else
+            {
+                if (ReferenceEquals(_obh, null)) { _obh = new RainbowObjectHandlerClass(); }
+                if (ReferenceEquals(_fileCache, null)) { _fileCache = new RainbowFileCacheClass(); }
+                if (ReferenceEquals(_load, null)) { _load = new RainbowLoaderClass(); }
+
+                _obh.SetInterface(com, 0);
+                _fileCache.SetInterface(com, 0);
+                _load.SetInterface(com, 0);
+            }
         }
 
         #endregion
@@ -281,7 +316,7 @@ namespace QuanoZa
                 }
                 else
                 {
-                    fmtColor = Definitions.NotFoundColor;
+                    fmtColor = RainbowComponents.Definitions.NotFoundColor;
                 }
 
                 lvItem.ForeColor = fmtColor;
@@ -437,10 +472,10 @@ namespace QuanoZa
                     question = string.Format(Strings.QueryDelete, lvItemText);
                 }
 
-                if (DialogResult.Yes == QuanoZa.Show(question, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question,
+                if (DialogResult.Yes == MessageBox.Show(question, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question,
                                                         MessageBoxDefaultButton.Button2))
                 {
-                    bool delFiles = DialogResult.Yes == QuanoZa.Show(Strings.QueryDeleteParameterFiles, Text,
+                    bool delFiles = DialogResult.Yes == MessageBox.Show(Strings.QueryDeleteParameterFiles, Text,
                                                                         MessageBoxButtons.YesNo, MessageBoxIcon.Question,
                                                                         MessageBoxDefaultButton.Button2);
                     string path;
@@ -570,7 +605,7 @@ namespace QuanoZa
 
                     // Declining the overwrite empties fileName, which skips the load below.
                     if (File.Exists(fileName) &&
-                        QuanoZa.Show(string.Format(Strings.QueryFileExistOverwrite, file), Text,
+                        MessageBox.Show(string.Format(Strings.QueryFileExistOverwrite, file), Text,
                                         MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) ==
                         DialogResult.No)
                     {
@@ -609,7 +644,7 @@ namespace QuanoZa
                         string fileName = Path.Combine(_cacheDir, file + ".bin");
 
                         if (File.Exists(fileName) &&
-                            QuanoZa.Show(string.Format(Strings.QueryFileExistOverwrite, file), Text,
+                            MessageBox.Show(string.Format(Strings.QueryFileExistOverwrite, file), Text,
                                             MessageBoxButtons.YesNo, MessageBoxIcon.Question,
                                             MessageBoxDefaultButton.Button2) == DialogResult.No)
                         {
@@ -715,7 +750,7 @@ namespace QuanoZa
                         }
                         else
                         {
-                            QuanoZa.Show(Errors.ErrTargetDontSupportImageParamFile, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            MessageBox.Show(Errors.ErrTargetDontSupportImageParamFile, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return;
                         }
                     }
@@ -765,7 +800,7 @@ namespace QuanoZa
                 }
                 catch (Exception ex)
                 {
-                    lblMsg.ForeColor = Definitions.NotFoundColor;
+                    lblMsg.ForeColor = RainbowComponents.Definitions.NotFoundColor;
                     lblMsg.Text = ex.Message;
                 }
             }
@@ -926,7 +961,7 @@ namespace QuanoZa
                     if (alreadyExists)
                     {
                         newName = Path.GetFileNameWithoutExtension(newName);
-                        var dialog = QuanoZa.Show(string.Format(Strings.QueryFileExistRename, newName), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+                        var dialog = MessageBox.Show(string.Format(Strings.QueryFileExistRename, newName), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 
                         if (dialog == DialogResult.No)
                         {
@@ -984,7 +1019,7 @@ namespace QuanoZa
                     {
                         string newParFromBin = Path.Combine(_cacheDir, newName + ".par");
                         File.Copy(fullFileName, newParFromBin, true);
-                        newParFromBin.RemoveUcfHeader();
+                        FileEx.RemoveUcfHeader(newParFromBin);
                         modifiedDate = newParFromBin.GetFileTime();
                     }
                 }
@@ -1115,7 +1150,7 @@ namespace QuanoZa
                     {
                         var restInf = new FileInfo(restFileName);
 
-                        if (DialogResult.Yes != QuanoZa.Show(this,
+                        if (DialogResult.Yes != MessageBox.Show(this,
                                                                 string.Format(Errors.ErrFileExistsOverwrite, restInf.Name.Replace(restInf.Extension, string.Empty)),
                                                                 Text,
                                                                 MessageBoxButtons.YesNo, MessageBoxIcon.Question,
@@ -1312,7 +1347,7 @@ namespace QuanoZa
 
                             if (!string.Equals(newText, validInput))
                             {
-                                DialogResult result = QuanoZa.Show(this, string.Format(Strings.QueryInvalidChars, Environment.NewLine, validInput), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                DialogResult result = MessageBox.Show(this, string.Format(Strings.QueryInvalidChars, Environment.NewLine, validInput), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
                                 switch (result)
                                 {

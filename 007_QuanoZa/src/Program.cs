@@ -86,7 +86,7 @@ namespace QuanoZa
 
             // Shown whenever the key is missing, the value is not a string, or the number is below
             // 11.
-            QuanoZa.Show("Please consider activating at least VVS11 components with the VVS switcher!",
+            MessageBox.Show("Please consider activating at least VVS11 components with the VVS switcher!",
             Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
             return false;
@@ -138,7 +138,7 @@ namespace QuanoZa
                     const string nameFileExpected = "Project.rnp";
                     if (string.Equals(extFile, srcExt, StringComparison.OrdinalIgnoreCase) && string.Equals(nameFile, nameFileExpected, StringComparison.OrdinalIgnoreCase))
                     {
-                        QuanoZa.Show("File is not a SCOPE project file -> terminate application!",
+                        MessageBox.Show("File is not a SCOPE project file -> terminate application!",
                             Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         Application.Exit();
                         return;

@@ -5,11 +5,11 @@ using System.Windows.Forms;
 using TD.SandDock;
 
 using EvveDex;
-using EvveDex.ObjectId;
+using static EvveDex.ObjectId;
 
 using RainbowComponents;
 
-using ProjectFile;
+using static QuanoZa.ProjectFile;
 
 namespace QuanoZa
 {

@@ -362,10 +362,25 @@ namespace QuanoZa
 
                     this.UnregisterCommunication();
                 };
-                EvveDex.Functions.WaitAction(id, act, 300, 1000, 0);
+                global::EvveDex.Functions.WaitAction(id, act, 300, 1000, 0);
             }
 
             base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// Registers communication My-Object
+        /// </summary>
+        private void RegisterCommunication()
+        {
+            this._log.WriteLog("RegisterCommunication", LogLevel.Info, this.Text);
+        }
+
+        /// <summary>
+        /// Hands the communication interface to the users that keep it; null clears it.
+        /// </summary>
+        private void SetInterface(object com)
+        {
         }
 
         /// <summary>

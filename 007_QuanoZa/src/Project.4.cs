@@ -15,7 +15,6 @@ using System.Media;
 using RainbowComponents;
 using TD.SandDock;
 using EvveDex;
-using Rainbow5.DOM;
 using QuanoZa.Properties;
 using RainbowConfig;
 
@@ -39,7 +38,7 @@ namespace QuanoZa
             {
                 if (string.Equals(_projMgmt.CurrentProjectDirectory, path))
                 {
-                    QuanoZa.Show(string.Format(Errors.ErrProjectAlreadyLoaded, path), MsgText, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(string.Format(Errors.ErrProjectAlreadyLoaded, path), MsgText, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }
 
@@ -62,7 +61,7 @@ namespace QuanoZa
                     RemoveProjectFromList(path);
                     project = string.Empty;
 
-                    if (QuanoZa.Show(string.Format(Errors.ErrFileNotFoundBrowse, path), MsgText, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.No)
+                    if (MessageBox.Show(string.Format(Errors.ErrFileNotFoundBrowse, path), MsgText, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.No)
                     {
                         return;
                     }
@@ -197,7 +196,7 @@ namespace QuanoZa
 
             if (Import.IsProjectVvs8(project))
             {
-                if ( !confirm && DialogResult.Yes == QuanoZa.Show($"The project '{project_name}' is a VVS8 project.{Environment.NewLine}Do you like to upgrade the project to VVS11?", MsgText, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1))
+                if ( !confirm && DialogResult.Yes == MessageBox.Show($"The project '{project_name}' is a VVS8 project.{Environment.NewLine}Do you like to upgrade the project to VVS11?", MsgText, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1))
                 {
                     confirm = true;
                 }
@@ -281,7 +280,7 @@ namespace QuanoZa
                         // aborts. Cancel is the default button.
                         if (future)
                         {
-                            var res = QuanoZa.Show($"The project '{project_name}' is a future valid version project.{Environment.NewLine}Do like to backup the project?", MsgText, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3);
+                            var res = MessageBox.Show($"The project '{project_name}' is a future valid version project.{Environment.NewLine}Do like to backup the project?", MsgText, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3);
                             switch (res)
                             {
                                 case DialogResult.Yes:
@@ -295,7 +294,7 @@ namespace QuanoZa
                         }
                         else
                         {
-                            if (DialogResult.Yes == QuanoZa.Show($"The project '{project_name}' is a {version} project.{Environment.NewLine}Do you like to upgrade the project to VVS11?", MsgText, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1))
+                            if (DialogResult.Yes == MessageBox.Show($"The project '{project_name}' is a {version} project.{Environment.NewLine}Do you like to upgrade the project to VVS11?", MsgText, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1))
                             {
                                 confirm = true;
                             }
@@ -304,7 +303,7 @@ namespace QuanoZa
 
                     if (confirm)
                     {
-                        if (string.IsNullOrEmpty(oem_project) && DialogResult.Yes == QuanoZa.Show(Strings.QueryOEMPath, MsgText, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1))
+                        if (string.IsNullOrEmpty(oem_project) && DialogResult.Yes == MessageBox.Show(Strings.QueryOEMPath, MsgText, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1))
                         {
                             OpenFileDialog dlgOem = new OpenFileDialog()
                             {
@@ -415,7 +414,7 @@ namespace QuanoZa
                 string ifPar = _projMgmt.ProjectFile.Communication.IfPar;
                 // USB and TCP need a device address. When credentials exist, they are passed
                 // appended after a comma.
-                string auth = Functions.DecryptString(_projMgmt.ProjectFile.Communication.Authentication);
+                string auth = EvveDex.Functions.DecryptString(_projMgmt.ProjectFile.Communication.Authentication);
 
                 if (string.Equals(ifType, "USB") || string.Equals(ifType, "TCP"))
                 {
@@ -682,7 +681,7 @@ namespace QuanoZa
             using (MessageForm f = new MessageForm("WARNING", text)
             {
                 Bold = true,
-                Type = MessageForm.MessageType.YESNO,
+                Type = MessageForm.MessageType.YesNo,
                 ShowAlways = showalways,
             })
             {
@@ -987,7 +986,7 @@ namespace QuanoZa
                         if (!_com.IsConnected())
                             break;
 
-                        if (_info.IsRunning[-1])
+                        if (_info.get_IsRunning(-1))
                         {
                             e.Result = true;
                             break;

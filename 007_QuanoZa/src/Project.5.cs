@@ -41,7 +41,7 @@ namespace QuanoZa
                 {
                     bool cominit = Convert.ToBoolean(e.Result) && _com.IsConnected();
                     if (cominit) { StartApp(true); }
-                    else { EvalConState(ConState.None, true, true); }
+                    else { EvalConState((int)ConState.None, true, true); }
                 }
                 catch(COMException ex)
                 {
@@ -116,7 +116,7 @@ namespace QuanoZa
                 if (_projMgmt.SecLevel < 0 || info != 0)
                     OpenDoc(tdSettings);
                 else
-                    StartApp(_conState > ConState.None);
+                    StartApp(_conState > (int)ConState.None);
             }
         }
         private void CacheFinished(object sender, InformationEventArgs e)
@@ -258,13 +258,13 @@ namespace QuanoZa
                 }
                 if (object.ReferenceEquals(dc, tdSettings))
                 {
-                    ucSettings.Online = _conState > ConState.None;
+                    ucSettings.Online = _conState > (int)ConState.None;
                     _projMgmt.LoadSettingsControl(ucSettings);
                     ucSettings.Start();
                 }
                 if (object.ReferenceEquals(dc, tdConfProj))
                 {
-                    _projMgmt.LoadConfigProjectControl(ucConfProj, _conState > ConState.None);
+                    _projMgmt.LoadConfigProjectControl(ucConfProj, _conState > (int)ConState.None);
                     ucConfProj.HelpNamespace = helpProvider.GetHelpKeyword(ucConfProj);
                 }
                 if (object.ReferenceEquals(dc, tdConfLang))
@@ -276,7 +276,7 @@ namespace QuanoZa
                 if (object.ReferenceEquals(dc, tdDiag))
                 {
                     _projMgmt.LoadDiagnostics(ucDiag);
-                    ProjectManagement.StartDiagnostics(ucDiag, _com, _conState > ConState.None, _appRun);
+                    ProjectManagement.StartDiagnostics(ucDiag, _com, _conState > (int)ConState.None, _appRun);
                 }
                 if (object.ReferenceEquals(dc, tdParam))
                 {
@@ -285,13 +285,13 @@ namespace QuanoZa
                     // and calendars.
                     CacheFiles cache = _projMgmt.Service ? _cache : ucBrowse.CacheFiles;
                     _projMgmt.LoadParameterControl(ucParam, cache);
-                    ProjectManagement.StartParameterControl(ucParam, _com, _conState > ConState.None);
+                    ProjectManagement.StartParameterControl(ucParam, _com, _conState > (int)ConState.None);
                 }
                 if (object.ReferenceEquals(dc, tdTime))
                 {
                     ucTime.Language = _projMgmt.ProjectFile.Language.Current;
                     ucTime.SetInterface(_com);
-                    ucTime.Online = _conState > ConState.None;
+                    ucTime.Online = _conState > (int)ConState.None;
                     ucTime.Start();
                 }
                 if (object.ReferenceEquals(dc, tdDocDP))
@@ -299,13 +299,13 @@ namespace QuanoZa
                     // The browser state is saved and its modified mark cleared before the
                     // documentation control loads, so documentation reads the current browse data.
                     _projMgmt.SaveBrowseControl(ucBrowse);
-                    Functions.ModifiedText(dwBrowser, false);
+                    RainbowComponents.Functions.ModifiedText(dwBrowser, false);
                     _projMgmt.LoadDocumentationControl(ucDoc);
                     // Documentation, watch pages, schedulers, calendars, trend, archive and
                     // mapping go online only when connected and the application mode is above
                     // Inactive. Settings, project configuration, parameters, diagnostics and time
                     // need only a connection.
-                    ProjectManagement.StartDocumentationControl(ucDoc, _com, _conState > ConState.None && _appRun > (int)RainbowMode.Inactive);
+                    ProjectManagement.StartDocumentationControl(ucDoc, _com, _conState > (int)ConState.None && _appRun > (int)RainbowMode.Inactive);
                 }
                 if (object.ReferenceEquals(dc, tdWatchPages))
                 {
@@ -316,20 +316,20 @@ namespace QuanoZa
 
                     CacheFiles cache = _projMgmt.Service ? _cache : ucBrowse.CacheFiles;
                     _projMgmt.LoadWatchPagesControl(ucWatchPages, cache);
-                    _projMgmt.StartWatchPagesControl(ucWatchPages, _com, _conState > ConState.None && _appRun > (int)RainbowMode.Inactive);
+                    _projMgmt.StartWatchPagesControl(ucWatchPages, _com, _conState > (int)ConState.None && _appRun > (int)RainbowMode.Inactive);
                 }
                 if (object.ReferenceEquals(dc, tdSchedulers))
                 {
                     CacheFiles cache = _projMgmt.Service ? _cache : ucBrowse.CacheFiles;
                     _projMgmt.LoadSchedulersControl(ucSchedulers, cache);
-                    ProjectManagement.StartSchedulersControl(ucSchedulers, _com, _conState > ConState.None && _appRun > (int)RainbowMode.Inactive);
+                    ProjectManagement.StartSchedulersControl(ucSchedulers, _com, _conState > (int)ConState.None && _appRun > (int)RainbowMode.Inactive);
                     ucSchedulers.UpdateControl();
                 }
                 if (object.ReferenceEquals(dc, tdCalendars))
                 {
                     CacheFiles cache = _projMgmt.Service ? _cache : ucBrowse.CacheFiles;
                     _projMgmt.LoadCalendarsControl(ucCalendars, cache);
-                    ProjectManagement.StartCalendarsControl(ucCalendars, _com, _conState > ConState.None && _appRun > (int)RainbowMode.Inactive);
+                    ProjectManagement.StartCalendarsControl(ucCalendars, _com, _conState > (int)ConState.None && _appRun > (int)RainbowMode.Inactive);
                     ucCalendars.UpdateControl();
                 }
                 if (object.ReferenceEquals(dc, tdHMI))
@@ -338,7 +338,7 @@ namespace QuanoZa
                     // false is returned, so OpenDoc does not open the tab.
                     if (dwBrowser.DockSituation == DockSituation.None)
                     {
-                        QuanoZa.Show(Strings.BrowserRequired, MsgText, MessageBoxButtons.OK, MessageBoxIcon.Information); 
+                        MessageBox.Show(Strings.BrowserRequired, MsgText, MessageBoxButtons.OK, MessageBoxIcon.Information); 
                         dataIntegrity = false;
                     }
                     else
@@ -358,7 +358,7 @@ namespace QuanoZa
                     // A failed CheckStart leaves the control unstarted and returns false, so the
                     // trend tab is not opened. Archive follows the same rule.
                     if (ucTrend.CheckStart())
-                        ProjectManagement.StartTrendControl(ucTrend, _com, _conState > ConState.None && _appRun > (int)RainbowMode.Inactive);
+                        ProjectManagement.StartTrendControl(ucTrend, _com, _conState > (int)ConState.None && _appRun > (int)RainbowMode.Inactive);
                     else
                         dataIntegrity = false;
                 }
@@ -371,7 +371,7 @@ namespace QuanoZa
                         _projMgmt.LoadArchiveFromBrowser(ucArchive, ucBrowse);
 
                     if (ucArchive.CheckStart())
-                        ProjectManagement.StartArchiveControl(ucArchive, _com, _conState > ConState.None && _appRun > (int)RainbowMode.Inactive);
+                        ProjectManagement.StartArchiveControl(ucArchive, _com, _conState > (int)ConState.None && _appRun > (int)RainbowMode.Inactive);
                     else
                         dataIntegrity = false;
                 }
@@ -383,7 +383,7 @@ namespace QuanoZa
                     else
                         ProjectManagement.LoadMappingControlFromBrowser(ucMap, ucBrowse);
                     
-                    _projMgmt.StartMappingControl(ucMap, _com, _conState > ConState.None && _appRun > (int)RainbowMode.Inactive);
+                    _projMgmt.StartMappingControl(ucMap, _com, _conState > (int)ConState.None && _appRun > (int)RainbowMode.Inactive);
                 }
                 #endregion
 
@@ -427,7 +427,7 @@ namespace QuanoZa
             if (object.ReferenceEquals(dc, tdDocDP))
                 ProjectManagement.StopDocumentationControl(ucDoc);
             if (object.ReferenceEquals(dc, tdDiag))
-                ProjectManagement.StopDiagnostic(ucDiag, _conState > ConState.None);
+                ProjectManagement.StopDiagnostic(ucDiag, _conState > (int)ConState.None);
             if (object.ReferenceEquals(dc, tdParam))
                 ProjectManagement.StopParameterControl(ucParam);
             if (object.ReferenceEquals(dc, tdWatchPages))
@@ -494,7 +494,7 @@ namespace QuanoZa
             // follow the same value.
             IModifiable ctrl = dc.Controls.OfType<IModifiable>().FirstOrDefault();
             if (!object.ReferenceEquals(ctrl, null)) { ctrl.Modified = modified; }
-            Functions.ModifiedText(dc, modified);
+            RainbowComponents.Functions.ModifiedText(dc, modified);
             ChangeSaveButton(modified);            
         }
         /// <summary>
@@ -526,7 +526,7 @@ namespace QuanoZa
                             if (_com.IsConnected())
                                 _com.Disconnect(true);
                             else
-                                EvalConState(ConState.None, false, true);
+                                EvalConState((int)ConState.None, false, true);
 
                             ucBrowse.Online = false;
                             ucLoader.Online = false;
@@ -722,7 +722,7 @@ namespace QuanoZa
                 // mark, even when nothing was written.
                 if (saved)
                 {
-                    Functions.ModifiedText(dc, false);
+                    RainbowComponents.Functions.ModifiedText(dc, false);
                     ChangeSaveButton(false);
                 }
                 #endregion
@@ -844,7 +844,7 @@ namespace QuanoZa
                                      dc.DockSituation != DockSituation.None; }).ToList();
 
             // The dialog lists only documents whose title carries the modified mark.
-            foreach (var dc in groupDocs.Where(Functions.IsModifiedText))
+            foreach (var dc in groupDocs.Where(RainbowComponents.Functions.IsModifiedText))
                 sdf.AddItem(dc.Text);
 
             if (sdf.ThereAreItems)
@@ -859,7 +859,7 @@ namespace QuanoZa
                         {
                             // No discards edits: marks are cleared and tabbed documents close.
                             // Other windows are stopped but stay docked.
-                            Functions.ModifiedText(dc, false);
+                            RainbowComponents.Functions.ModifiedText(dc, false);
                             if (dc is TabbedDocument)
                                 dc.Close();
                             else

@@ -195,7 +195,7 @@ namespace QuanoZa
 
             // While a connection state above Stopped is in use, the cache file names are stored in
             // the project file and saved, so the next project load can reuse the built cache.
-            if (_conState > ConState.Stopped)
+            if (_conState > (int)ConState.Stopped)
             {
                 _projMgmt.ProjectFile.Cache.ObjTypeInfo = ucBrowse.ObjTypeInfoFile;
                 _projMgmt.ProjectFile.Cache.ObjTypeDesc = ucBrowse.ObjTypeDescFile;
@@ -308,7 +308,7 @@ namespace QuanoZa
             // if not from archive -> ask before recovering
             if (!_projMgmt.ProjectFile.Project.VersionFromArchive)
             {
-                if (QuanoZa.Show(Strings.VersionRecoverQuery, MsgText, MessageBoxButtons.YesNo, MessageBoxIcon.Question,
+                if (MessageBox.Show(Strings.VersionRecoverQuery, MsgText, MessageBoxButtons.YesNo, MessageBoxIcon.Question,
                     MessageBoxDefaultButton.Button2) == DialogResult.No)
                 {
                     proceed = false;
@@ -383,7 +383,7 @@ namespace QuanoZa
         {
             e.Modified = _projMgmt.SaveConfigProjectControl(ucConfProj, true);
             _projMgmt.ProjectSave();
-            _projMgmt.LoadConfigProjectControl(ucConfProj, _conState > ConState.Stopped);
+            _projMgmt.LoadConfigProjectControl(ucConfProj, _conState > (int)ConState.Stopped);
         }
 
         private void ucConfigSecurity_ControlModified(object sender, ModifiedEventArgs e)
@@ -646,7 +646,7 @@ namespace QuanoZa
             {
                 using (MessageForm mfImport = new MessageForm(Text, String.Format("Watch page configuration imported successfully.{0}{0}See Protocol.", Environment.NewLine)))
                 {
-                    mfImport.Type = MessageForm.MessageType.Ok;
+                    mfImport.Type = MessageForm.MessageType.Information;
                     mfImport.Bold = true;
                     if (DialogResult.OK == mfImport.ShowDialog())
                     {

@@ -12,8 +12,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Xsl;
-using EvveDex.AlarmObjects;
-using FESTIVAL;
 
 namespace QuanoZa
 {
@@ -294,7 +292,7 @@ namespace QuanoZa
 			String pin = _projMgmt.ProjectFile.Light.Pin;
 			if (!string.IsNullOrEmpty(pin))
 				pin = EvveDex.Functions.DecryptString(pin);
-			CreateLightForm frm = new CreateLightForm(pin, (_conState != ConState.None), _obh);
+			CreateLightForm frm = new CreateLightForm(pin, (_conState != (int)ConState.None), _obh);
 			frm.HelpNamespace = helpProvider.HelpNamespace;
 
 
@@ -360,7 +358,7 @@ namespace QuanoZa
 
 						String txt = string.Format("Change log successfully read.");
 						_log.WriteLog(txt, LogLevel.Info, frm.Text);
-						QuanoZa.Show(txt, frm.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+						MessageBox.Show(txt, frm.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
 						break;
 					case ChangeLogStatus.Cancelled:
 						txt = string.Format("Reading change log canceled. {0}", e.ErrorText);
@@ -393,7 +391,7 @@ namespace QuanoZa
 					case ChangeLogStatus.Succeeded:
 						String txt = string.Format("Change log successfully erased.");
 						_log.WriteLog(txt, LogLevel.Info, frm.Text);
-						QuanoZa.Show(txt, MsgText, MessageBoxButtons.OK, MessageBoxIcon.Information);
+						MessageBox.Show(txt, MsgText, MessageBoxButtons.OK, MessageBoxIcon.Information);
 						break;
 					case ChangeLogStatus.Cancelled:
 						txt = string.Format("Erasing change log cancelled. {0}", e.ErrorText);
@@ -431,7 +429,7 @@ namespace QuanoZa
 			Boolean editSystem = !_projMgmt.ProjectFile.Project.EditSystem;
 			// The warning is shown only when editing of system files is being switched on.
 			if (editSystem)
-				QuanoZa.Show("ATTENTION: System files may be overwritten by the next installation.", MsgText, MessageBoxButtons.OK, MessageBoxIcon.Information);
+				MessageBox.Show("ATTENTION: System files may be overwritten by the next installation.", MsgText, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			_projMgmt.ProjectFile.Project.EditSystem = editSystem;
 			this.mnuEditSystem.Checked = editSystem;
 
@@ -513,8 +511,44 @@ namespace QuanoZa
 			[System.ComponentModel.Description("established")]
 			Established = 2,
 			[System.ComponentModel.Description("reset")]
-			Reset = 3
+			Reset = 3,
+			[System.ComponentModel.Description("start")]
+			Start = 4,
+			[System.ComponentModel.Description("stopped")]
+			Stopped = None
 		}
+
+		private readonly LogWriter _log;
+
+		private int _conState;
+		private int _appRun;
+		private ConState _connStatus;
+		private int _startAppTio;
+		private int _timeoutApp;
+		private string _layout;
+		private bool _init;
+
+		private RAINBOWCOMHANDLERLib.RainbowCommunication _com;
+		private RAINBOWOBJECTHANDLERSRVLib.RainbowObjectHandler _obh;
+		private RAINBOWOBJECTHANDLERSRVLib.RainbowInformation _info;
+		private RAINBOWAPPLICATIONSRVLib.RainbowState _state;
+		private RAINBOWAPPLICATIONSRVLib.RainbowLoader _load;
+		private CacheFiles _cache;
+		private EVVEDEXMANAGERSRVLib.RainbowHMI _hmi;
+
+		private readonly ProjectManagement _projMgmt;
+		private DockControl _lastActivatedWindow;
+		private readonly System.Threading.AutoResetEvent _readDevice;
+		private bool _ignoreDeviceEvent;
+		private bool _fillUsb;
+
+		private readonly MruStripMenu _mruMenu;
+		private readonly PersistWindowState _windowState;
+
+		private readonly MessageForm _dlgLost;
+		private Guid _currentChangeLogGuid;
+		private NotificationServiceBus _notificationServiceBus;
+		private EventHandler<ConnectionEventArgs> _connectionChanged;
 
 		public event EventHandler<ConnectionEventArgs> ConnectionChanged;
 		public void OnConnectionChanged(ConnectionEventArgs e)

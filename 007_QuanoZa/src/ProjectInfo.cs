@@ -775,7 +775,7 @@ namespace QuanoZa {
 					// 2. Must be a directory behind these requirements
 					if (okFileSystem && (directoryInfo.Attributes & FileAttributes.Directory) == FileAttributes.Directory) {
 						// DisplayName format <Drive Letter>: [<Drive Label>]
-						IntPtr res = ProjectInfo.SHGetFileInfo(driveInfo.Name, 0, ref shInfo, Marshal.SizeOf(shInfo), (uint)SHGetFileInfoConstants.SHGFI_DISPLAYNAME | (uint)SHGetFileInfoConstants.SHGFI_TYPENAME | (uint)SHGetFileInfoConstants.SHGFI_ATTRIBUTES);
+						IntPtr res = ProjectInfo.SHGetFileInfo(driveInfo.Name, 0, ref shInfo, Marshal.SizeOf(shInfo), (uint)Shgfi.SHGFI_DISPLAYNAME | (uint)Shgfi.SHGFI_TYPENAME | (uint)Shgfi.SHGFI_ATTRIBUTES);
 						// A zero result means SHGetFileInfo failed; the drive is then left out.
 						if (!storageCardNames.ContainsKey(directoryInfo.FullName) && res.ToInt32() != 0) {
 							storageCardNames.Add(directoryInfo.FullName, shInfo.szDisplayName);
@@ -795,7 +795,7 @@ namespace QuanoZa {
 		/// <param name="language">Language setting of OBH</param>
 		/// <param name="ftpUser">Return FTP User</param>
 		/// <param name="ftpPassword">Return FTP password (protected)</param>
-		public static void GetFtpLogingCredentials(RainbowObjectHandler obh, RainbowInformation info, int language, out string ftpUser, out string ftpPassword) {
+		public static void GetFtpLogingCredentials(RAINBOWOBJECTHANDLERSRVLib.RainbowObjectHandler obh, RainbowInformation info, int language, out string ftpUser, out string ftpPassword) {
 			// The same error object is reused for both reads; each error is checked right after
 			// its own read.
 			object error = null;

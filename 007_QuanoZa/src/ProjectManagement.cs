@@ -10,7 +10,7 @@ using System.Xml.Serialization;
 using ICSharpCode.SharpZipLib.Zip;
 using RainbowComponents;
 using EvveDex;
-using EvveDex.Objects;
+using static EvveDex.Objects;
 using RAINBOWCOMHANDLERLib;
 using RAINBOWUTILITYSRVLib;
 
@@ -399,7 +399,7 @@ namespace QuanoZa
                 wd.SaveMapping(ProjectInfo.InputDirectory, oid, otd);
                 CalendarData.SaveMappingFile(ProjectInfo.InputDirectory);
                 EvveDex.Scheduler.SaveMappingFile(ProjectInfo.InputDirectory, wd);
-                Functions.FinalizeMappingFile(ProjectInfo.InputDirectory);
+                EvveDex.Functions.FinalizeMappingFile(ProjectInfo.InputDirectory);
             }
             catch (InvalidOperationException e)
             {
@@ -556,7 +556,7 @@ namespace QuanoZa
                     // Direct update mode writes entries straight into the new archive file instead
                     // of using a temporary copy.
                     zipFile.BeginUpdate(new DiskArchiveStorage(zipFile, FileUpdateMode.Direct),
-                                        new ZipDiskDataSource());
+                                        new DynamicDiskDataSource());
                     zipFile.Add(config, Path.DirectorySeparatorChar + "Config.xml");
                     ZipUtil.ZipFiles(Path.Combine(project, "Input"), zipFile);
                     ZipUtil.ZipFiles(Path.Combine(project, "Output"), zipFile);
@@ -1264,7 +1264,7 @@ namespace QuanoZa
                                                 "Object id is not available={1}.",
                                                 Environment.NewLine,
                                                 objectId);
-                    QuanoZa.Show(message, uc.Text,
+                    MessageBox.Show(message, uc.Text,
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
@@ -2305,7 +2305,7 @@ namespace QuanoZa
                 var attrNode = mainNode.Attributes["pin"];
                 if (attrNode == null)
                     return string.Empty;
-                return Functions.DecryptString(attrNode.InnerText);
+                return EvveDex.Functions.DecryptString(attrNode.InnerText);
             }
         }
 
@@ -2327,7 +2327,7 @@ namespace QuanoZa
             // reverses it with DecryptString. No attribute is written for an empty pin, and
             // GetConfigPin then returns an empty string.
             if (!string.IsNullOrEmpty(pin) && !ReferenceEquals(root.Attributes, null))
-                root.Attributes.Append(document.CreateAttribute("pin")).InnerText = Functions.EncryptString(pin);
+                root.Attributes.Append(document.CreateAttribute("pin")).InnerText = EvveDex.Functions.EncryptString(pin);
 
             // languages
             var languagesNode = root.AppendChild(document.CreateElement("languages"));

@@ -189,7 +189,7 @@ namespace QuanoZa
 				// The message box runs on its own thread so Print returns at once and the list
 				// keeps updating; the box is not owned by this control, and one thread is started
 				// per error or fatal entry.
-				Thread thread = new Thread(() => QuanoZa.Show(e.Information, e.Logger, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1));
+				Thread thread = new Thread(() => MessageBox.Show(e.Information, e.Logger, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1));
 				thread.Start();
 			}
 		}
@@ -263,7 +263,7 @@ namespace QuanoZa
 				}
 				catch (System.Exception ex)
 				{
-					QuanoZa.Show(ex.Message, logger, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					MessageBox.Show(ex.Message, logger, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 			}
 		}
@@ -557,7 +557,7 @@ namespace QuanoZa
 			if (!string.IsNullOrEmpty(txtLoggingFile.Text))
 			{
 				string fileName = Path.Combine(_cacheDir, txtLoggingFile.Text);
-				DialogResult dr = QuanoZa.Show(Strings.QueryDeleteProtocol, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+				DialogResult dr = MessageBox.Show(Strings.QueryDeleteProtocol, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 				if (DialogResult.Yes == dr)
 				{
 					// Only the file is deleted; the entries already in the list remain until the

@@ -5,7 +5,7 @@ using System.Collections;
 using System.Globalization;
 
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 
 namespace QuanoZa
 {

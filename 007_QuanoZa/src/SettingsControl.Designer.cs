@@ -49,7 +49,7 @@ namespace QuanoZa
             this.comConfig.AllowedCommunication = 65535L;
             this.comConfig.Authentication = null;
             this.comConfig.BackColor = System.Drawing.SystemColors.Control;
-            this.comConfig.CommunicationKind = RainbowConfig.ComConfig.ComKind.Serial;
+            this.comConfig.CommunicationKind = RainbowConfig.ComConfig.ComKind.KindSerial;
             this.comConfig.ConfigurationFile = "ComConfig.xml";
             this.comConfig.Dock = System.Windows.Forms.DockStyle.Fill;
             this.helpProvider.SetHelpKeyword(this.comConfig, "");

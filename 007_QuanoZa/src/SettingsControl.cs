@@ -7,7 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
-using ProjectFile;
+using static QuanoZa.ProjectFile;
 using RainbowConfig;
 using EvveDex;
 using QuanoZa.Properties;
@@ -227,7 +227,7 @@ namespace QuanoZa
                     var auth = value.Authentication;
                     if (!string.IsNullOrEmpty(auth))
                     {
-                        auth = Functions.DecryptString(auth);
+                        auth = EvveDex.Functions.DecryptString(auth);
                     }
 
                     comConfig.Authentication = auth;
@@ -262,7 +262,7 @@ namespace QuanoZa
 
                 if (!string.IsNullOrEmpty(eAuth))
                 {
-                    eAuth = Functions.EncryptString(eAuth);
+                    eAuth = EvveDex.Functions.EncryptString(eAuth);
                 }
 
                 para.Authentication = eAuth;
@@ -277,7 +277,7 @@ namespace QuanoZa
             {
                 var auth = value;
                 if (!string.IsNullOrEmpty(auth))
-                    auth = Functions.DecryptString(auth);
+                    auth = EvveDex.Functions.DecryptString(auth);
 
                 comConfig.Authentication = auth;
             }
@@ -285,7 +285,7 @@ namespace QuanoZa
             {
                 string plain = comConfig.Authentication;
                 if (!string.IsNullOrEmpty(plain))
-                    plain = Functions.EncryptString(plain);
+                    plain = EvveDex.Functions.EncryptString(plain);
                 return plain;
             }
         }
@@ -469,7 +469,7 @@ namespace QuanoZa
         {
             // Runs on every selection change, including those made programmatically, and asks for
             // confirmation before any file is overwritten.
-            var r = QuanoZa.Show(
+            var r = MessageBox.Show(
                 @"Your current online cache settings will be overwritten. Are you sure?",
                 @"Use Cache File",
                 MessageBoxButtons.YesNo);
@@ -616,7 +616,7 @@ namespace QuanoZa
                     using (var zip = ZipFile.Create(sfn))
                     {
                         zip.BeginUpdate(new DiskArchiveStorage(zip, FileUpdateMode.Direct),
-                            new ZipDiskDataSource());
+                            new DynamicDiskDataSource());
 
                         // Every .bin file in the cache directory goes into the archive under its
                         // bare name, and its name without extension is appended to File.
@@ -652,7 +652,7 @@ namespace QuanoZa
                         zip.Close();
                     }
 
-                    QuanoZa.Show(string.Format("{0} has been successfully exported to {1}", name, sfn));
+                    MessageBox.Show(string.Format("{0} has been successfully exported to {1}", name, sfn));
                 }
                 catch (Exception ex)
                 {

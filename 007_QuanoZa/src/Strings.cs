@@ -284,6 +284,12 @@ namespace QuanoZa
             }
         }
         
+        internal static string FileTitle {
+            get {
+                return ResourceManager.GetString("FileTitle", resourceCulture);
+            }
+        }
+        
         internal static string FilterGlobalText {
             get {
                 return ResourceManager.GetString("FilterGlobalText", resourceCulture);

@@ -12,7 +12,7 @@ namespace QuanoZa
     using System.Windows.Forms;
     using Microsoft.Win32;
     using EvveDex;
-    using EvveDex.Objects;
+    using static EvveDex.Objects;
     using RAINBOWOBJECTHANDLERSRVLib;
     using TD.SandDock;
     using TrView20Lib;
@@ -360,10 +360,46 @@ namespace QuanoZa
             var access = (driveType == DriveType.Removable) || (driveType == DriveType.Fixed);
             if (!access)
             {
-                QuanoZa.Show(string.Format("Project is located on network or readonly drive!{0}Trend cannot be opened.", Environment.NewLine), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(string.Format("Project is located on network or readonly drive!{0}Trend cannot be opened.", Environment.NewLine), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             return access;
+        }
+
+        /// <summary>
+        /// null releases the COM objects; a non-null value creates them on first use and binds
+        /// them to the interface.
+        /// </summary>
+        public void SetInterface(object com)
+        {
+            if (ReferenceEquals(com, null))
+            {
+                if (!ReferenceEquals(_obh, null))
+                {
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_obh);
+                    _obh = null;
+                }
+                if (!ReferenceEquals(_info, null))
+                {
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_info);
+                    _info = null;
+                }
+                if (!ReferenceEquals(_cov, null))
+                {
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_cov);
+                    _cov = null;
+                }
+            }
+            else
+            {
+                if (ReferenceEquals(_obh, null)) { _obh = new RainbowObjectHandlerClass(); }
+                if (ReferenceEquals(_info, null)) { _info = new RainbowInformationClass(); }
+                if (ReferenceEquals(_cov, null)) { _cov = new RainbowCOVClass(); }
+
+                _obh.SetInterface(com, 0);
+                _info.SetInterface(com, 0);
+                _cov.SetInterface(com, 0);
+            }
         }
 
         public void Start()
@@ -395,7 +431,7 @@ namespace QuanoZa
                         }
 
                         var obsoleteDir = Path.Combine(this._inputDir, "Obsolete");
-                        const FileEx.OverwriteType overwrite = FileEx.OverwriteType.Rename;
+                        const FileEx.OverwriteType overwrite = FileEx.OverwriteType.Unique;
                         FileEx.MoveToDirectory(path, obsoleteDir, overwrite);
                     }
                 }
@@ -1298,7 +1334,7 @@ namespace QuanoZa
             if (e.Data.GetDataPresent(DataFormats.UnicodeText))
             {
                 var data = e.Data.GetData(DataFormats.UnicodeText).ToString();
-                var objId = Functions.GetObjectIdFromData(data);
+                var objId = global::EvveDex.Functions.GetObjectIdFromData(data);
                 if (ObjectId.IsValid(objId))
                 {
                     var memberDescription = this.ObjectTypeDescription.Get(objId.Type, objId.MemberId);
@@ -1317,7 +1353,7 @@ namespace QuanoZa
             if (e.Data.GetDataPresent(DataFormats.UnicodeText))
             {
                 var data = e.Data.GetData(DataFormats.UnicodeText) as string;
-                var objId = Functions.GetObjectIdFromData(data);
+                var objId = global::EvveDex.Functions.GetObjectIdFromData(data);
                 if (this.AddDataPointToConfiguration(objId))
                 {
                     this.Modified = true;
@@ -1334,7 +1370,7 @@ namespace QuanoZa
             // trend configuration is modified and not saved  >>> ask for saving changes
             if (this.Modified)
             {
-                var result = QuanoZa.Show(Strings.TrendConfigSaveQuestion, this.Text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3);
+                var result = MessageBox.Show(Strings.TrendConfigSaveQuestion, this.Text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3);
                 switch (result)
                 {
                     case DialogResult.Cancel:
@@ -1770,7 +1806,7 @@ namespace QuanoZa
             if (Clipboard.ContainsText(TextDataFormat.UnicodeText))
             {
                 var text = Clipboard.GetText(TextDataFormat.UnicodeText);
-                var checkId = Functions.GetObjectIdFromData(text);
+                var checkId = global::EvveDex.Functions.GetObjectIdFromData(text);
                 return ObjectId.IsValid(checkId);
             }
 
@@ -1780,7 +1816,7 @@ namespace QuanoZa
         private void CreateProfileFromData(string data)
         {
             string prefix;
-            var objIds = Functions.GetObjectIdsFromData(data, out prefix);
+            var objIds = global::EvveDex.Functions.GetObjectIdsFromData(data, out prefix);
 
             if (objIds.Count > 0)
             {
@@ -1818,7 +1854,7 @@ namespace QuanoZa
             {
                 var text = Clipboard.GetText(TextDataFormat.UnicodeText);
                 string checkPrefix;
-                var checkObjIds = Functions.GetObjectIdsFromData(text, out checkPrefix);
+                var checkObjIds = global::EvveDex.Functions.GetObjectIdsFromData(text, out checkPrefix);
                 return checkObjIds.Count > 0;
             }
 
@@ -2007,7 +2043,7 @@ namespace QuanoZa
                 var data = e.Data.GetData(DataFormats.UnicodeText).ToString();
 
                 string prefix;
-                var objIds = Functions.GetObjectIdsFromData(data, out prefix);
+                var objIds = global::EvveDex.Functions.GetObjectIdsFromData(data, out prefix);
                 if (objIds.Count > 0)
                 {
                     e.Effect = DragDropEffects.Copy;
@@ -2091,7 +2127,7 @@ namespace QuanoZa
                 var profile = this.cbxProfiles.Items[this.Profile] as TrendConfig;
                 if (profile != null)
                 {
-                    var result = QuanoZa.Show(string.Format(Strings.QueryDeleteTrendProfile, profile.Name), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+                    var result = MessageBox.Show(string.Format(Strings.QueryDeleteTrendProfile, profile.Name), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
                     if (result == DialogResult.Yes)
                     {
                         try
@@ -2186,7 +2222,7 @@ namespace QuanoZa
             {
                 var values = TrendDatapoint.GetAll(this._viewer.DbConnection);
                 var objIds = values.Select(dp => dp.ObjectId);
-                var data = Functions.SetObjectIdsToData(profile.Name, objIds);
+                var data = global::EvveDex.Functions.SetObjectIdsToData(profile.Name, objIds);
                 Clipboard.SetText(data, TextDataFormat.UnicodeText);
             }
         }
@@ -2655,7 +2691,7 @@ namespace QuanoZa
             if (Clipboard.ContainsText(TextDataFormat.UnicodeText))
             {
                 var text = Clipboard.GetText(TextDataFormat.UnicodeText);
-                var objId = Functions.GetObjectIdFromData(text);
+                var objId = global::EvveDex.Functions.GetObjectIdFromData(text);
 
                 if (this.AddDataPointToConfiguration(objId))
                 {
@@ -2705,14 +2741,14 @@ namespace QuanoZa
                                                  .Any(dp => dp.GetById(this._viewer.DbConnection) && TrendValue.CheckValue(this._viewer.DbConnection, dp.Id));
                 }
 
-                if (DialogResult.Yes == QuanoZa.Show(query, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
+                if (DialogResult.Yes == MessageBox.Show(query, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
                 {
                     var delete = true;
 
                     // user query
                     if (deleteValues)
                     {
-                        if (DialogResult.No == QuanoZa.Show(queryValue, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
+                        if (DialogResult.No == MessageBox.Show(queryValue, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
                         {
                             delete = false;
                         }
@@ -2773,7 +2809,7 @@ namespace QuanoZa
 
         private void mnuDatapointDeleteAllValues_Click(object sender, EventArgs e)
         {
-            var queryDeleteAll = QuanoZa.Show(Strings.TrendDeleteDatapointAllValueQuery, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+            var queryDeleteAll = MessageBox.Show(Strings.TrendDeleteDatapointAllValueQuery, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
             if (queryDeleteAll == DialogResult.Yes)
             {
                 TrendValue.DeleteAll(this._viewer.DbConnection);
@@ -2805,7 +2841,7 @@ namespace QuanoZa
                     }
                 }
 
-                if (DialogResult.Yes == QuanoZa.Show(query, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
+                if (DialogResult.Yes == MessageBox.Show(query, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
                 {
                     // delete values
                     var dps = this.lvDataPoints.SelectedItems.Cast<ListViewItem>().Select(item => new TrendDatapoint { Id = (int)item.Tag })

@@ -9,15 +9,15 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using EvveDex;
-using EvveDex.Objects;
+using static EvveDex.Objects;
 using RainbowComponents;
 
 namespace QuanoZa
 {
-    using ComSet = ZenvafenLteData.ComSet;
-    using ComGroup = ZenvafenLteData.ComGroup;
-    using ComVariable = ZenvafenLteData.ComVariable;
-    using Datapoint = ZenvafenLteData.Datapoint;
+    using ComSet = CcmLteData.ComSet;
+    using ComGroup = CcmLteData.ComGroup;
+    using ComVariable = CcmLteData.ComVariable;
+    using Datapoint = CcmLteData.Datapoint;
 
     public sealed partial class ZenvafenLteControl : UserControl, IModifiable
     {
@@ -549,13 +549,13 @@ namespace QuanoZa
             // An empty OEM file name means no OEM project is available.
             if (string.IsNullOrEmpty(filenameOem))
             {
-                QuanoZa.Show("OEM project is not available!", Text, MessageBoxButtons.OK,
+                MessageBox.Show("OEM project is not available!", Text, MessageBoxButtons.OK,
                                 MessageBoxIcon.Warning);
             }
             else if (DatabaseProvider.IsReadOnly(filenameOem, true) ||
                      DatabaseProvider.IsReadOnly(filenameUsr, false))
             {
-                QuanoZa.Show(
+                MessageBox.Show(
                     "The Database is already opened by somebody else." + Environment.NewLine +
                     "You have only read access to the database!",
                     Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -764,7 +764,7 @@ namespace QuanoZa
                 // groups, none can be reused.
                 if (comGroups.Length >= (ObjectMaxValue - ObjectMinValue + 1))
                 {
-                    throw new Exception(Errors.ErrZENVAFENNoObjectType);
+                    throw new Exception(Errors.ErrCCMNoObjectType);
                 }
 
                 _log.WriteLog("A free LTE Objecttype will be reused.", LogLevel.Warn, Text);
@@ -783,7 +783,7 @@ namespace QuanoZa
                 }
 
                 // Zero lies outside 52100..52199, so it marks "nothing free".
-                if (objectType == 0) { throw new Exception(Errors.ErrZENVAFENNoObjectType); }
+                if (objectType == 0) { throw new Exception(Errors.ErrCCMNoObjectType); }
             }
 
             return objectType;
@@ -810,7 +810,7 @@ namespace QuanoZa
                 // has that many variables has no free property left.
                 if (comVariables.Length >= (PropertyMaxValue - PropertyMinValue + 1))
                 {
-                    throw new Exception(Errors.ErrZENVAFENNoProperty);
+                    throw new Exception(Errors.ErrCCMNoProperty);
                 }
 
                 _log.WriteLog("A free LTE property will be reused.", LogLevel.Warn, Text);
@@ -833,7 +833,7 @@ namespace QuanoZa
 
                 // Zero is never a valid property, because the range starts at 0x33. It marks
                 // "nothing free".
-                if (property == 0) { throw new Exception(Errors.ErrZENVAFENNoProperty); }
+                if (property == 0) { throw new Exception(Errors.ErrCCMNoProperty); }
             }
 
             return property;
@@ -1320,7 +1320,7 @@ namespace QuanoZa
                             tnParentNode.Expand();
 
                             // show dialog for new variable
-                            var frm = new ZenvafenLteVariablePropertiesForm
+                            var frm = new CcmLteVariablePropertiesForm
                                       {
                                           CanEditDatatype = true,
                                           Datatypes = Enum.GetNames(typeof(MappingLteDatatypeEnum)),
@@ -1478,7 +1478,7 @@ namespace QuanoZa
             if (null != _currentNode && !_dbConOem.IsOpenReadOnly())
             {
                 if (DialogResult.Yes ==
-                    QuanoZa.Show(
+                    MessageBox.Show(
                         string.Format(Strings.QueryDelete, _currentNode.Text),
                         Text,
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question,
@@ -1969,7 +1969,7 @@ namespace QuanoZa
             if (null != _currentNode && _currentNode.Level == 2)
             {
                 // show properties
-                var frm = new ZenvafenLteVariablePropertiesForm
+                var frm = new CcmLteVariablePropertiesForm
                           {
                               Datatypes = Enum.GetNames(typeof(MappingLteDatatypeEnum)),
                               CanEditDatatype = false

@@ -1,0 +1,175 @@
+namespace QuanoZa
+{
+    /// <summary>
+    /// Fields of the controls that InitializeComponent creates, and the constructor.
+    /// </summary>
+    internal sealed partial class ArchiveSingleControl
+    {
+        private System.ComponentModel.IContainer components;
+        private TD.SandDock.SandDockManager sandDockManager;
+        private TD.SandDock.DockContainer dockContainer2;
+        private TD.SandDock.DockableWindow dwSettings;
+        private System.Windows.Forms.TableLayoutPanel tableSettings;
+        private System.Windows.Forms.RadioButton rbReadAllValues;
+        private System.Windows.Forms.RadioButton rbTimeSpan;
+        private System.Windows.Forms.RadioButton rbTimeStamps;
+        private System.Windows.Forms.TableLayoutPanel tableTimeStamp;
+        private System.Windows.Forms.Label lblStartDateTime;
+        private System.Windows.Forms.Label lblEndDateTime;
+        private System.Windows.Forms.DateTimePicker dtpStartDate;
+        private System.Windows.Forms.DateTimePicker dtpEndDate;
+        private System.Windows.Forms.DateTimePicker dtpStartTime;
+        private System.Windows.Forms.DateTimePicker dtpEndTime;
+        private System.Windows.Forms.TableLayoutPanel tableTimeSpan;
+        private System.Windows.Forms.Label lblTimeSpanDays;
+        private System.Windows.Forms.NumericUpDown nudTimeSpanDays;
+        private System.Windows.Forms.Label lblTimeSpanTime;
+        private System.Windows.Forms.DateTimePicker dtpTimeSpanTime;
+        private System.Windows.Forms.TableLayoutPanel tableGranRead;
+        private System.Windows.Forms.Label lblReadDim;
+        private System.Windows.Forms.TextBox txtRead;
+        private System.Windows.Forms.Label lblRead;
+        private System.Windows.Forms.Label lblGranularity;
+        private System.Windows.Forms.TextBox txtGranularity;
+        private System.Windows.Forms.Label lblGranDim;
+        private TD.SandDock.DockContainer dockContainer3;
+        private TD.SandDock.DockableWindow dwYScales;
+        private ListViewEx.ListViewEx lvYScales;
+        private System.Windows.Forms.ColumnHeader colYScaleDescription;
+        private System.Windows.Forms.ColumnHeader colYScaleRangeMin;
+        private System.Windows.Forms.ColumnHeader colYScaleRangeMax;
+        private System.Windows.Forms.ColumnHeader colYScaleDimension;
+        private System.Windows.Forms.ColumnHeader colYScaleInterpolStyle;
+        private System.Windows.Forms.ContextMenuStrip ctxScale;
+        private System.Windows.Forms.ToolStripMenuItem mnuScaleNew;
+        private System.Windows.Forms.ToolStripMenuItem mnuScaleRename;
+        private System.Windows.Forms.ToolStripSeparator mnuScaleSep1;
+        private System.Windows.Forms.ToolStripMenuItem mnuScaleDelete;
+        private System.Windows.Forms.ToolStripSeparator mnuScaleSep2;
+        private System.Windows.Forms.ToolStripMenuItem mnuScaleCapture;
+        private System.Windows.Forms.ToolStripMenuItem mnuScaleCaptureAll;
+        private System.Windows.Forms.TableLayoutPanel tableConfig;
+        private System.Windows.Forms.SplitContainer splitProfile;
+        private System.Windows.Forms.TableLayoutPanel tableProfile;
+        private ListViewEx.ListViewEx lvProfile;
+        private System.Windows.Forms.ColumnHeader colProfileDescription;
+        private System.Windows.Forms.ColumnHeader colProfileObjectID;
+        private System.Windows.Forms.ColumnHeader colProfileMemberID;
+        private System.Windows.Forms.ColumnHeader colProfileUpdate;
+        private System.Windows.Forms.ColumnHeader colProfileBufferMode;
+        private System.Windows.Forms.ColumnHeader colProfileCOV;
+        private System.Windows.Forms.ColumnHeader colProfileUpdateCycle;
+        private System.Windows.Forms.ColumnHeader colProfileDimension;
+        private System.Windows.Forms.ColumnHeader colProfileEngUnit;
+        private System.Windows.Forms.ColumnHeader colProfileTotalNumberOfValues;
+        private System.Windows.Forms.ColumnHeader colProfileYScale;
+        private System.Windows.Forms.ContextMenuStrip ctxProject;
+        private System.Windows.Forms.ToolStripMenuItem mnuProjectAdd;
+        private System.Windows.Forms.ToolStripMenuItem mnuProjectRename;
+        private System.Windows.Forms.ToolStripMenuItem mnuProjectCopy;
+        private System.Windows.Forms.ToolStripMenuItem mnuProjectPaste;
+        private System.Windows.Forms.ToolStripSeparator mnuSepProject1;
+        private System.Windows.Forms.ToolStripMenuItem mnuProjectDelete;
+        private System.Windows.Forms.ToolStripMenuItem mnuProjectDeleteValues;
+        private System.Windows.Forms.ToolStripSeparator mnuSepProject2;
+        private System.Windows.Forms.ToolStripMenuItem mnuProjectSearchBrowser;
+        private System.Windows.Forms.ToolStripSeparator mnuSepProject3;
+        private System.Windows.Forms.ToolStripMenuItem mnuArrangeProject;
+        private System.Windows.Forms.Label lblProfile;
+        private QuanoZa.ToolStripEx tsProfile;
+        private System.Windows.Forms.ToolStripButton tsbProfileCheckAll;
+        private System.Windows.Forms.ToolStripButton tsbProfileUploadConfig;
+        private System.Windows.Forms.ToolStripButton tsbProfileDelete;
+        private System.Windows.Forms.ToolStripButton tsbProfileDeleteValues;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
+        private System.Windows.Forms.ToolStripSplitButton tsbProfileExport;
+        private System.Windows.Forms.ToolStripMenuItem tsbProfileExportEn;
+        private System.Windows.Forms.ToolStripMenuItem tsbProfileExportDe;
+        private System.Windows.Forms.ToolStripSplitButton tsbProfileImport;
+        private System.Windows.Forms.ToolStripMenuItem tsbProfileImportCard;
+        private System.Windows.Forms.ToolStripMenuItem tsbProfileImportFtp;
+        private System.Windows.Forms.ToolStripProgressBar prbProfile;
+        private System.Windows.Forms.TableLayoutPanel tableTarget;
+        private System.Windows.Forms.Label lblTarget;
+        private ListViewEx.ListViewEx lvTarget;
+        private System.Windows.Forms.ColumnHeader colTargetDescription;
+        private System.Windows.Forms.ColumnHeader colTargetTrend;
+        private System.Windows.Forms.ColumnHeader colTargetObjectId;
+        private System.Windows.Forms.ColumnHeader colTargetMemberId;
+        private System.Windows.Forms.ColumnHeader colTargetUpdate;
+        private System.Windows.Forms.ColumnHeader colTargetBufferMode;
+        private System.Windows.Forms.ColumnHeader colTargetCov;
+        private System.Windows.Forms.ColumnHeader colTargetUpdateCycle;
+        private System.Windows.Forms.ColumnHeader colTargetState;
+        private System.Windows.Forms.ColumnHeader colTargetTotalNumberOfValues;
+        private System.Windows.Forms.ContextMenuStrip ctxTarget;
+        private System.Windows.Forms.ToolStripMenuItem mnuTargetRead;
+        private System.Windows.Forms.ToolStripSeparator mnuSepTarget1;
+        private System.Windows.Forms.ToolStripMenuItem mnuTargetCopy;
+        private System.Windows.Forms.ToolStripMenuItem mnuTargetPaste;
+        private System.Windows.Forms.ToolStripSeparator mnuSepTarget2;
+        private System.Windows.Forms.ToolStripMenuItem mnuTargetDelete;
+        private System.Windows.Forms.ToolStripSeparator mnuSepTarget3;
+        private System.Windows.Forms.ToolStripMenuItem mnuTargetSearchBrowser;
+        private System.Windows.Forms.ToolStripMenuItem mnuSearchEntryBrowser;
+        private System.Windows.Forms.ToolStripSeparator mnuSepTarget4;
+        private System.Windows.Forms.ToolStripMenuItem mnuArrangeTarget;
+        private QuanoZa.ToolStripEx tsTarget;
+        private System.Windows.Forms.ToolStripButton tsbTargetCheckAll;
+        private System.Windows.Forms.ToolStripButton tsbTargetDownloadConfig;
+        private System.Windows.Forms.ToolStripButton tsbTargetRefreshConfig;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator13;
+        private System.Windows.Forms.ToolStripButton tsbTargetUnregister;
+        private System.Windows.Forms.ToolStripButton tsbTargetErase;
+        private System.Windows.Forms.ToolStripProgressBar prbTarget;
+        private System.Windows.Forms.ToolStripButton tsbTargetCancel;
+        private System.Windows.Forms.Label lblTrendProfiles;
+        private System.Windows.Forms.ComboBox cbxProfile;
+        private System.Windows.Forms.ContextMenuStrip ctxConfiguration;
+        private System.Windows.Forms.ToolStripMenuItem btnNew;
+        private System.Windows.Forms.ToolStripSeparator mnuConfigSep1;
+        private System.Windows.Forms.ToolStripMenuItem btnCopy;
+        private System.Windows.Forms.ToolStripMenuItem btnPaste;
+        private System.Windows.Forms.ToolStripSeparator mnuConfigSep2;
+        private System.Windows.Forms.ToolStripMenuItem btnDuplicate;
+        private System.Windows.Forms.ToolStripSeparator mnuConfigSep3;
+        private System.Windows.Forms.ToolStripMenuItem btnDelete;
+        private System.Windows.Forms.ToolStripSeparator mnuConfigSep4;
+        private System.Windows.Forms.ToolStripMenuItem btnCompress;
+        private RainbowComponents.HelpProviderEx helpProvider;
+        private System.Windows.Forms.ContextMenuStrip ctxWindow;
+        private System.Windows.Forms.ToolStripMenuItem mnuFloat;
+        private System.Windows.Forms.ToolStripMenuItem mnuDock;
+        private System.Windows.Forms.ToolStripMenuItem mnuAutoHide;
+        private TD.SandDock.TabbedDocument tdConfig;
+        private TD.SandDock.DocumentContainer documentContainer1;
+        private TD.SandDock.TabbedDocument tdViewer;
+        private System.Windows.Forms.ContextMenuStrip ctxDocMenu;
+        private System.Windows.Forms.ToolStripMenuItem mnuFloatTab;
+        private System.Windows.Forms.ToolStripMenuItem mnuDockTab;
+        private System.Windows.Forms.Timer timerRead;
+        private System.ComponentModel.BackgroundWorker bgwDelete;
+        private System.ComponentModel.BackgroundWorker bgwErase;
+
+        public ArchiveSingleControl()
+        {
+            InitializeComponent();
+            _configChanged = false;
+            _data.Start += ExportFileStart;
+            _data.End += ExportFileEnd;
+            _data.Progress += ExportFileProgress;
+            tsbProfileExportDe.Checked = false;
+            tsbProfileExportEn.Checked = true;
+            Text = "Archive Single";
+
+            System.Windows.Forms.ImageList list = RainbowComponents.Functions.GetCheckBoxImageList();
+            lvProfile.StateImageList = list;
+            lvTarget.StateImageList = list;
+
+            // The chart of the selected profile fills the viewer tab.
+            _viewer = new ArchiveViewerControl { Dock = System.Windows.Forms.DockStyle.Fill };
+            tdViewer.Controls.Add(_viewer);
+            _viewer.ControlModified += Viewer_ControlModified;
+        }
+    }
+}
