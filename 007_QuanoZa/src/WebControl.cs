@@ -149,7 +149,8 @@ namespace QuanoZa
                 // loads nothing until Connect or Load HMI is clicked.
                 if (!_online)
                 {
-                    webBrowser.Url = null;
+                    // What setting Url to null does; Mono's browser throws on a null Url.
+                    webBrowser.Navigate("about:blank");
                     // While this flag is false the browser shows ctxWeb instead of its own menu,
                     // and ctxWeb opens only when Online is true.
                     webBrowser.IsWebBrowserContextMenuEnabled = false;

@@ -1,0 +1,187 @@
+// Part of the stand-in for the controller's COM servers (see StandIn.cs): the object handler and
+// information servers (Interop.RAINBOWOBJECTHANDLERSRVLib): members, objects and the clock of the
+// device, security levels by PIN, and the texts of the servers' states.
+using System;
+using System.Runtime.InteropServices;
+using RAINBOWOBJECTHANDLERSRVLib;
+
+namespace ControllerStandIn
+{
+    /// <summary>RainbowObjectHandlerClass. The State out parameters carry a DeviceState.</summary>
+    [ComVisible(true), ClassInterface(ClassInterfaceType.None)]
+    public sealed class ObjectHandler : DeviceServer, IRainbowObjectHandler7
+    {
+        public ObjectHandler() : base(typeof(_IRainbowObjectHandlerEvents))
+        {
+        }
+
+        public object ReadMember(string ObjectId, int MemberId, ref object State)
+        {
+            return ReadMemberSecurity(ObjectId, MemberId, 0, RainbowUnitSystemType_t.UNITSYSTEM_NONE, ref State);
+        }
+
+        public object ReadMemberSecurity(string ObjectId, int MemberId, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State)
+        {
+            object value = null;
+            DeviceState state = Online(true);
+            if (state == DeviceState.Ok)
+            {
+                lock (Device.Sync)
+                {
+                    state = Device.Read(ObjectId, MemberId, out value);
+                    if (state == DeviceState.Ok)
+                    {
+                        int member;
+                        DeviceObject obj = Device.Find(ObjectId, out member);
+                        MemberType mt = Device.TypeOf(obj) == null ? null : Device.TypeOf(obj).Member(MemberId >= 0 ? MemberId : member);
+                        value = Units.Convert(value, mt == null ? null : mt.Unit, UnitSystem);
+                    }
+                }
+            }
+            State = (int)state;
+            return value;
+        }
+
+        public IRainbowObjectInstanceDataCollection ReadObject(string ObjectId, bool Dynamic, int Language, ref object ObjectTypeDesc, ref object State)
+        {
+            return ReadObjectSecurity(ObjectId, Dynamic, Language, ref ObjectTypeDesc, 0, RainbowUnitSystemType_t.UNITSYSTEM_NONE, ref State);
+        }
+
+        /// <summary>The object's members (only the non-static ones when Dynamic) and those of the objects below it.</summary>
+        public IRainbowObjectInstanceDataCollection ReadObjectSecurity(string ObjectId, bool Dynamic, int Language, ref object ObjectTypeDesc, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State)
+        {
+            DeviceState state = Online(true);
+            InstanceDataCollection data = null;
+            if (state == DeviceState.Ok)
+            {
+                lock (Device.Sync)
+                {
+                    DeviceObject obj = Device.Find(ObjectId);
+                    if (obj == null)
+                    {
+                        state = DeviceState.ObjectNotFound;
+                    }
+                    else
+                    {
+                        data = InstanceDataCollection.Read(Device, obj, Dynamic, true, UnitSystem);
+                    }
+                }
+            }
+            State = (int)state;
+            return data;
+        }
+
+        public RainbowMemberInstanceData ReadDataPropertyMember(string ObjectId, int MemberId, int Language, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State)
+        {
+            DeviceState state = Online(true);
+            MemberInstance data = null;
+            if (state == DeviceState.Ok)
+            {
+                lock (Device.Sync)
+                {
+                    int member;
+                    DeviceObject obj = Device.Find(ObjectId, out member);
+                    MemberType mt = obj == null || Device.TypeOf(obj) == null ? null : Device.TypeOf(obj).Member(MemberId >= 0 ? MemberId : member);
+                    if (obj == null)
+                    {
+                        state = DeviceState.ObjectNotFound;
+                    }
+                    else if (mt == null || !obj.Values.ContainsKey(mt.Id))
+                    {
+                        state = DeviceState.MemberNotFound;
+                    }
+                    else
+                    {
+                        data = MemberInstance.Of(Device, obj, mt, 0, UnitSystem);
+                    }
+                }
+            }
+            State = (int)state;
+            return data;
+        }
+
+        public DateTime ReadTime(int SecLevel, ref object Valid, ref object State)
+        {
+            DeviceState state = Online(false);
+            Valid = state == DeviceState.Ok;
+            State = (int)state;
+            return state == DeviceState.Ok ? Device.Clock : DateTime.MinValue;
+        }
+
+        public double ReadTimeOA(int SecLevel, ref object Valid, ref object State)
+        {
+            return ReadTime(SecLevel, ref Valid, ref State).ToOADate();
+        }
+
+        /// <summary>Sets the device clock; the change goes into the change log.</summary>
+        public void WriteTime(DateTime Time, int SecLevel, ref object State)
+        {
+            DeviceState state = Online(false);
+            if (state == DeviceState.Ok)
+            {
+                lock (Device.Sync)
+                {
+                    DateTime old = Device.Clock;
+                    Device.Record();
+                    Device.ClockOffset = Time - DateTime.Now;
+                    Device.Log(string.Empty, old, Time, 6, SecLevel);
+                }
+            }
+            State = (int)state;
+        }
+
+        /// <summary>The security level the PIN opens; 0 for an unknown PIN.</summary>
+        public int GetSecurityLevel(string Pin)
+        {
+            CheckOnline(false);
+            int level;
+            return Device.Pins.TryGetValue(Pin ?? string.Empty, out level) ? level : 0;
+        }
+
+        public Array GetAllObjectTypes(ref object State) { throw new NotSupportedException(); }
+        public RainbowObjectTypeInformation GetObjectTypeInformation(int ObjectType, ref object State) { throw new NotSupportedException(); }
+        public IRainbowObjectTypeInformationCollection GetAllObjectTypeInformation(bool Async, ref object State) { throw new NotSupportedException(); }
+        public IRainbowObjectTypeDescriptionCollection GetObjectTypeDescription(int ObjectType, bool Async, ref object State) { throw new NotSupportedException(); }
+        public void GetRootObject(ref object ObjectId, ref object Name, ref object OSVersion, ref object SerNum, ref object State) { throw new NotSupportedException(); }
+        public Array GetChildObjects(string ParentObjectId, ref object State) { throw new NotSupportedException(); }
+        public string GetHierarchyName(string ObjectId, int MemberId, int Language, string Separator, bool Hierarchy, ref object State) { throw new NotSupportedException(); }
+        public string GetText(string ObjectId, int MemberId, int Language, ref object State) { throw new NotSupportedException(); }
+        public void WriteMember(string ObjectId, int MemberId, ref object Value, ref object State) { throw new NotSupportedException(); }
+        public void Cancel() { throw new NotSupportedException(); }
+        public void WriteObject(string ObjectId, ref object ObjectInstData, ref object ObjectTypeDesc, bool WriteAllMembers, ref object State) { throw new NotSupportedException(); }
+        public Array GetChildObjectsSecurity(string ParentObjectId, int SecLevel, ref object State) { throw new NotSupportedException(); }
+        public string GetHierarchyNameSecurity(string ObjectId, int MemberId, int Language, string Separator, bool Hierarchy, int SecLevel, ref object State) { throw new NotSupportedException(); }
+        public string GetTextSecurity(string ObjectId, int MemberId, int Language, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State) { throw new NotSupportedException(); }
+        public void WriteMemberSecurity(string ObjectId, int MemberId, ref object Value, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State) { throw new NotSupportedException(); }
+        public string GetNextObjectText(int MemberId, int Language, ref object ObjectId, ref object Index, ref object State) { throw new NotSupportedException(); }
+        public void WriteTimeOA(double Time, int SecLevel, ref object State) { throw new NotSupportedException(); }
+        public RainbowViewNode GetViewNode(string ViewNodeObjectId, string InheritedObjectId, int Language, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State, out object ViewNodeItemCollection) { throw new NotSupportedException(); }
+    }
+
+    /// <summary>RainbowInformationClass: texts of the states, errors from states, whether the application runs.</summary>
+    [ComVisible(true), ClassInterface(ClassInterfaceType.None)]
+    public sealed class Information : DeviceServer, IRainbowInformationSecurity
+    {
+        public string GetErrorText(int State, int Language = -1)
+        {
+            return ControllerDevice.ErrorText(State);
+        }
+
+        public void ErrorFromState(int State, int Language = -1)
+        {
+            if (State != 0)
+            {
+                throw new COMException(ControllerDevice.ErrorText(State), ControllerDevice.HResult((DeviceState)State));
+            }
+        }
+
+        public bool get_IsRunning(int Language = -1)
+        {
+            CheckOnline(false);
+            return Device.Running;
+        }
+
+        public string get_InstanceDataId(int Language = -1) { throw new NotSupportedException(); }
+        public string get_InstanceDataIdSecurity(int Language = -1, int SecLevel = 0, RainbowUnitSystemType_t UnitSystem = RainbowUnitSystemType_t.UNITSYSTEM_NONE) { throw new NotSupportedException(); }
+    }
+}
