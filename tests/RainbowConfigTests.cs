@@ -125,12 +125,15 @@ namespace QuanoZa.Tests
         [Fact]
         public void UsbDeviceListComesFromTheUsbServerAndKeepsTheTypedPassword()
         {
-            using (var c = Load(TemplateFile, "", 0, Kind.KindUsb, "USB002", "USB", "USB002", ""))
+            // The USB server is the controller stand-in's, listing its device's id.
+            ControllerStandIn.StandIn.Register();
+            string id = ControllerStandIn.ControllerDevice.Current.UsbDeviceId;
+            using (var c = Load(TemplateFile, "", 0, Kind.KindUsb, id, "USB", id, ""))
             {
-                Assert.Equal(new[] { "USB001", "USB002", "not available" }, Find<ComboBox>(c, "cbUsbDevice").Items.Cast<object>().Select(o => o.ToString()));
-                Assert.Equal("KindUsb|0|USB002|USB|USB002|63|", Read(c));
+                Assert.Equal(new[] { id, "not available" }, Find<ComboBox>(c, "cbUsbDevice").Items.Cast<object>().Select(o => o.ToString()));
+                Assert.Equal("KindUsb|0|" + id + "|USB|" + id + "|63|", Read(c));
                 Find<TextBox>(c, "tbUsbAuth").Text = "1234";
-                Assert.Equal("KindUsb|0|USB002|USB|USB002|63|1234", Read(c));
+                Assert.Equal("KindUsb|0|" + id + "|USB|" + id + "|63|1234", Read(c));
             }
         }
 
@@ -172,30 +175,19 @@ namespace QuanoZa.Tests
         [Fact]
         public void LonFieldsAreWrittenBackInTheFormTheyAreRead()
         {
-            using (var c = Load(ConfigFile(("LON", 5, 0x3A)), "", 5, Kind.KindLon, "LON2;0;12/3/4;0;34/5/6;49;*", "LON", "", ""))
+            // The LON server is the controller stand-in's, which lists the interface LON1.
+            ControllerStandIn.StandIn.Register();
+            using (var c = Load(ConfigFile(("LON", 5, 0x3A)), "", 5, Kind.KindLon, "LON1;0;12/3/4;0;34/5/6;49;*", "LON", "", ""))
             {
-                // No LON server here: the list holds only the placeholder, and the stored interface stays.
-                Assert.Equal("KindLon|5|LON2;0;12/3/4;0;34/5/6;49;*|LON|5/6|7|", Read(c));
+                Assert.Equal("KindLon|5|LON1;0;12/3/4;0;34/5/6;49;*|LON|5/6|7|", Read(c));
                 Find<CheckBox>(c, "cbEchelon").Checked = true;
                 Find<TextBox>(c, "tbLonDomain").Text = "AB";
                 Find<TextBox>(c, "tbLonLocAddr").Text = "8/9";
                 Find<TextBox>(c, "tbLonRemAddr").Text = "7/8";
                 Find<TextBox>(c, "tbLonNrnId").Text = "0123456789AB";
-                Assert.Equal("KindLon|5|LON2;1;AB/8/9;0123456789AB;34/7/8;49;*|LON|0123456789AB|7|", Read(c));
+                Assert.Equal("KindLon|5|LON1;1;AB/8/9;0123456789AB;34/7/8;49;*|LON|0123456789AB|7|", Read(c));
             }
         }
     }
 
-    /// <summary>
-    /// Answers the USB server's ProgID for these tests (Interaction.CreateObject finds it by its
-    /// ProgId under Mono): lists two devices.
-    /// </summary>
-    [ProgId("RainbowUsbSrv.RainbowUSB")]
-    public class UsbServerForTests
-    {
-        public string QueryDeviceIds(string separator = ";")
-        {
-            return "USB001" + separator + "USB002";
-        }
-    }
 }
