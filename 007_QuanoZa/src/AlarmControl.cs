@@ -161,6 +161,7 @@ namespace QuanoZa
         bool _reg;
 
         RainbowAlarm _alarm;
+        _IRainbowAlarmEvents_Event _alarmEvents;
         RainbowObjectHandler _obh;
         RainbowInformation _info;
 
@@ -261,6 +262,11 @@ namespace QuanoZa
         {
             if (ReferenceEquals(com, null))
             {
+                if (!ReferenceEquals(_alarmEvents, null))
+                {
+                    ((IDisposable)_alarmEvents).Dispose();
+                    _alarmEvents = null;
+                }
                 if (!ReferenceEquals(_alarm, null))
                 {
                     System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_alarm);
@@ -279,7 +285,13 @@ namespace QuanoZa
             }
             else
             {
-                if (ReferenceEquals(_alarm, null)) { _alarm = new RainbowAlarmClass(); }
+                if (ReferenceEquals(_alarm, null))
+                {
+                    _alarm = new RainbowAlarmClass();
+                    _alarmEvents = ComEvents.Provider<_IRainbowAlarmEvents_Event>(_alarm);
+                    _alarmEvents.Update2 += AlarmUpdate2;
+                    _alarmEvents.KeepAliveError += AlarmKeepAliveError;
+                }
                 if (ReferenceEquals(_obh, null)) { _obh = new RainbowObjectHandlerClass(); }
                 if (ReferenceEquals(_info, null)) { _info = new RainbowInformationClass(); }
 
@@ -812,7 +824,7 @@ namespace QuanoZa
             _info.ErrorFromState(Convert.ToInt32(state), LanguageError);
 
             var _members = RainbowComponents.Functions.GetObjectInstanceData(objectData);
-            using (var data = new ObjectInstanceData(_members, objectData))
+            using (var data = new ObjectInstanceData(_members, System.Runtime.InteropServices.Marshal.IsComObject(objectData) ? objectData : null))
             {
                 var md = data.Get(new ObjectId(objectId, 2));
                 if (!ReferenceEquals(md, null))
@@ -897,7 +909,7 @@ namespace QuanoZa
             _info.ErrorFromState(Convert.ToInt32(state), LanguageError);
 
             var _members = RainbowComponents.Functions.GetObjectInstanceData(objectData);
-            using (var data = new ObjectInstanceData(_members, objectData))
+            using (var data = new ObjectInstanceData(_members, System.Runtime.InteropServices.Marshal.IsComObject(objectData) ? objectData : null))
             {
                 // Snapshot entries keep the class, server and group numbers at members 5..7, not
                 // 2..5 as alarm entries do.
@@ -1218,6 +1230,72 @@ namespace QuanoZa
                 {
                     lv.Items.RemoveAt(0);
                 }
+            }
+        }
+
+        /// <summary>
+        /// An alarm or event of a registered server (events carry the event message class read at
+        /// register). The viewer shows it in the active list while it is active and adds it to the
+        /// logging list each time it comes or goes.
+        /// </summary>
+        void AlarmUpdate2(short serverId, DateTime timeStamp, string objectId, int eventMemberId, bool eventActive, int infoMemberId, ref object infoValue, short eventMessageClass, string eventText)
+        {
+            string value = ReferenceEquals(infoValue, null) ? string.Empty : infoValue.ToString();
+            bool isEvent = eventMessageClass == _eventMsgClass;
+            Action update = () => PrintUpdate(isEvent ? lvActiveEvent : lvActiveAlarm, isEvent ? lvEventLogging : lvAlarmLogging, serverId, timeStamp, new ObjectId(objectId, -1), eventActive, value, eventText);
+            if (InvokeRequired)
+            {
+                BeginInvoke(update);
+            }
+            else
+            {
+                update();
+            }
+        }
+
+        void AlarmKeepAliveError(short serverId)
+        {
+            Action update = () => PrintMessage(true, serverId, "Keep alive error.");
+            if (InvokeRequired)
+            {
+                BeginInvoke(update);
+            }
+            else
+            {
+                update();
+            }
+        }
+
+        void PrintUpdate(ListView lvActive, ListView lvLog, short server, DateTime timeStamp, ObjectId objectId, bool active, string value, string text)
+        {
+            string srv = server.ToString(CultureInfo.InvariantCulture);
+            string time = EvveDex.Functions.GetTime(timeStamp);
+            string obj = ObjectId.IsValid(objectId) ? objectId.Build() : NoEntry;
+            Color color = active ? ColorActive : ColorPassive;
+
+            string key = BuildCurrentKey(server, objectId);
+            lvActive.Items.RemoveByKey(key);
+            if (active)
+            {
+                var current = new ListViewItem(srv) { Name = key, UseItemStyleForSubItems = false, Tag = objectId };
+                current.SubItems.Add(time);
+                current.SubItems.Add(obj);
+                current.SubItems.Add(value);
+                current.SubItems.Add(text).ForeColor = color;
+                lvActive.Items.Add(current);
+            }
+
+            string direction = active ? ItemEventActive.ToString() : ItemEventPassive.ToString();
+            var item = new ListViewItem(direction) { Name = BuildHistoryKey(active, time, objectId), UseItemStyleForSubItems = false, Tag = objectId };
+            item.SubItems.Add(srv);
+            item.SubItems.Add(time);
+            item.SubItems.Add(obj);
+            item.SubItems.Add(value);
+            item.SubItems.Add(text).ForeColor = color;
+            item = lvLog.Items.Add(item);
+            if (item.Index > MaxLogEntries)
+            {
+                lvLog.Items.RemoveAt(0);
             }
         }
 

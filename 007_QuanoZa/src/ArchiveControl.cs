@@ -762,9 +762,9 @@ namespace QuanoZa
                     _single.ColumnWidths = columns[0];
                 }
 
-                if ((_multiple != null) && (columns.Length > 2))
+                if ((_multiple != null) && (columns.Length > 1))
                 {
-                    _multiple.ColumnWidths = columns[2];
+                    _multiple.ColumnWidths = columns[1];
                 }
             }
         }

@@ -418,7 +418,7 @@ namespace QuanoZa
           lvTarget.EndUpdate();
           // The COM collections are released explicitly. cfg is released on the normal path only,
           // not when an exception leaves this method early.
-          Marshal.FinalReleaseComObject(tcfgs);
+          if (Marshal.IsComObject(tcfgs)) Marshal.FinalReleaseComObject(tcfgs);
         }
         else
         {
@@ -515,7 +515,7 @@ namespace QuanoZa
           object missing = System.Reflection.Missing.Value;
           var choose = ((RAINBOWOBJECTHANDLERSRVLib.IRainbowObjectHandler7)_obh).ReadDataPropertyMember(objectId.ToString(), -1, -1, 0, default(RAINBOWOBJECTHANDLERSRVLib.RainbowUnitSystemType_t), ref missing);
           data = RainbowComponents.Functions.CreateMemberInstanceData((RAINBOWOBJECTHANDLERSRVLib.IRainbowMemberInstanceData2)choose);
-          Marshal.FinalReleaseComObject(choose);
+          if (Marshal.IsComObject(choose)) Marshal.FinalReleaseComObject(choose);
         }
         // Use DP db table if offline
         else

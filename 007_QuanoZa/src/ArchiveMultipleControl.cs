@@ -37,6 +37,7 @@ namespace QuanoZa {
 
         private readonly string _layout;
         private RAINBOWOBJECTHANDLERSRVLib.RainbowArchiveMultiple _archive;
+        private RAINBOWOBJECTHANDLERSRVLib._IRainbowArchiveMultipleEvents_Event _archiveEvents;
         private RAINBOWOBJECTHANDLERSRVLib.RainbowObjectHandler _obh;
         private RAINBOWOBJECTHANDLERSRVLib.RainbowInformation _info;
         private RAINBOWCOMHANDLERLib.RainbowCommunication _com;
@@ -212,6 +213,11 @@ namespace QuanoZa {
         {
             if (ReferenceEquals(com, null))
             {
+                if (!ReferenceEquals(_archiveEvents, null))
+                {
+                    ((IDisposable)_archiveEvents).Dispose();
+                    _archiveEvents = null;
+                }
                 if (!ReferenceEquals(_archive, null))
                 {
                     System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_archive);
@@ -231,7 +237,15 @@ namespace QuanoZa {
             }
             else
             {
-                if (ReferenceEquals(_archive, null)) { _archive = new RAINBOWOBJECTHANDLERSRVLib.RainbowArchiveMultipleClass(); }
+                if (ReferenceEquals(_archive, null))
+                {
+                    _archive = new RAINBOWOBJECTHANDLERSRVLib.RainbowArchiveMultipleClass();
+                    _archiveEvents = ComEvents.Provider<RAINBOWOBJECTHANDLERSRVLib._IRainbowArchiveMultipleEvents_Event>(_archive);
+                    _archiveEvents.ReadValuesStarted += ArchiveReadValuesStarted;
+                    _archiveEvents.ReadValuesProgress += ArchiveReadValuesProgress;
+                    _archiveEvents.ReadValuesProgressStatus += ArchiveReadValuesProgressStatus;
+                    _archiveEvents.ReadValuesFinished += ArchiveReadValuesFinished;
+                }
                 if (ReferenceEquals(_obh, null)) { _obh = new RAINBOWOBJECTHANDLERSRVLib.RainbowObjectHandlerClass(); }
                 if (ReferenceEquals(_info, null)) { _info = new RAINBOWOBJECTHANDLERSRVLib.RainbowInformationClass(); }
                 _com = com as RAINBOWCOMHANDLERLib.RainbowCommunication;
@@ -470,7 +484,7 @@ namespace QuanoZa {
                     // as false so that a missing value reads as an invalid time.
                     object result = false;
                     object code = null;
-                    _obh.ReadTime(this.SecurityLevel, ref result, ref code);
+                    _obh.ReadTimeOA(this.SecurityLevel, ref result, ref code);
                     // The returned state code is handed to the error translation before the
                     // validity flag is checked.
                     _info.ErrorFromState(Convert.ToInt32(code), this.Language);

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.IO;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using EvveDex;
@@ -291,7 +290,7 @@ namespace QuanoZa
                 if (ReferenceEquals(_archive, null))
                 {
                     _archive = new RainbowArchiveClass();
-                    _archiveEvents = EventProvider<_IRainbowArchiveEvents_Event>(_archive);
+                    _archiveEvents = ComEvents.Provider<_IRainbowArchiveEvents_Event>(_archive);
                     _archiveEvents.ReadValuesStarted += ArchiveReadValuesStarted;
                     _archiveEvents.ReadValuesProgress2 += ArchiveReadValuesProgress2;
                     _archiveEvents.ReadValuesFinished += ArchiveReadValuesFinished;
@@ -404,17 +403,6 @@ namespace QuanoZa
         private void Viewer_ControlModified(object sender, ModifiedEventArgs e)
         {
             Modified = e.Modified;
-        }
-
-        /// <summary>
-        /// The interop's event provider of the source interface T for a COM object, made as the
-        /// runtime makes it for `com.Event += handler` (the ComEventInterface attribute names it):
-        /// it advises its sink on the object's connection point.
-        /// </summary>
-        private static T EventProvider<T>(object com) where T : class
-        {
-            var attribute = (ComEventInterfaceAttribute)Attribute.GetCustomAttribute(typeof(T), typeof(ComEventInterfaceAttribute));
-            return (T)Activator.CreateInstance(attribute.EventProvider, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { com }, null);
         }
 
         /// <summary>

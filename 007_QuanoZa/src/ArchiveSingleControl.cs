@@ -491,7 +491,7 @@ namespace QuanoZa
             // ObjectInstanceData.
             if (!ReferenceEquals(insData, null))
             {
-                Marshal.FinalReleaseComObject(insData);
+                if (Marshal.IsComObject(insData)) Marshal.FinalReleaseComObject(insData);
             }
 
             return objInst;
@@ -512,7 +512,7 @@ namespace QuanoZa
                     prop = this._obh.ReadDataPropertyMember(objectId.ToString(), -1, -1, 0, 0, ref unmanaged);
                     mid = prop.CreateMemberInstanceData();
                     // The COM wrapper is released as soon as its data has been copied.
-                    Marshal.FinalReleaseComObject(prop);
+                    if (Marshal.IsComObject(prop)) Marshal.FinalReleaseComObject(prop);
                 }
                 else if (!ReferenceEquals(null, this.ObjectInstanceData))
                 {
@@ -791,10 +791,10 @@ namespace QuanoZa
                         result.Add(new Tuple<ArchiveDatapoint, short, string>(adp, (short)trState, trName));
                     }
 
-                    Marshal.FinalReleaseComObject(trConfigItem);
+                    if (Marshal.IsComObject(trConfigItem)) Marshal.FinalReleaseComObject(trConfigItem);
                 }
 
-                Marshal.FinalReleaseComObject(trConfig);
+                if (Marshal.IsComObject(trConfig)) Marshal.FinalReleaseComObject(trConfig);
                 Marshal.FinalReleaseComObject(archConfig);
             }
             else
@@ -839,7 +839,7 @@ namespace QuanoZa
                         result.Add(new Tuple<ArchiveDatapoint, short, string>(adp, trState, archiveName));
                         // archInfo is released only on success, since an exception skips this
                         // line.
-                        Marshal.FinalReleaseComObject(archInfo);
+                        if (Marshal.IsComObject(archInfo)) Marshal.FinalReleaseComObject(archInfo);
                     }
                     catch (Exception ex)
                     {

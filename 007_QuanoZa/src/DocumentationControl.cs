@@ -1422,7 +1422,8 @@ uc.UpdateDocumentation  +=  UpdateDocumentationViewControl;
                         // P2P mappings regenerate with the same type.
                         MappingControl.ConfigurationType confType = (MappingControl.ConfigurationType)uc.Infomation;
                         _docData.FootLines = FootLines;
-                        _docData.CreatePdf( strDescr, strFile, oType, confType , "" );
+                        string objectFile = lvMapping.Items.Cast<ListViewItem>().Where( item => item.SubItems[colMapFile.Index].Text == strFile ).Select( item => ((MappingControl.ConfigurationMappingInfo)item.Tag).ObjectFile ).FirstOrDefault();
+                        _docData.CreatePdf( strDescr, strFile, oType, confType , objectFile ?? "" );
                         break;
                     case DocumentationData.TypeEnum.ChangeLogFile:
                         _docData.FootLines = FootLines;

@@ -113,6 +113,13 @@ namespace QuanoZa
         private PageSettings _pageSettings = new PageSettings();
 
         /// <summary>
+        /// The paper of the page settings, kept here as well: the page settings give it back only
+        /// when a printer is installed.
+        /// </summary>
+        private PaperSize _paperSize = new PaperSize("A4", 827, 1169) { RawKind = (int)PaperKind.A4 };
+        private bool _landscape;
+
+        /// <summary>
         /// PDF-Style font options.
         /// </summary>
         private readonly XPdfFontOptions _pdfSharpFontOptions = new XPdfFontOptions(PdfFontEncoding.Unicode);
@@ -150,6 +157,14 @@ namespace QuanoZa
 
         #region Constructor
         /// <summary>
+        /// The print fonts are found among the system's fonts; this is set before any font is used.
+        /// </summary>
+        static DocumentationData()
+        {
+            PdfSharpCore.Fonts.GlobalFontSettings.FontResolver = new PdfFontResolver();
+        }
+
+        /// <summary>
         /// Class constructor
         /// </summary>
         public DocumentationData()
@@ -178,6 +193,8 @@ namespace QuanoZa
                 // keeps the CSV text, which is what is persisted and parsed again by SetMargins
                 // and SetPage, in step with the object.
                 _pageSettings = value;
+                _paperSize = value.PaperSize;
+                _landscape = value.Landscape;
                 _marginLeft = value.Margins.Left;
                 _marginRight = value.Margins.Right;
                 _marginTop = value.Margins.Top;
@@ -296,11 +313,11 @@ namespace QuanoZa
             {
                 // The PaperSize is rebuilt from name, width and height, then RawKind is restored
                 // separately. AddPdfPage and the MigraDoc path switch on Kind.
-                _pageSettings.PaperSize = new PaperSize(astrPaper[0], System.Convert.ToInt32(astrPaper[2]), System.Convert.ToInt32(astrPaper[3]))
+                _pageSettings.PaperSize = _paperSize = new PaperSize(astrPaper[0], System.Convert.ToInt32(astrPaper[2]), System.Convert.ToInt32(astrPaper[3]))
                 {
                     RawKind = System.Convert.ToInt32(astrPaper[1])
                 };
-                _pageSettings.Landscape = System.Convert.ToBoolean(astrPaper[4]);
+                _pageSettings.Landscape = _landscape = System.Convert.ToBoolean(astrPaper[4]);
             }
         }
 
@@ -314,13 +331,13 @@ namespace QuanoZa
             // are truncated to integers for Margins.
             if (astrMargins.Length > 3)
             {
-                // Convert.ToSingle uses the current culture, while the values were written with
-                // the invariant culture. On a culture whose decimal separator is a comma, a value
-                // such as "20.5" parses differently.
-                _marginLeft = System.Convert.ToSingle(astrMargins[0]);
-                _marginTop = System.Convert.ToSingle(astrMargins[1]);
-                _marginRight = System.Convert.ToSingle(astrMargins[2]);
-                _marginBottom = System.Convert.ToSingle(astrMargins[3]);
+                // The values are read in the invariant culture they were written with, so a
+                // value such as "20.5" reads the same on a culture whose decimal separator is a
+                // comma.
+                _marginLeft = System.Convert.ToSingle(astrMargins[0], System.Globalization.CultureInfo.InvariantCulture);
+                _marginTop = System.Convert.ToSingle(astrMargins[1], System.Globalization.CultureInfo.InvariantCulture);
+                _marginRight = System.Convert.ToSingle(astrMargins[2], System.Globalization.CultureInfo.InvariantCulture);
+                _marginBottom = System.Convert.ToSingle(astrMargins[3], System.Globalization.CultureInfo.InvariantCulture);
                 _pageSettings.Margins = new Margins((int)_marginLeft, (int)_marginRight, (int)_marginTop, (int)_marginBottom);
             }
         }
@@ -333,7 +350,7 @@ namespace QuanoZa
             string[] astrFont = FontPrint.Split(',');
             // Size and colour are parsed from FontPrint as Family,Size,R,G,B. The style comes from
             // _pdfStyle, which is not part of the CSV.
-            _pdfSharpFont = new XFont(astrFont[0], System.Convert.ToDouble(astrFont[1]), _pdfStyle, _pdfSharpFontOptions);
+            _pdfSharpFont = new XFont(astrFont[0], System.Convert.ToDouble(astrFont[1], System.Globalization.CultureInfo.InvariantCulture), _pdfStyle, _pdfSharpFontOptions);
             _pdfSharpColor = XColor.FromArgb(System.Convert.ToInt32(astrFont[2]), System.Convert.ToInt32(astrFont[3]), System.Convert.ToInt32(astrFont[4]));
         }
 
@@ -348,7 +365,7 @@ namespace QuanoZa
 
             // Only A4, A3 and A2 map to PDF page sizes. Every other paper kind falls back to A4,
             // whatever the stored width and height.
-            switch (_pageSettings.PaperSize.Kind)
+            switch (_paperSize.Kind)
             {
                 case PaperKind.A4:
                     page.Size = PageSize.A4;
@@ -366,7 +383,7 @@ namespace QuanoZa
                     break;
             }
 
-            if (_pageSettings.Landscape)
+            if (_landscape)
             {
                 page.Orientation = PageOrientation.Landscape;
             }
@@ -396,7 +413,7 @@ namespace QuanoZa
                                                                  dlgFont.Font.GdiCharSet,
                                                                  dlgFont.Font.GdiVerticalFont);
 
-            _pdfSharpFont = new XFont(sdFont.Name, sdFont.SizeInPoints, (XFontStyle)sdFont.Style, _pdfSharpFontOptions);
+            _pdfSharpFont = new XFont(sdFont.Name, sdFont.Size, (XFontStyle)sdFont.Style, _pdfSharpFontOptions);
             _pdfSharpColor = XColor.FromArgb(dlgFont.Color.ToArgb());
             // The style flags are rebuilt from scratch, so a style from an earlier font does not
             // remain set.
@@ -417,7 +434,7 @@ namespace QuanoZa
             {
                 _pdfStyle |= XFontStyle.Strikeout;
             }
-            FontPrint = _pdfSharpFont.Name + ',' + _pdfSharpFont.Size + ',' +
+            FontPrint = _pdfSharpFont.Name + ',' + _pdfSharpFont.Size.ToString(System.Globalization.CultureInfo.InvariantCulture) + ',' +
                         dlgFont.Color.R + ',' + dlgFont.Color.G + ',' + dlgFont.Color.B;
         }
 
@@ -514,7 +531,7 @@ namespace QuanoZa
                           // occurrence in the path is replaced, including in directory names. If
                           // the file has no ".txt", the PDF path equals the source path.
                           string strPdfFileName = strDocFile.Replace(".txt", ".pdf");
-                          PdfDocument pdfDoc = new PdfDocument(strPdfFileName);
+                          PdfDocument pdfDoc = new PdfDocument(File.Create(strPdfFileName));
                           pdfDoc.Info.Author = QuanoZa.Properties.Resources.DocumentationAuthor;
                           pdfDoc.Info.Creator = QuanoZa.Properties.Resources.DocumentationCreator;
                           pdfDoc.Info.CreationDate = System.DateTime.Now;
@@ -764,7 +781,7 @@ namespace QuanoZa
                                   string strFileNameP2P = "Mapping-" + strDesc + ".pdf";
                                   string strPathP2P = Path.Combine(_strOutputDir, strFileNameP2P);
                                   PageFormat pageFormat;
-                                  switch (_pageSettings.PaperSize.Kind)
+                                  switch (_paperSize.Kind)
                                   {
                                       case PaperKind.A4:
                                           pageFormat = PageFormat.A4;
@@ -784,9 +801,9 @@ namespace QuanoZa
 
                                   // Height and width come from the paper size in 1/100 inch. For
                                   // example, 827 by 1169 becomes 8.27 by 11.69 inches.
-                                  MigraDoc.DocumentObjectModel.Unit pageHeight = MigraDoc.DocumentObjectModel.Unit.FromInch(_pageSettings.PaperSize.Height / 100d);
-                                  MigraDoc.DocumentObjectModel.Unit pageWidth = MigraDoc.DocumentObjectModel.Unit.FromInch(_pageSettings.PaperSize.Width / 100d);
-                                  MigraDoc.DocumentObjectModel.Orientation pageOrient = _pageSettings.Landscape ? MigraDoc.DocumentObjectModel.Orientation.Landscape : MigraDoc.DocumentObjectModel.Orientation.Portrait;
+                                  MigraDoc.DocumentObjectModel.Unit pageHeight = MigraDoc.DocumentObjectModel.Unit.FromInch(_paperSize.Height / 100d);
+                                  MigraDoc.DocumentObjectModel.Unit pageWidth = MigraDoc.DocumentObjectModel.Unit.FromInch(_paperSize.Width / 100d);
+                                  MigraDoc.DocumentObjectModel.Orientation pageOrient = _landscape ? MigraDoc.DocumentObjectModel.Orientation.Landscape : MigraDoc.DocumentObjectModel.Orientation.Portrait;
                                   MigraDoc.DocumentObjectModel.Unit marginTop = MigraDoc.DocumentObjectModel.Unit.FromInch(_marginTop / 100d);
                                   MigraDoc.DocumentObjectModel.Unit marginLeft = MigraDoc.DocumentObjectModel.Unit.FromInch(_marginLeft / 100d);
                                   MigraDoc.DocumentObjectModel.Unit marginBottom = MigraDoc.DocumentObjectModel.Unit.FromInch(_marginBottom / 100d);
@@ -818,7 +835,7 @@ namespace QuanoZa
                                   // at its position while body text moves up.
                                   migraSection.PageSetup.FooterDistance = migraSection.PageSetup.BottomMargin;
                                   migraSection.PageSetup.HeaderDistance = migraSection.PageSetup.TopMargin;
-                                  if (_pageSettings.Landscape)
+                                  if (_landscape)
                                   {
                                       // In landscape the page width is set to the paper height, so
                                       // the text width below spans the long side.

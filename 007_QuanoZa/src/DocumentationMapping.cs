@@ -7,8 +7,8 @@ using RAINBOWOBJECTHANDLERSRVLib;
 namespace QuanoZa
 {
     /// <summary>
-    /// Reads the mapping of a communication member from the controller: every object below the
-    /// root that holds the member, with its name and the member's value, as the XML document
+    /// Reads the mapping of a communication member from the controller: every object that holds
+    /// the member, with its hierarchy name and the member's value, as the XML document
     /// that the mapping documentation is made from. The root element keeps the parameters
     /// (hexadecimal) so that the document can be made again.
     /// </summary>
@@ -51,43 +51,33 @@ namespace QuanoZa
             root.SetAttribute("textlanguage", textLanguage.ToString("X4", CultureInfo.InvariantCulture));
             root.SetAttribute("unitsystem", unit.ToString("X4", CultureInfo.InvariantCulture));
 
-            object id = null, name = null, os = null, serial = null, state = 0;
-            _obh.GetRootObject(ref id, ref name, ref os, ref serial, ref state);
+            // Every object that holds the member, one after the other.
+            object id = string.Empty, index = 0, state = 0;
+            for (string value = _obh.GetNextObjectText(member, language, ref id, ref index, ref state);
+                 Convert.ToInt32(state) == 0 && !string.IsNullOrEmpty(Convert.ToString(id));
+                 value = _obh.GetNextObjectText(member, language, ref id, ref index, ref state))
+            {
+                AddObject(root, Convert.ToString(id), value, language, textLanguage);
+            }
             if (Convert.ToInt32(state) != 0)
             {
-                throw new ApplicationException(string.Format("The root object could not be read (state {0}).", state));
+                throw new ApplicationException(string.Format("The objects could not be read (state {0}).", state));
             }
-            AddObject(root, Convert.ToString(id), member, language, textLanguage);
             return doc;
         }
 
-        private void AddObject(XmlElement root, string objectId, ushort member, short language, short textLanguage)
+        private void AddObject(XmlElement root, string objectId, string value, short language, short textLanguage)
         {
+            var item = root.AppendChild(root.OwnerDocument.CreateElement("object")) as XmlElement;
+            item.SetAttribute("id", objectId);
             object state = 0;
-            object value = _obh.ReadMember(objectId, member, ref state);
-            if (Convert.ToInt32(state) == 0 && !ReferenceEquals(value, null))
+            item.SetAttribute("name", _obh.GetHierarchyName(objectId, -1, language, "/", true, ref state));
+            if (textLanguage >= 0)
             {
-                var item = root.AppendChild(root.OwnerDocument.CreateElement("object")) as XmlElement;
-                item.SetAttribute("id", objectId);
                 state = 0;
-                item.SetAttribute("name", _obh.GetHierarchyName(objectId, -1, language, "/", true, ref state));
-                if (textLanguage >= 0)
-                {
-                    state = 0;
-                    item.SetAttribute("text", _obh.GetText(objectId, 4352, textLanguage, ref state));
-                }
-                item.SetAttribute("value", Convert.ToString(value, CultureInfo.InvariantCulture));
+                item.SetAttribute("text", _obh.GetText(objectId, 4352, textLanguage, ref state));
             }
-            state = 0;
-            var children = _obh.GetChildObjects(objectId, ref state);
-            if (Convert.ToInt32(state) != 0 || ReferenceEquals(children, null))
-            {
-                return;
-            }
-            foreach (var child in children)
-            {
-                AddObject(root, Convert.ToString(child), member, language, textLanguage);
-            }
+            item.SetAttribute("value", value);
         }
 
         /// <summary>Releases the object handler.</summary>

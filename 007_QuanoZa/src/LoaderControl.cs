@@ -237,6 +237,11 @@ namespace QuanoZa
         {
             if (ReferenceEquals(com, null))
             {
+                if (!ReferenceEquals(m_loadEvents, null))
+                {
+                    ((IDisposable)m_loadEvents).Dispose();
+                    m_loadEvents = null;
+                }
                 if (!ReferenceEquals(m_load, null))
                 {
                     System.Runtime.InteropServices.Marshal.FinalReleaseComObject(m_load);
@@ -251,7 +256,13 @@ namespace QuanoZa
             }
             else
             {
-                if (ReferenceEquals(m_load, null)) { m_load = new RainbowLoaderClass(); }
+                if (ReferenceEquals(m_load, null))
+                {
+                    m_load = new RainbowLoaderClass();
+                    m_loadEvents = ComEvents.Provider<_IRainbowLoaderEvents_Event>(m_load);
+                    m_loadEvents.LoadProgress += Loader_LoadProgress;
+                    m_loadEvents.LoadFinished += Loader_LoadFinished;
+                }
                 if (ReferenceEquals(m_obh, null)) { m_obh = new RainbowObjectHandlerClass(); }
                 m_RbCom = com as RainbowCommunication;
 
@@ -1501,6 +1512,101 @@ namespace QuanoZa
             bfBeginLoad(this, args);
             return args.Result;
         }
+        /// <summary>
+        /// Progress of the running load: the bar shows it, and the row of the part being loaded
+        /// its percentage.
+        /// </summary>
+        private void Loader_LoadProgress(int progress, string kind)
+        {
+            Action update = () =>
+            {
+                var value = Math.Max(0, Math.Min(100, progress));
+                if (m_loadingBsp)
+                {
+                    prgBSP.Value = value;
+                }
+                else if (m_loading && m_appl >= 0)
+                {
+                    m_aAppl[m_appl].Prb.Value = value;
+                    SetMessage(EvalLoadingRow(kind), string.Format(@"{0}%", value), SystemColors.WindowText);
+                }
+            };
+            if (InvokeRequired)
+            {
+                BeginInvoke(update);
+            }
+            else
+            {
+                update();
+            }
+        }
+        /// <summary>
+        /// One load is done. After the application, HMI and object handler files (LoadAll) the
+        /// prepared files follow one by one (m_astrFileLoad, m_fileLoad); the load ends after the
+        /// last one or at the first failure or cancel.
+        /// </summary>
+        private void Loader_LoadFinished(int result, string errorText, string kind)
+        {
+            Action update = () =>
+            {
+                var ok = result == 0;
+                var text = ok ? Strings.LoadSucceeded : errorText;
+                var color = ok ? SystemColors.WindowText : RainbowComponents.Definitions.NotFoundColor;
+                var name = (m_loading && m_fileLoad >= 0) ? m_astrFileLoad[m_fileLoad].Split('|')[0] : kind;
+                if (m_loadingBsp)
+                {
+                    m_loadingBsp = false;
+                    prgBSP.Value = ok ? 100 : 0;
+                }
+                else if (m_loading)
+                {
+                    if (m_fileLoad < 0)
+                    {
+                        SetMessage(EvalLoadingRow(@"MSR"), text, color);
+                        SetMessage(EvalLoadingRow(@"HMI"), text, color);
+                        SetMessage(EvalLoadingRow(@"OBH"), text, color);
+                    }
+                    else
+                    {
+                        SetMessage(EvalLoadingRow(@"File"), text, color);
+                    }
+                    if (ok && m_fileLoad + 1 < m_astrFileLoad.Length)
+                    {
+                        ++m_fileLoad;
+                        var row = EvalLoadingRow(@"File");
+                        var Tag = row < 0 ? null : m_aAppl[m_appl].List.Items[row].Tag as ListItemTag;
+                        m_load.FileLoad(m_astrFileLoad[m_fileLoad], Tag == null ? string.Empty : Tag.Guid ?? string.Empty, 0, 1, true);
+                        return;
+                    }
+                    m_loading = false;
+                }
+                else
+                {
+                    return;
+                }
+                m_log.WriteLog(ok ? Strings.LoadFinishedFile : string.Format(Errors.ErrorLoadingFile, name) + ' ' + errorText, ok ? LogLevel.Info : LogLevel.Error, Text);
+                EnableControls();
+                OnLoadFinished();
+            };
+            if (InvokeRequired)
+            {
+                BeginInvoke(update);
+            }
+            else
+            {
+                update();
+            }
+        }
+        private void SetMessage(int row, string text, Color color)
+        {
+            if (row >= 0 && m_appl >= 0)
+            {
+                var item = m_aAppl[m_appl].List.Items[row];
+                var subitem = (colMsg.Index < item.SubItems.Count) ? item.SubItems[colMsg.Index] : item.SubItems[colMsg8.Index];
+                subitem.ForeColor = color;
+                subitem.Text = text;
+            }
+        }
         private void OnLoadStarted()
         {
             var bfLoadStarted = LoadStarted;
@@ -2344,6 +2450,7 @@ namespace QuanoZa
         private bool m_init;
         private int m_target;
         private RainbowLoader m_load;
+        private _IRainbowLoaderEvents_Event m_loadEvents;
         private RainbowObjectHandler m_obh;
         private RainbowCommunication m_RbCom;
         private string[] m_astrFileLoad;

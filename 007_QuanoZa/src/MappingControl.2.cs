@@ -142,6 +142,7 @@ namespace QuanoZa
             {
                 if (!ReferenceEquals(_obhdm, null))
                 {
+                    _obhdmEvents.Unadvise(_obhdmSink.m_dwCookie);
                     _obhdm.SetInterface(null, 0);
                     System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_obhdm);
                     _obhdm = null;
@@ -149,9 +150,49 @@ namespace QuanoZa
             }
             else
             {
-                if (ReferenceEquals(_obhdm, null)) { _obhdm = new RainbowObjectHandlerClass(); }
+                if (ReferenceEquals(_obhdm, null))
+                {
+                    _obhdm = new RainbowObjectHandlerClass();
+                    // The end of a read comes through the handler's connection point.
+                    var iid = typeof(_IRainbowObjectHandlerExEvents).GUID;
+                    ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)_obhdm).FindConnectionPoint(ref iid, out _obhdmEvents);
+                    _obhdmSink = new _IRainbowObjectHandlerExEvents_SinkHelper { m_ReadLanguageFilesFinishedDelegate = ObhdmReadLanguageFilesFinished };
+                    _obhdmEvents.Advise(_obhdmSink, out _obhdmSink.m_dwCookie);
+                }
                 _obhdm.SetInterface(com, 0);
             }
+        }
+
+        private System.Runtime.InteropServices.ComTypes.IConnectionPoint _obhdmEvents;
+        private _IRainbowObjectHandlerExEvents_SinkHelper _obhdmSink;
+
+        /// <summary>
+        /// End of Read Mapping: a read file becomes a mapping configuration of the project with the
+        /// typed description, and the read controls are enabled again.
+        /// </summary>
+        private void ObhdmReadLanguageFilesFinished(int result, string text)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new _IRainbowObjectHandlerExEvents_ReadLanguageFilesFinishedEventHandler(ObhdmReadLanguageFilesFinished), result, text);
+                return;
+            }
+            if (result == 0 && File.Exists(_langObjRead))
+            {
+                var item = AddConfigList(txtDesc.Text, Path.GetFileNameWithoutExtension(_langObjRead), LocationType.Project,
+                    new ConfigurationInfo(ConfigurationType.MappingConfiguration, 0));
+                item.Selected = true;
+                FillMemFiles();
+                ValidateFiles();
+                Modified = true;
+            }
+            else
+            {
+                _log.WriteLog(text, result == 1 ? LogLevel.Warn : LogLevel.Error, Text);
+            }
+            _langObjRead = string.Empty;
+            _langMemRead = string.Empty;
+            EnableReadControls(true);
         }
 
         #region ### properties from interface ###
@@ -690,9 +731,9 @@ namespace QuanoZa
         /// </summary>
         public event EventHandler<ModifiedEventArgs> ControlModified
         {
-            // The event is stored in the backing delegate wl.
-            add { wl += value; }
-            remove { wl -= value; }
+            // The event is stored in the backing delegate modifiedHandler.
+            add { modifiedHandler += value; }
+            remove { modifiedHandler -= value; }
         }
 
         /// <summary>
@@ -700,8 +741,8 @@ namespace QuanoZa
         /// </summary>
         public event EventHandler<ObjectId.ObjectEventArgs> ObjectIdSelect
         {
-            add { wm += value; }
-            remove { wm -= value; }
+            add { showObjectHandler += value; }
+            remove { showObjectHandler -= value; }
         }
 
         /// <summary>
@@ -709,8 +750,8 @@ namespace QuanoZa
         /// </summary>
         public event EventHandler ControlSave
         {
-            add { wn += value; }
-            remove { wn -= value; }
+            add { runUndoCommandHandler += value; }
+            remove { runUndoCommandHandler -= value; }
         }
 
         /// <summary>
@@ -718,8 +759,8 @@ namespace QuanoZa
         /// </summary>
         public event EventHandler<FileEventArgs> GenericFileCreate
         {
-            add { wo += value; }
-            remove { wo -= value; }
+            add { fileDoubleclickHandler += value; }
+            remove { fileDoubleclickHandler -= value; }
         }
         #endregion
 

@@ -817,13 +817,13 @@ namespace QuanoZa
         }
 
         /// <summary>
-        /// Forwards object id selections from an editor to wm when anything is subscribed. The
+        /// Forwards object id selections from an editor to showObjectHandler when anything is subscribed. The
         /// handler is copied to a local first so an unsubscribe between the check and the call
         /// cannot cause a null call.
         /// </summary>
         private void uc_ObjectIdSelect(object sender, ObjectEventArgs e)
         {
-            var handler = wm;
+            var handler = showObjectHandler;
             if (!ReferenceEquals(handler, null))
             {
                 handler(sender, e);

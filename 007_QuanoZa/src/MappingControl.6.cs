@@ -368,7 +368,7 @@ namespace QuanoZa
                                             File.Move(oldInfoFile, newInfoFile);
                                         }
                                         // This flag tells the commit step below to report the
-                                        // change through the wn callback when one is set.
+                                        // change through the runUndoCommandHandler callback when one is set.
                                         bFilesRenamed = true;
                                     }
                                 }
@@ -407,12 +407,12 @@ namespace QuanoZa
 
                 if (bFilesRenamed)
                 {
-                    // If wn is set, the flag is set directly and wn is raised. Otherwise the
-                    // Modified setter is used.
-                    if (wn != null)
+                    // If runUndoCommandHandler is set, the flag is set directly and the handler
+                    // is raised. Otherwise the Modified setter is used.
+                    if (runUndoCommandHandler != null)
                     {
                         _modified = true;
-                        wn(this, EventArgs.Empty);
+                        runUndoCommandHandler(this, EventArgs.Empty);
                     }
                     else
                     {

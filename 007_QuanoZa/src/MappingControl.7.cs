@@ -163,7 +163,7 @@ namespace QuanoZa
         {
             // The handler is copied to a local so a concurrent unsubscribe cannot null it between
             // the check and the call.
-            var handler = this.wn;
+            var handler = this.runUndoCommandHandler;
 
             if (object.ReferenceEquals(null, handler))
             {
@@ -180,7 +180,7 @@ namespace QuanoZa
         /// </summary>
         private bool OnControlModified(bool modified)
         {
-            var handler = this.wl;
+            var handler = this.modifiedHandler;
 
             if (object.ReferenceEquals(null, handler))
             {
@@ -205,7 +205,7 @@ namespace QuanoZa
         /// </summary>
         private bool OnGenericFileCreate(string path)
         {
-            var handler = this.wo;
+            var handler = this.fileDoubleclickHandler;
 
             if (object.ReferenceEquals(null, handler))
             {

@@ -129,13 +129,6 @@ namespace QuanoZa
 		private EventHandler runUndoCommandHandler;
 		private EventHandler<EvveDex.FileEventArgs> fileDoubleclickHandler;
 
-		// Backing delegates of the events ControlModified, ObjectIdSelect, ControlSave and
-		// GenericFileCreate.
-		private EventHandler<ModifiedEventArgs> wl;
-		private EventHandler<EvveDex.ObjectId.ObjectEventArgs> wm;
-		private EventHandler wn;
-		private EventHandler<EvveDex.FileEventArgs> wo;
-
 		private bool _modified;
 		private bool _modifiedMembers;
 		private bool _init;

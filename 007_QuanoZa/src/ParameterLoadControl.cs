@@ -49,7 +49,9 @@ namespace QuanoZa
         private int _subItemSel = -1;
         private RainbowObjectHandler _obh;
         private RainbowFileCache _fileCache;
+        private _IRainbowFileCacheEvents_Event _fileCacheEvents;
         private RainbowLoader _load;
+        private _IRainbowLoaderEvents_Event _loadEvents;
         private ListViewItem _itemLoad;
         private string _cacheDir;
         private string _outputDir;
@@ -110,6 +112,16 @@ namespace QuanoZa
                     System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_obh);
                     _obh = null;
                 }
+                if (!ReferenceEquals(_fileCacheEvents, null))
+                {
+                    ((IDisposable)_fileCacheEvents).Dispose();
+                    _fileCacheEvents = null;
+                }
+                if (!ReferenceEquals(_loadEvents, null))
+                {
+                    ((IDisposable)_loadEvents).Dispose();
+                    _loadEvents = null;
+                }
                 if (!ReferenceEquals(_fileCache, null))
                 {
                     System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_fileCache);
@@ -124,8 +136,21 @@ namespace QuanoZa
             else
             {
                 if (ReferenceEquals(_obh, null)) { _obh = new RainbowObjectHandlerClass(); }
-                if (ReferenceEquals(_fileCache, null)) { _fileCache = new RainbowFileCacheClass(); }
-                if (ReferenceEquals(_load, null)) { _load = new RainbowLoaderClass(); }
+                if (ReferenceEquals(_fileCache, null))
+                {
+                    _fileCache = new RainbowFileCacheClass();
+                    _fileCacheEvents = ComEvents.Provider<_IRainbowFileCacheEvents_Event>(_fileCache);
+                    _fileCacheEvents.ReadObjectInstanceDataFinished += FileCache_ReadFinished;
+                    _fileCacheEvents.WriteObjectInstanceDataProgress += FileCache_WriteProgress;
+                    _fileCacheEvents.WriteObjectInstanceDataFileFinished += FileCache_WriteFinished;
+                }
+                if (ReferenceEquals(_load, null))
+                {
+                    _load = new RainbowLoaderClass();
+                    _loadEvents = ComEvents.Provider<_IRainbowLoaderEvents_Event>(_load);
+                    _loadEvents.LoadProgress += Loader_LoadProgress;
+                    _loadEvents.LoadFinished += Loader_LoadFinished;
+                }
 
                 _obh.SetInterface(com, 0);
                 _fileCache.SetInterface(com, 0);
@@ -1694,8 +1719,79 @@ namespace QuanoZa
 
         #region Events 
 
+        private void Loader_LoadProgress(int progress, string kind)
+        {
+            OnUiThread(() => prbParamLoading.Value = Math.Max(prbParamLoading.Minimum, Math.Min(prbParamLoading.Maximum, progress)));
+        }
+
+        private void Loader_LoadFinished(int result, string errorText, string kind)
+        {
+            OnUiThread(() => FinishLoad(result, errorText));
+        }
+
+        private void FileCache_ReadFinished(int result, string errorText, object objInstDataCol)
+        {
+            OnUiThread(() => FinishLoad(result, errorText));
+        }
+
+        private void FileCache_WriteProgress(string objectId, int percent)
+        {
+            OnUiThread(() => prbParamLoading.Value = Math.Max(prbParamLoading.Minimum, Math.Min(prbParamLoading.Maximum, percent)));
+        }
+
+        private void FileCache_WriteFinished(int result, string errorText, bool stateFileWritten, object objInstDataCol, object objTypeDescCol)
+        {
+            OnUiThread(() => FinishLoad(result, errorText));
+        }
+
         /// <summary>
-        /// Nothing in this code raises ParameterLoaded.
+        /// The events of the loader and the file cache may come from another thread.
+        /// </summary>
+        private void OnUiThread(Action action)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(action);
+            }
+            else
+            {
+                action();
+            }
+        }
+
+        /// <summary>
+        /// The transfer started by DoDownload or DoUpload is done: the row's file is checked again
+        /// and the result is shown below the list. A successful transfer raises ParameterLoaded.
+        /// </summary>
+        private void FinishLoad(int result, string errorText)
+        {
+            if (!_loading)
+            {
+                return;
+            }
+            _loading = false;
+            prbParamLoading.Visible = false;
+            ValidateFiles();
+            EnableControls();
+            string file = ReferenceEquals(_itemLoad, null) ? string.Empty : _itemLoad.SubItems[colFile.Index].Text;
+            _itemLoad = null;
+            lblMsg.Visible = true;
+            if (result == 0)
+            {
+                lblMsg.Text = Strings.LoadSucceeded;
+                _log.WriteLog(string.Format("{0}: {1}", file, Strings.LoadSucceeded), LogLevel.Info, Text);
+                OnParameterLoaded();
+            }
+            else
+            {
+                lblMsg.ForeColor = RainbowComponents.Definitions.NotFoundColor;
+                lblMsg.Text = errorText;
+                _log.WriteLog(string.Format(Errors.ErrorLoadingFile, file) + ' ' + errorText, LogLevel.Error, Text);
+            }
+        }
+
+        /// <summary>
+        /// Raised by FinishLoad after a successful transfer.
         /// </summary>
         private void OnParameterLoaded()
         {

@@ -221,9 +221,20 @@ namespace QuanoZa
             GC.Collect();
             GC.WaitForPendingFinalizers();
             GC.Collect();
-            GC.WaitForFullGCComplete();
-            Application.DoEvents();
-            CoFreeUnusedLibraries();
+            try
+            {
+                GC.WaitForFullGCComplete();
+                Application.DoEvents();
+                CoFreeUnusedLibraries();
+            }
+            catch (NotImplementedException)
+            {
+                // A runtime without full-GC notification (Mono) has no ole32 to unload with either.
+            }
+            catch (DllNotFoundException)
+            {
+                // No COM runtime library on this system: nothing to unload.
+            }
             // Settings are saved last, after logging and COM cleanup.
             EvveDex.Functions.WaitAction("QuanoZa", () =>
             {

@@ -85,6 +85,7 @@ namespace QuanoZa
             this._log.WriteLog("init comp finished", LogLevel.Debug);
 
             this.Resize += this.Project_Resize;
+            this.tvProject.PreviewKeyDown += this.tvProject_PreviewKeyDown;
 
             // change toolstripmanager behavior
             this.tscProject.TopToolStripPanel.Controls.Clear();
@@ -374,6 +375,25 @@ namespace QuanoZa
         private void RegisterCommunication()
         {
             this._log.WriteLog("RegisterCommunication", LogLevel.Info, this.Text);
+
+            this._com = new RAINBOWCOMHANDLERLib.RainbowCommunicationClass();
+            this._state = new RAINBOWAPPLICATIONSRVLib.RainbowStateClass();
+            this._load = new RAINBOWAPPLICATIONSRVLib.RainbowLoaderClass();
+            this._info = new RAINBOWOBJECTHANDLERSRVLib.RainbowInformationClass();
+            this._obh = new RAINBOWOBJECTHANDLERSRVLib.RainbowObjectHandlerClass();
+            this._hmi = new EVVEDEXMANAGERSRVLib.RainbowHMIClass();
+            this._cache = new CacheFiles();
+
+            // The servers' events reach the window through the interop's event providers.
+            this._comEvents = ComEvents.Provider<RAINBOWCOMHANDLERLib._IRainbowComConfigurationEvents_Event>(this._com);
+            this._stateEvents = ComEvents.Provider<_IRainbowStateEvents_Event>(this._state);
+            this._stateEvents.Changed += this.StateChanged;
+            this._stateEvents.Error += this.StateError;
+            this._cache.ControlStarted += this.CacheStarted;
+            this._cache.ControlFinished += this.CacheFinished;
+            this._cache.ControlText += this.CacheText;
+
+            this.SetInterface(this._com);
         }
 
         /// <summary>
@@ -381,6 +401,11 @@ namespace QuanoZa
         /// </summary>
         private void SetInterface(object com)
         {
+            this._state.SetInterface(com);
+            this._load.SetInterface(com);
+            this._info.SetInterface(com);
+            this._obh.SetInterface(com);
+            this._cache.SetInterface(com);
         }
 
         /// <summary>
@@ -393,6 +418,14 @@ namespace QuanoZa
             // The interface is cleared from its users before the COM objects behind it are
             // released.
             this.SetInterface(null);
+            ((IDisposable)this._comEvents).Dispose();
+            ((IDisposable)this._stateEvents).Dispose();
+            this._cache.Dispose();
+
+            foreach (object server in new object[] { this._state, this._load, this._info, this._obh })
+            {
+                Marshal.FinalReleaseComObject(server);
+            }
 
             if (!object.ReferenceEquals(this._com, null))
             {
@@ -647,10 +680,10 @@ namespace QuanoZa
             this.mnuAdvanced.Visible = !this._projMgmt.Service;
             this.mnuSep2.Visible = !this._projMgmt.Service;
 
-            // The web window and its menu item start hidden in both modes. Outside service mode
-            // nothing here reopens them.
+            // The web window starts closed in both modes; its menu item is hidden below where the
+            // project or the security level has no web.
             this.dwWeb.Close();
-            this.mnuWeb.Visible = false;
+            this.mnuWeb.Visible = true;
 
             if (this._projMgmt.Service)
             {

@@ -153,19 +153,19 @@ namespace QuanoZa
 			foreach (TabbedDocument tabbedDocument in docks)
 				tabbedDocument.OpenDocked(ContainerDockLocation.Center, WindowOpenMethod.OnScreen);
 
-			// Windows whose menu entry is disabled are closed after the redock, so reset never
+			// Windows whose menu entry is hidden are closed after the redock, so reset never
 			// leaves an unavailable window visible.
-			if (mnuBrowser.Enabled)
+			if (mnuBrowser.Available)
 				ucBrowse.ResetLayout();
 			else
 				dwBrowser.Close();
 
-			if (mnuAlarm.Enabled)
+			if (mnuAlarm.Available)
 				ucAlarm.ResetLayout();
 			else
 				dwAlarm.Close();
 
-			if (mnuWeb.Enabled)
+			if (mnuWeb.Available)
 				ucWeb.Refresh();
 			else
 				dwWeb.Close();
@@ -191,6 +191,16 @@ namespace QuanoZa
 				if (object.ReferenceEquals(tn, tnProject))
 
 					tnProject.BeginEdit();
+			}
+		}
+		void tvProject_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+		{
+			// The tree's menu takes its shortcut (F2, Rename) before the main menu's F2 (Settings),
+			// as a focused control's context menu comes first in WinForms.
+			if (e.KeyData == btnProjectRename.ShortcutKeys)
+			{
+				e.IsInputKey = true;
+				btnProjectRename.PerformClick();
 			}
 		}
 		void ctxProject_Opening(object sender, System.ComponentModel.CancelEventArgs e)
@@ -535,6 +545,8 @@ namespace QuanoZa
 		private RAINBOWAPPLICATIONSRVLib.RainbowLoader _load;
 		private CacheFiles _cache;
 		private EVVEDEXMANAGERSRVLib.RainbowHMI _hmi;
+		private RAINBOWCOMHANDLERLib._IRainbowComConfigurationEvents_Event _comEvents;
+		private RAINBOWAPPLICATIONSRVLib._IRainbowStateEvents_Event _stateEvents;
 
 		private readonly ProjectManagement _projMgmt;
 		private DockControl _lastActivatedWindow;

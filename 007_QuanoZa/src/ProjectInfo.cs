@@ -467,11 +467,13 @@ namespace QuanoZa {
 		}
 
 		/// <summary>
-		/// The root path is marshalled as an ANSI string, so the call binds to the ANSI form of the
-		/// export.
+		/// The type of the drive of a root path, as the system's GetDriveType answers it (a share,
+		/// \\server\share, is a network drive).
 		/// </summary>
-		[DllImport("kernel32.dll")]
-		public static extern DriveType GetDriveType([MarshalAs(UnmanagedType.LPStr)] string lpRootPathName);
+		public static DriveType GetDriveType(string lpRootPathName)
+		{
+			return lpRootPathName.StartsWith(@"\\", StringComparison.Ordinal) ? DriveType.Network : new DriveInfo(lpRootPathName).DriveType;
+		}
 
 		/// <summary>
 		/// The struct is passed by reference and filled in place; cbFileInfo must carry its

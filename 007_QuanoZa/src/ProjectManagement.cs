@@ -630,7 +630,7 @@ namespace QuanoZa
             var paramList = new List<ProjectFile.cParamUpAndDown>(ProjectFile.ParamDocBrowser);
             var param =
                 paramList.Find(
-                    elem => string.Compare(elem.File, e.Filename, StringComparison.Ordinal) == 0);
+                    elem => string.Compare(elem.File, Path.GetFileNameWithoutExtension(e.Filename), StringComparison.Ordinal) == 0);
             if (ReferenceEquals(null, param))
             {
                 param = new ProjectFile.cParamUpAndDown
@@ -2043,8 +2043,7 @@ namespace QuanoZa
             if (!ReferenceEquals(null, uc))
             {
                 ProjectFile.Alarm.ViewerEnabled = uc.EnableViewer;
-                // TargetEnabled is taken from EnableViewer and not from EnableTarget.
-                ProjectFile.Alarm.TargetEnabled = uc.EnableViewer;
+                ProjectFile.Alarm.TargetEnabled = uc.EnableTarget;
                 ProjectFile.Alarm.Unicode = uc.Unicode;
                 ProjectFile.Alarm.AlarmLogFile = uc.AlarmLoggingFile;
                 ProjectFile.Alarm.EventLogFile = uc.EventLoggingFile;

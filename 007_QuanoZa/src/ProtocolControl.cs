@@ -174,7 +174,7 @@ namespace QuanoZa
 		/// <param name="e">The log entry.</param>
 		public void Print(LogEventArgs e)
 		{
-			if (!chkEnable.Checked)
+			if (!chkEnable.Checked || !IsLevelShown(e.LogLevelValue))
 			{
 				return;
 			}
@@ -196,6 +196,28 @@ namespace QuanoZa
 		#endregion
 
 		#region Private Methods
+		/// <summary>
+		/// The level filter of the Filter menu: an entry is shown only while its level is checked.
+		/// </summary>
+		private bool IsLevelShown(LogLevel level)
+		{
+			switch (level)
+			{
+				case LogLevel.Debug:
+					return btnDebug.Checked;
+				case LogLevel.Info:
+					return btnInfo.Checked;
+				case LogLevel.Warn:
+					return btnWarning.Checked;
+				case LogLevel.Error:
+					return btnError.Checked;
+				case LogLevel.Fatal:
+					return btnFatal.Checked;
+				default:
+					return true;
+			}
+		}
+
 		private void AddItem(string date, LogLevel level, string logger, string info)
 		{
 			Color color = Color.Black;

@@ -45,6 +45,7 @@ namespace QuanoZa
         private RainbowObjectHandler _obh;
         private RainbowInformation _info;
         private RainbowCOV _cov;
+        private _IRainbowCOVEvents_Event _covEvents;
         private bool _online;
         private bool _modified;
         private bool _init;
@@ -384,6 +385,11 @@ namespace QuanoZa
                     System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_info);
                     _info = null;
                 }
+                if (!ReferenceEquals(_covEvents, null))
+                {
+                    ((IDisposable)_covEvents).Dispose();
+                    _covEvents = null;
+                }
                 if (!ReferenceEquals(_cov, null))
                 {
                     System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_cov);
@@ -394,7 +400,13 @@ namespace QuanoZa
             {
                 if (ReferenceEquals(_obh, null)) { _obh = new RainbowObjectHandlerClass(); }
                 if (ReferenceEquals(_info, null)) { _info = new RainbowInformationClass(); }
-                if (ReferenceEquals(_cov, null)) { _cov = new RainbowCOVClass(); }
+                if (ReferenceEquals(_cov, null))
+                {
+                    _cov = new RainbowCOVClass();
+                    _covEvents = ComEvents.Provider<_IRainbowCOVEvents_Event>(_cov);
+                    _covEvents.UpdateMultiple += CovUpdateMultiple;
+                    _covEvents.KeepAliveError += CovKeepAliveError;
+                }
 
                 _obh.SetInterface(com, 0);
                 _info.SetInterface(com, 0);
@@ -588,7 +600,7 @@ namespace QuanoZa
                 {
                     object valid2 = false;
                     object state = null;
-                    this._obh.ReadTime(this.SecurityLevel, ref valid2, ref state);
+                    this._obh.ReadTimeOA(this.SecurityLevel, ref valid2, ref state);
                     this._info.ErrorFromState(Convert.ToInt32(state), this.Language);
                     valid = Convert.ToBoolean(valid2);
                     if (!valid)

@@ -149,10 +149,10 @@ namespace ControllerStandIn
         public void FileLoad(string File, string Guid = "", int Version = 0, int PersistantType = 0, bool Async = true)
         {
             CheckOnline(false);
-            Run(Async, "FILE", () =>
+            Run(Async, "File", () =>
             {
                 Store("FILE", File, Guid, Version, PersistantType);
-                Raise<_IRainbowLoaderEvents>(s => s.LoadProgress(100, "FILE"));
+                Raise<_IRainbowLoaderEvents>(s => s.LoadProgress(100, "File"));
             });
         }
 
@@ -192,8 +192,14 @@ namespace ControllerStandIn
             _job++;
         }
 
-        private void Store(string kind, string path, string guid, int version, int persistentType)
+        /// <summary>
+        /// Stores a file in the device. A file given as "path|name" is stored under the name after
+        /// the bar (the program names the file on the device so).
+        /// </summary>
+        private void Store(string kind, string given, string guid, int version, int persistentType)
         {
+            string[] parts = (given ?? string.Empty).Split('|');
+            string path = parts[0];
             if (!System.IO.File.Exists(path))
             {
                 throw ControllerDevice.Error(DeviceState.FileNotFound);
@@ -201,7 +207,7 @@ namespace ControllerStandIn
             var file = new DeviceFile
             {
                 Kind = kind,
-                Name = Path.GetFileName(path),
+                Name = parts.Length > 1 && parts[1].Length > 0 ? parts[1] : Path.GetFileName(path),
                 Guid = guid ?? string.Empty,
                 Version = version,
                 PersistentType = persistentType,
@@ -210,7 +216,7 @@ namespace ControllerStandIn
             };
             lock (Device.Sync)
             {
-                Device.Files.RemoveAll(f => f.Kind == kind && (kind != "FILE" || f.PersistentType == persistentType));
+                Device.Files.RemoveAll(f => f.Kind == kind && (kind != "FILE" || (f.PersistentType == persistentType && string.Equals(f.Name, file.Name, StringComparison.OrdinalIgnoreCase))));
                 Device.Files.Add(file);
             }
         }

@@ -44,6 +44,13 @@ namespace ControllerStandIn
                     throw ControllerDevice.Error(DeviceState.ObjectNotFound);
                 }
                 Device.Record();
+                // Without a member the id's own member is recorded ("type instance member").
+                int member;
+                Device.Find(ObjectId, out member);
+                if (MemberId < 0)
+                {
+                    MemberId = member;
+                }
                 DeviceTrend point = Point(ObjectId, MemberId);
                 if (point == null)
                 {
@@ -246,7 +253,7 @@ namespace ControllerStandIn
             {
                 Device.Record();
                 // Its members marshal through a COM wrapper, so it is handed back as one.
-                return (RainbowArchiveConfiguration)ComObjects.Wrap(new ArchiveConfiguration(TrendObjects.ToList(), _busy));
+                return (RainbowArchiveConfiguration)ComObjects.Wrap(new ArchiveConfiguration(TrendObjects.ToList(), Device.Trends.Where(t => t.Single).ToList(), _busy));
             }
         }
 
@@ -257,7 +264,9 @@ namespace ControllerStandIn
             {
                 Device.Record();
                 IEnumerable<string> ids = ((IEnumerable)TrendObjects ?? new object[0]).Cast<object>().Select(o => Convert.ToString(o));
-                return new TrendConfigurationCollection(ids.Select(Trend).Where(t => t != null).Select(t => new TrendConfiguration(t)).ToList());
+                // The ids are trend objects, or data points of the single archive (SingleObjects).
+                return new TrendConfigurationCollection(ids.Select(id => Trend(id) ?? Device.Trends.FirstOrDefault(t => t.Single && t.ObjectId == Device.Normalize(id)))
+                    .Where(t => t != null).Select(t => new TrendConfiguration(t)).ToList());
             }
         }
 
@@ -322,7 +331,7 @@ namespace ControllerStandIn
                             return mt == null ? null : mt.Unit;
                         }).ToList();
                     }
-                    Array objects = trend == null ? new object[0] : trend.Sources.Select(s => (object)s.Key).ToArray();
+                    Array objects = trend == null ? new object[0] : trend.Sources.Select(TrendConfiguration.SourceId).ToArray();
                     Raise<_IRainbowArchiveMultipleEvents>(s => s.ReadValuesStarted(id, objects, samples.Count));
                     foreach (DeviceSample sample in samples.TakeWhile(x => read == _read))
                     {
@@ -380,11 +389,13 @@ namespace ControllerStandIn
     public sealed class ArchiveConfiguration : RainbowArchiveConfiguration
     {
         private readonly List<DeviceTrend> _trends;
+        private readonly List<DeviceTrend> _single;
         private readonly bool _busy;
 
-        internal ArchiveConfiguration(List<DeviceTrend> trends, bool busy)
+        internal ArchiveConfiguration(List<DeviceTrend> trends, List<DeviceTrend> single, bool busy)
         {
             _trends = trends;
+            _single = single;
             _busy = busy;
         }
 
@@ -416,11 +427,16 @@ namespace ControllerStandIn
             get
             {
                 List<DeviceTrend> limited = _trends.Where(t => t.Capacity > 0).ToList();
-                return limited.Count == 0 ? 0 : (int)(limited.Sum(t => 100.0 * t.Samples.Count / t.Capacity) / limited.Count);
+                // Rounded up: an archive holding any sample is more than 0 % full.
+                return limited.Count == 0 ? 0 : (int)Math.Ceiling(limited.Sum(t => 100.0 * t.Samples.Count / t.Capacity) / limited.Count);
             }
         }
 
-        public object SingleObjects { get { throw new NotSupportedException(); } }
+        /// <summary>The data points registered in the single archive.</summary>
+        public object SingleObjects
+        {
+            get { return _single.Select(t => (object)t.ObjectId).ToArray(); }
+        }
     }
 
     /// <summary>RainbowArchiveTrendConfiguration: one trend object's configuration.</summary>
@@ -434,9 +450,18 @@ namespace ControllerStandIn
             Interval = trend.Interval;
             UpdateMethod = trend.UpdateMethod;
             StoreApproach = trend.StoreApproach;
-            Objects = trend.Sources.Select(s => (object)s.Key).ToArray();
+            Objects = trend.Sources.Select(SourceId).ToArray();
+            COV = trend.Cov;
+            FirstEntryTime = trend.Samples.Count > 0 ? trend.Samples[0].Time : DateTime.FromOADate(0);
+            LastEntryTime = trend.Samples.Count > 0 ? trend.Samples[trend.Samples.Count - 1].Time : DateTime.FromOADate(0);
             FirstEntrySequence = trend.Samples.Count > 0 ? trend.Samples[0].Sequence : 0;
             LastEntrySequence = trend.Samples.Count > 0 ? trend.Samples[trend.Samples.Count - 1].Sequence : 0;
+        }
+
+        /// <summary>The id of a recorded object with its member ("type instance member").</summary>
+        internal static object SourceId(KeyValuePair<string, int> source)
+        {
+            return source.Value >= 0 ? source.Key + " 0x" + source.Value.ToString("X4") : source.Key;
         }
 
         public string TrendObject { get; private set; }
@@ -447,9 +472,9 @@ namespace ControllerStandIn
         public Array Objects { get; private set; }
         public int FirstEntrySequence { get; private set; }
         public int LastEntrySequence { get; private set; }
-        public float COV { get { throw new NotSupportedException(); } }
-        public DateTime FirstEntryTime { get { throw new NotSupportedException(); } }
-        public DateTime LastEntryTime { get { throw new NotSupportedException(); } }
+        public float COV { get; private set; }
+        public DateTime FirstEntryTime { get; private set; }
+        public DateTime LastEntryTime { get; private set; }
     }
 
     /// <summary>RainbowArchiveTrendConfigurationCollection.</summary>
@@ -468,7 +493,15 @@ namespace ControllerStandIn
             return _items.GetEnumerator();
         }
 
-        public int Count { get { throw new NotSupportedException(); } }
-        public RainbowArchiveTrendConfiguration this[int Index] { get { throw new NotSupportedException(); } }
+        public int Count
+        {
+            get { return _items.Count; }
+        }
+
+        /// <summary>Item Index, counted from 1.</summary>
+        public RainbowArchiveTrendConfiguration this[int Index]
+        {
+            get { return _items[Index - 1]; }
+        }
     }
 }

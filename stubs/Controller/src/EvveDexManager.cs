@@ -25,6 +25,12 @@ namespace ControllerStandIn
             return files.Split(',').Select(f => f.Trim().TrimStart('+')).Where(f => f.Length > 0).ToList();
         }
 
+        /// <summary>The entries of a comma list by position, empty ones included ('+' marks dropped).</summary>
+        public static string[] Entries(string list)
+        {
+            return (list ?? string.Empty).Split('|')[0].Split(',').Select(f => f.Trim().TrimStart('+')).ToArray();
+        }
+
         public static List<string> Existing(string list)
         {
             return Of(list).Where(File.Exists).ToList();
@@ -50,6 +56,28 @@ namespace ControllerStandIn
                     if (keys.Add(line.Split(';', ',')[0].Trim()))
                     {
                         lines.Add(line);
+                    }
+                }
+            }
+            return lines;
+        }
+
+        /// <summary>
+        /// The rows of mapping files (tab-separated: object or type, member, texts) merged by
+        /// their first two fields, the first file winning; '#' lines are comments. Fields are
+        /// joined with ';'.
+        /// </summary>
+        public static List<string> MergeMapping(IEnumerable<string> files)
+        {
+            var keys = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            var lines = new List<string>();
+            foreach (string file in files)
+            {
+                foreach (string[] fields in File.ReadAllLines(file).Where(l => l.Trim().Length > 0 && l[0] != '#').Select(l => l.Split('\t')))
+                {
+                    if (fields.Length > 1 && keys.Add(fields[0].Trim() + " " + fields[1].Trim()))
+                    {
+                        lines.Add(string.Join(";", fields));
                     }
                 }
             }
@@ -154,19 +182,31 @@ namespace ControllerStandIn
             }
         }
 
-        /// <summary>The language template: the existing language files merged by key.</summary>
+        /// <summary>
+        /// The language template of each database of the list (the lists go side by side): the
+        /// database's language file (a '+' marks one that exists) merged by key.
+        /// </summary>
         public void CreateLangTemplateFile(string Database, string TemplateFile, string LanguageFiles)
         {
-            TextFiles.Require(Database);
-            TextFiles.Write(TemplateFile, TextFiles.Merge(TextFiles.Existing(LanguageFiles)));
+            TextFiles.Of(Database).ForEach(TextFiles.Require);
+            string[] templates = TextFiles.Entries(TemplateFile), languages = TextFiles.Entries(LanguageFiles);
+            for (int i = 0; i < templates.Length; i++)
+            {
+                if (templates[i].Length > 0)
+                {
+                    TextFiles.Write(templates[i], TextFiles.Merge(TextFiles.Existing(i < languages.Length ? languages[i] : string.Empty)));
+                }
+            }
         }
 
-        /// <summary>The global language template: the global text files merged by key, headed by the languages used.</summary>
+        /// <summary>The global language template of each database of the list: the global text files merged by key, headed by the languages used.</summary>
         public void CreateLangGlobalFile(string Database, string TemplateFile, string GlobalTextFiles, string Languages)
         {
-            TextFiles.Require(Database);
-            string target = TextFiles.Of(TemplateFile).LastOrDefault() ?? TemplateFile;
-            TextFiles.Write(target, new[] { "Key;" + Languages.Replace('|', ';') }.Concat(TextFiles.Merge(TextFiles.Existing(GlobalTextFiles))));
+            TextFiles.Of(Database).ForEach(TextFiles.Require);
+            foreach (string target in TextFiles.Of(TemplateFile))
+            {
+                TextFiles.Write(target, new[] { "Key;" + Languages.Replace('|', ';') }.Concat(TextFiles.Merge(TextFiles.Existing(GlobalTextFiles))));
+            }
         }
 
         /// <summary>
@@ -289,10 +329,17 @@ namespace ControllerStandIn
             }
         }
 
-        /// <summary>The global mapping: the global text files merged by key, headed by the languages.</summary>
+        /// <summary>
+        /// The global mapping, headed by the languages: the rows of the object mapping files, then
+        /// those of the member mapping files (each merged by object and member, the first file
+        /// winning), then the global text files merged by key.
+        /// </summary>
         public void CreateLanguageFileGlobal(string ObjectNames, string MemberNames, string GlobalFiles, string Languages, string Output, int Version, string Options)
         {
-            TextFiles.Write(Output, new[] { "Key;" + Languages.Replace('|', ';') }.Concat(TextFiles.Merge(TextFiles.Existing(GlobalFiles))));
+            TextFiles.Write(Output, new[] { "Key;" + Languages.Replace('|', ';') }
+                .Concat(TextFiles.MergeMapping(TextFiles.Existing(ObjectNames)))
+                .Concat(TextFiles.MergeMapping(TextFiles.Existing(MemberNames)))
+                .Concat(TextFiles.Merge(TextFiles.Existing(GlobalFiles))));
         }
     }
 
@@ -302,15 +349,22 @@ namespace ControllerStandIn
     {
         private int _job;
 
+        public DocumentationHandler() : base(typeof(_IRainbowObjectHandlerExEvents))
+        {
+        }
+
+        /// <summary>A running read ends as canceled.</summary>
         public void Cancel()
         {
             _job++;
         }
 
         /// <summary>
-        /// Writes the objects' texts (ObjectFile: "id;text"; a leading '-' keeps objects without text
-        /// too) and the members' names (MemberFile: "type;member;name"), limited to the ids listed in
-        /// Objects and Members when those are given.
+        /// Writes the language files as the program reads them (UTF-16, tab-separated): the
+        /// objects' texts (ObjectFile: object id, text member, the text once per language column of
+        /// Options' third field; a leading '-' keeps objects without text too) and the members'
+        /// names (MemberFile: type, member, name), limited to the ids listed in Objects and Members
+        /// when those are given. ReadLanguageFilesFinished reports the end.
         /// </summary>
         public void ReadLanguageFiles(string ObjectFile, string MemberFile, string Members, string Objects, string Options, string Filter, bool Overwrite, string ObjTypeInfoFile, string ObjTypeDescFile, string ObjInstDataFile, bool Async = true)
         {
@@ -320,25 +374,33 @@ namespace ControllerStandIn
             {
                 if (job != _job)
                 {
+                    Raise<_IRainbowObjectHandlerExEvents>(s => s.ReadLanguageFilesFinished(1, "The read was canceled."));
                     return;
                 }
                 bool unmapped = ObjectFile.StartsWith("-", StringComparison.Ordinal);
                 string objectFile = ObjectFile.TrimStart('-');
                 var objects = new HashSet<string>((Objects ?? string.Empty).Split(',').Where(s => s.Length > 0));
                 var members = new HashSet<string>((Members ?? string.Empty).TrimStart('!').Split(',').Where(s => s.Length > 0));
+                string[] options = (Options ?? string.Empty).Split('|');
+                int columns;
+                if (options.Length < 3 || !int.TryParse(options[2], out columns) || columns < 1)
+                {
+                    columns = 1;
+                }
                 lock (Device.Sync)
                 {
-                    TextFiles.Write(objectFile, Device.Objects
+                    File.WriteAllLines(objectFile, Device.Objects
                         .Where(o => objects.Count == 0 || objects.Contains(o.Id))
                         .Where(o => unmapped || Device.TextOf(o).Length > 0)
-                        .Select(o => o.Id + ";" + Device.TextOf(o)));
+                        .Select(o => o.Id + "\t" + EvveDex.ObjectId.Build(ControllerDevice.TextMember) + "\t" + string.Join("\t", Enumerable.Repeat(Device.TextOf(o), columns))), Encoding.Unicode);
                     if (!string.IsNullOrEmpty(MemberFile))
                     {
-                        TextFiles.Write(MemberFile, Device.Types.Values.SelectMany(t => t.Members
+                        File.WriteAllLines(MemberFile, Device.Types.Values.SelectMany(t => t.Members
                             .Where(m => members.Count == 0 || members.Contains(m.Name))
-                            .Select(m => string.Format(CultureInfo.InvariantCulture, "0x{0:X4};0x{1:X4};{2}", t.Id, m.Id, m.Name))));
+                            .Select(m => string.Format(CultureInfo.InvariantCulture, "0x{0:X4}\t0x{1:X4}\t{2}", t.Id, m.Id, m.Name))), Encoding.Unicode);
                     }
                 }
+                Raise<_IRainbowObjectHandlerExEvents>(s => s.ReadLanguageFilesFinished(0, objectFile));
             };
             if (Async)
             {
@@ -350,7 +412,7 @@ namespace ControllerStandIn
             }
         }
 
-        /// <summary>The documentation text: the template's lines, then each member of the instance data with its value.</summary>
+        /// <summary>The documentation text: the template's lines, then each member of the instance data and its value.</summary>
         public void CreateDocumentation(string Template, ref object ObjInstData, string Output, int Language, bool Overwrite)
         {
             var data = ObjInstData as InstanceDataCollection;
@@ -364,7 +426,7 @@ namespace ControllerStandIn
             }
             IEnumerable<string> head = File.Exists(Template) ? File.ReadAllLines(Template) : new string[0];
             TextFiles.Write(Output, head.Concat(data.Members.Select(m =>
-                EvveDex.ObjectId.Build(m.ObjectType, m.UniqueId, m.MemberId) + "\t" + Convert.ToString(m.Data, CultureInfo.InvariantCulture))));
+                EvveDex.ObjectId.Build(m.ObjectType, m.UniqueId, m.MemberId) + "  " + Convert.ToString(m.Data, CultureInfo.InvariantCulture))));
         }
     }
 }

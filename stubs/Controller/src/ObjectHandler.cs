@@ -2,6 +2,8 @@
 // information servers (Interop.RAINBOWOBJECTHANDLERSRVLib): members, objects and the clock of the
 // device, security levels by PIN, and the texts of the servers' states.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 using RAINBOWOBJECTHANDLERSRVLib;
 
@@ -142,10 +144,54 @@ namespace ControllerStandIn
         public RainbowObjectTypeInformation GetObjectTypeInformation(int ObjectType, ref object State) { throw new NotSupportedException(); }
         public IRainbowObjectTypeInformationCollection GetAllObjectTypeInformation(bool Async, ref object State) { throw new NotSupportedException(); }
         public IRainbowObjectTypeDescriptionCollection GetObjectTypeDescription(int ObjectType, bool Async, ref object State) { throw new NotSupportedException(); }
-        public void GetRootObject(ref object ObjectId, ref object Name, ref object OSVersion, ref object SerNum, ref object State) { throw new NotSupportedException(); }
+        /// <summary>The device's first object (its system object), name, operating system and serial number.</summary>
+        public void GetRootObject(ref object ObjectId, ref object Name, ref object OSVersion, ref object SerNum, ref object State)
+        {
+            DeviceState state = Online(false);
+            if (state == DeviceState.Ok)
+            {
+                lock (Device.Sync)
+                {
+                    ObjectId = Device.Objects.Count > 0 ? Device.Objects[0].Id : string.Empty;
+                    Name = Device.Name;
+                    OSVersion = Device.OsVersion;
+                    SerNum = Device.SerialNumber;
+                }
+            }
+            State = (int)state;
+        }
+
         public Array GetChildObjects(string ParentObjectId, ref object State) { throw new NotSupportedException(); }
-        public string GetHierarchyName(string ObjectId, int MemberId, int Language, string Separator, bool Hierarchy, ref object State) { throw new NotSupportedException(); }
-        public string GetText(string ObjectId, int MemberId, int Language, ref object State) { throw new NotSupportedException(); }
+
+        /// <summary>The object's text; with Hierarchy, the texts from the root down to it, joined by Separator.</summary>
+        public string GetHierarchyName(string ObjectId, int MemberId, int Language, string Separator, bool Hierarchy, ref object State)
+        {
+            DeviceState state = Online(false);
+            var names = new List<string>();
+            if (state == DeviceState.Ok)
+            {
+                lock (Device.Sync)
+                {
+                    for (DeviceObject obj = Device.Find(ObjectId); obj != null; obj = Hierarchy ? Device.Find(obj.Parent) ?? (obj == Device.Objects[0] ? null : Device.Objects[0]) : null)
+                    {
+                        names.Insert(0, Device.TextOf(obj));
+                    }
+                    if (names.Count == 0)
+                    {
+                        state = DeviceState.ObjectNotFound;
+                    }
+                }
+            }
+            State = (int)state;
+            return string.Join(Separator ?? string.Empty, names);
+        }
+
+        /// <summary>The member's value as text.</summary>
+        public string GetText(string ObjectId, int MemberId, int Language, ref object State)
+        {
+            object value = ReadMember(ObjectId, MemberId, ref State);
+            return Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture) ?? string.Empty;
+        }
         public void WriteMember(string ObjectId, int MemberId, ref object Value, ref object State) { throw new NotSupportedException(); }
         public void Cancel() { throw new NotSupportedException(); }
         public void WriteObject(string ObjectId, ref object ObjectInstData, ref object ObjectTypeDesc, bool WriteAllMembers, ref object State) { throw new NotSupportedException(); }
@@ -153,7 +199,37 @@ namespace ControllerStandIn
         public string GetHierarchyNameSecurity(string ObjectId, int MemberId, int Language, string Separator, bool Hierarchy, int SecLevel, ref object State) { throw new NotSupportedException(); }
         public string GetTextSecurity(string ObjectId, int MemberId, int Language, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State) { throw new NotSupportedException(); }
         public void WriteMemberSecurity(string ObjectId, int MemberId, ref object Value, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State) { throw new NotSupportedException(); }
-        public string GetNextObjectText(int MemberId, int Language, ref object ObjectId, ref object Index, ref object State) { throw new NotSupportedException(); }
+        /// <summary>
+        /// The member's value as text at the next object (from Index on) that has the member;
+        /// ObjectId names that object and Index the place after it. Past the last one ObjectId is
+        /// empty.
+        /// </summary>
+        public string GetNextObjectText(int MemberId, int Language, ref object ObjectId, ref object Index, ref object State)
+        {
+            DeviceState state = Online(false);
+            string text = string.Empty;
+            if (state == DeviceState.Ok)
+            {
+                lock (Device.Sync)
+                {
+                    int i = Convert.ToInt32(Index ?? 0);
+                    ObjectId = string.Empty;
+                    for (object value; i < Device.Objects.Count; )
+                    {
+                        DeviceObject obj = Device.Objects[i++];
+                        if (Device.Read(obj.Id, MemberId, out value) == DeviceState.Ok)
+                        {
+                            ObjectId = obj.Id;
+                            text = Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+                            break;
+                        }
+                    }
+                    Index = i;
+                }
+            }
+            State = (int)state;
+            return text;
+        }
         public void WriteTimeOA(double Time, int SecLevel, ref object State) { throw new NotSupportedException(); }
         public RainbowViewNode GetViewNode(string ViewNodeObjectId, string InheritedObjectId, int Language, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State, out object ViewNodeItemCollection) { throw new NotSupportedException(); }
     }

@@ -148,12 +148,42 @@ namespace EVVEDEXMANAGERSRVLib
         void CreateDocumentation([In, MarshalAs(UnmanagedType.BStr)] string Template, [In, Out, MarshalAs(UnmanagedType.Struct)] ref object ObjInstData, [In, MarshalAs(UnmanagedType.BStr)] string Output, [In] int Language, [In] bool Overwrite);
     }
 
+    /// <summary>
+    /// Events of the manager's object handler: the end of ReadLanguageFiles, with its result
+    /// (0 done, 1 canceled, 2 failed) and a text. The interface id is the project's own.
+    /// </summary>
+    [ComImport, Guid("809717DD-DCD5-400E-B789-32B03C839543"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)]
+    public interface _IRainbowObjectHandlerExEvents
+    {
+        [DispId(1), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        void ReadLanguageFilesFinished([In] int Result, [In, MarshalAs(UnmanagedType.BStr)] string Text);
+    }
+
+    public delegate void _IRainbowObjectHandlerExEvents_ReadLanguageFilesFinishedEventHandler(int Result, string Text);
+
+    /// <summary>Sink of the events, for Advise on the handler's connection point.</summary>
+    [TypeLibType(TypeLibTypeFlags.FHidden), ClassInterface(ClassInterfaceType.None)]
+    public sealed class _IRainbowObjectHandlerExEvents_SinkHelper : _IRainbowObjectHandlerExEvents
+    {
+        public _IRainbowObjectHandlerExEvents_ReadLanguageFilesFinishedEventHandler m_ReadLanguageFilesFinishedDelegate;
+
+        public int m_dwCookie;
+
+        public void ReadLanguageFilesFinished(int Result, string Text)
+        {
+            if (m_ReadLanguageFilesFinishedDelegate != null)
+            {
+                m_ReadLanguageFilesFinishedDelegate(Result, Text);
+            }
+        }
+    }
+
     [ComImport, Guid("C824BD3B-D829-499E-B182-CFF6AA7650B0"), CoClass(typeof(RainbowObjectHandlerClass))]
     public interface RainbowObjectHandler : IRainbowObjectHandlerEx
     {
     }
 
-    [ComImport, ClassInterface(ClassInterfaceType.None), Guid("C41CD1D3-E1AD-4E59-AD8A-604B12B4A1DA"), TypeLibType(TypeLibTypeFlags.FCanCreate)]
+    [ComImport, ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("EVVEDEXMANAGERSRVLib._IRainbowObjectHandlerExEvents\0\0"), Guid("C41CD1D3-E1AD-4E59-AD8A-604B12B4A1DA"), TypeLibType(TypeLibTypeFlags.FCanCreate)]
     public class RainbowObjectHandlerClass : IRainbowObjectHandlerEx, RainbowObjectHandler
     {
         [DispId(1), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]

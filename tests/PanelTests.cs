@@ -1,0 +1,791 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using EvveDex;
+using Xunit;
+
+namespace QuanoZa.Tests
+{
+    /// <summary>
+    /// The panels show forms and pump the message loop: under Mono one thread at a time may do
+    /// so, so they run apart from the test classes that run in parallel.
+    /// </summary>
+    [CollectionDefinition(nameof(PanelTests), DisableParallelization = true)]
+    public class PanelTestsCollection
+    {
+    }
+
+    /// <summary>
+    /// The panels' jobs, each through the panel as the main window joins it (ProjectManagement's
+    /// Load*/Start*/Save*), on a temporary project folder, offline or against the controller
+    /// stand-in (connected by USB).
+    /// </summary>
+    [Collection(nameof(PanelTests))]
+    public class PanelTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "PanelTests" + Guid.NewGuid().ToString("N"));
+        private readonly ProjectManagement _pm;
+        private readonly List<LogEventArgs> _log = new List<LogEventArgs>();
+        private RAINBOWCOMHANDLERLib.RainbowCommunication _com;
+        private readonly System.Threading.SynchronizationContext _context = System.Threading.SynchronizationContext.Current;
+
+        public PanelTests()
+        {
+            // The thread is the panels' UI thread: the stand-in's servers made on it send their
+            // events through its message loop, as the main window's servers do.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            // The stand-in's classes (the program's log writer makes one) and a fresh device.
+            ControllerStandIn.StandIn.Register();
+            _pm = new ProjectManagement(false);
+            foreach (string sub in new[] { "Input", "Output", "Cache" })
+            {
+                Directory.CreateDirectory(Path.Combine(_dir, sub));
+            }
+            _pm.CurrentProjectDirectory = _dir;
+            LogWriter.GetInstance().LogEvent += OnLog;
+        }
+
+        public void Dispose()
+        {
+            System.Threading.SynchronizationContext.SetSynchronizationContext(_context);
+            LogWriter.GetInstance().LogEvent -= OnLog;
+            if (_com != null)
+            {
+                _com.Disconnect(true);
+            }
+            try
+            {
+                Directory.Delete(_dir, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+
+        private void OnLog(object sender, LogEventArgs e)
+        {
+            lock (_log)
+            {
+                _log.Add(e);
+            }
+        }
+
+        private string[] Logged(LogLevel level)
+        {
+            lock (_log)
+            {
+                return _log.Where(l => l.LogLevelValue == level).Select(l => l.Information).ToArray();
+            }
+        }
+
+        /// <summary>The project's communication, connected to the stand-in's controller (fresh data).</summary>
+        private object Connect()
+        {
+            _com = new RAINBOWCOMHANDLERLib.RainbowCommunicationClass();
+            _com.InterfaceType = "USB";
+            _com.InterfaceParameter = "USB-100234";
+            _com.Connect(false);
+            return _com;
+        }
+
+        private static ControllerStandIn.ControllerDevice Device => ControllerStandIn.ControllerDevice.Current;
+
+        /// <summary>Pumps the message loop until the condition holds (events of the stand-in come through it).</summary>
+        private static bool Pump(Func<bool> until, int milliseconds = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!until())
+            {
+                if (DateTime.Now > end)
+                {
+                    return false;
+                }
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(5);
+            }
+            return true;
+        }
+
+        /// <summary>Pump until the condition holds; fails with the log of the program when it does not.</summary>
+        private void Wait(Func<bool> until)
+        {
+            if (!Pump(until))
+            {
+                lock (_log)
+                {
+                    Assert.True(false, "Timed out; log: " + string.Join(" | ", _log.Select(l => l.LogLevelValue + " " + l.Information)));
+                }
+            }
+        }
+
+        private static T Field<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null)
+                {
+                    return (T)f.GetValue(o);
+                }
+            }
+            throw new MissingFieldException(o.GetType().Name, name);
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            MethodInfo m = o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .Single(x => x.Name == name && x.GetParameters().Length == args.Length);
+            return m.Invoke(o, args);
+        }
+
+        /// <summary>A menu or button handler, as a click calls it.</summary>
+        private static void Click(object o, string handler, object sender = null)
+        {
+            Call(o, handler, sender ?? o, EventArgs.Empty);
+        }
+
+        private static string[] Rows(ListView lv, int column)
+        {
+            return lv.Items.Cast<ListViewItem>().Select(i => column < i.SubItems.Count ? i.SubItems[column].Text : null).ToArray();
+        }
+
+        /// <summary>
+        /// Answers the modal boxes the panel shows while the returned timer runs (a user pressing
+        /// the given button).
+        /// </summary>
+        private static Timer Answer(DialogResult result)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                {
+                    open.DialogResult = result;
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>Shows the panel in a form, as the main window docks it (its tabs and lists become visible).</summary>
+        private static Form Host(Control panel)
+        {
+            var form = new Form { Size = new System.Drawing.Size(1000, 700) };
+            panel.Dock = DockStyle.Fill;
+            form.Controls.Add(panel);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        /// <summary>
+        /// The project's cache files of a controller read before (object types, their members and
+        /// the objects' data, from the stand-in's device), loaded by the program's CacheFiles as the
+        /// browser loads them offline.
+        /// </summary>
+        private RainbowComponents.CacheFiles Cache()
+        {
+            string cache = Path.Combine(_dir, "Cache");
+            var device = Device;
+            Func<string, byte[]> name20 = n =>
+            {
+                var b = new byte[20];
+                Encoding.ASCII.GetBytes(n.Length > 19 ? n.Substring(0, 19) : n).CopyTo(b, 0);
+                return b;
+            };
+            new Objects.ObjectTypeInformation(device.Types.Values.Select(t => new Objects.MemberInformation(t.Id, name20(t.Name), (ushort)t.Members.Count, t.IsGroup ? 1 : 0)).ToList(), null, "V11.02", null)
+                .WriteFile(Path.Combine(cache, "ObjTypeInfo.bin"));
+            new Objects.ObjectTypeDescription(device.Types.Values.SelectMany(t => t.Members.Select(m => new Objects.MemberDescription(t.Id, m.Id, name20(m.Name), m.DataType, (ushort)(m.Static ? 1 : 0), (ushort)m.CovType, m.Access, 0))).ToList(), null, "V11.02", null)
+                .WriteFile(Path.Combine(cache, "ObjTypeDesc.bin"));
+            var members = device.Objects.SelectMany(o => o.Values.Select(v => new Objects.MemberInstanceData(o.Type, o.UniqueId, v.Key, v.Value, 0, 0, 0, (ushort[])null, 0))).ToList();
+            new Objects.ObjectInstanceData(members, null, "V11.02", null).WriteFile(Path.Combine(cache, "ObjInstData.bin"));
+            new Objects.ObjectInstanceData(members, null, "V11.02", null).WriteFile(Path.Combine(cache, "ObjInstDataDef.bin"));
+
+            var files = new RainbowComponents.CacheFiles
+            {
+                ObjectTypeInformationFile = Path.Combine(cache, "ObjTypeInfo.bin"),
+                ObjectTypeDescriptionFile = Path.Combine(cache, "ObjTypeDesc.bin"),
+                ObjectInstanceDataFile = Path.Combine(cache, "ObjInstData.bin"),
+            };
+            bool done = false;
+            files.ControlFinished += (s, e) => done = true;
+            files.Read(false, true);
+            Wait(() => done);
+            return files;
+        }
+
+        #region Protocol
+
+        [Fact]
+        public void ProtocolShowsAndLogsOnlyTheLevelsItsFilterHolds()
+        {
+            _pm.ProjectFile.Protocol.Settings = "1,0,1,1,0,1";
+            _pm.ProjectFile.Protocol.File = "Protocol.csv";
+            using (var uc = new ProtocolControl())
+            {
+                _pm.LoadProtocolControl(uc);
+                var lv = Field<ListView>(uc, "lvMessages");
+                uc.Print(new LogEventArgs(LogLevel.Info, string.Empty, "Test", "info entry"));
+                uc.Print(new LogEventArgs(LogLevel.Debug, string.Empty, "Test", "debug entry"));
+                uc.Print(new LogEventArgs(LogLevel.Warn, string.Empty, "Test", "warning entry"));
+                Assert.Equal(new[] { "warning entry" }, Rows(lv, 2));
+
+                // The Filter menu's Info entry turns info on; the setting is saved with the project.
+                Click(uc, "btnInfo_Click", Field<ToolStripMenuItem>(uc, "btnInfo"));
+                uc.Print(new LogEventArgs(LogLevel.Info, string.Empty, "Test", "second info"));
+                Assert.Equal(new[] { "warning entry", "second info" }, Rows(lv, 2));
+                _pm.SaveProtocolControl(uc);
+                Assert.Equal("1,0,1,1,1,1", _pm.ProjectFile.Protocol.Settings);
+            }
+
+            // Only what was shown went into the log file, which a new panel shows again.
+            string[] lines = File.ReadAllLines(Path.Combine(_dir, "Cache", "Protocol.csv"), Encoding.Unicode);
+            Assert.Equal(new[] { "warning entry", "second info" }, lines.Select(l => l.Split('\t')[3]));
+            using (var uc = new ProtocolControl())
+            {
+                _pm.LoadProtocolControl(uc);
+                Assert.Equal(new[] { "warning entry", "second info" }, Rows(Field<ListView>(uc, "lvMessages"), 2));
+
+                // Protocol off: nothing is shown or written.
+                uc.DebugSettings = "0,1,1,1,1,1";
+                uc.Print(new LogEventArgs(LogLevel.Warn, string.Empty, "Test", "not shown"));
+                Assert.Equal(2, Field<ListView>(uc, "lvMessages").Items.Count);
+            }
+            Assert.Equal(2, File.ReadAllLines(Path.Combine(_dir, "Cache", "Protocol.csv"), Encoding.Unicode).Length);
+        }
+
+        #endregion
+
+        #region Alarm
+
+        [Fact]
+        public void AlarmRegistersItsServersAndReadsTheControllersAlarmLists()
+        {
+            object com = Connect();
+            RainbowComponents.CacheFiles cache = Cache();
+            using (var uc = new AlarmControl())
+            using (Host(uc))
+            {
+                _pm.LoadAlarmControl(uc);
+                ProjectManagement.LoadAlarmCache(uc, cache);
+                ProjectManagement.StartAlarmControl(uc, com, true);
+
+                // Registering the checked server (Templates\Config.xml: server 1) brings the
+                // device's alarm and its event into the viewer and its logging lists.
+                var activeAlarm = Field<ListView>(uc, "lvActiveAlarm");
+                var activeEvent = Field<ListView>(uc, "lvActiveEvent");
+                var alarmLog = Field<ListView>(uc, "lvAlarmLogging");
+                Wait(() => activeAlarm.Items.Count == 1 && activeEvent.Items.Count == 1);
+                Assert.Equal(new[] { "0x1001 0x00010002" }, Rows(activeAlarm, 2));
+                Assert.Equal(new[] { "Supply air temperature too high" }, Rows(activeAlarm, 4));
+                Assert.Equal(new[] { "Heating valve set by hand" }, Rows(activeEvent, 4));
+                Assert.Contains("Supply air temperature too high", Rows(alarmLog, 5));
+                Assert.Contains("Register succeeded.", Rows(alarmLog, 5));
+
+                // The controller's lists are read when their tab is shown: the alarm list first.
+                Field<TD.SandDock.TabControl>(uc, "tcEvents").SelectedPage = Field<TD.SandDock.TabPage>(uc, "tabTarget");
+                var tcTarget = Field<TD.SandDock.TabControl>(uc, "tcTarget");
+                var alarmList = Field<ListView>(uc, "lvAlarmList");
+                Wait(() => alarmList.Items.Count == 1);
+                Assert.Equal(new[] { "+" }, Rows(alarmList, 0));
+                Assert.Equal(new[] { "High limit supply air" }, Rows(alarmList, 5));
+                Assert.Equal(new DateTime(2024, 5, 6, 7, 8, 9).ToString("G", CultureInfo.CurrentCulture), Rows(alarmList, 1)[0]);
+
+                var history = Field<ListView>(uc, "lvAlarmHistory");
+                tcTarget.SelectedPage = Field<TD.SandDock.TabPage>(uc, "tabAlarmHistory");
+                Wait(() => history.Items.Count == 2);
+                Assert.Equal(new[] { "-", "+" }, Rows(history, 0));
+                Assert.Equal(new[] { "Fan fault", "High limit supply air" }, Rows(history, 5));
+
+                var events = Field<ListView>(uc, "lvEventHistory");
+                tcTarget.SelectedPage = Field<TD.SandDock.TabPage>(uc, "tabEventHistory");
+                Wait(() => events.Items.Count == 1);
+                Assert.Equal(new[] { "Heating valve manual" }, Rows(events, 5));
+
+                var snap = Field<ListView>(uc, "lvAlarmSnap");
+                tcTarget.SelectedPage = Field<TD.SandDock.TabPage>(uc, "tabSnapshot");
+                Wait(() => snap.Items.Count == 5);
+                Assert.Equal("Supply air temperature", snap.Groups[0].Header);
+
+                // Stop unregisters; the logging lists go to the cache files on save.
+                ProjectManagement.StopAlarmControl(uc);
+                Wait(() => !Field<System.ComponentModel.BackgroundWorker>(uc, "bgwRegister").IsBusy);
+                _pm.SaveAlarmControl(uc);
+            }
+            string[] lines = File.ReadAllLines(Path.Combine(_dir, "Cache", "AlarmLog.csv"), Encoding.Unicode);
+            Assert.Equal("Msg\tSrv\tTime\tObject\tValue\tText", lines[0]);
+            Assert.Contains(lines, l => l.StartsWith("+\t1\t", StringComparison.Ordinal) && l.EndsWith("\tSupply air temperature too high", StringComparison.Ordinal));
+
+            // A new panel shows the logged alarms again from the file.
+            using (var uc = new AlarmControl())
+            {
+                _pm.LoadAlarmControl(uc);
+                Assert.Equal(lines.Length - 1, Field<ListView>(uc, "lvAlarmLogging").Items.Count);
+            }
+        }
+
+        [Fact]
+        public void AlarmSettingsAreSavedEachToItsOwnProjectValue()
+        {
+            using (var uc = new AlarmControl())
+            {
+                _pm.LoadAlarmControl(uc);
+                uc.EnableViewer = true;
+                uc.EnableTarget = false;
+                uc.Server = "2,3";
+                _pm.SaveAlarmControl(uc);
+            }
+            Assert.True(_pm.ProjectFile.Alarm.ViewerEnabled);
+            Assert.False(_pm.ProjectFile.Alarm.TargetEnabled);
+            Assert.Equal("2,3", _pm.ProjectFile.Alarm.Server);
+            using (var uc = new AlarmControl())
+            {
+                _pm.LoadAlarmControl(uc);
+                Assert.True(uc.EnableViewer);
+                Assert.False(uc.EnableTarget);
+                Assert.Equal("2,3", uc.Server);
+            }
+        }
+
+        #endregion
+
+        #region Loader
+
+        /// <summary>The loader as the main window has it: its lists from the template, started online, loads allowed.</summary>
+        private LoaderControl Loader(object com, out Form form, params string[] application)
+        {
+            var uc = new LoaderControl();
+            uc.Init();
+            uc.BeginLoad += (s, e) => e.Result = true;
+            _pm.ProjectFile.Loader.Application = application;
+            _pm.LoadLoaderControl(uc);
+            form = Host(uc);
+            ProjectManagement.StartLoaderControl(uc, com, true, 0);
+            Field<TD.SandDock.TabControl>(uc, "tabTarget").SelectedPage = Field<TD.SandDock.TabPage>(uc, "tabAppBIN");
+            return uc;
+        }
+
+        [Fact]
+        public void LoaderLoadsTheCheckedFilesIntoTheControllerAndReportsTheEnd()
+        {
+            object com = Connect();
+            string output = Path.Combine(_dir, "Output");
+            File.WriteAllText(Path.Combine(output, "Application.bin"), "application");
+            File.WriteAllText(Path.Combine(output, "HMI.bin"), "hmi");
+            File.WriteAllText(Path.Combine(output, "Web.zip"), "web pages");
+            Form form;
+            using (var uc = Loader(com, out form, "1|Application|Application.bin|BIN", "1|HMI|HMI.bin|BIN", "0|Object handler|OBH.bin|BIN", "1|Web pages|Web.zip|BIN"))
+            using (form)
+            {
+                int finished = 0;
+                uc.LoadFinished += (s, e) => finished++;
+                Click(uc, "btnLoad_Click");
+                Wait(() => finished == 1);
+
+                // Application and HMI go in one load, then the file under its name on the device.
+                var list = Field<ListView>(uc, "listLoadBIN");
+                Assert.Equal(new[] { "Load succeeded.", "Load succeeded.", string.Empty, "Load succeeded." }, Rows(list, 3));
+                Assert.Contains("Loading finished.", Logged(LogLevel.Info));
+                lock (Device.Sync)
+                {
+                    Assert.Equal("application", Encoding.ASCII.GetString(Device.Files.Single(f => f.Kind == "MSR").Content));
+                    Assert.Equal("hmi", Encoding.ASCII.GetString(Device.Files.Single(f => f.Kind == "HMI").Content));
+                    Assert.Equal("web pages", Encoding.ASCII.GetString(Device.Files.Single(f => f.Kind == "FILE" && f.Name == "Web.zip").Content));
+                }
+                Assert.True(Field<Button>(uc, "btnLoadBIN").Enabled);
+                ProjectManagement.StopLoaderControl(uc);
+            }
+        }
+
+        [Fact]
+        public void LoaderStopCancelsARunningLoadAndReturns()
+        {
+            object com = Connect();
+            File.WriteAllText(Path.Combine(_dir, "Output", "Application.bin"), "application");
+            Form form;
+            using (var uc = Loader(com, out form, "1|Application|Application.bin|BIN"))
+            using (form)
+            {
+                int finished = 0;
+                uc.LoadFinished += (s, e) => finished++;
+                Click(uc, "btnLoad_Click");
+                // The load runs after the call; Stop cancels it and waits for its end.
+                ProjectManagement.StopLoaderControl(uc);
+                Assert.Equal(1, finished);
+                Assert.Contains(Logged(LogLevel.Error), l => l.StartsWith("Unable to load file 'ALL'.", StringComparison.Ordinal));
+                lock (Device.Sync)
+                {
+                    Assert.DoesNotContain(Device.Files, f => f.Name == "Application.bin");
+                }
+            }
+        }
+
+        #endregion
+
+        #region Trend
+
+        [Fact]
+        public void TrendShowsAndRecordsTheControllersValuesThroughCovAndExportsThem()
+        {
+            object com = Connect();
+            RainbowComponents.CacheFiles cache = Cache();
+            string export = Path.Combine(_dir, "Export");
+            Directory.CreateDirectory(export);
+            using (var uc = new TrendControl())
+            using (Host(uc))
+            {
+                _pm.LoadTrendControl(uc);
+                _pm.LoadTrendFromCache(uc, cache);
+                ProjectManagement.StartTrendControl(uc, com, true);
+
+                // A member dropped from the browser goes into a new profile and is registered for
+                // change of value: the chart shows the controller's value.
+                Call(uc, "AddDataPointToConfiguration", new ObjectId("0x1001 0x00010001 0x0001"));
+                Assert.True(File.Exists(Path.Combine(_dir, "Input", "TrendConfig00.sdf")));
+                Assert.Equal(new[] { "0x1001 0x00010001" }, Rows(Field<ListView>(uc, "lvDataPoints"), 1).Select(t => t.Substring(0, 17)));
+                var viewer = Field<UserControl>(uc, "_viewer");
+                var chart = Field<AxTrView20Lib.AxTrend>(viewer, "axTrend");
+                double x0 = 0, x1 = 0, y0 = 0, y1 = 0;
+                Wait(() => chart.GetDataRange(0, ref x0, ref x1, ref y0, ref y1) && y1 == 12.5);
+
+                // Record, and start trending again after the controller's value changed: the new
+                // value comes by change of value and goes into the profile's database.
+                Click(viewer, "RecordOnlineData_Click");
+                Click(viewer, "StartStopUpdateTrend_Click");
+                lock (Device.Sync)
+                {
+                    Assert.Equal(ControllerStandIn.DeviceState.Ok, Device.Write("0x1001 0x00010001", 1, 14.25f, 4));
+                }
+                Click(viewer, "StartStopUpdateTrend_Click");
+                Wait(() => chart.GetDataRange(0, ref x0, ref x1, ref y0, ref y1) && y1 == 14.25);
+
+                // The recorded values, exported in the English format (one file per datapoint).
+                object db = viewer.GetType().GetProperty("DbConnection").GetValue(viewer);
+                Call(Field<object>(viewer, "_data"), "ExportFileTimeStamp", export, 0, 2, db);
+                string[] lines = File.ReadAllLines(Directory.GetFiles(export, "*.csv").Single());
+                Assert.StartsWith("0x1001 0x00010001 0x0001,\"", lines[0]);
+                string[] values = lines.Skip(1).Select(l => l.Split(',')).Where(f => f[3] == "1").Select(f => f[4]).ToArray();
+                Assert.Contains("14.25", values);
+                Assert.Equal("129", lines[1].Split(',')[4]);
+
+                ProjectManagement.StopTrendControl(uc);
+            }
+
+            // The profile is kept: a new panel lists it with its datapoint.
+            using (var uc = new TrendControl())
+            {
+                _pm.LoadTrendControl(uc);
+                _pm.LoadTrendFromCache(uc, cache);
+                ProjectManagement.StartTrendControl(uc, null, false);
+                Assert.Single(Field<ComboBox>(uc, "cbxProfiles").Items.Cast<object>());
+                Assert.Single(Field<ListView>(uc, "lvDataPoints").Items.Cast<object>());
+                ProjectManagement.StopTrendControl(uc);
+            }
+        }
+
+        #endregion
+
+        #region Archive
+
+        /// <summary>The archive window as the main window loads and starts it.</summary>
+        private ArchiveControl Archive(RainbowComponents.CacheFiles cache, out Form form)
+        {
+            var uc = new ArchiveControl();
+            form = Host(uc);
+            _pm.LoadArchiveControl(uc);
+            _pm.LoadArchiveFromCache(uc, cache);
+            ProjectManagement.StartArchiveControl(uc, _com, _com != null);
+            return uc;
+        }
+
+        [Fact]
+        public void ArchiveProfilesKeepTheirDatapointsAndValuesInTheProfileDatabase()
+        {
+            RainbowComponents.CacheFiles cache = Cache();
+            string folder = Path.Combine(_dir, "Exchange");
+            Directory.CreateDirectory(folder);
+            // Values of a datapoint as the export writes them (and a storage card holds them).
+            string csv = Path.Combine(folder, "Supply.csv");
+            File.WriteAllLines(csv, new[]
+            {
+                "0x1001 0x00010002 0x0001,\"Supply air temperature\",2,°C",
+                "2024-05-06 08:00:00.000,45418.3333333333,1,1,20.5",
+                "2024-05-06 08:15:00.000,45418.34375,2,1,21.25",
+            });
+            Form form;
+            using (var uc = Archive(cache, out form))
+            using (form)
+            {
+                var single = Field<UserControl>(uc, "_single");
+                // A new profile, a member dropped into it, and values imported from a folder.
+                Click(single, "btnNew_Click");
+                Assert.True((bool)Call(single, "AddDatapointToProject", new ObjectId("0x1001 0x00010001 0x0001")));
+                object config = Call(single, "CheckProfile");
+                Call(single, "ImportFile", config, csv);
+                Call(single, "UpdateProfileDatapoint");
+                var profile = Field<ListView>(single, "lvProfile");
+                Assert.Equal(2, profile.Items.Count);
+                Assert.True(File.Exists(Path.Combine(_dir, "Input", "ArchiveConfig00.sdf")));
+
+                // The checked datapoints' values exported (English format), as the import read them.
+                foreach (ListViewItem item in profile.Items)
+                {
+                    item.Checked = true;
+                }
+                string export = Path.Combine(_dir, "Export");
+                Directory.CreateDirectory(export);
+                object db = single.GetType().GetProperty("DbConnection", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(single);
+                Call(Field<object>(single, "_data"), "ExportFileTimeStamp", export, 0, db);
+                string[] lines = File.ReadAllLines(Path.Combine(export, "Supply air temperature.csv"));
+                Assert.Equal(3, lines.Length);
+                Assert.StartsWith("0x1001 0x00010002 0x0001,\"Supply air temperature\",2,", lines[0]);
+                Assert.Equal(new[] { "1,1,20.5", "2,1,21.25" }, lines.Skip(1).Select(l => string.Join(",", l.Split(',').Skip(2))));
+
+                // The German format: semicolons and decimal commas.
+                Call(Field<object>(single, "_data"), "ExportFileTimeStamp", export, 1, db);
+                Assert.EndsWith(";2;1;21,25", File.ReadAllLines(Path.Combine(export, "Supply air temperature.csv"))[2]);
+                _pm.SaveArchiveControl(uc);
+                ProjectManagement.StopArchiveControl(uc);
+            }
+
+            // The profile database keeps both datapoints for the next start.
+            using (var uc = Archive(cache, out form))
+            using (form)
+            {
+                var single = Field<UserControl>(uc, "_single");
+                Assert.Single(Field<ComboBox>(single, "cbxProfile").Items.Cast<object>());
+                Assert.Equal(2, Field<ListView>(single, "lvProfile").Items.Count);
+
+                // The viewer tab, when shown, charts the checked datapoints' stored values (curve 1:
+                // the second).
+                Field<TD.SandDock.DockControl>(single, "tdViewer").Activate();
+                var chart = Field<AxTrView20Lib.AxTrend>(Field<UserControl>(single, "_viewer"), "axViewer");
+                double x0 = 0, x1 = 0, y0 = 0, y1 = 0;
+                Assert.True(chart.GetDataRange((TrView20Lib.enumCurveNumber)1, ref x0, ref x1, ref y0, ref y1));
+                Assert.Equal(new[] { 20.5, 21.25 }, new[] { y0, y1 });
+                ProjectManagement.StopArchiveControl(uc);
+            }
+        }
+
+        [Fact]
+        public void ArchiveUploadsTheCheckedDatapointsAndTrendsToTheController()
+        {
+            Connect();
+            RainbowComponents.CacheFiles cache = Cache();
+            Form form;
+            using (var uc = Archive(cache, out form))
+            using (form)
+            {
+                // Single archive: the checked datapoint is registered, and the controller's list
+                // then shows it beside the one it had.
+                var single = Field<UserControl>(uc, "_single");
+                Click(single, "btnNew_Click");
+                Call(single, "AddDatapointToProject", new ObjectId("0x1001 0x00010002 0x0001"));
+                Call(single, "UpdateProfileDatapoint");
+                Field<ListView>(single, "lvProfile").Items[0].Checked = true;
+                Click(single, "tsbProfileUploadConfig_Click");
+                lock (Device.Sync)
+                {
+                    Assert.Contains(Device.Trends, t => t.Single && t.ObjectId == "0x1001 0x00010002" && t.Sources[0].Value == 1);
+                }
+                var target = Field<ListView>(single, "lvTarget");
+                Assert.Equal(new[] { "0x1001 0x00010001", "0x1001 0x00010002" }, Rows(target, 2).OrderBy(x => x));
+
+                // Multiple archive: a profile trend of two members goes into the controller's free
+                // trend object, which then records them.
+                var multiple = Field<UserControl>(uc, "_multiple");
+                Click(multiple, "btnNew_Click");
+                Call(multiple, "AddDatapointToProject", null, new ObjectId("0x1001 0x00010001 0x0001"));
+                Call(multiple, "UpdateProfileTrend", 0, 0);
+                var profile = Field<ListView>(multiple, "lvProfile");
+                ListViewItem trend = profile.Items.Cast<ListViewItem>().Single(i => i.Tag != null && i.Tag.GetType().Name == "ArchiveMultipleTrend");
+                Call(multiple, "AddDatapointToProject", trend, new ObjectId("0x1002 0x00010003 0x0001"));
+                Call(multiple, "UpdateProfileTrend", 0, 0);
+                Assert.Equal(2, profile.Items.Count);
+                Field<ToolStripButton>(multiple, "tsbProfileCheckAll").Checked = true;
+                Click(multiple, "tsbProfileCheckAll_Click");
+                Click(multiple, "tsbProfileUploadConfig_Click");
+                lock (Device.Sync)
+                {
+                    var slot = Device.Trends.Single(t => t.ObjectId == "0x1004 0x00020002");
+                    Assert.Equal(1, slot.State);
+                    Assert.Equal(new[] { "0x1001 0x00010001:1", "0x1002 0x00010003:1" }, slot.Sources.Select(x => x.Key + ":" + x.Value));
+                }
+                Assert.Equal(new[] { "0x1001 0x00010001", "0x1001 0x00010002", "0x1001 0x00010001", "0x1002 0x00010003" },
+                    Rows(Field<ListView>(multiple, "lvTarget"), 2));
+                ProjectManagement.StopArchiveControl(uc);
+            }
+            Assert.DoesNotContain(Logged(LogLevel.Error), l => true);
+        }
+
+        #endregion
+
+        #region Browse
+
+        [Fact]
+        public void BrowserShowsTheCachedObjectsAndItsParameterSets()
+        {
+            Cache();
+            string cache = Path.Combine(_dir, "Cache");
+            // A parameter set of the cache (as a download or the parameter panel leaves it), with
+            // the supply air temperature changed.
+            var set = new Objects.ObjectInstanceData(Path.Combine(cache, "ObjInstData.bin"), false);
+            set.Get(new ObjectId("0x1001 0x00010002 0x0001")).Value = 23.5f;
+            set.WriteFile(Path.Combine(cache, "ObjInstDataPar1.bin"));
+            File.Copy(Path.Combine(cache, "ObjInstDataDef.bin"), Path.Combine(cache, "ObjInstDataPar1Def.bin"));
+            _pm.ProjectFile.ParamDocBrowser = new[] { new ProjectFile.cParamUpAndDown { Description = "Commissioning", File = "ObjInstDataPar1", LoadType = ParameterUpAndDownloadVersion.Normal } };
+            using (var uc = new BrowseControl())
+            using (Host(uc))
+            {
+                _pm.LoadBrowseControl(uc);
+                _pm.StartBrowseControl(uc, null, false);
+                Wait(() => uc.CacheFiles.ObjectInstanceData != null && !uc.CacheFiles.Loading);
+                var tree = Field<TreeView>(Field<Control>(uc, "ucObjects"), "_tvObjects");
+                Wait(() => tree.GetNodeCount(true) > 0);
+                var nodes = new List<string>();
+                Action<TreeNodeCollection> walk = null;
+                walk = c => { foreach (TreeNode n in c) { nodes.Add(n.Text); walk(n.Nodes); } };
+                walk(tree.Nodes);
+                Assert.Contains(nodes, n => n.Contains("Outside temperature"));
+                Assert.Equal(21.0f, uc.CacheFiles.ObjectInstanceData.Get(new ObjectId("0x1001 0x00010002 0x0001")).Value);
+
+                // Choosing the parameter set shows its data.
+                var files = Field<ListView>(uc, "lvFile");
+                Assert.Equal(new[] { "Commissioning" }, files.Items.Cast<ListViewItem>().Skip(1).Select(i => i.Text));
+                files.Items[1].Selected = true;
+                Wait(() => !uc.CacheFiles.Loading && Equals(uc.CacheFiles.ObjectInstanceData.Get(new ObjectId("0x1001 0x00010002 0x0001")).Value, 23.5f));
+
+                // Deleting the set removes its files and its entry.
+                using (Answer(DialogResult.Yes))
+                {
+                    Click(uc, "btnDelete_Click");
+                }
+                Assert.False(File.Exists(Path.Combine(cache, "ObjInstDataPar1.bin")));
+                Assert.False(File.Exists(Path.Combine(cache, "ObjInstDataPar1Def.bin")));
+                Assert.Single(files.Items.Cast<ListViewItem>());
+                _pm.SaveBrowseControl(uc);
+                Assert.Empty(_pm.ProjectFile.ParamDocBrowser);
+                _pm.StopBrowseControl(uc);
+            }
+        }
+
+        #endregion
+
+        #region Parameters
+
+        [Fact]
+        public void ParameterImagesGoIntoTheControllerAndComeBack()
+        {
+            object com = Connect();
+            string cache = Path.Combine(_dir, "Cache");
+            File.WriteAllText(Path.Combine(cache, "SetA.par"), "parameters of set A");
+            _pm.ProjectFile.ParamUpAndDown = new[]
+            {
+                new ProjectFile.cParamUpAndDown { Description = "Set A", File = "SetA", LoadType = ParameterUpAndDownloadVersion.Image },
+                new ProjectFile.cParamUpAndDown { Description = "Set B", File = "SetB", LoadType = ParameterUpAndDownloadVersion.Image },
+            };
+            using (var uc = new ParameterLoadControl())
+            using (Host(uc))
+            {
+                int loaded = 0;
+                uc.ParameterLoaded += (s, e) => loaded++;
+                _pm.LoadParameterControl(uc, new RainbowComponents.CacheFiles());
+                ProjectManagement.StartParameterControl(uc, com, true);
+                var list = Field<ListView>(uc, "lvFiles");
+                var message = Field<Label>(uc, "lblMsg");
+
+                // Set A written into the controller (all of it), as its parameter image.
+                list.Items[0].Selected = true;
+                Field<RadioButton>(uc, "rbRestAll").Checked = true;
+                Click(uc, "btnUpload_Click");
+                Wait(() => loaded == 1);
+                Assert.Equal("Load succeeded.", message.Text);
+                lock (Device.Sync)
+                {
+                    Assert.Equal("parameters of set A", Encoding.ASCII.GetString(Device.Files.Single(f => f.Name == "PARAM.BIN").Content));
+                }
+
+                // Read back from the controller into set B.
+                list.Items[0].Selected = false;
+                list.Items[1].Selected = true;
+                Click(uc, "btnDownload_Click");
+                Wait(() => loaded == 2);
+                Assert.Equal("parameters of set A", File.ReadAllText(Path.Combine(cache, "SetB.par")));
+                Assert.NotEqual("-", list.Items[1].SubItems[2].Text);
+
+                // Stop returns at once when nothing runs.
+                ProjectManagement.StopParameterControl(uc);
+            }
+        }
+
+        [Fact]
+        public void ParameterTransferThatTheControllerRefusesShowsItsErrorAndStopReturns()
+        {
+            object com = Connect();
+            _pm.ProjectFile.ParamUpAndDown = new[] { new ProjectFile.cParamUpAndDown { Description = "Set B", File = "SetB", LoadType = ParameterUpAndDownloadVersion.Image } };
+            using (var uc = new ParameterLoadControl())
+            using (Host(uc))
+            {
+                int loaded = 0;
+                uc.ParameterLoaded += (s, e) => loaded++;
+                _pm.LoadParameterControl(uc, new RainbowComponents.CacheFiles());
+                ProjectManagement.StartParameterControl(uc, com, true);
+                lock (Device.Sync)
+                {
+                    Device.Files.RemoveAll(f => f.Name == "PARAM.BIN");
+                }
+                Field<ListView>(uc, "lvFiles").Items[0].Selected = true;
+                Click(uc, "btnDownload_Click");
+                // Stop waits for the end of the transfer, which fails: the controller has no image.
+                ProjectManagement.StopParameterControl(uc);
+                Assert.Equal(0, loaded);
+                Assert.NotEqual(string.Empty, Field<Label>(uc, "lblMsg").Text);
+                Assert.Contains(Logged(LogLevel.Error), l => l.StartsWith("Unable to load file 'SetB'.", StringComparison.Ordinal));
+            }
+        }
+
+        #endregion
+
+        #region Web
+
+        [Fact]
+        public void WebShowsTheControllersPagesAtTheProjectsAddressOnly()
+        {
+            // The address is the project's target setting: here the controller answers on this
+            // machine (the stand-in's TCP address).
+            _pm.ProjectFile.Communication.TargetStr = "localhost";
+            using (var uc = new WebControl())
+            using (Host(uc))
+            {
+                var split = Field<SplitContainer>(uc, "splitContainer");
+                Assert.False(Field<Button>(uc, "btnConnect").Enabled);
+
+                // As the main window starts it while connected over TCP with the application running.
+                uc.Online = true;
+                uc.Device = _pm.ProjectFile.Communication.TargetStr;
+                Click(uc, "btnLoad_Click");
+                Assert.True(split.Panel1Collapsed);
+                Assert.Empty(Logged(LogLevel.Error));
+
+                // Links lead only to pages of the controller.
+                var own = new WebBrowserNavigatingEventArgs(new Uri("http://localhost/values.html"), string.Empty);
+                var other = new WebBrowserNavigatingEventArgs(new Uri("http://example.org/"), string.Empty);
+                Call(uc, "webBrowser_Navigating", uc, own);
+                Call(uc, "webBrowser_Navigating", uc, other);
+                Assert.False(own.Cancel);
+                Assert.True(other.Cancel);
+
+                // Offline the page goes and the Connect panel comes back.
+                uc.Online = false;
+                Assert.False(split.Panel1Collapsed);
+            }
+        }
+
+        #endregion
+    }
+}
