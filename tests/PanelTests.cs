@@ -33,12 +33,43 @@ namespace QuanoZa.Tests
         private readonly List<LogEventArgs> _log = new List<LogEventArgs>();
         private RAINBOWCOMHANDLERLib.RainbowCommunication _com;
         private readonly System.Threading.SynchronizationContext _context = System.Threading.SynchronizationContext.Current;
+        private readonly UiContext _ui;
+
+        /// <summary>
+        /// The test thread as the panels' UI thread: what is posted to it (events of the stand-in's
+        /// servers made on it, background workers' progress and completion) runs in its message
+        /// loop. Mono's own WinForms context posts to the first thread that made one.
+        /// </summary>
+        private sealed class UiContext : System.Threading.SynchronizationContext
+        {
+            private readonly Control _control = new Control();
+
+            public UiContext()
+            {
+                _control.CreateControl();
+            }
+
+            public override void Post(System.Threading.SendOrPostCallback d, object state)
+            {
+                _control.BeginInvoke(d, state);
+            }
+
+            public override void Send(System.Threading.SendOrPostCallback d, object state)
+            {
+                _control.Invoke(d, state);
+            }
+
+            public override System.Threading.SynchronizationContext CreateCopy()
+            {
+                return this;
+            }
+        }
 
         public PanelTests()
         {
-            // The thread is the panels' UI thread: the stand-in's servers made on it send their
-            // events through its message loop, as the main window's servers do.
-            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            _ui = new UiContext();
+            System.Threading.SynchronizationContext.SetSynchronizationContext(_ui);
             // The stand-in's classes (the program's log writer makes one) and a fresh device.
             ControllerStandIn.StandIn.Register();
             _pm = new ProjectManagement(false);
@@ -53,6 +84,7 @@ namespace QuanoZa.Tests
         public void Dispose()
         {
             System.Threading.SynchronizationContext.SetSynchronizationContext(_context);
+            WindowsFormsSynchronizationContext.AutoInstall = true;
             LogWriter.GetInstance().LogEvent -= OnLog;
             if (_com != null)
             {
@@ -86,6 +118,7 @@ namespace QuanoZa.Tests
         /// <summary>The project's communication, connected to the stand-in's controller (fresh data).</summary>
         private object Connect()
         {
+            System.Threading.SynchronizationContext.SetSynchronizationContext(_ui);
             _com = new RAINBOWCOMHANDLERLib.RainbowCommunicationClass();
             _com.InterfaceType = "USB";
             _com.InterfaceParameter = "USB-100234";

@@ -409,13 +409,22 @@ namespace QuanoZa
             {
                 if (!ReferenceEquals(_changeLog, null))
                 {
+                    ((IDisposable)_changeLogEvents).Dispose();
                     System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_changeLog);
                     _changeLog = null;
                 }
             }
             else
             {
-                if (ReferenceEquals(_changeLog, null)) { _changeLog = new RainbowChangeLogClass(); }
+                if (ReferenceEquals(_changeLog, null))
+                {
+                    _changeLog = new RainbowChangeLogClass();
+                    // The change log's events reach the form through the interop's event provider.
+                    _changeLogEvents = ComEvents.Provider<_IRainbowChangeLogEvents_Event>(_changeLog);
+                    _changeLogEvents.ReadStarted += ochangeLog_ReadStarted;
+                    _changeLogEvents.ReadProgress += ochangeLog_ReadProgress;
+                    _changeLogEvents.ReadFinished += ochangeLog_ReadFinished;
+                }
 
                 _changeLog.SetInterface(com, 0);
             }
@@ -567,6 +576,7 @@ namespace QuanoZa
 
         #region RainbowChangeLog
         private RainbowChangeLog _changeLog;
+        private _IRainbowChangeLogEvents_Event _changeLogEvents;
         #endregion
 
         #region List <ChangeLogEntry>

@@ -151,9 +151,37 @@ namespace QuanoZa
             }
         }
 
+        /// <summary>
+        /// Online, lists the target's state and information: the application state through the
+        /// information server, the system object's members (as the other panels name them)
+        /// through the object handler; a member that cannot be read shows its error text.
+        /// </summary>
         public void Start()
         {
             lvDiag.Enabled = _online;
+            lvDiag.Items.Clear();
+            if (!_online || ReferenceEquals(_obh, null))
+                return;
+
+            string state = ApplicationState < 0 ? "unknown" : (ApplicationState > 0 ? "running" : "stopped");
+            try
+            {
+                state = _info.get_IsRunning(-1) ? "running" : "stopped";
+            }
+            catch (System.Runtime.InteropServices.COMException ex)
+            {
+                state = ex.Message;
+            }
+            lvDiag.Items.Add(new ListViewItem(new string[] { "Application", state }));
+
+            string[,] members = { { "Target name", "0xA" }, { "Engineering unit", "0x9" }, { "Number of archives", "0xB" } };
+            for (int i = 0; i < members.GetLength(0); i++)
+            {
+                object error = null;
+                object value = ((IRainbowObjectHandler7)_obh).ReadMember("0x24 0x1", Convert.ToInt32(members[i, 1], 16), ref error);
+                string text = Convert.ToInt32(error) == 0 ? Convert.ToString(value) : ((IRainbowInformationSecurity)_info).GetErrorText(Convert.ToInt32(error), -1);
+                lvDiag.Items.Add(new ListViewItem(new string[] { members[i, 0], text }));
+            }
         }
 
         public void Stop()

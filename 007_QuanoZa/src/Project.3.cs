@@ -386,6 +386,8 @@ namespace QuanoZa
 
             // The servers' events reach the window through the interop's event providers.
             this._comEvents = ComEvents.Provider<RAINBOWCOMHANDLERLib._IRainbowComConfigurationEvents_Event>(this._com);
+            this._comEvents.Connection += this.ComConnection;
+            this._comEvents.ConnectionStatus += this.ComConnectionStatus;
             this._stateEvents = ComEvents.Provider<_IRainbowStateEvents_Event>(this._state);
             this._stateEvents.Changed += this.StateChanged;
             this._stateEvents.Error += this.StateError;

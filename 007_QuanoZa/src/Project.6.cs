@@ -1093,6 +1093,39 @@ namespace QuanoZa
                     action();
         }
 
+        /// <summary>
+        /// The communication server's connection status; the connect evaluation reads it. Queued
+        /// like the state events, so the status and connection events keep their order.
+        /// </summary>
+        private void ComConnectionStatus(int status, string text)
+        {
+            BeginInvoke(new Action(() =>
+            {
+                _connStatus = (ConState)status;
+                _log.WriteLog(text, LogLevel.Info, MsgText);
+            }));
+        }
+        /// <summary>
+        /// Connection up: the attempt (-1) becomes connected. Connection down while not already
+        /// disconnected: a failed attempt or a lost link (then the lost-connection notice).
+        /// </summary>
+        private void ComConnection(bool connected)
+        {
+            BeginInvoke(new Action(() =>
+            {
+                if (connected && _conState < 0)
+                {
+                    EvalConState(1, true, true);
+                }
+                else if (!connected && _conState != 0)
+                {
+                    if (_conState > 0 && QuanoZa.Properties.Settings.Default.ShowConnectionLostMessage)
+                        _dlgLost.Show();
+                    EvalConState(0, true, true);
+                }
+            }));
+        }
+
         private void btnCloseTab_Click(object sender, EventArgs e)
         {
             if (!ReferenceEquals(null, _lastActivatedWindow))

@@ -261,7 +261,8 @@ namespace QuanoZa
                     Object lErrCode = 0;
                     // Results come back through ref objects as COM variants; that is why they are
                     // converted below.
-                    DateTime time = _obh.ReadTime(SecurityLevel, ref bValid, ref lErrCode);
+                    // Read in the OA date form: a DateTime return does not marshal on every runtime.
+                    DateTime time = DateTime.FromOADate(((IRainbowObjectHandler7)_obh).ReadTimeOA(SecurityLevel, ref bValid, ref lErrCode));
 
                     int lError = Convert.ToInt32(lErrCode);
 

@@ -1,0 +1,237 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Windows.Forms;
+using ControllerStandIn;
+using Xunit;
+
+namespace QuanoZa.Tests
+{
+    /// <summary>
+    /// The main window's controller jobs against the controller stand-in: the window as Main makes
+    /// it (full mode as after the licence check, or light mode) over a temporary project.
+    /// </summary>
+    [Collection("Main window")]
+    public class ControllerJobTests : IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "ControllerJobTests" + Guid.NewGuid().ToString("N"));
+        private readonly List<Form> _windows = new List<Form>();
+
+        public ControllerJobTests()
+        {
+            StandIn.Register();
+            Directory.CreateDirectory(_dir);
+        }
+
+        public void Dispose()
+        {
+            foreach (Form window in _windows)
+            {
+                Pump(() => !Get<BrowseControl>(window, "ucBrowse").CacheFiles.Loading);
+                window.Dispose();
+            }
+            Directory.Delete(_dir, true);
+        }
+
+        private Project Window(bool light)
+        {
+            string dir = Path.Combine(_dir, "P" + _windows.Count);
+            new ProjectManagement(false).CreateProject(dir);
+            var window = new Project(light, Path.Combine(dir, "Project.rnp"));
+            _windows.Add(window);
+            window.Show();
+            // A modal box that a job opens is answered with its default button (and named).
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (modal != null)
+                {
+                    modal.DialogResult = DialogResult.Yes;
+                }
+            };
+            timer.Start();
+            window.Disposed += (s, e) => timer.Dispose();
+            Pump(() => !Get<BrowseControl>(window, "ucBrowse").CacheFiles.Loading);
+            return window;
+        }
+
+        private static void Pump(Func<bool> done, int seconds = 20)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            do
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            while (!done() && DateTime.Now < end);
+        }
+
+        private static T Get<T>(object o, string field)
+        {
+            return (T)o.GetType().GetField(field, Any).GetValue(o);
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            MethodInfo method = o.GetType().GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == args.Length);
+            try
+            {
+                return method.Invoke(o, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
+            }
+        }
+
+        private static System.Configuration.ApplicationSettingsBase Settings()
+        {
+            return (System.Configuration.ApplicationSettingsBase)typeof(Project).Assembly.GetType("QuanoZa.Properties.Settings").GetProperty("Default").GetValue(null);
+        }
+
+        private static void Click(Form window, string handler)
+        {
+            Call(window, handler, window, EventArgs.Empty);
+            Application.DoEvents();
+        }
+
+        /// <summary>The project's communication set to the stand-in's USB device, then Connect.</summary>
+        private static void Connect(Project window)
+        {
+            var com = Get<ProjectManagement>(window, "_projMgmt").ProjectFile.Communication;
+            com.Kind = 7;
+            com.IfType = "USB";
+            com.IfPar = com.TargetStr = ControllerDevice.Current.UsbDeviceId;
+            Click(window, "connectMenu_Click");
+            Pump(() => Get<int>(window, "_conState") > 0);
+        }
+
+        [Fact]
+        public void ConnectAndDisconnectReachTheStandInAndTheStatus()
+        {
+            Project window = Window(false);
+            // The device box lists the USB ids that the background worker queries.
+            var devices = Get<ToolStripComboBox>(window, "tscbDevices");
+            Pump(() => devices.Items.Cast<object>().Any(i => i.ToString().Contains(ControllerDevice.Current.UsbDeviceId)));
+            Assert.Contains(devices.Items.Cast<object>(), i => i.ToString().Contains(ControllerDevice.Current.UsbDeviceId));
+
+            int before = ControllerDevice.Current.Connections;
+            Connect(window);
+            Assert.Equal(1, Get<int>(window, "_conState"));
+            Assert.Equal("Established", Get<object>(window, "_connStatus").ToString());
+            Assert.Equal(before + 1, ControllerDevice.Current.Connections);
+            Assert.Same(Get<ToolStripMenuItem>(window, "menuConnect").Image, Get<ToolStripStatusLabel>(window, "statusCommunication").Image);
+            Assert.True(Get<ToolStripMenuItem>(window, "menuDisconnect").Enabled);
+
+            Click(window, "disconnectMenu_Click");
+            Pump(() => Get<int>(window, "_conState") == 0);
+            Assert.Equal(0, Get<int>(window, "_conState"));
+            Assert.Equal(before, ControllerDevice.Current.Connections);
+            Assert.Same(Get<ToolStripMenuItem>(window, "menuDisconnect").Image, Get<ToolStripStatusLabel>(window, "statusCommunication").Image);
+
+            // A device that does not answer: the attempt falls back to disconnected.
+            var com = Get<ProjectManagement>(window, "_projMgmt").ProjectFile.Communication;
+            com.IfType = "TCP";
+            com.IfPar = "nohost,1";
+            Click(window, "connectMenu_Click");
+            Pump(() => Get<int>(window, "_conState") == 0);
+            Assert.Equal(0, Get<int>(window, "_conState"));
+            Assert.Equal(before, ControllerDevice.Current.Connections);
+        }
+
+        [Fact]
+        public void ApplicationStopAndStartReachTheControllerAndComeBackAsItsState()
+        {
+            Project window = Window(false);
+            Connect(window);
+            // Stop (always asked: the box is answered Yes) and Start reach the controller.
+            Call(window, "StopApplication", true);
+            Assert.False(ControllerDevice.Current.Running);
+            Call(window, "StartApplication");
+            Assert.True(ControllerDevice.Current.Running);
+            Call(window, "StopApplication", true);
+
+            // The state's Changed event reaches StateChanged and the application state.
+            var state = Get<RAINBOWAPPLICATIONSRVLib.RainbowState>(window, "_state");
+            state.StartWatchState(0);
+            Pump(() => Get<int>(window, "_appRun") == 0);
+            Assert.Equal(0, Get<int>(window, "_appRun"));
+            ControllerDevice.Current.SetRunning(true, 0);
+            Pump(() => Get<int>(window, "_appRun") == 1);
+            Assert.Equal(1, Get<int>(window, "_appRun"));
+            Assert.True(Get<RAINBOWAPPLICATIONSRVLib.RainbowState>(window, "_state").GetInfo().IsRunning);
+            state.StopWatchState();
+            Click(window, "disconnectMenu_Click");
+        }
+
+        [Fact]
+        public void ChangeLogReadWritesItsReportsAndEraseEmptiesIt()
+        {
+            Project window = Window(false);
+            Connect(window);
+            ControllerDevice device = ControllerDevice.Current;
+            device.Log("0x0024 0x00000001", 1, 2, 1, 2);
+            // As the Change Log menu makes it, shown without blocking.
+            var form = new ChangeLogForm();
+            string project = Get<ProjectManagement>(window, "_projMgmt").CurrentProjectDirectory;
+            form.ProjectPath = project;
+            form.SetInterface(Get<object>(window, "_com"));
+            form.Show();
+            Get<TextBox>(form, "txtUUID").Text = device.SecurityId;
+            ReadChangeLogEventArgs read = null;
+            form.ReadingFinished += (s, e) => read = e;
+            Click(form, "btnReadChangeLog_Click");
+            Pump(() => read != null);
+            Assert.Equal(ChangeLogStatus.Succeeded, read.State);
+            Assert.True(File.Exists(read.Filename));
+            Assert.Contains("0x0024 0x00000001", File.ReadAllText(Directory.GetFiles(Path.Combine(project, "Output"), "ChangeLog*.csv").Single()));
+
+            EraseChangeLogEventArgs erased = null;
+            form.EraseFinished += (s, e) => erased = e;
+            Click(form, "btnEraseChangeLog_Click");
+            Pump(() => erased != null);
+            Assert.Equal(ChangeLogStatus.Succeeded, erased.State);
+            Assert.Single(device.ChangeLog);
+            form.SetInterface(null);
+            form.Dispose();
+            Click(window, "disconnectMenu_Click");
+        }
+
+        [Fact]
+        public void TimeShowsTheControllersClockAndDiagnosticsItsStateAndInformation()
+        {
+            Project window = Window(false);
+            Connect(window);
+            object com = Get<object>(window, "_com");
+            ControllerDevice device = ControllerDevice.Current;
+            device.ClockOffset = TimeSpan.FromDays(-3);
+            try
+            {
+                // As StartApp starts the time panel.
+                var time = Get<TimeControl>(window, "ucTime");
+                time.SetInterface(com);
+                time.Online = true;
+                time.Start();
+                Assert.Equal(DateTime.Now.AddDays(-3).Date, Get<DateTimePicker>(time, "dtDate").Value.Date);
+            }
+            finally
+            {
+                device.ClockOffset = TimeSpan.Zero;
+            }
+
+            var diag = Get<DiagnosticsControl>(window, "ucDiag");
+            ProjectManagement.StartDiagnostics(diag, com, true, 1);
+            var rows = Get<ListView>(diag, "lvDiag").Items.Cast<ListViewItem>().ToDictionary(i => i.Text, i => i.SubItems[1].Text);
+            Assert.Equal(device.Running ? "running" : "stopped", rows["Application"]);
+            Assert.Equal("POL638.00/DEMO", rows["Target name"]);
+            Assert.Equal("1", rows["Number of archives"]);
+            Click(window, "disconnectMenu_Click");
+        }
+    }
+}

@@ -1,0 +1,506 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Windows.Forms;
+using EvveDex;
+using ICSharpCode.SharpZipLib.Zip;
+using TD.SandDock;
+using Xunit;
+
+namespace QuanoZa.Tests
+{
+    /// <summary>
+    /// The main window's project jobs, on the window as Main makes it (light mode, or full mode as
+    /// Main makes it after the licence check) over temporary project folders. Alone, as one test
+    /// points the user's local data elsewhere for a while.
+    /// </summary>
+    [CollectionDefinition("Main window", DisableParallelization = true)]
+    [Collection("Main window")]
+    public class ProjectTests : IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "ProjectTests" + Guid.NewGuid().ToString("N"));
+        private readonly List<Form> _windows = new List<Form>();
+
+        public ProjectTests()
+        {
+            ControllerStandIn.StandIn.Register();
+            Directory.CreateDirectory(_dir);
+        }
+
+        public void Dispose()
+        {
+            foreach (Form window in _windows)
+            {
+                Pump(() => !Get<BrowseControl>(window, "ucBrowse").CacheFiles.Loading);
+                window.Dispose();
+            }
+            Directory.Delete(_dir, true);
+        }
+
+        /// <summary>A project folder as New makes it.</summary>
+        private string NewProject(string name)
+        {
+            string dir = Path.Combine(_dir, name);
+            new ProjectManagement(false).CreateProject(dir);
+            return dir;
+        }
+
+        /// <summary>The main window as Main makes it, shown: its Load opens the project given.</summary>
+        private Project Window(bool light, string project)
+        {
+            var window = new Project(light, project == null ? string.Empty : Path.Combine(project, "Project.rnp"));
+            _windows.Add(window);
+            window.Show();
+            Pump(() => !Get<BrowseControl>(window, "ucBrowse").CacheFiles.Loading);
+            return window;
+        }
+
+        /// <summary>Runs the window's messages until done (the browser reads its cache in the background).</summary>
+        private static void Pump(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(30);
+            do
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            while (!done() && DateTime.Now < end);
+        }
+
+        private static T Get<T>(object o, string field)
+        {
+            return (T)o.GetType().GetField(field, Any).GetValue(o);
+        }
+
+        private static ProjectManagement Management(Project window)
+        {
+            return Get<ProjectManagement>(window, "_projMgmt");
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            MethodInfo method = o.GetType().GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == args.Length
+                && m.GetParameters().Select((p, i) => args[i] == null ? !p.ParameterType.IsValueType : p.ParameterType.IsInstanceOfType(args[i])).All(b => b));
+            try
+            {
+                return method.Invoke(o, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
+            }
+        }
+
+        private static void Click(Project window, string handler)
+        {
+            Call(window, handler, window, EventArgs.Empty);
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Answers the modal dialogs that the next job opens, in turn: a path for a file or folder
+        /// dialog (then OK; through the fields of Mono's dialog form), a DialogResult for any other.
+        /// The type of each dialog is kept in seen.
+        /// </summary>
+        private static Timer Answer(List<string> seen, params object[] answers)
+        {
+            var queue = new Queue<object>(answers);
+            var done = new HashSet<Form>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !done.Contains(f));
+                if (form == null)
+                {
+                    return;
+                }
+                done.Add(form);
+                // A dialog more than expected is cancelled, so that the job ends rather than waits.
+                object answer = queue.Count > 0 ? queue.Dequeue() : DialogResult.Cancel;
+                object dialog = form.GetType().GetField("owner", Any)?.GetValue(form);
+                seen?.Add((dialog ?? form).GetType().Name);
+                var path = answer as string;
+                if (dialog is FolderBrowserDialog)
+                {
+                    ((FolderBrowserDialog)dialog).SelectedPath = path;
+                }
+                else if (dialog is FileDialog)
+                {
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(dialog)).Text = path;
+                }
+                if (path != null)
+                {
+                    ((Button)form.AcceptButton).PerformClick();
+                }
+                else
+                {
+                    Close(form, (DialogResult)answer);
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>Answers a dialog with its button of that result, else its default button.</summary>
+        private static void Close(Form form, DialogResult result)
+        {
+            Func<Control, IEnumerable<Control>> all = null;
+            all = c => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(all(k)));
+            Button button = all(form).OfType<Button>().FirstOrDefault(b => b.DialogResult == result || b.Text.Replace("&", string.Empty) == result.ToString())
+                ?? (result == DialogResult.Cancel ? form.CancelButton : form.AcceptButton) as Button;
+            if (button == null)
+            {
+                form.DialogResult = result;
+            }
+            else
+            {
+                button.PerformClick();
+            }
+        }
+
+        [Fact]
+        public void LightStartOpensStartupAndSettingsWithTheToolWindows()
+        {
+            // The start command's window: light mode, no project given, so the default light
+            // project (under the user's local data, here a temporary one) is made and read.
+            string data = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dir);
+            try
+            {
+                Project window = Window(true, null);
+                Assert.Equal("DefaultLight - QuanoZa (Light)", window.Text);
+                Assert.True(File.Exists(Path.Combine(_dir, "GARRITRO", "QuanoZa", "DefaultLight", "Project.rnp")));
+                Assert.Equal(DockSituation.Document, Get<DockControl>(window, "tdStartup").DockSituation);
+                Assert.Equal(DockSituation.Document, Get<DockControl>(window, "tdSettings").DockSituation);
+                Assert.Equal(DockSituation.Docked, Get<DockControl>(window, "dwProto").DockSituation);
+                Assert.Equal(DockSituation.Docked, Get<DockControl>(window, "dwLoader").DockSituation);
+                foreach (string com in new[] { "_com", "_state", "_load", "_info", "_obh", "_hmi", "_cache" })
+                {
+                    Assert.NotNull(Get<object>(window, com));
+                }
+                Assert.EndsWith("QuanoZaLight.chm", Get<RainbowComponents.HelpProviderEx>(window, "helpProvider").HelpNamespace);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);
+            }
+        }
+
+        [Fact]
+        public void FullStartOpensTheGivenProjectWithItsTreeAndToolWindows()
+        {
+            Project window = Window(false, NewProject("Plant"));
+            Assert.Equal("Plant - QuanoZa", window.Text);
+            Assert.Equal("Plant", Get<TreeView>(window, "tvProject").Nodes["tnProject"].Text);
+            foreach (string tool in new[] { "dwProject", "dwBrowser", "dwAlarm", "dwProto", "dwLoader" })
+            {
+                Assert.Equal(DockSituation.Docked, Get<DockControl>(window, tool).DockSituation);
+            }
+            Assert.EndsWith("QuanoZa.chm", Get<RainbowComponents.HelpProviderEx>(window, "helpProvider").HelpNamespace);
+        }
+
+        [Fact]
+        public void NewAndOpenSwitchProjectsAndListThemAsRecent()
+        {
+            string first = NewProject("First");
+            Project window = Window(false, first);
+            // New: the file dialog names the new project folder.
+            using (Answer(null, Path.Combine(_dir, "Second.rnp")))
+            {
+                Click(window, "btnNew_Click");
+            }
+            string second = Path.Combine(_dir, "Second");
+            Assert.True(File.Exists(Path.Combine(second, "Project.rnp")));
+            Assert.Equal(second, Management(window).CurrentProjectDirectory);
+            Assert.Equal("Second - QuanoZa", window.Text);
+            // Open: the file dialog picks a project file; its folder is opened.
+            using (Answer(null, Path.Combine(first, "Project.rnp")))
+            {
+                Click(window, "btnOpen_Click");
+            }
+            Assert.Equal(first, Management(window).CurrentProjectDirectory);
+            Assert.Equal(new[] { first, second }, Get<RainbowComponents.MruStripMenu>(window, "_mruMenu").GetFiles().Take(2));
+        }
+
+        [Fact]
+        public void RecentProjectsOpenTheChosenOneAndDropAMissingOne()
+        {
+            string first = NewProject("First");
+            string second = NewProject("Second");
+            Project window = Window(false, first);
+            Call(window, "OnMruFile", null, new InformationEventArgs(0, second));
+            Assert.Equal(second, Management(window).CurrentProjectDirectory);
+            var recent = Get<RainbowComponents.MruStripMenu>(window, "_mruMenu");
+            Assert.Equal(second, recent.GetFiles()[0]);
+            // A project that is gone is taken off the list; the offer to browse is declined.
+            Directory.Delete(first, true);
+            recent.AddFile(first);
+            using (Answer(null, DialogResult.No))
+            {
+                Call(window, "OnMruFile", null, new InformationEventArgs(0, first));
+            }
+            Assert.DoesNotContain(first, recent.GetFiles());
+            Assert.Equal(second, Management(window).CurrentProjectDirectory);
+        }
+
+        [Fact]
+        public void SaveAndSaveAllWriteTheOpenDocumentsIntoTheProjectFile()
+        {
+            string project = NewProject("Plant");
+            Project window = Window(false, project);
+            Call(window, "OpenDoc", "tnFootNote");
+            var foot = Get<FootNoteControl>(window, "ucFoot");
+            foot.FootLines = Footer("Saved by Save");
+            foot.Modified = true;
+            Click(window, "btnSave_Click");
+            ProjectFile saved = Management(window).LoadProject(Path.Combine(project, "Project.rnp"));
+            Assert.Equal(Footer("Saved by Save"), saved.Footer);
+            Assert.Equal("!tdFootNote", saved.Project.Tabs);
+            // Save All saves every open window, also one that is not the active document.
+            Call(window, "OpenDoc", "tnSettings");
+            foot.FootLines = Footer("Saved by Save All");
+            foot.Modified = true;
+            Click(window, "btnSaveAll_Click");
+            saved = Management(window).LoadProject(Path.Combine(project, "Project.rnp"));
+            Assert.Equal(Footer("Saved by Save All"), saved.Footer);
+        }
+
+        private static string[] Footer(string first)
+        {
+            return new[] { first, "2", "Projectname: $$$", "Page number: ###", "Date: @@@" };
+        }
+
+        [Fact]
+        public void SaveAsCopiesTheProjectAndWorksOnTheCopy()
+        {
+            string project = NewProject("Plant");
+            string copy = Path.Combine(_dir, "Copy");
+            Project window = Window(false, project);
+            using (Answer(null, copy))
+            {
+                Click(window, "btnMnuSaveAs_Click");
+            }
+            Assert.True(File.Exists(Path.Combine(copy, "Project.rnp")));
+            Assert.True(File.Exists(Path.Combine(project, "Project.rnp")));
+            Assert.Equal(copy, Management(window).CurrentProjectDirectory);
+            Assert.Equal("Copy - QuanoZa", window.Text);
+        }
+
+        [Fact]
+        public void ExportThenImportRoundTripsTheProjectThroughAVersionZip()
+        {
+            string project = NewProject("Plant");
+            File.WriteAllText(Path.Combine(project, "Input", "Note.txt"), "kept");
+            Project window = Window(false, project);
+            string exports = Directory.CreateDirectory(Path.Combine(_dir, "Exports")).FullName;
+            var seen = new List<string>();
+            using (Answer(seen, exports, DialogResult.OK))
+            {
+                Click(window, "mnuExport_Click");
+            }
+            string zip = Directory.GetFiles(exports, "Plant_*.zip").Single();
+            using (var archive = new ZipFile(zip))
+            {
+                Assert.NotNull(archive.GetEntry("Config.xml"));
+                Assert.NotNull(archive.GetEntry("Project.rnp"));
+                Assert.NotNull(archive.GetEntry("Input/Note.txt"));
+            }
+            // Import unpacks it under the chosen folder, named as its Config.xml names the project.
+            string imports = Directory.CreateDirectory(Path.Combine(_dir, "Imports")).FullName;
+            using (Answer(seen, zip, imports))
+            {
+                Click(window, "mnuImport_Click");
+            }
+            string imported = Path.Combine(imports, "Plant");
+            Assert.Equal("kept", File.ReadAllText(Path.Combine(imported, "Input", "Note.txt")));
+            Assert.Equal(imported, Management(window).CurrentProjectDirectory);
+            Assert.Equal(new[] { "FolderBrowserDialog", "MessageForm", "OpenFileDialog", "FolderBrowserDialog" }, seen);
+        }
+
+        [Fact]
+        public void F2OnTheProjectTreeRenamesTheProjectFolder()
+        {
+            string project = NewProject("Plant");
+            Project window = Window(false, project);
+            var tree = Get<TreeView>(window, "tvProject");
+            TreeNode node = tree.Nodes["tnProject"];
+            tree.SelectedNode = node;
+            var key = new PreviewKeyDownEventArgs(Keys.F2);
+            Call(window, "tvProject_PreviewKeyDown", tree, key);
+            Assert.True(key.IsInputKey);
+            Assert.True(node.IsEditing);
+            var edit = new NodeLabelEditEventArgs(node, "Renamed");
+            Call(window, "tvProject_AfterLabelEdit", tree, edit);
+            node.EndEdit(true);
+            string renamed = Path.Combine(_dir, "Renamed");
+            Assert.False(edit.CancelEdit);
+            Assert.False(Directory.Exists(project));
+            Assert.True(File.Exists(Path.Combine(renamed, "Project.rnp")));
+            Assert.Equal(renamed, Management(window).CurrentProjectDirectory);
+            Assert.Equal("Renamed - QuanoZa", window.Text);
+        }
+
+        [Fact]
+        public void UndoAndRedoActOnTheActiveDocument()
+        {
+            Project window = Window(false, NewProject("Plant"));
+            Call(window, "OpenDoc", "tnWatchPages");
+            var pages = Get<RainbowComponents.WatchPagesControl>(window, "ucWatchPages");
+            int count = pages.Data.Pages.Count;
+            pages.AddPage();
+            Assert.True(Get<ToolStripButton>(window, "tsbUndo").Enabled);
+            Click(window, "tsbUndo_Click");
+            Assert.Equal(count, pages.Data.Pages.Count);
+            Assert.True(Get<ToolStripButton>(window, "tsbRedo").Enabled);
+            Click(window, "tsbRedo_Click");
+            Assert.Equal(count + 1, pages.Data.Pages.Count);
+        }
+
+        [Fact]
+        public void WindowLayoutFloatsDocksHidesClosesAndRestores()
+        {
+            Project window = Window(false, NewProject("Plant"));
+            var settings = Get<DockControl>(window, "tdSettings");
+            var alarm = Get<DockControl>(window, "dwAlarm");
+            Click(window, "mnuSettings_Click");
+            settings.Activate();
+            Click(window, "btnFloatTab_Click");
+            Assert.Equal(DockSituation.Floating, settings.DockSituation);
+            Click(window, "btnDockTab_Click");
+            Assert.Equal(DockSituation.Document, settings.DockSituation);
+            alarm.Activate();
+            Click(window, "btnAutoHide_Click");
+            Assert.True(alarm.Collapsed);
+            Click(window, "btnFloat_Click");
+            Assert.Equal(DockSituation.Floating, alarm.DockSituation);
+            Click(window, "btnMnuResetLayout_Click");
+            Assert.Equal(DockSituation.Docked, alarm.DockSituation);
+            // View menu: a tool window is hidden and shown again; the web window can be shown.
+            Click(window, "mnuAlarm_Click");
+            Assert.Equal(DockSituation.None, alarm.DockSituation);
+            Click(window, "mnuAlarm_Click");
+            Assert.Equal(DockSituation.Docked, alarm.DockSituation);
+            Assert.True(Get<ToolStripMenuItem>(window, "mnuWeb").Available);
+            Click(window, "mnuWeb_Click");
+            Assert.NotEqual(DockSituation.None, Get<DockControl>(window, "dwWeb").DockSituation);
+            // A window whose menu entry the project hides does not come back with the layout.
+            Management(window).ProjectFile.Communication.Features = 0;
+            Call(window, "SetServiceModeFeatures");
+            alarm.Open();
+            Click(window, "btnMnuResetLayout_Click");
+            Assert.Equal(DockSituation.None, alarm.DockSituation);
+            // Closing the tab of the active document.
+            Click(window, "mnuSettings_Click");
+            settings.Activate();
+            Click(window, "btnCloseTab_Click");
+            Assert.Equal(DockSituation.None, settings.DockSituation);
+        }
+
+        [Fact]
+        public void AboutShowsTheAboutBox()
+        {
+            Project window = Window(true, NewProject("Plant"));
+            var seen = new List<string>();
+            using (Answer(seen, DialogResult.OK))
+            {
+                Click(window, "btnAbout_Click");
+            }
+            Assert.Equal(new[] { "AboutBox" }, seen);
+        }
+
+        [Fact]
+        public void AnOlderProjectIsConvertedAfterAVersionOfItIsKept()
+        {
+            string project = NewProject("Old");
+            var management = new ProjectManagement(false);
+            string file = Path.Combine(project, "Project.rnp");
+            ProjectFile old = management.LoadProject(file);
+            old.Version = 200;
+            management.ProjectSave(file, old);
+            Project window = Window(false, NewProject("Plant"));
+            object[] args = { project, true, true };
+            // The conversion asks for an OEM folder; there is none.
+            using (Answer(null, DialogResult.No))
+            {
+                Assert.True((bool)Call(window, "ConvertProject", args));
+            }
+            Assert.Equal(300, management.LoadProject(file).Version);
+            Assert.Single(Directory.GetFiles(Path.Combine(project, "Version"), "Project_*.zip"));
+        }
+
+        [Fact]
+        public void AChangeLogReadTwiceIsListedOnce()
+        {
+            var management = new ProjectManagement(false);
+            var read = new ReadChangeLogEventArgs(Guid.NewGuid(), 0, ChangeLogStatus.Succeeded, "Changes", Path.Combine(_dir, "Cache", "ChangeLog.bin"), string.Empty);
+            management.AddChangeLog(read);
+            management.AddChangeLog(read);
+            Assert.Equal("ChangeLog", management.ProjectFile.ParamDocBrowser.Single().File);
+        }
+
+        [Fact]
+        public void ExitFromTheStartCommandSavesProjectLayoutAndSettings()
+        {
+            // The program's own Main, in an application domain of its own as the launcher runs it,
+            // with -lightmode and a project path (relative: a leading '/' is a switch to Main).
+            string project = NewProject("Plant");
+            string file = Path.Combine(project, "Project.rnp");
+            DateTime before = File.GetLastWriteTimeUtc(file);
+            ControllerStandIn.StandIn.WriteComponentKey();
+            string folder = Path.GetDirectoryName(typeof(Project).Assembly.Location);
+            var setup = new AppDomainSetup { ApplicationBase = folder, ConfigurationFile = Path.Combine(folder, "QuanoZa.exe.config") };
+            // The domain is not unloaded: Mono's unload of a domain that ran WinForms can crash.
+            AppDomain domain = AppDomain.CreateDomain("QuanoZa", null, setup);
+            domain.DoCallBack(ExitWhenOpen);
+            string relative = Uri.UnescapeDataString(new Uri(Environment.CurrentDirectory + "/").MakeRelativeUri(new Uri(file)).ToString());
+            Assert.Equal(0, domain.ExecuteAssemblyByName(typeof(Project).Assembly.FullName, new[] { "-lightmode", relative }));
+            Assert.Equal("Plant - QuanoZa (Light)", domain.GetData("title"));
+            Assert.Equal(true, domain.GetData("settings saved"));
+            Assert.Equal(true, domain.GetData("layout saved"));
+            Assert.True(File.GetLastWriteTimeUtc(file) > before);
+        }
+
+        /// <summary>
+        /// In the program's domain: once the window has opened, Exit; every question on the way
+        /// out is answered No (keep the project as saved).
+        /// </summary>
+        private static void ExitWhenOpen()
+        {
+            ControllerStandIn.StandIn.Register();
+            var settings = (ApplicationSettingsBase)typeof(Project).Assembly.GetType("QuanoZa.Properties.Settings").GetProperty("Default").GetValue(null);
+            settings.SettingsSaving += (s, e) =>
+            {
+                AppDomain.CurrentDomain.SetData("settings saved", true);
+                e.Cancel = true;
+            };
+            Application.Idle += (s, e) =>
+            {
+                foreach (Form modal in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToArray())
+                {
+                    Close(modal, DialogResult.No);
+                }
+                Project window = Application.OpenForms.OfType<Project>().FirstOrDefault(f => f.Visible);
+                if (window != null && AppDomain.CurrentDomain.GetData("title") == null)
+                {
+                    AppDomain.CurrentDomain.SetData("title", window.Text);
+                    // The dock layout is kept in the user's local data, under the window's name.
+                    string layout = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SandDock", "QuanoZa.Project.ToolStripContentPanel.xml");
+                    var dock = Get<SandDockManager>(window, "sandDockManager");
+                    window.FormClosed += (o, a) =>
+                    {
+                        AppDomain.CurrentDomain.SetData("layout saved", File.ReadAllText(layout) == dock.GetLayout());
+                        // The test thread's context keeps the loop from ending by itself.
+                        Application.ExitThread();
+                    };
+                    window.BeginInvoke(new Action(() => Click(window, "btnExit_Click")));
+                }
+            };
+        }
+    }
+}
