@@ -1099,7 +1099,8 @@ namespace QuanoZa
         /// </summary>
         private void ComConnectionStatus(int status, string text)
         {
-            BeginInvoke(new Action(() =>
+            if (IsHandleCreated)
+                BeginInvoke(new Action(() =>
             {
                 _connStatus = (ConState)status;
                 _log.WriteLog(text, LogLevel.Info, MsgText);
@@ -1111,7 +1112,8 @@ namespace QuanoZa
         /// </summary>
         private void ComConnection(bool connected)
         {
-            BeginInvoke(new Action(() =>
+            if (IsHandleCreated)
+                BeginInvoke(new Action(() =>
             {
                 if (connected && _conState < 0)
                 {
