@@ -25,6 +25,7 @@ namespace QuanoZa.Tests
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "ProjectTests" + Guid.NewGuid().ToString("N"));
         private readonly List<Form> _windows = new List<Form>();
+        private readonly System.Threading.SynchronizationContext _context = System.Threading.SynchronizationContext.Current;
 
         public ProjectTests()
         {
@@ -39,6 +40,7 @@ namespace QuanoZa.Tests
                 Pump(() => !Get<BrowseControl>(window, "ucBrowse").CacheFiles.Loading);
                 window.Dispose();
             }
+            System.Threading.SynchronizationContext.SetSynchronizationContext(_context);
             Directory.Delete(_dir, true);
         }
 
@@ -53,6 +55,8 @@ namespace QuanoZa.Tests
         /// <summary>The main window as Main makes it, shown: its Load opens the project given.</summary>
         private Project Window(bool light, string project)
         {
+            // As in the program, the window's workers report back through its message queue.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             var window = new Project(light, project == null ? string.Empty : Path.Combine(project, "Project.rnp"));
             _windows.Add(window);
             window.Show();
@@ -457,6 +461,7 @@ namespace QuanoZa.Tests
             var setup = new AppDomainSetup { ApplicationBase = folder, ConfigurationFile = Path.Combine(folder, "QuanoZa.exe.config") };
             // The domain is not unloaded: Mono's unload of a domain that ran WinForms can crash.
             AppDomain domain = AppDomain.CreateDomain("QuanoZa", null, setup);
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             domain.DoCallBack(ExitWhenOpen);
             string relative = Uri.UnescapeDataString(new Uri(Environment.CurrentDirectory + "/").MakeRelativeUri(new Uri(file)).ToString());
             Assert.Equal(0, domain.ExecuteAssemblyByName(typeof(Project).Assembly.FullName, new[] { "-lightmode", relative }));
