@@ -20,6 +20,8 @@ namespace QuanoZa.Tests
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "ControllerJobTests" + Guid.NewGuid().ToString("N"));
         private readonly List<Form> _windows = new List<Form>();
+        /// <summary>Answers a modal box itself (true), else the box gets its default button.</summary>
+        private Func<Form, bool> _answer = f => false;
 
         public ControllerJobTests()
         {
@@ -49,7 +51,7 @@ namespace QuanoZa.Tests
             timer.Tick += (s, e) =>
             {
                 Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                if (modal != null)
+                if (modal != null && !_answer(modal))
                 {
                     modal.DialogResult = DialogResult.Yes;
                 }
@@ -60,7 +62,7 @@ namespace QuanoZa.Tests
             return window;
         }
 
-        private static void Pump(Func<bool> done, int seconds = 20)
+        internal static void Pump(Func<bool> done, int seconds = 20)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             do
@@ -71,12 +73,12 @@ namespace QuanoZa.Tests
             while (!done() && DateTime.Now < end);
         }
 
-        private static T Get<T>(object o, string field)
+        internal static T Get<T>(object o, string field)
         {
             return (T)o.GetType().GetField(field, Any).GetValue(o);
         }
 
-        private static object Call(object o, string name, params object[] args)
+        internal static object Call(object o, string name, params object[] args)
         {
             MethodInfo method = o.GetType().GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == args.Length);
             try
@@ -110,6 +112,21 @@ namespace QuanoZa.Tests
             com.IfPar = com.TargetStr = ControllerDevice.Current.UsbDeviceId;
             Click(window, "connectMenu_Click");
             Pump(() => Get<int>(window, "_conState") > 0);
+        }
+
+        /// <summary>A box of type T gets the text in its PIN field and its OK button pressed.</summary>
+        private static Func<Form, bool> Enter<T>(string field, string text) where T : Form
+        {
+            return f =>
+            {
+                if (!(f is T))
+                {
+                    return false;
+                }
+                Get<TextBox>(f, field).Text = text;
+                Get<Button>(f, "btnOK").PerformClick();
+                return true;
+            };
         }
 
         [Fact]
@@ -232,6 +249,59 @@ namespace QuanoZa.Tests
             Assert.Equal("POL638.00/DEMO", rows["Target name"]);
             Assert.Equal("1", rows["Number of archives"]);
             Click(window, "disconnectMenu_Click");
+        }
+
+        [Fact]
+        public void LightModeConnectEnablesApplicationStartAndStopWithTheShippedTargetList()
+        {
+            Project window = Window(true);
+            Connect(window);
+            Pump(() => Get<int>(window, "_appRun") >= 0);
+            var com = Get<ProjectManagement>(window, "_projMgmt").ProjectFile.Communication;
+            Assert.Equal(ControllerDevice.Current.TargetType, com.Target);
+            Assert.True(Get<ToolStripItem>(window, "btnAppState").Enabled);
+            Assert.True(Get<ToolStripMenuItem>(window, "mnuApplication").Enabled);
+            Click(window, "mnuApplicationStop_Click");
+            Pump(() => !ControllerDevice.Current.Running);
+            Assert.False(ControllerDevice.Current.Running);
+            Click(window, "mnuApplicationStart_Click");
+            Pump(() => ControllerDevice.Current.Running);
+            Assert.True(ControllerDevice.Current.Running);
+            Click(window, "disconnectMenu_Click");
+        }
+
+        [Fact]
+        public void LightModeConnectReadsTheConfigFileFromTheControllerAndThePinSetsTheSecurityLevel()
+        {
+            // Full mode (as Main makes it after the licence check): the config file for the light
+            // version, made at the level of its PIN, and loaded into the controller as Scope Light.
+            Project full = Window(false);
+            Connect(full);
+            _answer = Enter<CreateLightForm>("tbPin", "2222");
+            Click(full, "mnuCreateConfig_Click");
+            var pm = Get<ProjectManagement>(full, "_projMgmt");
+            Assert.True(File.Exists(Path.Combine(pm.CurrentProjectDirectory, "Output", "ScopeConfig.ucf")));
+            var loader = Get<LoaderControl>(full, "ucLoader");
+            pm.ProjectFile.Loader.Application = new[] { "1|Scope Light|ScopeConfig.ucf|UCF" };
+            pm.LoadLoaderControl(loader);
+            ProjectManagement.StartLoaderControl(loader, Get<object>(full, "_com"), true, 1);
+            Get<TD.SandDock.TabControl>(loader, "tabTarget").SelectedPage = Get<TD.SandDock.TabPage>(loader, "tabAppUCF");
+            bool loaded = false;
+            loader.LoadFinished += (s, e) => loaded = true;
+            Call(loader, "btnLoad_Click", loader, EventArgs.Empty);
+            Pump(() => loaded);
+            Click(full, "disconnectMenu_Click");
+
+            // Light mode: connecting uploads it, the PIN is asked and opens its security level.
+            Project light = Window(true);
+            _answer = Enter<PinForm>("tbPIN", "2222");
+            Connect(light);
+            var lpm = Get<ProjectManagement>(light, "_projMgmt");
+            Pump(() => lpm.SecLevel >= 0);
+            Assert.Equal(2, lpm.SecLevel);
+            Assert.Equal("2222", lpm.GetConfigPin);
+            Assert.True(Get<TreeView>(light, "tvProject").Visible);
+            Click(light, "disconnectMenu_Click");
         }
     }
 }

@@ -275,6 +275,27 @@ namespace QuanoZa.Tests
         }
 
         [Fact]
+        public void TargetToPcReadsTheControllersObjectsIntoANewParameterFile()
+        {
+            using (var uc = Documentation(Connect(), true))
+            {
+                var files = Field<ListViewEx.ListViewEx>(uc, "lvFile");
+                bool read = false;
+                Field<RainbowComponents.CacheFiles>(uc, "_cacheFiles").ControlFinished += (s, e) => read = e.State == RainbowComponents.CacheFiles.StateDone;
+                Click(uc, "btnDownload_Click");
+                Call(files, "EndEditing", true);
+                Pump(() => read);
+                Assert.True(read, Log);
+                // The new row's parameter file and its default file hold the controller's objects.
+                string file = Path.Combine(_dir, "Cache", files.Items.Cast<ListViewItem>().Last().SubItems[1].Text);
+                var data = new Objects.ObjectInstanceData(file + ".bin", false);
+                Assert.Equal(ControllerStandIn.ControllerDevice.Current.Objects.Count(o => ControllerStandIn.ControllerDevice.Current.TypeOf(o) != null && ControllerStandIn.ControllerDevice.Current.TypeOf(o).Members.Any(m => o.Values.ContainsKey(m.Id))), data.List.Select(m => m.ObjectId.Type + "/" + m.ObjectId.UniqueId).Distinct().Count());
+                Assert.Equal("Supply fan", data.Get(new ObjectId(0x1003, 0x00010004u, ObjectId.MemberDisplayName)).Value);
+                Assert.True(File.Exists(file + "Def.bin"));
+            }
+        }
+
+        [Fact]
         public void DeviceMappingIsReadFromTheControllerAndKeepsItsAssignmentsOnUpdate()
         {
             File.WriteAllText(Path.Combine(_dir, "Input", "ObjLang1.xml"),

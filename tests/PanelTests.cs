@@ -536,6 +536,24 @@ namespace QuanoZa.Tests
             return uc;
         }
 
+        /// <summary>
+        /// The archive panel's Download button, until the read has ended. Under Mono the read's
+        /// DATE parameters do not cross the COM wrapper: then the archive behind it is asked (read)
+        /// as the panel asked it.
+        /// </summary>
+        private void Download(UserControl panel, Action<object> read)
+        {
+            try
+            {
+                Click(panel, "tsbTargetDownloadConfig_Click");
+            }
+            catch (TargetInvocationException e) when (e.InnerException is System.Runtime.InteropServices.MarshalDirectiveException)
+            {
+                read(System.Runtime.InteropServices.Marshal.GetObjectForIUnknown(System.Runtime.InteropServices.Marshal.GetIUnknownForObject(Field<object>(panel, "_archive"))));
+            }
+            Wait(() => Field<ToolStripButton>(panel, "tsbTargetDownloadConfig").Enabled);
+        }
+
         [Fact]
         public void ArchiveProfilesKeepTheirDatapointsAndValuesInTheProfileDatabase()
         {
@@ -656,6 +674,57 @@ namespace QuanoZa.Tests
             Assert.DoesNotContain(Logged(LogLevel.Error), l => true);
         }
 
+        [Fact]
+        public void ArchiveDownloadStoresTheControllersValuesAndEnds()
+        {
+            Connect();
+            RainbowComponents.CacheFiles cache = Cache();
+            Form form;
+            using (var uc = Archive(cache, out form))
+            using (form)
+            {
+                var single = Field<UserControl>(uc, "_single");
+                Click(single, "btnNew_Click");
+                var target = Field<ListView>(single, "lvTarget");
+                target.Items.Cast<ListViewItem>().Single(i => i.SubItems[2].Text == "0x1001 0x00010001").Checked = true;
+                Download(single, a => ((RAINBOWOBJECTHANDLERSRVLib.IRainbowArchive4)a).ReadValues2("0x1001 0x00010001 0x0001;0", "|;", DateTime.FromOADate(0), DateTime.FromOADate(0), 0));
+                Assert.Contains(Logged(LogLevel.Info), l => l.StartsWith("Reading of values for datapoint", StringComparison.Ordinal) && l.Contains("finished"));
+                Assert.Null(Field<object>(single, "_currentDatapointRead"));
+                ProjectManagement.StopArchiveControl(uc);
+            }
+        }
+
+        [Fact]
+        public void ArchiveDownloadOfATrendObjectStoresItsValuesAndEnds()
+        {
+            Connect();
+            RainbowComponents.CacheFiles cache = Cache();
+            Form form;
+            using (var uc = Archive(cache, out form))
+            using (form)
+            {
+                var multiple = Field<UserControl>(uc, "_multiple");
+                Click(multiple, "btnNew_Click");
+                // The controller's recording trend object checked.
+                Field<ListView>(multiple, "lvTarget").Items.Cast<ListViewItem>()
+                    .First(i => i.Tag != null && i.Tag.GetType().Name == "ArchiveMultipleTrend" && Equals(i.Tag.GetType().GetProperty("ObjectUniqueId").GetValue(i.Tag), 0x00020001u)).StateImageIndex = 1;
+                object ids = new object[] { "0x1004 0x00020001" };
+                Download(multiple, a => ((RAINBOWOBJECTHANDLERSRVLib.IRainbowArchiveMultiple)a).ReadValuesByTimeMultiple(ref ids, DateTime.FromOADate(0), DateTime.FromOADate(0), 0));
+                Assert.Contains(Logged(LogLevel.Info), l => l.StartsWith("Reading of values for trend", StringComparison.Ordinal) && l.Contains("finished"));
+                Assert.Empty(Logged(LogLevel.Warn).Concat(Logged(LogLevel.Error)));
+                string export = Path.Combine(_dir, "Export");
+                Directory.CreateDirectory(export);
+                Field<ToolStripButton>(multiple, "tsbProfileCheckAll").Checked = true;
+                Click(multiple, "tsbProfileCheckAll_Click");
+                object db = multiple.GetType().GetProperty("DbConnection", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(multiple);
+                Call(Field<object>(multiple, "_data"), "ExportFileMultiple", export, 0, db);
+                // Both recorded objects' values of each sample, as the controller recorded them.
+                string last = File.ReadAllLines(Path.Combine(export, "Temperatures.csv")).Last();
+                Assert.StartsWith("2024-05-06 08:20:00.000,45418.3472222222,3,1,12.3,21,", last);
+                ProjectManagement.StopArchiveControl(uc);
+            }
+        }
+
         #endregion
 
         #region Browse
@@ -703,6 +772,60 @@ namespace QuanoZa.Tests
                 Assert.Single(files.Items.Cast<ListViewItem>());
                 _pm.SaveBrowseControl(uc);
                 Assert.Empty(_pm.ProjectFile.ParamDocBrowser);
+                _pm.StopBrowseControl(uc);
+            }
+        }
+
+        [Fact]
+        public void BrowserReadsTheControllersObjectsOnlineIntoItsCacheFiles()
+        {
+            object com = Connect();
+            string cache = Path.Combine(_dir, "Cache");
+            using (var uc = new BrowseControl())
+            using (Host(uc))
+            {
+                _pm.LoadBrowseControl(uc);
+                _pm.StartBrowseControl(uc, com, true);
+                Wait(() => uc.CacheFiles.ObjectInstanceData != null && !uc.CacheFiles.Loading);
+                var tree = Field<TreeView>(Field<Control>(uc, "ucObjects"), "_tvObjects");
+                Wait(() => tree.GetNodeCount(true) > 0);
+                _pm.StopBrowseControl(uc);
+            }
+
+            // The cache files the browser loads offline: every object of the device once, the root
+            // at depth 0 and the objects below it at depth 1, with their texts and values.
+            var data = new Objects.ObjectInstanceData(Path.Combine(cache, "ObjInstData.bin"), false);
+            Assert.Equal(Device.Objects.Select(o => o.Type + "/" + o.UniqueId), data.List.Select(m => m.ObjectId.Type + "/" + m.ObjectId.UniqueId).Distinct());
+            Assert.Equal(Device.Objects.Sum(o => Device.TypeOf(o) == null ? 0 : Device.TypeOf(o).Members.Count(m => o.Values.ContainsKey(m.Id))), data.List.Count);
+            Assert.Equal(new[] { 0, 1 }, data.List.Select(m => (int)m.Hierarchy).Distinct());
+            Assert.Equal("Outside temperature", data.Get(new ObjectId(0x1001, 0x00010001u, ObjectId.MemberDisplayName)).Value);
+            Assert.Equal(21.0f, data.Get(new ObjectId("0x1001 0x00010002 0x0001")).Value);
+            Assert.True(File.Exists(Path.Combine(cache, "ObjInstDataDef.bin")));
+            Assert.Equal("V11.02", RainbowComponents.CacheFiles.ReadVersion(Path.Combine(cache, "ObjTypeInfo.bin")));
+            Assert.Equal("AnalogInput", new Objects.ObjectTypeInformation(Path.Combine(cache, "ObjTypeInfo.bin")).Get(0x1001).Name);
+            Assert.Equal("PresentValue", new Objects.ObjectTypeDescription(Path.Combine(cache, "ObjTypeDesc.bin")).Get(0x1001, 0x0001).Name);
+            Assert.DoesNotContain(Logged(LogLevel.Error), l => true);
+        }
+
+        [Fact]
+        public void BrowserCopiesTheControllersDataOfflineAsANewParameterSet()
+        {
+            Cache();
+            string cache = Path.Combine(_dir, "Cache");
+            using (var uc = new BrowseControl())
+            using (Host(uc))
+            {
+                _pm.LoadBrowseControl(uc);
+                _pm.StartBrowseControl(uc, null, false);
+                Wait(() => uc.CacheFiles.ObjectInstanceData != null && !uc.CacheFiles.Loading);
+                using (Answer(DialogResult.OK))
+                {
+                    Click(uc, "btnCopyOffline_Click");
+                }
+                Assert.DoesNotContain(Logged(LogLevel.Error), l => true);
+                string set = Field<ListView>(uc, "lvFile").Items.Cast<ListViewItem>().Last().SubItems[1].Text;
+                Assert.Equal(File.ReadAllBytes(Path.Combine(cache, "ObjInstData.bin")), File.ReadAllBytes(Path.Combine(cache, set + ".bin")));
+                Assert.Equal(File.ReadAllBytes(Path.Combine(cache, "ObjInstDataDef.bin")), File.ReadAllBytes(Path.Combine(cache, set + "Def.bin")));
                 _pm.StopBrowseControl(uc);
             }
         }
@@ -779,6 +902,55 @@ namespace QuanoZa.Tests
                 Assert.Equal(0, loaded);
                 Assert.NotEqual(string.Empty, Field<Label>(uc, "lblMsg").Text);
                 Assert.Contains(Logged(LogLevel.Error), l => l.StartsWith("Unable to load file 'SetB'.", StringComparison.Ordinal));
+            }
+        }
+
+        #endregion
+
+        #region Time
+
+        [Fact]
+        public void TimeSetWritesTheChosenTimeIntoTheControllersClock()
+        {
+            object com = Connect();
+            using (var uc = new TimeControl())
+            using (Host(uc))
+            {
+                uc.SetInterface(com);
+                uc.Online = true;
+                uc.Start();
+                Field<DateTimePicker>(uc, "dtDate").Value = new DateTime(2030, 1, 2);
+                Field<DateTimePicker>(uc, "dtTime").Value = new DateTime(2030, 1, 2, 3, 4, 5);
+                Click(uc, "btnSet_Click");
+                Assert.InRange(Device.Clock, new DateTime(2030, 1, 2, 3, 4, 5), new DateTime(2030, 1, 2, 3, 4, 15));
+                Assert.Equal(new DateTime(2030, 1, 2), Field<DateTimePicker>(uc, "dtDate").Value.Date);
+                uc.SetInterface(null);
+            }
+        }
+
+        [Fact]
+        public void TimeOpenedInTheWindowWritesAtTheProjectsSecurityLevel()
+        {
+            string dir = Path.Combine(_dir, "Window");
+            new ProjectManagement(false).CreateProject(dir);
+            // As in the program, the window's workers report back through its message queue.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            using (var window = new Project(false, Path.Combine(dir, "Project.rnp")))
+            {
+                window.Show();
+                Field<ProjectManagement>(window, "_projMgmt").ProjectFile.Security.Current = 2;
+                // As the project tree opens it, then connected as StartApp starts it.
+                typeof(Project).GetMethod("OpenDoc", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(string) }, null).Invoke(window, new object[] { "tnTime" });
+                var time = Field<TimeControl>(window, "ucTime");
+                time.SetInterface(Connect());
+                time.Online = true;
+                Click(time, "btnSetLoc_Click");
+                lock (Device.Sync)
+                {
+                    Assert.Equal(2, Device.ChangeLog.Last(c => c.State == 6).AccessLevel);
+                }
+                time.SetInterface(null);
+                Wait(() => !Field<BrowseControl>(window, "ucBrowse").CacheFiles.Loading);
             }
         }
 

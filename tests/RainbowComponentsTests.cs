@@ -85,6 +85,23 @@ namespace QuanoZa.Tests
         }
 
         [Fact]
+        public void RecentFilesStayWhenTheWindowPlaceIsSavedAfterThem()
+        {
+            using (var form = new Form())
+            {
+                var state = new PersistWindowState { Parent = form };
+                state.LoadSettings();
+                var mru = new MruStripMenu(new ToolStripMenuItem(), new ToolStripMenuItem(), null);
+                mru.AddFile(@"C:\kept" + Guid.NewGuid().ToString("N"));
+                mru.SaveToUserSettings();
+                form.Show();
+                form.Close();
+                // At the next start the settings are read from the user settings again.
+                Assert.Equal(mru.GetFiles(), new ComponentSettings().MruFiles.Cast<string>());
+            }
+        }
+
+        [Fact]
         public void DirectoryExCopiesByPatternSubfoldersAndOnlyNewFiles()
         {
             string src = Path.Combine(_dir, "src"), dst = Path.Combine(_dir, "dst");
@@ -182,6 +199,28 @@ namespace QuanoZa.Tests
             browser.ShowObjects = true;
             browser.Init();
             Assert.True(browser.SelectObjectId(new ObjectId(0x2001, 3u)));
+        }
+
+        [Fact]
+        public void CacheFilesCancelEndsAnOnlineReadAsCanceled()
+        {
+            ControllerStandIn.StandIn.Register();
+            var com = new RAINBOWCOMHANDLERLib.RainbowCommunicationClass { InterfaceType = "USB", InterfaceParameter = ControllerStandIn.ControllerDevice.Current.UsbDeviceId };
+            com.Connect(false);
+            using (var cache = new CacheFiles { Online = true, ObjectInstanceDataFile = Path.Combine(_dir, "ObjInstData.bin") })
+            {
+                cache.SetInterface(com);
+                var done = new ManualResetEvent(false);
+                int state = -1;
+                // Canceled while it reads the objects, as closing the browser cancels it.
+                cache.ControlText += (s, e) => { if (e.Text.StartsWith("Reading 0x", StringComparison.Ordinal)) cache.Cancel(); };
+                cache.ControlFinished += (s, e) => { state = e.State; done.Set(); };
+                cache.Read(false, true);
+                Assert.True(done.WaitOne(10000));
+                Assert.Equal(CacheFiles.StateCanceled, state);
+                Assert.False(File.Exists(Path.Combine(_dir, "ObjInstData.bin")));
+            }
+            com.Disconnect(true);
         }
 
         [Fact]

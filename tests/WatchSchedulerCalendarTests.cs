@@ -3,14 +3,19 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Text;
 using System.Windows.Forms;
 using System.Xml;
+using ControllerStandIn;
 using EvveDex;
 using RainbowComponents;
 using Xunit;
 
 namespace QuanoZa.Tests
 {
+    [Collection("Main window")]
     public class WatchSchedulerCalendarTests : IDisposable
     {
         private static readonly string[] Levels = { "0|Full Access", "4|Service", "253|Enduser" };
@@ -24,8 +29,186 @@ namespace QuanoZa.Tests
 
         public void Dispose()
         {
+            foreach (Form window in _windows)
+            {
+                Pump(() => !Get<BrowseControl>(window, "ucBrowse").CacheFiles.Loading);
+                window.Dispose();
+            }
             Directory.Delete(_dir, true);
         }
+
+        #region The main window
+
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        private readonly List<Form> _windows = new List<Form>();
+
+        private static ControllerDevice Device
+        {
+            get { return ControllerDevice.Current; }
+        }
+
+        /// <summary>
+        /// The main window of full mode (as Main makes it after the licence check) over a new
+        /// project holding the cache of the stand-in's controller, read before.
+        /// </summary>
+        private Project Window()
+        {
+            StandIn.Register();
+            string dir = Path.Combine(_dir, "P" + _windows.Count);
+            new ProjectManagement(false).CreateProject(dir);
+            string cache = Path.Combine(dir, "Cache");
+            Func<string, byte[]> name20 = n =>
+            {
+                var b = new byte[20];
+                Encoding.ASCII.GetBytes(n.Length > 19 ? n.Substring(0, 19) : n).CopyTo(b, 0);
+                return b;
+            };
+            new Objects.ObjectTypeInformation(Device.Types.Values.Select(t => new Objects.MemberInformation(t.Id, name20(t.Name), (ushort)t.Members.Count, t.IsGroup ? 1 : 0)).ToList(), null, Device.OsVersion, null)
+                .WriteFile(Path.Combine(cache, "ObjTypeInfo.bin"));
+            new Objects.ObjectTypeDescription(Device.Types.Values.SelectMany(t => t.Members.Select(m => new Objects.MemberDescription(t.Id, m.Id, name20(m.Name), m.DataType, (ushort)(m.Static ? 1 : 0), (ushort)m.CovType, m.Access, 0))).ToList(), null, Device.OsVersion, null)
+                .WriteFile(Path.Combine(cache, "ObjTypeDesc.bin"));
+            var members = Device.Objects.SelectMany(o => o.Values.Select(v => new Objects.MemberInstanceData(o.Type, o.UniqueId, v.Key, v.Value, 0, 0, 0, (ushort[])null, 0))).ToList();
+            new Objects.ObjectInstanceData(members, null, Device.OsVersion, null).WriteFile(Path.Combine(cache, "ObjInstData.bin"));
+            new Objects.ObjectInstanceData(members, null, Device.OsVersion, null).WriteFile(Path.Combine(cache, "ObjInstDataDef.bin"));
+
+            var window = new Project(false, Path.Combine(dir, "Project.rnp"));
+            _windows.Add(window);
+            window.Show();
+            // A modal box that a job opens is answered with its default button.
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (modal != null)
+                {
+                    modal.DialogResult = DialogResult.Yes;
+                }
+            };
+            timer.Start();
+            window.Disposed += (s, e) => timer.Dispose();
+            Pump(() => !Get<BrowseControl>(window, "ucBrowse").CacheFiles.Loading);
+            return window;
+        }
+
+        /// <summary>Connects the window to the stand-in's USB device and waits for the running application.</summary>
+        private static void Connect(Project window)
+        {
+            var com = Get<ProjectManagement>(window, "_projMgmt").ProjectFile.Communication;
+            com.Kind = 7;
+            com.IfType = "USB";
+            com.IfPar = com.TargetStr = Device.UsbDeviceId;
+            Call(window, "connectMenu_Click", window, EventArgs.Empty);
+            Pump(() => Get<int>(window, "_conState") > 0 && Get<int>(window, "_appRun") > 0);
+        }
+
+        /// <summary>The members of the device's objects as they are now, put back by the action returned (all tests share the device).</summary>
+        private static Action Keep(params string[] ids)
+        {
+            var kept = ids.Select(id => Device.Find(id)).ToDictionary(o => o, o => o.Values.ToList());
+            return () =>
+            {
+                foreach (var pair in kept)
+                {
+                    pair.Value.ForEach(v => pair.Key.Values[v.Key] = v.Value);
+                }
+            };
+        }
+
+        private static void Pump(Func<bool> done, int seconds = 20) => ControllerJobTests.Pump(done, seconds);
+
+        private static T Get<T>(object o, string field) => ControllerJobTests.Get<T>(o, field);
+
+        private static object Call(object o, string name, params object[] args) => ControllerJobTests.Call(o, name, args);
+
+        [Fact]
+        public void OnlineAWatchPageShowsTheControllersValueAndFollowsItsChanges()
+        {
+            Project window = Window();
+            Action restore = null;
+            try
+            {
+                Connect(window);
+                restore = Keep("0x1001 0x00010002");
+                Call(window, "OpenDoc", "tnWatchPages");
+                var uc = Get<WatchPagesControl>(window, "ucWatchPages");
+                Assert.True(uc.Online);
+                uc.AddPage();
+                uc.AddItem(new ObjectId("0x1001 0x00010002 0x0001"));
+                // The values are watched (COV) while the window is the active one.
+                Get<TD.SandDock.DockControl>(window, "tdWatchPages").Activate();
+                Pump(() => Equals(uc.Items.Rows[0].Cells[7].Value, "21"));
+                Assert.Equal("21", uc.Items.Rows[0].Cells[7].Value);
+                lock (Device.Sync)
+                {
+                    Assert.Equal(DeviceState.Ok, Device.Write("0x1001 0x00010002", 1, 25f, 4));
+                }
+                Pump(() => Equals(uc.Items.Rows[0].Cells[7].Value, "25"));
+                Assert.Equal("25", uc.Items.Rows[0].Cells[7].Value);
+            }
+            finally
+            {
+                restore?.Invoke();
+                Call(window, "disconnectMenu_Click", window, EventArgs.Empty);
+            }
+        }
+
+        [Fact]
+        public void OnlineASchedulerAndItsCalendarAreWrittenToTheControllerAndReadBack()
+        {
+            Project window = Window();
+            Action restore = null;
+            try
+            {
+                Connect(window);
+                restore = Keep("0x220A 0x00000001", "0x2209 0x00000001");
+                Call(window, "OpenDoc", "tnSchedulers");
+                var uc = Get<SchedulersControl>(window, "ucSchedulers");
+                Assert.Equal("Heating times", uc.Schedulers.Rows[0].Cells[0].Value);
+                uc.SelectScheduler(0);
+                Assert.True(uc.SetRange("08:00", "17:00", "21.5"));
+                DeviceObject scheduler = Device.Find("0x220A 0x00000001");
+                Assert.Equal<object>(new Scheduler.Rule(8, 0).TimeBacNet, scheduler.Values[514]);
+                Assert.Equal<object>(21.5f, scheduler.Values[520]);
+                // Read (the toolbar's) shows the switching times the controller holds now.
+                lock (Device.Sync)
+                {
+                    Assert.Equal(DeviceState.Ok, Device.Write("0x220A 0x00000001", 515, new Scheduler.Rule(18, 0).TimeBacNet, 0));
+                }
+                uc.Start();
+                uc.SelectScheduler(0);
+                Assert.Equal(new[] { "08:00 18:00 21.5" }, Rows(uc));
+
+                // The scheduler's calendar opens in its window, online: a rule reaches the controller.
+                uc.OpenCalendar();
+                Assert.Equal(TD.SandDock.DockSituation.Document, Get<TD.SandDock.DockControl>(window, "tdCalendars").DockSituation);
+                var calendars = Get<CalendarsControl>(window, "ucCalendars");
+                Assert.True(calendars.SetRule(-1, "Range", "2024-03-01", "2024-03-20", string.Empty));
+                Assert.Equal<object>((ushort)CalendarData.Choice.Range, Device.Find("0x2209 0x00000001").Values[532]);
+            }
+            finally
+            {
+                restore?.Invoke();
+                Call(window, "disconnectMenu_Click", window, EventArgs.Empty);
+            }
+        }
+
+        [Fact]
+        public void ImportWatchPageMakesAPageOfTheHmiDatabase()
+        {
+            Project window = Window();
+            var info = Get<ProjectManagement>(window, "_projMgmt").ProjectInfo;
+            // The project's HMI database, as the HMI editor made it (the stand-in takes it whole).
+            File.WriteAllText(Path.Combine(info.InputDirectory, "HMI.mdb"), string.Empty);
+            Call(window, "OpenDoc", "tnWatchPages");
+            var uc = Get<WatchPagesControl>(window, "ucWatchPages");
+            Get<ToolStripItem>(uc, "_btnImport").PerformClick();
+            var page = uc.Data.GetPage("HMI");
+            Assert.Contains(page.Items, i => i.Item != null && i.Item.ObjectId.BuildNoMember() == "0x1001 0x00010002" && i.Item.MemberRead == 1);
+            Assert.Equal("HMI", uc.Data.RootPage.Items.Single().Page);
+            Assert.Contains("read " + Path.Combine(info.InputDirectory, "HMI.mdb"), File.ReadAllText(Path.Combine(info.CacheDirectory, "WP_HMI.log")));
+        }
+
+        #endregion
 
         private string Input
         {

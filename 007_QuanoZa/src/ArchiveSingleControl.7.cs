@@ -294,6 +294,7 @@ namespace QuanoZa
                     _archiveEvents.ReadValuesStarted += ArchiveReadValuesStarted;
                     _archiveEvents.ReadValuesProgress2 += ArchiveReadValuesProgress2;
                     _archiveEvents.ReadValuesFinished += ArchiveReadValuesFinished;
+                    _archiveEvents.ReadValuesFinished2 += (result, text, id, member, count, state) => ArchiveReadValuesFinished(result, text, id, member, count);
                 }
                 if (ReferenceEquals(_archiveMultiple, null)) { _archiveMultiple = new RainbowArchiveMultipleClass(); }
                 if (ReferenceEquals(_obh, null)) { _obh = new RainbowObjectHandlerClass(); }

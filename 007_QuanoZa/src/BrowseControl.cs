@@ -847,7 +847,7 @@ namespace QuanoZa {
                 attrib.TargetType = this.TargetType;
 
                 string newFilename = FileEx.CreateFileName(this._cacheDir, "ObjInstDataPar{0}.bin", false);
-                string[] objInstFiles = this.ObjectInstanceDataFile.Split(",".ToCharArray());
+                string[] objInstFiles = this.ObjectInstanceDataFile.Split(",".ToCharArray()).Distinct().ToArray();
                 foreach (string file in objInstFiles) {
                     if (File.Exists(Path.Combine(this._cacheDir, file))) {
                         string newFile = Path.GetFileName(file);

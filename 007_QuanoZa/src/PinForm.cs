@@ -231,8 +231,8 @@ namespace QuanoZa
 
 	    private void PinForm_FormClosing( object sender, FormClosingEventArgs e )
 	    {
-		    // The buttons set DialogResult, and btnOK_Click has already stored the level by the
-		    // time OK closes the form.
+		    // The buttons set DialogResult. Where the form closes before btnOK_Click runs (Mono
+		    // closes it as the button sets DialogResult), the PIN is checked here.
 		    switch ( this.DialogResult )
 		    {
 			    case DialogResult.Cancel:
@@ -242,6 +242,7 @@ namespace QuanoZa
 				    break;
 			    case DialogResult.OK:
 				    // An invalid PIN keeps the dialog open instead of returning OK.
+				    btnOK_Click( sender, e );
 				    if ( _secLevel < 0 )
 					    e.Cancel = true;
 				    break;

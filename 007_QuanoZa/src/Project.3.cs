@@ -391,6 +391,8 @@ namespace QuanoZa
             this._stateEvents = ComEvents.Provider<_IRainbowStateEvents_Event>(this._state);
             this._stateEvents.Changed += this.StateChanged;
             this._stateEvents.Error += this.StateError;
+            this._loadEvents = ComEvents.Provider<_IRainbowLoaderEvents_Event>(this._load);
+            this._loadEvents.LoadFinished += this.ConfigUploaded;
             this._cache.ControlStarted += this.CacheStarted;
             this._cache.ControlFinished += this.CacheFinished;
             this._cache.ControlText += this.CacheText;
@@ -422,6 +424,7 @@ namespace QuanoZa
             this.SetInterface(null);
             ((IDisposable)this._comEvents).Dispose();
             ((IDisposable)this._stateEvents).Dispose();
+            ((IDisposable)this._loadEvents).Dispose();
             this._cache.Dispose();
 
             foreach (object server in new object[] { this._state, this._load, this._info, this._obh })

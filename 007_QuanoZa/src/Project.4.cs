@@ -558,6 +558,7 @@ namespace QuanoZa
             // time
             if (tdTime.DockSituation != DockSituation.None)
             {
+                ucTime.SecurityLevel = _projMgmt.Service && _projMgmt.ConfigFile != null ? _projMgmt.SecLevel : _projMgmt.ProjectFile.Security.Current;
                 ucTime.SetInterface(_com);
                 ucTime.Online = connection;
                 ucTime.Start();
@@ -724,7 +725,9 @@ namespace QuanoZa
 
             if (newConState > 0)
             {
-                // connect
+                // connect; the status as the connection came up (the settings panel below lets
+                // later status events in)
+                ConState status = _connStatus;
                 btnConnection.Image = menuConnect.Image;
                 btnConnection.Text = Strings.ConnectionAction.Split(',')[1];
                 string ifType = _projMgmt.ProjectFile.Communication.IfType;
@@ -752,7 +755,7 @@ namespace QuanoZa
                 {
                     // In service mode the configuration file is uploaded only for these two
                     // connection states.
-                    if((_connStatus == ConState.Start) || (_connStatus == ConState.Request))
+                    if((status == ConState.Start) || (status == ConState.Request))
                     {
                         string config = _projMgmt.ConfigPath;
                         string name = Path.GetFileName(config);

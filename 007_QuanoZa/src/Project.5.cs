@@ -290,6 +290,7 @@ namespace QuanoZa
                 if (object.ReferenceEquals(dc, tdTime))
                 {
                     ucTime.Language = _projMgmt.ProjectFile.Language.Current;
+                    ucTime.SecurityLevel = _projMgmt.Service && _projMgmt.ConfigFile != null ? _projMgmt.SecLevel : _projMgmt.ProjectFile.Security.Current;
                     ucTime.SetInterface(_com);
                     ucTime.Online = _conState > (int)ConState.None;
                     ucTime.Start();

@@ -1107,6 +1107,28 @@ namespace QuanoZa
             }));
         }
         /// <summary>
+        /// The light-mode configuration that EvalConState uploads on connecting is read, its PIN
+        /// asked (the security level is the controller's for that PIN), and the panels the level
+        /// allows are opened.
+        /// </summary>
+        private void ConfigUploaded(int result, string message, string detail)
+        {
+            if (IsHandleCreated)
+                BeginInvoke(new Action(() =>
+            {
+                if (result != 0)
+                {
+                    _log.WriteLog(message, LogLevel.Warn, MsgText);
+                    return;
+                }
+                _projMgmt.LoadScopeConfigFile();
+                string pin = _projMgmt.GetConfigPin;
+                using (var frm = new PinForm(string.Empty, _obh) { HelpNamespace = helpProvider.HelpNamespace })
+                    _projMgmt.SecLevel = frm.ShowDialog(this) == DialogResult.OK && (pin.Length == 0 || frm.Pin == pin) ? frm.Level : -1;
+                SetServiceModeFeatures();
+            }));
+        }
+        /// <summary>
         /// Connection up: the attempt (-1) becomes connected. Connection down while not already
         /// disconnected: a failed attempt or a lost link (then the lost-connection notice).
         /// </summary>

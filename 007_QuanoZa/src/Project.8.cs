@@ -547,6 +547,7 @@ namespace QuanoZa
 		private EVVEDEXMANAGERSRVLib.RainbowHMI _hmi;
 		private RAINBOWCOMHANDLERLib._IRainbowComConfigurationEvents_Event _comEvents;
 		private RAINBOWAPPLICATIONSRVLib._IRainbowStateEvents_Event _stateEvents;
+		private RAINBOWAPPLICATIONSRVLib._IRainbowLoaderEvents_Event _loadEvents;
 
 		private readonly ProjectManagement _projMgmt;
 		private DockControl _lastActivatedWindow;

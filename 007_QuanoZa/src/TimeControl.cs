@@ -323,14 +323,14 @@ namespace QuanoZa
                 DateTime time = new DateTime(dtDate.Value.Year, dtDate.Value.Month, dtDate.Value.Day,
                     dtTime.Value.Hour, dtTime.Value.Minute, dtTime.Value.Second);
 
-                _obh.WriteTime(time, SecurityLevel, ref lErrCode);
+                ((IRainbowObjectHandler7)_obh).WriteTimeOA(time.ToOADate(), SecurityLevel, ref lErrCode);
                 _info.ErrorFromState(Convert.ToInt32(lErrCode), Language);
 
                 // The write is repeated after one second; DoUpdate then reads the clock back to
                 // show the result.
                 Thread.Sleep(1000);
 
-                _obh.WriteTime(time, SecurityLevel, ref lErrCode);
+                ((IRainbowObjectHandler7)_obh).WriteTimeOA(time.ToOADate(), SecurityLevel, ref lErrCode);
                 _info.ErrorFromState(Convert.ToInt32(lErrCode), Language);
 
                 DoUpdate();
@@ -350,12 +350,12 @@ namespace QuanoZa
 
                 // DateTime.Now is taken again for the second write, so both writes carry the
                 // current PC time.
-                _obh.WriteTime(DateTime.Now, SecurityLevel, ref lErrCode);
+                ((IRainbowObjectHandler7)_obh).WriteTimeOA(DateTime.Now.ToOADate(), SecurityLevel, ref lErrCode);
                 _info.ErrorFromState(Convert.ToInt32(lErrCode), Language);
 
                 Thread.Sleep(1000);
 
-                _obh.WriteTime(DateTime.Now, SecurityLevel, ref lErrCode);
+                ((IRainbowObjectHandler7)_obh).WriteTimeOA(DateTime.Now.ToOADate(), SecurityLevel, ref lErrCode);
                 _info.ErrorFromState(Convert.ToInt32(lErrCode), Language);
 
                 DoUpdate();

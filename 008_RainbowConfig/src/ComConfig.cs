@@ -997,6 +997,12 @@ namespace RainbowConfig
 
         private void tbLonNrnId_Validating(object sender, CancelEventArgs e)
         {
+            // Mono validates all fields on closing, hidden ones too: only a typed change is checked.
+            if (!tbLonNrnId.Modified)
+            {
+                return;
+            }
+            tbLonNrnId.Modified = false;
             tbLonNrnId.Text = tbLonNrnId.Text.Trim();
             // An empty ID or "0" means no Neuron ID, and TargetString then uses the remote address
             // instead. Any other value must be 12 hex digits.
@@ -1031,8 +1037,9 @@ namespace RainbowConfig
 
         private void tbLonDomain_Validating(object sender, CancelEventArgs e)
         {
-            if (!_init)
+            if (!_init && tbLonDomain.Modified)
             {
+                tbLonDomain.Modified = false;
                 tbLonDomain.Text = tbLonDomain.Text.Trim();
                 int length = Strings.Len(tbLonDomain.Text);
                 // The domain must have 2, 6 or 12 characters. Modified is raised only when the
@@ -1058,8 +1065,9 @@ namespace RainbowConfig
 
         private void tbLonLocAddr_Validating(object sender, CancelEventArgs e)
         {
-            if (!_init)
+            if (!_init && tbLonLocAddr.Modified)
             {
+                tbLonLocAddr.Modified = false;
                 // Checks for exactly one "/" (subnet/node). The numbers themselves are not
                 // checked.
                 string[] parts = Strings.Split(tbLonLocAddr.Text.Trim(), "/", -1, CompareMethod.Text);
@@ -1084,8 +1092,9 @@ namespace RainbowConfig
 
         private void tbLonRemAddr_Validating(object sender, CancelEventArgs e)
         {
-            if (!_init)
+            if (!_init && tbLonRemAddr.Modified)
             {
+                tbLonRemAddr.Modified = false;
                 string[] parts = Strings.Split(tbLonRemAddr.Text.Trim(), "/", -1, CompareMethod.Text);
                 if (parts.Length != 2)
                 {

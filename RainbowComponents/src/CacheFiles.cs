@@ -35,6 +35,7 @@ namespace RainbowComponents
         public const int StateFailed = 2;
 
         private const char Separator = ',';
+        private const string HierarchySeparator = "\t";
 
         private RainbowObjectHandlerClass _obh;
         private EvveDexClass _evvedex;
@@ -337,7 +338,7 @@ namespace RainbowComponents
                     raw.GetInformationRaw(i, out item);
                     list.Add(new Objects.MemberInformation(item.ObjectType, item.Name, item.MaxMember, item.Group));
                 }
-                var data = new ObjectTypeInformation(list, collection, version, file);
+                var data = new ObjectTypeInformation(list, Held(collection), version, file);
                 if (!string.IsNullOrEmpty(file))
                 {
                     data.WriteFile(file);
@@ -347,7 +348,7 @@ namespace RainbowComponents
             else if (!ReferenceEquals(file, null) && File.Exists(file))
             {
                 var data = new ObjectTypeInformation(file);
-                object unmanaged = ReferenceEquals(_evvedex, null) ? null : _evvedex.ReadObjectTypeInformationFile(file);
+                object unmanaged = ReferenceEquals(_evvedex, null) ? null : Held(_evvedex.ReadObjectTypeInformationFile(file));
                 ObjectTypeInformation = Replace(ObjectTypeInformation, new ObjectTypeInformation(data, unmanaged, data.Version, file));
             }
             else
@@ -374,7 +375,7 @@ namespace RainbowComponents
                     raw.GetDecriptionRaw(i, out item);
                     list.Add(new Objects.MemberDescription(item.ObjectType, item.MemberId, item.MemberName, item.DataType, item.Static, item.COVType, item.Access, item.LimitMember));
                 }
-                var data = new ObjectTypeDescription(list, collection, version, file);
+                var data = new ObjectTypeDescription(list, Held(collection), version, file);
                 if (!string.IsNullOrEmpty(file))
                 {
                     data.WriteFile(file);
@@ -384,7 +385,7 @@ namespace RainbowComponents
             else if (!ReferenceEquals(file, null) && File.Exists(file))
             {
                 var data = new ObjectTypeDescription(file);
-                object unmanaged = ReferenceEquals(_evvedex, null) ? null : _evvedex.ReadObjectTypeDescriptionFile(file);
+                object unmanaged = ReferenceEquals(_evvedex, null) ? null : Held(_evvedex.ReadObjectTypeDescriptionFile(file));
                 ObjectTypeDescription = Replace(ObjectTypeDescription, new ObjectTypeDescription(data, unmanaged, data.Version, file));
             }
             else
@@ -435,30 +436,46 @@ namespace RainbowComponents
         }
 
         /// <summary>
-        /// Members of all objects below the controller's root object, object by object in tree
-        /// order; each member's hierarchy is the depth of its object.
+        /// Members of all objects of the controller, object by object in the server's order (each
+        /// object that holds a text, as GetNextObjectText gives them); each member's hierarchy is
+        /// the depth of its object below the root object (from its hierarchy name).
         /// </summary>
         private IList<Objects.MemberInstanceData> ReadObjects(int language)
         {
-            object id = null, name = null, os = null, serial = null, state = 0;
-            _obh.GetRootObject(ref id, ref name, ref os, ref serial, ref state);
-            CheckState(state, "root object");
             var list = new List<Objects.MemberInstanceData>();
-            ReadObject(Convert.ToString(id), 0, language, list);
+            var above = new List<KeyValuePair<int, bool>>();
+            object id = string.Empty, index = 0, state = 0;
+            for (_obh.GetNextObjectText(ObjectId.MemberDisplayName, language, ref id, ref index, ref state);
+                 Convert.ToInt32(state) == 0 && !string.IsNullOrEmpty(Convert.ToString(id));
+                 _obh.GetNextObjectText(ObjectId.MemberDisplayName, language, ref id, ref index, ref state))
+            {
+                ReadObject(Convert.ToString(id), language, above, list);
+            }
+            CheckState(state, "objects");
             return list;
         }
 
-        private void ReadObject(string objectId, int level, int language, List<Objects.MemberInstanceData> list)
+        /// <summary>
+        /// Reads one object's own members. Above holds the depth of the objects above it and
+        /// whether each is a left-out group, whose objects move up a level.
+        /// </summary>
+        private void ReadObject(string objectId, int language, List<KeyValuePair<int, bool>> above, List<Objects.MemberInstanceData> list)
         {
             CheckCancel();
             Raise(ControlText, new ErrorMessageEventArgs(string.Format("Reading {0}", objectId)));
             var id = new ObjectId(objectId);
+            object state = 0;
+            string name = _obh.GetHierarchyName(objectId, -1, language, HierarchySeparator, true, ref state);
+            int depth = Convert.ToInt32(state) == 0 ? name.Split(new[] { HierarchySeparator }, StringSplitOptions.None).Length - 1 : 0;
+            above.RemoveAll(a => a.Key >= depth);
+            int level = depth - above.Count(a => a.Value);
             bool add = ShowViewNodes || !IsGroup(id.Type);
+            above.Add(new KeyValuePair<int, bool>(depth, !add));
             if (add)
             {
                 object description = ObjectTypeDescriptionUnmanaged;
-                object state = 0;
-                var data = _obh.ReadObjectSecurity(objectId, true, language, ref description, SecurityLevel, (RainbowUnitSystemType_t)EngineeringUnit, ref state);
+                state = 0;
+                var data = _obh.ReadObjectSecurity(objectId, false, language, ref description, SecurityLevel, (RainbowUnitSystemType_t)EngineeringUnit, ref state);
                 int error = Convert.ToInt32(state);
                 if (error != 0 || ReferenceEquals(data, null))
                 {
@@ -466,7 +483,8 @@ namespace RainbowComponents
                 }
                 else
                 {
-                    foreach (var item in Functions.ReadRaw(data))
+                    // Only the object's own members: the objects below it come on their own.
+                    foreach (var item in Functions.ReadRaw(data).Where(i => i.ObjectType == id.Type && i.UniqueId == id.UniqueId))
                     {
                         list.Add(new Objects.MemberInstanceData(item.ObjectType, item.UniqueId, item.MemberId, item.Value, item.LowLimit, item.HighLimit, item.EnumType, item.EnumText, (ushort)level));
                     }
@@ -475,16 +493,6 @@ namespace RainbowComponents
                 {
                     Marshal.FinalReleaseComObject(data);
                 }
-            }
-            object childState = 0;
-            var children = _obh.GetChildObjectsSecurity(objectId, SecurityLevel, ref childState);
-            if (ReferenceEquals(children, null))
-            {
-                return;
-            }
-            foreach (var child in children)
-            {
-                ReadObject(Convert.ToString(child), add ? level + 1 : level, language, list);
             }
         }
 
@@ -504,7 +512,7 @@ namespace RainbowComponents
                 return data;
             }
             data.WriteFile(file);
-            object unmanaged = ReferenceEquals(_evvedex, null) ? null : _evvedex.ReadObjectInstanceDataFile(file);
+            object unmanaged = ReferenceEquals(_evvedex, null) ? null : Held(_evvedex.ReadObjectInstanceDataFile(file));
             if (ReferenceEquals(unmanaged, null))
             {
                 return data;
@@ -523,7 +531,7 @@ namespace RainbowComponents
                 return null;
             }
             var data = new ObjectInstanceData(file, false);
-            object unmanaged = ReferenceEquals(_evvedex, null) ? null : _evvedex.ReadObjectInstanceDataFile(file);
+            object unmanaged = ReferenceEquals(_evvedex, null) ? null : Held(_evvedex.ReadObjectInstanceDataFile(file));
             return new ObjectInstanceData(data, unmanaged, data.Version, file);
         }
 
@@ -575,6 +583,15 @@ namespace RainbowComponents
             {
                 write(data, stream);
             }
+        }
+
+        /// <summary>
+        /// A collection of the object handler that the data keeps and releases as a COM object;
+        /// null for one that is not (a server answering in-process hands back its own object).
+        /// </summary>
+        private static object Held(object collection)
+        {
+            return !ReferenceEquals(collection, null) && Marshal.IsComObject(collection) ? collection : null;
         }
 
         private static T Replace<T>(T old, T data) where T : class, IDisposable

@@ -11,6 +11,17 @@ namespace RainbowComponents
     /// </summary>
     internal sealed class ComponentSettings : ApplicationSettingsBase
     {
+        private static readonly ComponentSettings DefaultInstance = (ComponentSettings)Synchronized(new ComponentSettings());
+
+        /// <summary>
+        /// The one instance the components share: each instance saves all settings, so a second
+        /// one would overwrite what the first saved.
+        /// </summary>
+        public static ComponentSettings Default
+        {
+            get { return DefaultInstance; }
+        }
+
         [UserScopedSetting]
         public StringCollection MruFiles
         {

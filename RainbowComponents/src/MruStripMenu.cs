@@ -29,7 +29,7 @@ namespace RainbowComponents
             _menu = menu;
             _placeholder = placeholder;
             _clicked = clicked;
-            _settings = new ComponentSettings();
+            _settings = ComponentSettings.Default;
             if (_settings.MruFiles != null)
             {
                 _files.AddRange(_settings.MruFiles.Cast<string>().Where(f => !string.IsNullOrEmpty(f)).Take(MaxEntries));

@@ -83,7 +83,7 @@ namespace RainbowComponents
 
         private ComponentSettings Settings()
         {
-            return _settings ?? (_settings = new ComponentSettings());
+            return _settings ?? (_settings = ComponentSettings.Default);
         }
 
         private void ParentLoad(object sender, EventArgs e)

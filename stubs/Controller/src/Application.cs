@@ -214,6 +214,15 @@ namespace ControllerStandIn
                 Content = System.IO.File.ReadAllBytes(path),
                 Loaded = Device.Clock
             };
+            // A UCF file (a text header up to END, then the file) is kept as the file its header names.
+            EvveDex.FileEx.UcfHeader ucf = EvveDex.FileEx.GetUcfHeader(path);
+            if (!string.IsNullOrEmpty(ucf.File))
+            {
+                string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+                file.Name = EvveDex.FileEx.DecodeUcfFile(path, folder, ucf.Type);
+                file.Content = System.IO.File.ReadAllBytes(Path.Combine(folder, file.Name));
+                Directory.Delete(folder, true);
+            }
             lock (Device.Sync)
             {
                 Device.Files.RemoveAll(f => f.Kind == kind && (kind != "FILE" || (f.PersistentType == persistentType && string.Equals(f.Name, file.Name, StringComparison.OrdinalIgnoreCase))));

@@ -127,25 +127,32 @@ namespace ControllerStandIn
             CheckOnline(true);
             char entry = Separator.Length > 0 ? Separator[0] : '|';
             char member = Separator.Length > 1 ? Separator[1] : ';';
-            List<Tuple<string, int>> ids = Ids.Split(new[] { entry }, StringSplitOptions.RemoveEmptyEntries)
+            // An entry is the id with its member ("type instance member"), then the unit system
+            // the values are given in.
+            List<Tuple<string, int, RainbowUnitSystemType_t>> ids = Ids.Split(new[] { entry }, StringSplitOptions.RemoveEmptyEntries)
                 .Select(i => i.Split(member))
                 .Select(p =>
                 {
-                    EvveDex.ObjectId member = p.Length > 1 ? new EvveDex.ObjectId(p[0].Trim(), p[1].Trim()) : null;
-                    return Tuple.Create(p[0].Trim(), member != null && member.MemberId != ushort.MaxValue ? (int)member.MemberId : -1);
+                    EvveDex.ObjectId id = new EvveDex.ObjectId(p[0].Trim());
+                    short units;
+                    return Tuple.Create(Device.Normalize(p[0].Trim()), id.Valid && id.MemberId != ushort.MaxValue ? (int)id.MemberId : -1,
+                        (RainbowUnitSystemType_t)(p.Length > 1 && short.TryParse(p[1].Trim(), out units) ? units : 0));
                 }).ToList();
             int read = ++_read;
             _busy = true;
             Later(() =>
             {
-                foreach (Tuple<string, int> id in ids)
+                foreach (Tuple<string, int, RainbowUnitSystemType_t> id in ids)
                 {
                     List<DeviceSample> samples;
                     DeviceTrend point;
+                    string unit;
                     lock (Device.Sync)
                     {
                         Device.Record();
                         point = Point(id.Item1, id.Item2);
+                        MemberType mt = point == null || Device.TypeOf(Device.Find(id.Item1)) == null ? null : Device.TypeOf(Device.Find(id.Item1)).Member(point.Sources[0].Value);
+                        unit = mt == null ? null : mt.Unit;
                         samples = point == null ? new List<DeviceSample>() : point.Samples
                             .Where(s => (StartTime.Year < 1900 || s.Time >= StartTime) && (EndTime.Year < 1900 || s.Time <= EndTime))
                             .Where((s, i) => Granularity <= 1 || i % Granularity == 0).ToList();
@@ -158,7 +165,7 @@ namespace ControllerStandIn
                     int index = 0;
                     foreach (DeviceSample sample in samples.TakeWhile(x => read == _read))
                     {
-                        object value = sample.Values[0];
+                        object value = Units.Convert((object)sample.Values[0], unit, id.Item3);
                         int i = index++;
                         Raise<_IRainbowArchiveEvents>(s => s.ReadValuesProgress2(id.Item1, id.Item2, sample.Time, ref value, sample.Sequence, i, 0, 0, samples.Count));
                     }
@@ -168,6 +175,8 @@ namespace ControllerStandIn
                     }
                     Raise<_IRainbowArchiveEvents>(s => s.ReadValuesFinished2((int)state, state == DeviceState.Ok ? string.Empty : ControllerDevice.ErrorText((int)state), id.Item1, id.Item2, index, 0));
                 }
+                // The end of the whole read: a finished event without an id.
+                Raise<_IRainbowArchiveEvents>(s => s.ReadValuesFinished2(0, string.Empty, string.Empty, -1, 0, 0));
                 _busy = false;
             });
         }
@@ -335,12 +344,20 @@ namespace ControllerStandIn
                     Raise<_IRainbowArchiveMultipleEvents>(s => s.ReadValuesStarted(id, objects, samples.Count));
                     foreach (DeviceSample sample in samples.TakeWhile(x => read == _read))
                     {
-                        Array values = sample.Values.Select((v, i) => Units.Convert((object)v, units[i], UnitSystem)).ToArray();
-                        Raise<_IRainbowArchiveMultipleEvents>(s => s.ReadValuesProgress(id, sample.Time, sample.Sequence, values, values.Length));
+                        // One row per recorded object: its id, then its value.
+                        var values = new object[sample.Values.Length, 2];
+                        for (int i = 0; i < sample.Values.Length; i++)
+                        {
+                            values[i, 0] = objects.GetValue(i);
+                            values[i, 1] = Units.Convert((object)sample.Values[i], units[i], UnitSystem);
+                        }
+                        Raise<_IRainbowArchiveMultipleEvents>(s => s.ReadValuesProgress(id, sample.Time, sample.Sequence, values, sample.Values.Length));
                     }
                     DeviceState state = trend == null ? DeviceState.ObjectNotFound : read != _read ? DeviceState.Cancelled : DeviceState.Ok;
                     Raise<_IRainbowArchiveMultipleEvents>(s => s.ReadValuesFinished((int)state, state == DeviceState.Ok ? string.Empty : ControllerDevice.ErrorText((int)state), id));
                 }
+                // The end of the whole read: a finished event without a trend object.
+                Raise<_IRainbowArchiveMultipleEvents>(s => s.ReadValuesFinished(0, string.Empty, string.Empty));
                 _busy = false;
             });
         }

@@ -497,8 +497,12 @@ namespace ControllerStandIn
             obj.Values.TryGetValue((ushort)member, out old);
             obj.Values[(ushort)member] = converted;
             Log(EvveDexObjectId.Build(obj.Type, obj.UniqueId, member), old, converted, 1, level);
+            ValueChanged?.Invoke(obj, (ushort)member);
             return DeviceState.Ok;
         }
+
+        /// <summary>Raised when a member's value is written.</summary>
+        public event Action<DeviceObject, ushort> ValueChanged;
 
         /// <summary>Raised when the application starts or stops.</summary>
         public event Action ApplicationChanged;

@@ -85,7 +85,8 @@ namespace ControllerStandIn
 
     /// <summary>
     /// RainbowCOVClass: change-of-value notifications. A registered object's values are reported
-    /// at once (UpdateMultiple, its instance data with the device time in LowLimit).
+    /// at once and then each written value of it (UpdateMultiple, its instance data with the
+    /// device time in LowLimit).
     /// </summary>
     [ComVisible(true), ClassInterface(ClassInterfaceType.None)]
     public sealed class Cov : DeviceServer, IRainbowCOVMultiple
@@ -102,13 +103,32 @@ namespace ControllerStandIn
         {
             CheckOnline(true);
             _units = UnitSystem;
+            if (!_open)
+            {
+                Device.ValueChanged += Changed;
+            }
             _open = true;
         }
 
         public void Close()
         {
+            Device.ValueChanged -= Changed;
             _open = false;
             _registered.Clear();
+        }
+
+        /// <summary>A written member of a registered object (or of its registered member) is reported.</summary>
+        private void Changed(DeviceObject obj, ushort member)
+        {
+            foreach (string id in _registered.ToList())
+            {
+                int idMember;
+                if (Device.Find(id, out idMember) == obj && (idMember < 0 || idMember == member))
+                {
+                    Report(obj, member);
+                    return;
+                }
+            }
         }
 
         public void RegisterSecurity(string ObjectId, ref object COV1, ref object COV2, int SecLevel = 0)
@@ -118,7 +138,6 @@ namespace ControllerStandIn
                 throw ControllerDevice.Error(DeviceState.NotReady);
             }
             CheckOnline(true);
-            InstanceDataCollection data;
             lock (Device.Sync)
             {
                 int member;
@@ -128,11 +147,16 @@ namespace ControllerStandIn
                     throw ControllerDevice.Error(DeviceState.ObjectNotFound);
                 }
                 _registered.Add(ObjectId);
-                double now = Device.Clock.ToOADate();
-                data = new InstanceDataCollection(InstanceDataCollection.Read(Device, obj, false, false, _units).Members
-                    .Where(m => member < 0 || m.MemberId == member)
-                    .Select(m => { m.LowLimit = now; m.HighLimit = 0; return m; }), null);
+                Report(obj, member);
             }
+        }
+
+        private void Report(DeviceObject obj, int member)
+        {
+            double now = Device.Clock.ToOADate();
+            var data = new InstanceDataCollection(InstanceDataCollection.Read(Device, obj, false, false, _units).Members
+                .Where(m => member < 0 || m.MemberId == member)
+                .Select(m => { m.LowLimit = now; m.HighLimit = 0; return m; }), null);
             Raise<_IRainbowCOVEvents>(s => s.UpdateMultiple(data));
         }
 

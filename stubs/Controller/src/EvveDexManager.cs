@@ -163,19 +163,46 @@ namespace ControllerStandIn
             }
         }
 
-        /// <summary>Writes a watch page of the device's objects named in the databases' address lists; logs what it used.</summary>
+        /// <summary>
+        /// Imports the HMI database's page into the watch page file (the program's format): a page
+        /// named after the first database with the value (first member after the text) of each
+        /// device object, as the database's address list holds them, replacing a page of that name
+        /// and linked from the root page; logs the databases it read.
+        /// </summary>
         public void CreateWatchPageFromDatabase(string Database, object ObjTypeDesc, object ObjInstData, string Config, string WatchPageFile)
         {
             List<string> databases = TextFiles.Of(Database);
             TextFiles.Require(databases.FirstOrDefault() ?? string.Empty);
             List<string> config = Config.Split(',').ToList();
-            XElement page;
+            var file = new EvveDex.WatchFileData { File = WatchPageFile, Name = EvveDex.WatchFileData.MainData };
+            if (File.Exists(WatchPageFile))
+            {
+                var doc = new System.Xml.XmlDocument();
+                doc.Load(WatchPageFile);
+                file.Load(doc.DocumentElement, true);
+            }
+            var page = new EvveDex.WatchPage { Name = Path.GetFileNameWithoutExtension(databases[0]), FileData = file.Name };
+            file.RemovePage(file.Pages.FirstOrDefault(p => p.Name == page.Name));
+            EvveDex.WatchPage root = file.Pages.FirstOrDefault(p => p.Root);
+            if (root != null && !root.Items.Any(i => i.Page == page.Name))
+            {
+                page.Home = root.Name;
+                root.Items.Add(new EvveDex.WatchPageItem { Page = page.Name, Id = root.NewItemId, Description = EvveDex.WatchData.DescriptionPage });
+            }
             lock (Device.Sync)
             {
-                page = new XElement("WatchPages", new XElement("WatchPage", new XAttribute("name", Path.GetFileNameWithoutExtension(databases[0])),
-                    Device.Objects.Select(o => new XElement("Item", new XAttribute("id", o.Id), new XAttribute("text", Device.TextOf(o))))));
+                foreach (DeviceObject o in Device.Objects)
+                {
+                    ObjectType type = Device.TypeOf(o);
+                    MemberType value = type == null ? null : type.Members.FirstOrDefault(m => m.Id != ControllerDevice.TextMember && o.Values.ContainsKey(m.Id));
+                    if (value != null)
+                    {
+                        page.Items.Add(new EvveDex.WatchPageItem { Item = new EvveDex.WatchItem(new EvveDex.ObjectId(o.Type, o.UniqueId), value.Id, value.Id), Id = page.NewItemId, Description = EvveDex.WatchData.DescriptionObject, ObjectText = Device.TextOf(o) });
+                    }
+                }
             }
-            page.Save(WatchPageFile);
+            file.AddPage(page);
+            file.Save();
             if (config.Count > 1)
             {
                 TextFiles.Write(config[1], databases.Select(d => (File.Exists(d) ? "read " : "missing ") + d));

@@ -228,7 +228,7 @@ namespace ControllerStandIn
 
     /// <summary>RainbowObjectTypeDescriptionCollection: the members of each object type.</summary>
     [ComVisible(true), ClassInterface(ClassInterfaceType.None)]
-    public sealed class TypeDescriptionCollection : RainbowObjectTypeDescriptionCollection
+    public sealed class TypeDescriptionCollection : RainbowObjectTypeDescriptionCollection, IRainbowObjectTypeDescriptionCollectionRaw
     {
         internal readonly List<Objects.MemberDescription> Members;
 
@@ -265,10 +265,41 @@ namespace ControllerStandIn
             FileName = file;
         }
 
+        /// <summary>One entry per member.</summary>
+        public Array get_List()
+        {
+            return Members.Cast<object>().ToArray();
+        }
+
+        /// <summary>The entry at the index of a raw read; past the end the index error.</summary>
+        internal static T At<T>(IList<T> list, uint index)
+        {
+            if (index >= list.Count)
+            {
+                throw new COMException("Index out of range.", unchecked((int)0x8002000B));
+            }
+            return list[(int)index];
+        }
+
+        public void GetDecriptionRaw(uint Index, out RainbowMemberDescription_t Description)
+        {
+            Objects.MemberDescription m = At(Members, Index);
+            Description = new RainbowMemberDescription_t
+            {
+                ObjectType = m.ObjectType,
+                MemberId = m.MemberId,
+                MemberName = Name20(m.Name),
+                DataType = m.DataType,
+                Access = m.Access,
+                Static = (ushort)(m.IsStatic ? 1 : 0),
+                COVType = (ushort)m.CovType,
+                LimitMember = m.Limits
+            };
+        }
+
         public IRainbowObjectTypeDescriptionCollection GetDescription(ref object ObjectType) { throw new NotSupportedException(); }
         public int get_FirstTypeIndex(int ObjectType) { throw new NotSupportedException(); }
         public int get_LastTypeIndex(int ObjectType) { throw new NotSupportedException(); }
-        public Array get_List() { throw new NotSupportedException(); }
         public void set_List(ref object Array) { throw new NotSupportedException(); }
         public RainbowMemberDescription Find(ref object ObjectType, int MemberId) { throw new NotSupportedException(); }
         public RainbowMemberDescription FindEx(ref object ObjectType, int MemberId, bool NoExceptionNotFound = true) { throw new NotSupportedException(); }
@@ -276,7 +307,7 @@ namespace ControllerStandIn
 
     /// <summary>RainbowObjectTypeInformationCollection: the object types.</summary>
     [ComVisible(true), ClassInterface(ClassInterfaceType.None)]
-    public sealed class TypeInformationCollection : RainbowObjectTypeInformationCollection
+    public sealed class TypeInformationCollection : RainbowObjectTypeInformationCollection, IRainbowObjectTypeInformationCollectionRaw
     {
         internal readonly List<Objects.MemberInformation> Types;
 
@@ -305,8 +336,19 @@ namespace ControllerStandIn
             FileName = file;
         }
 
+        /// <summary>One entry per type.</summary>
+        public Array get_List()
+        {
+            return Types.Cast<object>().ToArray();
+        }
+
+        public void GetInformationRaw(uint Index, out RainbowMemberInformation_t Information)
+        {
+            Objects.MemberInformation t = TypeDescriptionCollection.At(Types, Index);
+            Information = new RainbowMemberInformation_t { ObjectType = t.ObjectType, Group = t.IsGroup ? 1 : 0, MaxMember = t.MaxMember, Name = TypeDescriptionCollection.Name20(t.Name) };
+        }
+
         public RainbowObjectTypeInformation Find(ref object ObjectType) { throw new NotSupportedException(); }
-        public Array get_List() { throw new NotSupportedException(); }
         public void set_List(ref object Array) { throw new NotSupportedException(); }
         public RainbowObjectTypeInformation FindEx(ref object ObjectType, bool NoExceptionNotFound = true) { throw new NotSupportedException(); }
     }
@@ -332,7 +374,22 @@ namespace ControllerStandIn
         public IRainbowObjectTypeInformationCollection CreateObjectTypeInformation(ref object ObjTypeInfo) { throw new NotSupportedException(); }
         public IRainbowObjectTypeDescriptionCollection CreateObjectTypeDescription(ref object ObjTypeDesc) { throw new NotSupportedException(); }
         public IRainbowObjectInstanceDataCollection CreateObjectInstanceData(ref object ObjInstData) { throw new NotSupportedException(); }
-        public IRainbowObjectTypeInformationCollection ReadObjectTypeInformationFile(string DatabaseFile) { throw new NotSupportedException(); }
-        public IRainbowObjectTypeDescriptionCollection ReadObjectTypeDescriptionFile(string DatabaseFile) { throw new NotSupportedException(); }
+        public IRainbowObjectTypeInformationCollection ReadObjectTypeInformationFile(string DatabaseFile)
+        {
+            if (!File.Exists(DatabaseFile))
+            {
+                throw ControllerDevice.Error(DeviceState.FileNotFound);
+            }
+            return new TypeInformationCollection(new Objects.ObjectTypeInformation(DatabaseFile).List, DatabaseFile);
+        }
+
+        public IRainbowObjectTypeDescriptionCollection ReadObjectTypeDescriptionFile(string DatabaseFile)
+        {
+            if (!File.Exists(DatabaseFile))
+            {
+                throw ControllerDevice.Error(DeviceState.FileNotFound);
+            }
+            return new TypeDescriptionCollection(new Objects.ObjectTypeDescription(DatabaseFile).List, DatabaseFile);
+        }
     }
 }

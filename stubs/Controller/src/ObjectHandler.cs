@@ -13,6 +13,9 @@ namespace ControllerStandIn
     [ComVisible(true), ClassInterface(ClassInterfaceType.None)]
     public sealed class ObjectHandler : DeviceServer, IRainbowObjectHandler7
     {
+        /// <summary>How often Cancel was called: a read that sees it change ends as canceled.</summary>
+        private volatile int _read;
+
         public ObjectHandler() : base(typeof(_IRainbowObjectHandlerEvents))
         {
         }
@@ -52,6 +55,7 @@ namespace ControllerStandIn
         /// <summary>The object's members (only the non-static ones when Dynamic) and those of the objects below it.</summary>
         public IRainbowObjectInstanceDataCollection ReadObjectSecurity(string ObjectId, bool Dynamic, int Language, ref object ObjectTypeDesc, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State)
         {
+            int read = _read;
             DeviceState state = Online(true);
             InstanceDataCollection data = null;
             if (state == DeviceState.Ok)
@@ -69,7 +73,7 @@ namespace ControllerStandIn
                     }
                 }
             }
-            State = (int)state;
+            State = (int)Ended(read, state);
             return data;
         }
 
@@ -142,8 +146,40 @@ namespace ControllerStandIn
 
         public Array GetAllObjectTypes(ref object State) { throw new NotSupportedException(); }
         public RainbowObjectTypeInformation GetObjectTypeInformation(int ObjectType, ref object State) { throw new NotSupportedException(); }
-        public IRainbowObjectTypeInformationCollection GetAllObjectTypeInformation(bool Async, ref object State) { throw new NotSupportedException(); }
-        public IRainbowObjectTypeDescriptionCollection GetObjectTypeDescription(int ObjectType, bool Async, ref object State) { throw new NotSupportedException(); }
+        /// <summary>The device's object types (answered at once, also when Async).</summary>
+        public IRainbowObjectTypeInformationCollection GetAllObjectTypeInformation(bool Async, ref object State)
+        {
+            int read = _read;
+            DeviceState state = Online(false);
+            TypeInformationCollection data = null;
+            if (state == DeviceState.Ok)
+            {
+                lock (Device.Sync)
+                {
+                    data = TypeInformationCollection.Of(Device);
+                }
+            }
+            State = (int)Ended(read, state);
+            return data;
+        }
+
+        /// <summary>The members of the object type (0: of all types), answered at once, also when Async.</summary>
+        public IRainbowObjectTypeDescriptionCollection GetObjectTypeDescription(int ObjectType, bool Async, ref object State)
+        {
+            int read = _read;
+            DeviceState state = Online(false);
+            TypeDescriptionCollection data = null;
+            if (state == DeviceState.Ok)
+            {
+                lock (Device.Sync)
+                {
+                    data = TypeDescriptionCollection.Of(Device, ObjectType);
+                }
+            }
+            State = (int)Ended(read, state);
+            return data;
+        }
+
         /// <summary>The device's first object (its system object), name, operating system and serial number.</summary>
         public void GetRootObject(ref object ObjectId, ref object Name, ref object OSVersion, ref object SerNum, ref object State)
         {
@@ -192,13 +228,49 @@ namespace ControllerStandIn
             object value = ReadMember(ObjectId, MemberId, ref State);
             return Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture) ?? string.Empty;
         }
-        public void WriteMember(string ObjectId, int MemberId, ref object Value, ref object State) { throw new NotSupportedException(); }
-        public void Cancel() { throw new NotSupportedException(); }
+        public void WriteMember(string ObjectId, int MemberId, ref object Value, ref object State)
+        {
+            WriteMemberSecurity(ObjectId, MemberId, ref Value, 0, RainbowUnitSystemType_t.UNITSYSTEM_NONE, ref State);
+        }
+
+        /// <summary>A read running at the time ends as canceled.</summary>
+        public void Cancel()
+        {
+            _read++;
+        }
+
+        /// <summary>The state of a read that began at the given count of Cancel: canceled when Cancel came since.</summary>
+        private DeviceState Ended(int read, DeviceState state)
+        {
+            return state == DeviceState.Ok && read != _read ? DeviceState.Cancelled : state;
+        }
+
         public void WriteObject(string ObjectId, ref object ObjectInstData, ref object ObjectTypeDesc, bool WriteAllMembers, ref object State) { throw new NotSupportedException(); }
         public Array GetChildObjectsSecurity(string ParentObjectId, int SecLevel, ref object State) { throw new NotSupportedException(); }
         public string GetHierarchyNameSecurity(string ObjectId, int MemberId, int Language, string Separator, bool Hierarchy, int SecLevel, ref object State) { throw new NotSupportedException(); }
         public string GetTextSecurity(string ObjectId, int MemberId, int Language, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State) { throw new NotSupportedException(); }
-        public void WriteMemberSecurity(string ObjectId, int MemberId, ref object Value, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State) { throw new NotSupportedException(); }
+        /// <summary>Writes a member of the device's object (imperial values are metric again); the change goes into the change log.</summary>
+        public void WriteMemberSecurity(string ObjectId, int MemberId, ref object Value, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State)
+        {
+            DeviceState state = Online(true);
+            if (state == DeviceState.Ok)
+            {
+                lock (Device.Sync)
+                {
+                    int member;
+                    DeviceObject obj = Device.Find(ObjectId, out member);
+                    MemberType mt = Device.TypeOf(obj) == null ? null : Device.TypeOf(obj).Member(MemberId >= 0 ? MemberId : member);
+                    object value = Value;
+                    if (UnitSystem == RainbowUnitSystemType_t.UNITSYSTEM_IMPERIAL && mt != null && mt.Unit == "°C" && value is IConvertible && !(value is string) && !(value is bool))
+                    {
+                        value = (Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture) - 32) * 5 / 9;
+                    }
+                    state = Device.Write(ObjectId, MemberId, value, SecLevel);
+                }
+            }
+            State = (int)state;
+        }
+
         /// <summary>
         /// The member's value as text at the next object (from Index on) that has the member;
         /// ObjectId names that object and Index the place after it. Past the last one ObjectId is
@@ -230,7 +302,11 @@ namespace ControllerStandIn
             State = (int)state;
             return text;
         }
-        public void WriteTimeOA(double Time, int SecLevel, ref object State) { throw new NotSupportedException(); }
+        public void WriteTimeOA(double Time, int SecLevel, ref object State)
+        {
+            WriteTime(DateTime.FromOADate(Time), SecLevel, ref State);
+        }
+
         public RainbowViewNode GetViewNode(string ViewNodeObjectId, string InheritedObjectId, int Language, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State, out object ViewNodeItemCollection) { throw new NotSupportedException(); }
     }
 
