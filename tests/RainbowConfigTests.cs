@@ -138,6 +138,18 @@ namespace QuanoZa.Tests
         }
 
         [Fact]
+        public void SerialKindListsTheHostsPortsFromTheLateBoundServer()
+        {
+            // The late-bound server answers in-process here: releasing it must not end the list.
+            ControllerStandIn.StandIn.Register();
+            using (var c = Load(TemplateFile, "", 1, Kind.KindSerial, "", "", "", ""))
+            {
+                Assert.Equal(Kind.KindSerial, c.CommunicationKind);
+                Assert.Equal(new[] { "COM1", "COM3" }, Find<ComboBox>(c, "cbComPort").Items.Cast<object>().Select(o => o.ToString()));
+            }
+        }
+
+        [Fact]
         public void AllowedTargetsLimitsTheTargetList()
         {
             using (var c = Load(ConfigFile(("A", 1, 0x22), ("B", 2, 0x22), ("C", 3, 0x22)), "", 2, Kind.KindTcpip, "h,1", "TCP", "h", ""))

@@ -160,7 +160,7 @@ namespace RainbowConfig
                     cbComPort.Items.Add(new ListItem(fields[0], Conversions.ToInteger(fields[1])));
                 }
             }
-            Marshal.FinalReleaseComObject(config);
+            if (Marshal.IsComObject(config)) Marshal.FinalReleaseComObject(config);
         }
 
         private void InitModemList()
@@ -185,7 +185,7 @@ namespace RainbowConfig
                 // With no modems the combo is disabled rather than left empty and selectable.
                 cbModem.Enabled = false;
             }
-            Marshal.FinalReleaseComObject(tapi);
+            if (Marshal.IsComObject(tapi)) Marshal.FinalReleaseComObject(tapi);
         }
 
         private void InitKonnexList()
@@ -230,7 +230,8 @@ namespace RainbowConfig
             }
             finally
             {
-                Marshal.FinalReleaseComObject(device);
+                // A server answering in-process (as the late binder makes it here) is no COM object.
+                if (Marshal.IsComObject(device)) Marshal.FinalReleaseComObject(device);
             }
         }
 
