@@ -20,6 +20,7 @@ namespace QuanoZa.Tests
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "ControllerJobTests" + Guid.NewGuid().ToString("N"));
         private readonly List<Form> _windows = new List<Form>();
+        private readonly System.Threading.SynchronizationContext _context = System.Threading.SynchronizationContext.Current;
         /// <summary>Answers a modal box itself (true), else the box gets its default button.</summary>
         private Func<Form, bool> _answer = f => false;
 
@@ -36,6 +37,8 @@ namespace QuanoZa.Tests
                 Pump(() => !Get<BrowseControl>(window, "ucBrowse").CacheFiles.Loading);
                 window.Dispose();
             }
+            System.Threading.SynchronizationContext.SetSynchronizationContext(_context);
+            WindowsFormsSynchronizationContext.AutoInstall = true;
             Directory.Delete(_dir, true);
         }
 
@@ -43,6 +46,10 @@ namespace QuanoZa.Tests
         {
             string dir = Path.Combine(_dir, "P" + _windows.Count);
             new ProjectManagement(false).CreateProject(dir);
+            // As in the program, the window's workers report back through this thread's message
+            // queue (Mono's own WinForms context posts to the first thread that made one).
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new PanelTests.UiContext());
             var window = new Project(light, Path.Combine(dir, "Project.rnp"));
             _windows.Add(window);
             window.Show();

@@ -40,7 +40,7 @@ namespace QuanoZa.Tests
         /// servers made on it, background workers' progress and completion) runs in its message
         /// loop. Mono's own WinForms context posts to the first thread that made one.
         /// </summary>
-        private sealed class UiContext : System.Threading.SynchronizationContext
+        internal sealed class UiContext : System.Threading.SynchronizationContext
         {
             private readonly Control _control = new Control();
 

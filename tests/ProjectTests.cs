@@ -41,6 +41,7 @@ namespace QuanoZa.Tests
                 window.Dispose();
             }
             System.Threading.SynchronizationContext.SetSynchronizationContext(_context);
+            WindowsFormsSynchronizationContext.AutoInstall = true;
             Directory.Delete(_dir, true);
         }
 
@@ -55,8 +56,10 @@ namespace QuanoZa.Tests
         /// <summary>The main window as Main makes it, shown: its Load opens the project given.</summary>
         private Project Window(bool light, string project)
         {
-            // As in the program, the window's workers report back through its message queue.
-            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            // As in the program, the window's workers report back through this thread's message
+            // queue (Mono's own WinForms context posts to the first thread that made one).
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new PanelTests.UiContext());
             var window = new Project(light, project == null ? string.Empty : Path.Combine(project, "Project.rnp"));
             _windows.Add(window);
             window.Show();

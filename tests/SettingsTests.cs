@@ -37,13 +37,16 @@ namespace QuanoZa.Tests
                 window.Dispose();
             }
             System.Threading.SynchronizationContext.SetSynchronizationContext(_context);
+            WindowsFormsSynchronizationContext.AutoInstall = true;
             Directory.Delete(_dir, true);
         }
 
         private Project Window()
         {
-            // As in the program, the window's workers report back through its message queue.
-            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            // As in the program, the window's workers report back through this thread's message
+            // queue (Mono's own WinForms context posts to the first thread that made one).
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new PanelTests.UiContext());
             var window = new Project(true, Path.Combine(_dir, "Project.rnp"));
             _windows.Add(window);
             window.Show();

@@ -18,6 +18,7 @@ namespace QuanoZa.Tests
     [Collection("Main window")]
     public class WatchSchedulerCalendarTests : IDisposable
     {
+        private readonly System.Threading.SynchronizationContext _context = System.Threading.SynchronizationContext.Current;
         private static readonly string[] Levels = { "0|Full Access", "4|Service", "253|Enduser" };
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "WatchSchedulerCalendarTests" + Guid.NewGuid().ToString("N"));
 
@@ -34,6 +35,8 @@ namespace QuanoZa.Tests
                 Pump(() => !Get<BrowseControl>(window, "ucBrowse").CacheFiles.Loading);
                 window.Dispose();
             }
+            System.Threading.SynchronizationContext.SetSynchronizationContext(_context);
+            WindowsFormsSynchronizationContext.AutoInstall = true;
             Directory.Delete(_dir, true);
         }
 
@@ -71,6 +74,10 @@ namespace QuanoZa.Tests
             new Objects.ObjectInstanceData(members, null, Device.OsVersion, null).WriteFile(Path.Combine(cache, "ObjInstData.bin"));
             new Objects.ObjectInstanceData(members, null, Device.OsVersion, null).WriteFile(Path.Combine(cache, "ObjInstDataDef.bin"));
 
+            // As in the program, the window's workers report back through this thread's message
+            // queue (Mono's own WinForms context posts to the first thread that made one).
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new PanelTests.UiContext());
             var window = new Project(false, Path.Combine(dir, "Project.rnp"));
             _windows.Add(window);
             window.Show();
