@@ -48,6 +48,7 @@ namespace QuanoZa.Tests
         public void Dispose()
         {
             LogWriter.GetInstance().LogEvent -= Logged;
+            WindowsFormsSynchronizationContext.AutoInstall = true;
             Directory.Delete(_root, true);
         }
 
@@ -84,6 +85,7 @@ namespace QuanoZa.Tests
         /// <summary>The panel hosted in a shown window, as the main window hosts it.</summary>
         private static T Show<T>(T uc) where T : Control
         {
+            PanelTests.UiContext.Install();
             var form = new Form { Size = new System.Drawing.Size(1000, 700) };
             uc.Dock = DockStyle.Fill;
             form.Controls.Add(uc);
@@ -117,6 +119,7 @@ namespace QuanoZa.Tests
 
         private static RAINBOWCOMHANDLERLib.RainbowCommunicationClass Connect()
         {
+            PanelTests.UiContext.Install();
             var com = new RAINBOWCOMHANDLERLib.RainbowCommunicationClass();
             com.InterfaceType = "USB";
             com.InterfaceParameter = ControllerStandIn.ControllerDevice.Current.UsbDeviceId;

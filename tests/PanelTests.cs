@@ -33,7 +33,6 @@ namespace QuanoZa.Tests
         private readonly List<LogEventArgs> _log = new List<LogEventArgs>();
         private RAINBOWCOMHANDLERLib.RainbowCommunication _com;
         private readonly System.Threading.SynchronizationContext _context = System.Threading.SynchronizationContext.Current;
-        private readonly UiContext _ui;
 
         /// <summary>
         /// The test thread as the panels' UI thread: what is posted to it (events of the stand-in's
@@ -63,13 +62,23 @@ namespace QuanoZa.Tests
             {
                 return this;
             }
+
+            /// <summary>
+            /// Makes the running test's thread the UI thread; set within the test, as xunit gives
+            /// the thread's context back after it (its own steps between tests would be posted here).
+            /// </summary>
+            internal static void Install()
+            {
+                if (!(Current is UiContext))
+                {
+                    WindowsFormsSynchronizationContext.AutoInstall = false;
+                    SetSynchronizationContext(new UiContext());
+                }
+            }
         }
 
         public PanelTests()
         {
-            WindowsFormsSynchronizationContext.AutoInstall = false;
-            _ui = new UiContext();
-            System.Threading.SynchronizationContext.SetSynchronizationContext(_ui);
             // The stand-in's classes (the program's log writer makes one) and a fresh device.
             ControllerStandIn.StandIn.Register();
             _pm = new ProjectManagement(false);
@@ -118,7 +127,7 @@ namespace QuanoZa.Tests
         /// <summary>The project's communication, connected to the stand-in's controller (fresh data).</summary>
         private object Connect()
         {
-            System.Threading.SynchronizationContext.SetSynchronizationContext(_ui);
+            UiContext.Install();
             _com = new RAINBOWCOMHANDLERLib.RainbowCommunicationClass();
             _com.InterfaceType = "USB";
             _com.InterfaceParameter = "USB-100234";
@@ -208,6 +217,7 @@ namespace QuanoZa.Tests
         /// <summary>Shows the panel in a form, as the main window docks it (its tabs and lists become visible).</summary>
         private static Form Host(Control panel)
         {
+            UiContext.Install();
             var form = new Form { Size = new System.Drawing.Size(1000, 700) };
             panel.Dock = DockStyle.Fill;
             form.Controls.Add(panel);
@@ -934,7 +944,7 @@ namespace QuanoZa.Tests
             string dir = Path.Combine(_dir, "Window");
             new ProjectManagement(false).CreateProject(dir);
             // As in the program, the window's workers report back through its message queue.
-            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            UiContext.Install();
             using (var window = new Project(false, Path.Combine(dir, "Project.rnp")))
             {
                 window.Show();

@@ -45,8 +45,7 @@ namespace QuanoZa.Tests
         {
             // As in the program, the window's workers report back through this thread's message
             // queue (Mono's own WinForms context posts to the first thread that made one).
-            WindowsFormsSynchronizationContext.AutoInstall = false;
-            System.Threading.SynchronizationContext.SetSynchronizationContext(new PanelTests.UiContext());
+            PanelTests.UiContext.Install();
             var window = new Project(true, Path.Combine(_dir, "Project.rnp"));
             _windows.Add(window);
             window.Show();
