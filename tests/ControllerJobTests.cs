@@ -2,11 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using ControllerStandIn;
 using Xunit;
+using static QuanoZa.Tests.MainWindows;
 
 namespace QuanoZa.Tests
 {
@@ -17,96 +16,23 @@ namespace QuanoZa.Tests
     [Collection("Main window")]
     public class ControllerJobTests : IDisposable
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "ControllerJobTests" + Guid.NewGuid().ToString("N"));
-        private readonly List<Form> _windows = new List<Form>();
-        private readonly System.Threading.SynchronizationContext _context = System.Threading.SynchronizationContext.Current;
+        private readonly MainWindows _main = new MainWindows("ControllerJobTests");
         /// <summary>Answers a modal box itself (true), else the box gets its default button.</summary>
         private Func<Form, bool> _answer = f => false;
 
         public ControllerJobTests()
         {
             StandIn.Register();
-            Directory.CreateDirectory(_dir);
         }
 
         public void Dispose()
         {
-            foreach (Form window in _windows)
-            {
-                Pump(() => !Get<BrowseControl>(window, "ucBrowse").CacheFiles.Loading);
-                window.Dispose();
-            }
-            System.Threading.SynchronizationContext.SetSynchronizationContext(_context);
-            WindowsFormsSynchronizationContext.AutoInstall = true;
-            Directory.Delete(_dir, true);
+            _main.Dispose();
         }
 
         private Project Window(bool light)
         {
-            string dir = Path.Combine(_dir, "P" + _windows.Count);
-            new ProjectManagement(false).CreateProject(dir);
-            // As in the program, the window's workers report back through this thread's message
-            // queue (Mono's own WinForms context posts to the first thread that made one).
-            PanelTests.UiContext.Install();
-            var window = new Project(light, Path.Combine(dir, "Project.rnp"));
-            _windows.Add(window);
-            window.Show();
-            // A modal box that a job opens is answered with its default button (and named).
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                if (modal != null && !_answer(modal))
-                {
-                    modal.DialogResult = DialogResult.Yes;
-                }
-            };
-            timer.Start();
-            window.Disposed += (s, e) => timer.Dispose();
-            Pump(() => !Get<BrowseControl>(window, "ucBrowse").CacheFiles.Loading);
-            return window;
-        }
-
-        internal static void Pump(Func<bool> done, int seconds = 20)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            do
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-            while (!done() && DateTime.Now < end);
-        }
-
-        internal static T Get<T>(object o, string field)
-        {
-            return (T)o.GetType().GetField(field, Any).GetValue(o);
-        }
-
-        internal static object Call(object o, string name, params object[] args)
-        {
-            MethodInfo method = o.GetType().GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == args.Length);
-            try
-            {
-                return method.Invoke(o, args);
-            }
-            catch (TargetInvocationException e)
-            {
-                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                throw;
-            }
-        }
-
-        private static System.Configuration.ApplicationSettingsBase Settings()
-        {
-            return (System.Configuration.ApplicationSettingsBase)typeof(Project).Assembly.GetType("QuanoZa.Properties.Settings").GetProperty("Default").GetValue(null);
-        }
-
-        private static void Click(Form window, string handler)
-        {
-            Call(window, handler, window, EventArgs.Empty);
-            Application.DoEvents();
+            return _main.Open(light, _main.NewProject("P" + _main.Count), f => _answer(f));
         }
 
         /// <summary>The project's communication set to the stand-in's USB device, then Connect.</summary>

@@ -1,15 +1,13 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using EvveDex;
 using ICSharpCode.SharpZipLib.Zip;
 using TD.SandDock;
 using Xunit;
+using static QuanoZa.Tests.MainWindows;
 
 namespace QuanoZa.Tests
 {
@@ -22,91 +20,21 @@ namespace QuanoZa.Tests
     [Collection("Main window")]
     public class ProjectTests : IDisposable
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "ProjectTests" + Guid.NewGuid().ToString("N"));
-        private readonly List<Form> _windows = new List<Form>();
-        private readonly System.Threading.SynchronizationContext _context = System.Threading.SynchronizationContext.Current;
+        private readonly MainWindows _main = new MainWindows("ProjectTests");
 
         public ProjectTests()
         {
             ControllerStandIn.StandIn.Register();
-            Directory.CreateDirectory(_dir);
         }
 
         public void Dispose()
         {
-            foreach (Form window in _windows)
-            {
-                Pump(() => !Get<BrowseControl>(window, "ucBrowse").CacheFiles.Loading);
-                window.Dispose();
-            }
-            System.Threading.SynchronizationContext.SetSynchronizationContext(_context);
-            WindowsFormsSynchronizationContext.AutoInstall = true;
-            Directory.Delete(_dir, true);
-        }
-
-        /// <summary>A project folder as New makes it.</summary>
-        private string NewProject(string name)
-        {
-            string dir = Path.Combine(_dir, name);
-            new ProjectManagement(false).CreateProject(dir);
-            return dir;
-        }
-
-        /// <summary>The main window as Main makes it, shown: its Load opens the project given.</summary>
-        private Project Window(bool light, string project)
-        {
-            // As in the program, the window's workers report back through this thread's message
-            // queue (Mono's own WinForms context posts to the first thread that made one).
-            PanelTests.UiContext.Install();
-            var window = new Project(light, project == null ? string.Empty : Path.Combine(project, "Project.rnp"));
-            _windows.Add(window);
-            window.Show();
-            Pump(() => !Get<BrowseControl>(window, "ucBrowse").CacheFiles.Loading);
-            return window;
-        }
-
-        /// <summary>Runs the window's messages until done (the browser reads its cache in the background).</summary>
-        private static void Pump(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddSeconds(30);
-            do
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-            while (!done() && DateTime.Now < end);
-        }
-
-        private static T Get<T>(object o, string field)
-        {
-            return (T)o.GetType().GetField(field, Any).GetValue(o);
+            _main.Dispose();
         }
 
         private static ProjectManagement Management(Project window)
         {
             return Get<ProjectManagement>(window, "_projMgmt");
-        }
-
-        private static object Call(object o, string name, params object[] args)
-        {
-            MethodInfo method = o.GetType().GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == args.Length
-                && m.GetParameters().Select((p, i) => args[i] == null ? !p.ParameterType.IsValueType : p.ParameterType.IsInstanceOfType(args[i])).All(b => b));
-            try
-            {
-                return method.Invoke(o, args);
-            }
-            catch (TargetInvocationException e)
-            {
-                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                throw;
-            }
-        }
-
-        private static void Click(Project window, string handler)
-        {
-            Call(window, handler, window, EventArgs.Empty);
-            Application.DoEvents();
         }
 
         /// <summary>
@@ -176,12 +104,12 @@ namespace QuanoZa.Tests
             // The start command's window: light mode, no project given, so the default light
             // project (under the user's local data, here a temporary one) is made and read.
             string data = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dir);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _main.Root);
             try
             {
-                Project window = Window(true, null);
+                Project window = _main.Open(true, null);
                 Assert.Equal("DefaultLight - QuanoZa (Light)", window.Text);
-                Assert.True(File.Exists(Path.Combine(_dir, "GARRITRO", "QuanoZa", "DefaultLight", "Project.rnp")));
+                Assert.True(File.Exists(Path.Combine(_main.Root, "GARRITRO", "QuanoZa", "DefaultLight", "Project.rnp")));
                 Assert.Equal(DockSituation.Document, Get<DockControl>(window, "tdStartup").DockSituation);
                 Assert.Equal(DockSituation.Document, Get<DockControl>(window, "tdSettings").DockSituation);
                 Assert.Equal(DockSituation.Docked, Get<DockControl>(window, "dwProto").DockSituation);
@@ -201,7 +129,7 @@ namespace QuanoZa.Tests
         [Fact]
         public void FullStartOpensTheGivenProjectWithItsTreeAndToolWindows()
         {
-            Project window = Window(false, NewProject("Plant"));
+            Project window = _main.Open(false, _main.NewProject("Plant"));
             Assert.Equal("Plant - QuanoZa", window.Text);
             Assert.Equal("Plant", Get<TreeView>(window, "tvProject").Nodes["tnProject"].Text);
             foreach (string tool in new[] { "dwProject", "dwBrowser", "dwAlarm", "dwProto", "dwLoader" })
@@ -214,14 +142,14 @@ namespace QuanoZa.Tests
         [Fact]
         public void NewAndOpenSwitchProjectsAndListThemAsRecent()
         {
-            string first = NewProject("First");
-            Project window = Window(false, first);
+            string first = _main.NewProject("First");
+            Project window = _main.Open(false, first);
             // New: the file dialog names the new project folder.
-            using (Answer(null, Path.Combine(_dir, "Second.rnp")))
+            using (Answer(null, Path.Combine(_main.Root, "Second.rnp")))
             {
                 Click(window, "btnNew_Click");
             }
-            string second = Path.Combine(_dir, "Second");
+            string second = Path.Combine(_main.Root, "Second");
             Assert.True(File.Exists(Path.Combine(second, "Project.rnp")));
             Assert.Equal(second, Management(window).CurrentProjectDirectory);
             Assert.Equal("Second - QuanoZa", window.Text);
@@ -237,9 +165,9 @@ namespace QuanoZa.Tests
         [Fact]
         public void RecentProjectsOpenTheChosenOneAndDropAMissingOne()
         {
-            string first = NewProject("First");
-            string second = NewProject("Second");
-            Project window = Window(false, first);
+            string first = _main.NewProject("First");
+            string second = _main.NewProject("Second");
+            Project window = _main.Open(false, first);
             Call(window, "OnMruFile", null, new InformationEventArgs(0, second));
             Assert.Equal(second, Management(window).CurrentProjectDirectory);
             var recent = Get<RainbowComponents.MruStripMenu>(window, "_mruMenu");
@@ -258,8 +186,8 @@ namespace QuanoZa.Tests
         [Fact]
         public void SaveAndSaveAllWriteTheOpenDocumentsIntoTheProjectFile()
         {
-            string project = NewProject("Plant");
-            Project window = Window(false, project);
+            string project = _main.NewProject("Plant");
+            Project window = _main.Open(false, project);
             Call(window, "OpenDoc", "tnFootNote");
             var foot = Get<FootNoteControl>(window, "ucFoot");
             foot.FootLines = Footer("Saved by Save");
@@ -285,9 +213,9 @@ namespace QuanoZa.Tests
         [Fact]
         public void SaveAsCopiesTheProjectAndWorksOnTheCopy()
         {
-            string project = NewProject("Plant");
-            string copy = Path.Combine(_dir, "Copy");
-            Project window = Window(false, project);
+            string project = _main.NewProject("Plant");
+            string copy = Path.Combine(_main.Root, "Copy");
+            Project window = _main.Open(false, project);
             using (Answer(null, copy))
             {
                 Click(window, "btnMnuSaveAs_Click");
@@ -301,10 +229,10 @@ namespace QuanoZa.Tests
         [Fact]
         public void ExportThenImportRoundTripsTheProjectThroughAVersionZip()
         {
-            string project = NewProject("Plant");
+            string project = _main.NewProject("Plant");
             File.WriteAllText(Path.Combine(project, "Input", "Note.txt"), "kept");
-            Project window = Window(false, project);
-            string exports = Directory.CreateDirectory(Path.Combine(_dir, "Exports")).FullName;
+            Project window = _main.Open(false, project);
+            string exports = Directory.CreateDirectory(Path.Combine(_main.Root, "Exports")).FullName;
             var seen = new List<string>();
             using (Answer(seen, exports, DialogResult.OK))
             {
@@ -318,7 +246,7 @@ namespace QuanoZa.Tests
                 Assert.NotNull(archive.GetEntry("Input/Note.txt"));
             }
             // Import unpacks it under the chosen folder, named as its Config.xml names the project.
-            string imports = Directory.CreateDirectory(Path.Combine(_dir, "Imports")).FullName;
+            string imports = Directory.CreateDirectory(Path.Combine(_main.Root, "Imports")).FullName;
             using (Answer(seen, zip, imports))
             {
                 Click(window, "mnuImport_Click");
@@ -332,8 +260,8 @@ namespace QuanoZa.Tests
         [Fact]
         public void F2OnTheProjectTreeRenamesTheProjectFolder()
         {
-            string project = NewProject("Plant");
-            Project window = Window(false, project);
+            string project = _main.NewProject("Plant");
+            Project window = _main.Open(false, project);
             var tree = Get<TreeView>(window, "tvProject");
             TreeNode node = tree.Nodes["tnProject"];
             tree.SelectedNode = node;
@@ -344,7 +272,7 @@ namespace QuanoZa.Tests
             var edit = new NodeLabelEditEventArgs(node, "Renamed");
             Call(window, "tvProject_AfterLabelEdit", tree, edit);
             node.EndEdit(true);
-            string renamed = Path.Combine(_dir, "Renamed");
+            string renamed = Path.Combine(_main.Root, "Renamed");
             Assert.False(edit.CancelEdit);
             Assert.False(Directory.Exists(project));
             Assert.True(File.Exists(Path.Combine(renamed, "Project.rnp")));
@@ -355,7 +283,7 @@ namespace QuanoZa.Tests
         [Fact]
         public void UndoAndRedoActOnTheActiveDocument()
         {
-            Project window = Window(false, NewProject("Plant"));
+            Project window = _main.Open(false, _main.NewProject("Plant"));
             Call(window, "OpenDoc", "tnWatchPages");
             var pages = Get<RainbowComponents.WatchPagesControl>(window, "ucWatchPages");
             int count = pages.Data.Pages.Count;
@@ -371,7 +299,7 @@ namespace QuanoZa.Tests
         [Fact]
         public void WindowLayoutFloatsDocksHidesClosesAndRestores()
         {
-            Project window = Window(false, NewProject("Plant"));
+            Project window = _main.Open(false, _main.NewProject("Plant"));
             var settings = Get<DockControl>(window, "tdSettings");
             var alarm = Get<DockControl>(window, "dwAlarm");
             Click(window, "mnuSettings_Click");
@@ -411,7 +339,7 @@ namespace QuanoZa.Tests
         [Fact]
         public void AboutShowsTheAboutBox()
         {
-            Project window = Window(true, NewProject("Plant"));
+            Project window = _main.Open(true, _main.NewProject("Plant"));
             var seen = new List<string>();
             using (Answer(seen, DialogResult.OK))
             {
@@ -423,13 +351,13 @@ namespace QuanoZa.Tests
         [Fact]
         public void AnOlderProjectIsConvertedAfterAVersionOfItIsKept()
         {
-            string project = NewProject("Old");
+            string project = _main.NewProject("Old");
             var management = new ProjectManagement(false);
             string file = Path.Combine(project, "Project.rnp");
             ProjectFile old = management.LoadProject(file);
             old.Version = 200;
             management.ProjectSave(file, old);
-            Project window = Window(false, NewProject("Plant"));
+            Project window = _main.Open(false, _main.NewProject("Plant"));
             object[] args = { project, true, true };
             // The conversion asks for an OEM folder; there is none.
             using (Answer(null, DialogResult.No))
@@ -444,7 +372,7 @@ namespace QuanoZa.Tests
         public void AChangeLogReadTwiceIsListedOnce()
         {
             var management = new ProjectManagement(false);
-            var read = new ReadChangeLogEventArgs(Guid.NewGuid(), 0, ChangeLogStatus.Succeeded, "Changes", Path.Combine(_dir, "Cache", "ChangeLog.bin"), string.Empty);
+            var read = new ReadChangeLogEventArgs(Guid.NewGuid(), 0, ChangeLogStatus.Succeeded, "Changes", Path.Combine(_main.Root, "Cache", "ChangeLog.bin"), string.Empty);
             management.AddChangeLog(read);
             management.AddChangeLog(read);
             Assert.Equal("ChangeLog", management.ProjectFile.ParamDocBrowser.Single().File);
@@ -455,7 +383,7 @@ namespace QuanoZa.Tests
         {
             // The program's own Main, in an application domain of its own as the launcher runs it,
             // with -lightmode and a project path (relative: a leading '/' is a switch to Main).
-            string project = NewProject("Plant");
+            string project = _main.NewProject("Plant");
             string file = Path.Combine(project, "Project.rnp");
             DateTime before = File.GetLastWriteTimeUtc(file);
             ControllerStandIn.StandIn.WriteComponentKey();
@@ -480,7 +408,7 @@ namespace QuanoZa.Tests
         private static void ExitWhenOpen()
         {
             ControllerStandIn.StandIn.Register();
-            var settings = (ApplicationSettingsBase)typeof(Project).Assembly.GetType("QuanoZa.Properties.Settings").GetProperty("Default").GetValue(null);
+            var settings = ProgramSettings();
             settings.SettingsSaving += (s, e) =>
             {
                 AppDomain.CurrentDomain.SetData("settings saved", true);

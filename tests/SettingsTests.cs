@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using ControllerStandIn;
 using RainbowConfig;
 using Xunit;
+using static QuanoZa.Tests.MainWindows;
 
 namespace QuanoZa.Tests
 {
@@ -18,50 +18,23 @@ namespace QuanoZa.Tests
     [Collection("Main window")]
     public class SettingsTests : IDisposable
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "SettingsTests" + Guid.NewGuid().ToString("N"));
-        private readonly List<Form> _windows = new List<Form>();
-        private readonly System.Threading.SynchronizationContext _context = System.Threading.SynchronizationContext.Current;
+        private readonly MainWindows _main = new MainWindows("SettingsTests", Settle);
+        private readonly string _project;
 
         public SettingsTests()
         {
             StandIn.Register();
-            new ProjectManagement(false).CreateProject(_dir);
+            _project = _main.NewProject("Plant");
         }
 
         public void Dispose()
         {
-            foreach (Form window in _windows.Where(w => !w.IsDisposed))
-            {
-                Settle(window);
-                window.Dispose();
-            }
-            System.Threading.SynchronizationContext.SetSynchronizationContext(_context);
-            WindowsFormsSynchronizationContext.AutoInstall = true;
-            Directory.Delete(_dir, true);
+            _main.Dispose();
         }
 
         private Project Window()
         {
-            // As in the program, the window's workers report back through this thread's message
-            // queue (Mono's own WinForms context posts to the first thread that made one).
-            PanelTests.UiContext.Install();
-            var window = new Project(true, Path.Combine(_dir, "Project.rnp"));
-            _windows.Add(window);
-            window.Show();
-            Pump(() => !Get<BrowseControl>(window, "ucBrowse").CacheFiles.Loading);
-            return window;
-        }
-
-        private static void Pump(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddSeconds(20);
-            do
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-            while (!done() && DateTime.Now < end);
+            return _main.Open(true, _project);
         }
 
         /// <summary>Until the window's cache reads (the browser's, and the light mode's own) are done.</summary>
@@ -70,11 +43,6 @@ namespace QuanoZa.Tests
             DateTime start = DateTime.Now;
             Pump(() => DateTime.Now > start.AddSeconds(2) && !Get<RainbowComponents.CacheFiles>(window, "_cache").Loading
                 && !Get<BrowseControl>(window, "ucBrowse").CacheFiles.Loading);
-        }
-
-        private static T Get<T>(object o, string field)
-        {
-            return (T)o.GetType().GetField(field, Any).GetValue(o);
         }
 
         private static T Find<T>(Control c, string name) where T : Control
@@ -110,7 +78,7 @@ namespace QuanoZa.Tests
         {
             ControllerDevice device = ControllerDevice.Current;
             string known = device.TcpHost;
-            var settings = (System.Configuration.ApplicationSettingsBase)typeof(Project).Assembly.GetType("QuanoZa.Properties.Settings").GetProperty("Default").GetValue(null);
+            var settings = ProgramSettings();
             object stored = settings["Communication"];
             device.TcpHost = "plc-7";
             try
@@ -158,11 +126,6 @@ namespace QuanoZa.Tests
             return domain;
         }
 
-        private static System.Configuration.ApplicationSettingsBase ProgramSettings()
-        {
-            return (System.Configuration.ApplicationSettingsBase)typeof(Project).Assembly.GetType("QuanoZa.Properties.Settings").GetProperty("Default").GetValue(null);
-        }
-
         private static void SetCommunication()
         {
             ProgramSettings()["Communication"] = AppDomain.CurrentDomain.GetData("Communication");
@@ -178,7 +141,7 @@ namespace QuanoZa.Tests
         public void SavedCommunicationSettingsAreReadAtTheProgramsNextStart()
         {
             string data = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(_dir, "UserData"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(_main.Root, "UserData"));
             try
             {
                 AppDomain first = Start();

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
@@ -12,38 +10,28 @@ using ControllerStandIn;
 using EvveDex;
 using RainbowComponents;
 using Xunit;
+using static QuanoZa.Tests.MainWindows;
 
 namespace QuanoZa.Tests
 {
     [Collection("Main window")]
     public class WatchSchedulerCalendarTests : IDisposable
     {
-        private readonly System.Threading.SynchronizationContext _context = System.Threading.SynchronizationContext.Current;
         private static readonly string[] Levels = { "0|Full Access", "4|Service", "253|Enduser" };
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "WatchSchedulerCalendarTests" + Guid.NewGuid().ToString("N"));
+        private readonly MainWindows _main = new MainWindows("WatchSchedulerCalendarTests");
 
         public WatchSchedulerCalendarTests()
         {
-            Directory.CreateDirectory(Path.Combine(_dir, "Input"));
-            Directory.CreateDirectory(Path.Combine(_dir, "System"));
+            Directory.CreateDirectory(Path.Combine(_main.Root, "Input"));
+            Directory.CreateDirectory(Path.Combine(_main.Root, "System"));
         }
 
         public void Dispose()
         {
-            foreach (Form window in _windows)
-            {
-                Pump(() => !Get<BrowseControl>(window, "ucBrowse").CacheFiles.Loading);
-                window.Dispose();
-            }
-            System.Threading.SynchronizationContext.SetSynchronizationContext(_context);
-            WindowsFormsSynchronizationContext.AutoInstall = true;
-            Directory.Delete(_dir, true);
+            _main.Dispose();
         }
 
         #region The main window
-
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-        private readonly List<Form> _windows = new List<Form>();
 
         private static ControllerDevice Device
         {
@@ -57,8 +45,7 @@ namespace QuanoZa.Tests
         private Project Window()
         {
             StandIn.Register();
-            string dir = Path.Combine(_dir, "P" + _windows.Count);
-            new ProjectManagement(false).CreateProject(dir);
+            string dir = _main.NewProject("P" + _main.Count);
             string cache = Path.Combine(dir, "Cache");
             Func<string, byte[]> name20 = n =>
             {
@@ -74,26 +61,8 @@ namespace QuanoZa.Tests
             new Objects.ObjectInstanceData(members, null, Device.OsVersion, null).WriteFile(Path.Combine(cache, "ObjInstData.bin"));
             new Objects.ObjectInstanceData(members, null, Device.OsVersion, null).WriteFile(Path.Combine(cache, "ObjInstDataDef.bin"));
 
-            // As in the program, the window's workers report back through this thread's message
-            // queue (Mono's own WinForms context posts to the first thread that made one).
-            PanelTests.UiContext.Install();
-            var window = new Project(false, Path.Combine(dir, "Project.rnp"));
-            _windows.Add(window);
-            window.Show();
             // A modal box that a job opens is answered with its default button.
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                if (modal != null)
-                {
-                    modal.DialogResult = DialogResult.Yes;
-                }
-            };
-            timer.Start();
-            window.Disposed += (s, e) => timer.Dispose();
-            Pump(() => !Get<BrowseControl>(window, "ucBrowse").CacheFiles.Loading);
-            return window;
+            return _main.Open(false, dir, f => false);
         }
 
         /// <summary>Connects the window to the stand-in's USB device and waits for the running application.</summary>
@@ -119,12 +88,6 @@ namespace QuanoZa.Tests
                 }
             };
         }
-
-        private static void Pump(Func<bool> done, int seconds = 20) => ControllerJobTests.Pump(done, seconds);
-
-        private static T Get<T>(object o, string field) => ControllerJobTests.Get<T>(o, field);
-
-        private static object Call(object o, string name, params object[] args) => ControllerJobTests.Call(o, name, args);
 
         [Fact]
         public void OnlineAWatchPageShowsTheControllersValueAndFollowsItsChanges()
@@ -218,7 +181,7 @@ namespace QuanoZa.Tests
 
         private string Input
         {
-            get { return Path.Combine(_dir, "Input"); }
+            get { return Path.Combine(_main.Root, "Input"); }
         }
 
         /// <summary>
@@ -229,8 +192,8 @@ namespace QuanoZa.Tests
             var uc = new WatchPagesControl
             {
                 WorkingDirectory = Input,
-                CommonDirectory = Path.Combine(_dir, "Oem"),
-                SystemDirectory = Path.Combine(_dir, "System"),
+                CommonDirectory = Path.Combine(_main.Root, "Oem"),
+                SystemDirectory = Path.Combine(_main.Root, "System"),
                 SecurityDescriptions = Levels,
                 DefaultHome = "Page10",
                 LanguageDescriptions = new[] { "0|English|0" },
@@ -351,7 +314,7 @@ namespace QuanoZa.Tests
         [Fact]
         public void SchedulerRangesAreWrittenToTheSwitchingTimesSavedAndShownAgain()
         {
-            string file = Path.Combine(_dir, "ObjInstData.bin");
+            string file = Path.Combine(_main.Root, "ObjInstData.bin");
             var data = ControllerData(file);
             var uc = new SchedulersControl { ProjectDirectory = Input, ObjectInstanceData = data, ObjectInstanceDataDefault = data, SecurityDescriptions = Levels };
             var errors = new List<string>();
@@ -396,7 +359,7 @@ namespace QuanoZa.Tests
         [Fact]
         public void TheSchedulersCalendarOpensAndItsRulesAreWritten()
         {
-            var data = ControllerData(Path.Combine(_dir, "ObjInstData.bin"));
+            var data = ControllerData(Path.Combine(_main.Root, "ObjInstData.bin"));
             var schedulers = new SchedulersControl { ProjectDirectory = Input, ObjectInstanceData = data, ObjectInstanceDataDefault = data };
             var calendars = new CalendarsControl { ProjectDirectory = Input, ObjectInstanceData = data, ObjectInstanceDataDefault = data, SecurityDescriptions = Levels };
             schedulers.ControlCalendar += (s, e) => calendars.Select(e.ObjectId);
