@@ -27,6 +27,22 @@ namespace QuanoZa.Tests
         }
 
         [Fact]
+        public void StopWarningShowsItsWholeTextAndItsYesButton()
+        {
+            using (var form = new MessageForm("WARNING", "Stopping the Application can seriously harm your plant !") { Bold = true, Type = MessageForm.MessageType.YesNo, ShowAlways = true })
+            {
+                form.Show();
+                Application.DoEvents();
+                IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => All(x).Prepend(x));
+                var text = All(form).OfType<Label>().Single();
+                var yes = All(form).OfType<Button>().Single(b => b.Text == "Yes");
+                Rectangle client = form.RectangleToScreen(form.ClientRectangle);
+                Assert.True(client.Contains(text.RectangleToScreen(text.ClientRectangle)), client + " " + text.Bounds);
+                Assert.True(client.Contains(yes.RectangleToScreen(yes.ClientRectangle)), client + " " + yes.Bounds);
+            }
+        }
+
+        [Fact]
         public void MruStripMenuKeepsMostRecentFirstUpToEightAndPersists()
         {
             var menu = new ToolStripMenuItem();

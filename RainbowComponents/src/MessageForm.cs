@@ -48,18 +48,16 @@ namespace RainbowComponents
             {
                 FlowDirection = FlowDirection.RightToLeft,
                 AutoSize = true,
-                Dock = DockStyle.Bottom
+                Anchor = AnchorStyles.Right
             };
             buttons.Controls.AddRange(new Control[] { _btnOk, _btnNo, _btnYes });
-            var bottom = new FlowLayoutPanel { AutoSize = true, Dock = DockStyle.Bottom, FlowDirection = FlowDirection.TopDown };
-            bottom.Controls.Add(_chkShowAgain);
-            bottom.Controls.Add(buttons);
-
-            var top = new Panel { AutoSize = true, Dock = DockStyle.Top };
-            top.Controls.Add(_picIcon);
-            top.Controls.Add(_lblText);
-            Controls.Add(bottom);
-            Controls.Add(top);
+            // Not docked: a docked child gives an auto-sized form no width under Mono.
+            var layout = new TableLayoutPanel { AutoSize = true, ColumnCount = 2, Location = new Point(10, 10) };
+            layout.Controls.Add(_picIcon, 0, 0);
+            layout.Controls.Add(_lblText, 1, 0);
+            layout.Controls.Add(_chkShowAgain, 1, 1);
+            layout.Controls.Add(buttons, 1, 2);
+            Controls.Add(layout);
 
             Type = MessageType.Information;
         }
