@@ -547,6 +547,22 @@ namespace QuanoZa.Tests
         }
 
         /// <summary>
+        /// The job on the archive window connected to the stand-in, over its controller's cache;
+        /// the window stopped after it, as the main window stops it.
+        /// </summary>
+        private void OnlineArchive(Action<ArchiveControl> job)
+        {
+            Connect();
+            Form form;
+            using (var uc = Archive(Cache(), out form))
+            using (form)
+            {
+                job(uc);
+                ProjectManagement.StopArchiveControl(uc);
+            }
+        }
+
+        /// <summary>
         /// The archive panel's Download button, until the read has ended. Under Mono the read's
         /// DATE parameters do not cross the COM wrapper: then the archive behind it is asked (read)
         /// as the panel asked it.
@@ -636,11 +652,7 @@ namespace QuanoZa.Tests
         [Fact]
         public void ArchiveUploadsTheCheckedDatapointsAndTrendsToTheController()
         {
-            Connect();
-            RainbowComponents.CacheFiles cache = Cache();
-            Form form;
-            using (var uc = Archive(cache, out form))
-            using (form)
+            OnlineArchive(uc =>
             {
                 // Single archive: the checked datapoint is registered, and the controller's list
                 // then shows it beside the one it had.
@@ -679,19 +691,14 @@ namespace QuanoZa.Tests
                 }
                 Assert.Equal(new[] { "0x1001 0x00010001", "0x1001 0x00010002", "0x1001 0x00010001", "0x1002 0x00010003" },
                     Rows(Field<ListView>(multiple, "lvTarget"), 2));
-                ProjectManagement.StopArchiveControl(uc);
-            }
+            });
             Assert.DoesNotContain(Logged(LogLevel.Error), l => true);
         }
 
         [Fact]
         public void ArchiveDownloadStoresTheControllersValuesAndEnds()
         {
-            Connect();
-            RainbowComponents.CacheFiles cache = Cache();
-            Form form;
-            using (var uc = Archive(cache, out form))
-            using (form)
+            OnlineArchive(uc =>
             {
                 var single = Field<UserControl>(uc, "_single");
                 Click(single, "btnNew_Click");
@@ -700,18 +707,13 @@ namespace QuanoZa.Tests
                 Download(single, a => ((RAINBOWOBJECTHANDLERSRVLib.IRainbowArchive4)a).ReadValues2("0x1001 0x00010001 0x0001;0", "|;", DateTime.FromOADate(0), DateTime.FromOADate(0), 0));
                 Assert.Contains(Logged(LogLevel.Info), l => l.StartsWith("Reading of values for datapoint", StringComparison.Ordinal) && l.Contains("finished"));
                 Assert.Null(Field<object>(single, "_currentDatapointRead"));
-                ProjectManagement.StopArchiveControl(uc);
-            }
+            });
         }
 
         [Fact]
         public void ArchiveDownloadOfATrendObjectStoresItsValuesAndEnds()
         {
-            Connect();
-            RainbowComponents.CacheFiles cache = Cache();
-            Form form;
-            using (var uc = Archive(cache, out form))
-            using (form)
+            OnlineArchive(uc =>
             {
                 var multiple = Field<UserControl>(uc, "_multiple");
                 Click(multiple, "btnNew_Click");
@@ -731,8 +733,7 @@ namespace QuanoZa.Tests
                 // Both recorded objects' values of each sample, as the controller recorded them.
                 string last = File.ReadAllLines(Path.Combine(export, "Temperatures.csv")).Last();
                 Assert.StartsWith("2024-05-06 08:20:00.000,45418.3472222222,3,1,12.3,21,", last);
-                ProjectManagement.StopArchiveControl(uc);
-            }
+            });
         }
 
         #endregion

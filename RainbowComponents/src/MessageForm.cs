@@ -37,8 +37,8 @@ namespace RainbowComponents
             AutoSizeMode = AutoSizeMode.GrowAndShrink;
             Padding = new Padding(10);
 
-            _picIcon = new PictureBox { Size = new Size(32, 32), Location = new Point(12, 12) };
-            _lblText = new Label { AutoSize = true, MaximumSize = new Size(420, 0), Location = new Point(56, 12) };
+            _picIcon = new PictureBox { Size = new Size(32, 32) };
+            _lblText = new Label { AutoSize = true, MaximumSize = new Size(420, 0) };
             _chkShowAgain = new CheckBox { AutoSize = true, Checked = true, Text = "Show this message again" };
             _btnOk = new Button { Text = "OK", DialogResult = DialogResult.OK };
             _btnYes = new Button { Text = "Yes", DialogResult = DialogResult.Yes };
