@@ -124,6 +124,12 @@ namespace QuanoZa.Tests
         {
             Project window = Window(false);
             Connect(window);
+            // The controller's clock set from the time panel (as StartApp starts it) is logged too.
+            var time = Get<TimeControl>(window, "ucTime");
+            time.SetInterface(Get<object>(window, "_com"));
+            time.Online = true;
+            Call(time, "btnSetLoc_Click", time, EventArgs.Empty);
+            time.SetInterface(null);
             ControllerDevice device = ControllerDevice.Current;
             device.Log("0x0024 0x00000001", 1, 2, 1, 2);
             // As the Change Log menu makes it, shown without blocking.
@@ -209,8 +215,22 @@ namespace QuanoZa.Tests
             // version, made at the level of its PIN, and loaded into the controller as Scope Light.
             Project full = Window(false);
             Connect(full);
-            _answer = Enter<CreateLightForm>("tbPin", "2222");
+            // A wrong PIN is refused: the box stays open with its error shown, until the right one.
+            bool refused = false;
+            _answer = f =>
+            {
+                if (!(f is CreateLightForm))
+                {
+                    return false;
+                }
+                var pin = Get<TextBox>(f, "tbPin");
+                refused = pin.Text == "9999" && Get<Label>(f, "lblStatus").Visible;
+                pin.Text = refused ? "2222" : "9999";
+                Get<Button>(f, "btnOK").PerformClick();
+                return true;
+            };
             Click(full, "mnuCreateConfig_Click");
+            Assert.True(refused);
             var pm = Get<ProjectManagement>(full, "_projMgmt");
             Assert.True(File.Exists(Path.Combine(pm.CurrentProjectDirectory, "Output", "ScopeConfig.ucf")));
             var loader = Get<LoaderControl>(full, "ucLoader");

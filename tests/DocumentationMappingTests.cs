@@ -318,7 +318,7 @@ namespace QuanoZa.Tests
                 string pdf = Path.Combine(_dir, "Output", "Mapping80074000.pdf");
                 string text = PdfText(pdf);
                 Assert.Contains("Demo controller/Outside", text);
-                Assert.Contains("<0x0001,0xFFFF,52100,1,51,0,1,r>", text);
+                Assert.Contains("<0x0100,0xFFFF,52100,1,51,0,1,r>", text);
                 Assert.Contains("Boiler/Temps/Outside", text);
                 Assert.DoesNotContain("Heating valve", text);
 
@@ -338,6 +338,12 @@ namespace QuanoZa.Tests
                 var files = Field<ListView>(uc, "lvFiles");
                 int count = files.Items.Count;
                 Field<TextBox>(uc, "txtDesc").Text = "Device texts";
+                // The members' names are read too, of the checked member COM LTE.
+                Field<CheckBox>(uc, "chkReadMem").Checked = true;
+                foreach (ListViewItem member in Field<ListView>(uc, "lvMem").Items)
+                {
+                    member.Checked = member.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(c => c.Text == "0x8007");
+                }
                 Click(uc, "btnRead_Click");
                 Pump(() => files.Items.Count > count);
                 var read = files.Items[count];
@@ -345,6 +351,7 @@ namespace QuanoZa.Tests
                 Assert.True(Field<Button>(uc, "btnRead").Enabled);
                 string csv = Path.Combine(_dir, "Input", read.SubItems[1].Text + ".csv");
                 Assert.Contains(File.ReadAllLines(csv, Encoding.Unicode), l => l.StartsWith("0x1001 0x00010001\t0x1100\tOutside temperature\t", StringComparison.Ordinal));
+                Assert.Equal(new[] { "0x1001\t0x8007\tComLte" }, File.ReadAllLines(Directory.GetFiles(Path.Combine(_dir, "Input"), "MemLang*.csv").Single(), Encoding.Unicode));
 
                 // Edited in the mapping editor and saved.
                 Select(files, i => i == read);

@@ -243,7 +243,7 @@ namespace QuanoZa.Tests
             };
             new Objects.ObjectTypeInformation(device.Types.Values.Select(t => new Objects.MemberInformation(t.Id, name20(t.Name), (ushort)t.Members.Count, t.IsGroup ? 1 : 0)).ToList(), null, "V11.02", null)
                 .WriteFile(Path.Combine(cache, "ObjTypeInfo.bin"));
-            new Objects.ObjectTypeDescription(device.Types.Values.SelectMany(t => t.Members.Select(m => new Objects.MemberDescription(t.Id, m.Id, name20(m.Name), m.DataType, (ushort)(m.Static ? 1 : 0), (ushort)m.CovType, m.Access, 0))).ToList(), null, "V11.02", null)
+            new Objects.ObjectTypeDescription(device.Types.Values.SelectMany(t => t.Members.Select(m => new Objects.MemberDescription(t.Id, m.Id, name20(m.Name), ControllerStandIn.ControllerDevice.ProgramType(m.DataType), (ushort)(m.Static ? 1 : 0), (ushort)m.CovType, m.Access, 0))).ToList(), null, "V11.02", null)
                 .WriteFile(Path.Combine(cache, "ObjTypeDesc.bin"));
             var members = device.Objects.SelectMany(o => o.Values.Select(v => new Objects.MemberInstanceData(o.Type, o.UniqueId, v.Key, v.Value, 0, 0, 0, (ushort[])null, 0))).ToList();
             new Objects.ObjectInstanceData(members, null, "V11.02", null).WriteFile(Path.Combine(cache, "ObjInstData.bin"));
@@ -488,7 +488,7 @@ namespace QuanoZa.Tests
 
                 // A member dropped from the browser goes into a new profile and is registered for
                 // change of value: the chart shows the controller's value.
-                Call(uc, "AddDataPointToConfiguration", new ObjectId("0x1001 0x00010001 0x0001"));
+                Call(uc, "AddDataPointToConfiguration", new ObjectId("0x1001 0x00010001 0x0100"));
                 Assert.True(File.Exists(Path.Combine(_dir, "Input", "TrendConfig00.sdf")));
                 Assert.Equal(new[] { "0x1001 0x00010001" }, Rows(Field<ListView>(uc, "lvDataPoints"), 1).Select(t => t.Substring(0, 17)));
                 var viewer = Field<UserControl>(uc, "_viewer");
@@ -502,7 +502,7 @@ namespace QuanoZa.Tests
                 Click(viewer, "StartStopUpdateTrend_Click");
                 lock (Device.Sync)
                 {
-                    Assert.Equal(ControllerStandIn.DeviceState.Ok, Device.Write("0x1001 0x00010001", 1, 14.25f, 4));
+                    Assert.Equal(ControllerStandIn.DeviceState.Ok, Device.Write("0x1001 0x00010001", ObjectId.MemberPresentValue, 14.25f, 4));
                 }
                 Click(viewer, "StartStopUpdateTrend_Click");
                 Wait(() => chart.GetDataRange(0, ref x0, ref x1, ref y0, ref y1) && y1 == 14.25);
@@ -511,7 +511,7 @@ namespace QuanoZa.Tests
                 object db = viewer.GetType().GetProperty("DbConnection").GetValue(viewer);
                 Call(Field<object>(viewer, "_data"), "ExportFileTimeStamp", export, 0, 2, db);
                 string[] lines = File.ReadAllLines(Directory.GetFiles(export, "*.csv").Single());
-                Assert.StartsWith("0x1001 0x00010001 0x0001,\"", lines[0]);
+                Assert.StartsWith("0x1001 0x00010001 0x0100,\"", lines[0]);
                 string[] values = lines.Skip(1).Select(l => l.Split(',')).Where(f => f[3] == "1").Select(f => f[4]).ToArray();
                 Assert.Contains("14.25", values);
                 Assert.Equal("129", lines[1].Split(',')[4]);
@@ -562,21 +562,10 @@ namespace QuanoZa.Tests
             }
         }
 
-        /// <summary>
-        /// The archive panel's Download button, until the read has ended. Under Mono the read's
-        /// DATE parameters do not cross the COM wrapper: then the archive behind it is asked (read)
-        /// as the panel asked it.
-        /// </summary>
-        private void Download(UserControl panel, Action<object> read)
+        /// <summary>The archive panel's Download button, until the read has ended.</summary>
+        private void Download(UserControl panel)
         {
-            try
-            {
-                Click(panel, "tsbTargetDownloadConfig_Click");
-            }
-            catch (TargetInvocationException e) when (e.InnerException is System.Runtime.InteropServices.MarshalDirectiveException)
-            {
-                read(System.Runtime.InteropServices.Marshal.GetObjectForIUnknown(System.Runtime.InteropServices.Marshal.GetIUnknownForObject(Field<object>(panel, "_archive"))));
-            }
+            Click(panel, "tsbTargetDownloadConfig_Click");
             Wait(() => Field<ToolStripButton>(panel, "tsbTargetDownloadConfig").Enabled);
         }
 
@@ -658,13 +647,13 @@ namespace QuanoZa.Tests
                 // then shows it beside the one it had.
                 var single = Field<UserControl>(uc, "_single");
                 Click(single, "btnNew_Click");
-                Call(single, "AddDatapointToProject", new ObjectId("0x1001 0x00010002 0x0001"));
+                Call(single, "AddDatapointToProject", new ObjectId("0x1001 0x00010002 0x0100"));
                 Call(single, "UpdateProfileDatapoint");
                 Field<ListView>(single, "lvProfile").Items[0].Checked = true;
                 Click(single, "tsbProfileUploadConfig_Click");
                 lock (Device.Sync)
                 {
-                    Assert.Contains(Device.Trends, t => t.Single && t.ObjectId == "0x1001 0x00010002" && t.Sources[0].Value == 1);
+                    Assert.Contains(Device.Trends, t => t.Single && t.ObjectId == "0x1001 0x00010002" && t.Sources[0].Value == ObjectId.MemberPresentValue);
                 }
                 var target = Field<ListView>(single, "lvTarget");
                 Assert.Equal(new[] { "0x1001 0x00010001", "0x1001 0x00010002" }, Rows(target, 2).OrderBy(x => x));
@@ -673,11 +662,11 @@ namespace QuanoZa.Tests
                 // trend object, which then records them.
                 var multiple = Field<UserControl>(uc, "_multiple");
                 Click(multiple, "btnNew_Click");
-                Call(multiple, "AddDatapointToProject", null, new ObjectId("0x1001 0x00010001 0x0001"));
+                Call(multiple, "AddDatapointToProject", null, new ObjectId("0x1001 0x00010001 0x0100"));
                 Call(multiple, "UpdateProfileTrend", 0, 0);
                 var profile = Field<ListView>(multiple, "lvProfile");
                 ListViewItem trend = profile.Items.Cast<ListViewItem>().Single(i => i.Tag != null && i.Tag.GetType().Name == "ArchiveMultipleTrend");
-                Call(multiple, "AddDatapointToProject", trend, new ObjectId("0x1002 0x00010003 0x0001"));
+                Call(multiple, "AddDatapointToProject", trend, new ObjectId("0x1002 0x00010003 0x0100"));
                 Call(multiple, "UpdateProfileTrend", 0, 0);
                 Assert.Equal(2, profile.Items.Count);
                 Field<ToolStripButton>(multiple, "tsbProfileCheckAll").Checked = true;
@@ -687,7 +676,7 @@ namespace QuanoZa.Tests
                 {
                     var slot = Device.Trends.Single(t => t.ObjectId == "0x1004 0x00020002");
                     Assert.Equal(1, slot.State);
-                    Assert.Equal(new[] { "0x1001 0x00010001:1", "0x1002 0x00010003:1" }, slot.Sources.Select(x => x.Key + ":" + x.Value));
+                    Assert.Equal(new[] { "0x1001 0x00010001:256", "0x1002 0x00010003:256" }, slot.Sources.Select(x => x.Key + ":" + x.Value));
                 }
                 Assert.Equal(new[] { "0x1001 0x00010001", "0x1001 0x00010002", "0x1001 0x00010001", "0x1002 0x00010003" },
                     Rows(Field<ListView>(multiple, "lvTarget"), 2));
@@ -704,9 +693,19 @@ namespace QuanoZa.Tests
                 Click(single, "btnNew_Click");
                 var target = Field<ListView>(single, "lvTarget");
                 target.Items.Cast<ListViewItem>().Single(i => i.SubItems[2].Text == "0x1001 0x00010001").Checked = true;
-                Download(single, a => ((RAINBOWOBJECTHANDLERSRVLib.IRainbowArchive4)a).ReadValues2("0x1001 0x00010001 0x0001;0", "|;", DateTime.FromOADate(0), DateTime.FromOADate(0), 0));
+                Download(single);
                 Assert.Contains(Logged(LogLevel.Info), l => l.StartsWith("Reading of values for datapoint", StringComparison.Ordinal) && l.Contains("finished"));
                 Assert.Null(Field<object>(single, "_currentDatapointRead"));
+                // The viewer charts the controller's values of the datapoint.
+                foreach (ListViewItem item in Field<ListView>(single, "lvProfile").Items)
+                {
+                    item.Checked = true;
+                }
+                Field<TD.SandDock.DockControl>(single, "tdViewer").Activate();
+                var chart = Field<AxTrView20Lib.AxTrend>(Field<UserControl>(single, "_viewer"), "axViewer");
+                double x0 = 0, x1 = 0, y0 = 0, y1 = 0;
+                Assert.True(chart.GetDataRange(0, ref x0, ref x1, ref y0, ref y1));
+                Assert.Equal(new[] { 11.8, 12.1 }, new[] { y0, y1 });
             });
         }
 
@@ -720,8 +719,7 @@ namespace QuanoZa.Tests
                 // The controller's recording trend object checked.
                 Field<ListView>(multiple, "lvTarget").Items.Cast<ListViewItem>()
                     .First(i => i.Tag != null && i.Tag.GetType().Name == "ArchiveMultipleTrend" && Equals(i.Tag.GetType().GetProperty("ObjectUniqueId").GetValue(i.Tag), 0x00020001u)).StateImageIndex = 1;
-                object ids = new object[] { "0x1004 0x00020001" };
-                Download(multiple, a => ((RAINBOWOBJECTHANDLERSRVLib.IRainbowArchiveMultiple)a).ReadValuesByTimeMultiple(ref ids, DateTime.FromOADate(0), DateTime.FromOADate(0), 0));
+                Download(multiple);
                 Assert.Contains(Logged(LogLevel.Info), l => l.StartsWith("Reading of values for trend", StringComparison.Ordinal) && l.Contains("finished"));
                 Assert.Empty(Logged(LogLevel.Warn).Concat(Logged(LogLevel.Error)));
                 string export = Path.Combine(_dir, "Export");
@@ -748,7 +746,7 @@ namespace QuanoZa.Tests
             // A parameter set of the cache (as a download or the parameter panel leaves it), with
             // the supply air temperature changed.
             var set = new Objects.ObjectInstanceData(Path.Combine(cache, "ObjInstData.bin"), false);
-            set.Get(new ObjectId("0x1001 0x00010002 0x0001")).Value = 23.5f;
+            set.Get(new ObjectId("0x1001 0x00010002 0x0100")).Value = 23.5f;
             set.WriteFile(Path.Combine(cache, "ObjInstDataPar1.bin"));
             File.Copy(Path.Combine(cache, "ObjInstDataDef.bin"), Path.Combine(cache, "ObjInstDataPar1Def.bin"));
             _pm.ProjectFile.ParamDocBrowser = new[] { new ProjectFile.cParamUpAndDown { Description = "Commissioning", File = "ObjInstDataPar1", LoadType = ParameterUpAndDownloadVersion.Normal } };
@@ -765,13 +763,13 @@ namespace QuanoZa.Tests
                 walk = c => { foreach (TreeNode n in c) { nodes.Add(n.Text); walk(n.Nodes); } };
                 walk(tree.Nodes);
                 Assert.Contains(nodes, n => n.Contains("Outside temperature"));
-                Assert.Equal(21.0f, uc.CacheFiles.ObjectInstanceData.Get(new ObjectId("0x1001 0x00010002 0x0001")).Value);
+                Assert.Equal(21.0f, uc.CacheFiles.ObjectInstanceData.Get(new ObjectId("0x1001 0x00010002 0x0100")).Value);
 
                 // Choosing the parameter set shows its data.
                 var files = Field<ListView>(uc, "lvFile");
                 Assert.Equal(new[] { "Commissioning" }, files.Items.Cast<ListViewItem>().Skip(1).Select(i => i.Text));
                 files.Items[1].Selected = true;
-                Wait(() => !uc.CacheFiles.Loading && Equals(uc.CacheFiles.ObjectInstanceData.Get(new ObjectId("0x1001 0x00010002 0x0001")).Value, 23.5f));
+                Wait(() => !uc.CacheFiles.Loading && Equals(uc.CacheFiles.ObjectInstanceData.Get(new ObjectId("0x1001 0x00010002 0x0100")).Value, 23.5f));
 
                 // Deleting the set removes its files and its entry.
                 using (Answer(DialogResult.Yes))
@@ -800,6 +798,21 @@ namespace QuanoZa.Tests
                 Wait(() => uc.CacheFiles.ObjectInstanceData != null && !uc.CacheFiles.Loading);
                 var tree = Field<TreeView>(Field<Control>(uc, "ucObjects"), "_tvObjects");
                 Wait(() => tree.GetNodeCount(true) > 0);
+
+                // Each object chosen shows its members with their data types.
+                var nodes = new List<TreeNode>();
+                Action<TreeNodeCollection> walk = null;
+                walk = c => { foreach (TreeNode n in c) { nodes.Add(n); walk(n.Nodes); } };
+                walk(tree.Nodes);
+                var members = Field<ListView>(Field<Control>(uc, "ucObjects"), "_lvMembers");
+                Func<string, string[]> types = id =>
+                {
+                    tree.SelectedNode = nodes.Single(n => Equals(n.Tag, new ObjectId(id)));
+                    return members.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[3].Text).ToArray();
+                };
+                Assert.Equal(new[] { "0x0002 LONG", "0x0003 FLOAT", "0x0100 FLOAT", "0x1100 STR80", "0x8007 STR80" }, types("0x1001 0x00010001").OrderBy(t => t));
+                Assert.Contains("0x0214 WORD", types("0x2209 0x00000001"));
+                Assert.Contains("0x0202 ULONG", types("0x220A 0x00000001"));
                 _pm.StopBrowseControl(uc);
             }
 
@@ -810,11 +823,11 @@ namespace QuanoZa.Tests
             Assert.Equal(Device.Objects.Sum(o => Device.TypeOf(o) == null ? 0 : Device.TypeOf(o).Members.Count(m => o.Values.ContainsKey(m.Id))), data.List.Count);
             Assert.Equal(new[] { 0, 1 }, data.List.Select(m => (int)m.Hierarchy).Distinct());
             Assert.Equal("Outside temperature", data.Get(new ObjectId(0x1001, 0x00010001u, ObjectId.MemberDisplayName)).Value);
-            Assert.Equal(21.0f, data.Get(new ObjectId("0x1001 0x00010002 0x0001")).Value);
+            Assert.Equal(21.0f, data.Get(new ObjectId("0x1001 0x00010002 0x0100")).Value);
             Assert.True(File.Exists(Path.Combine(cache, "ObjInstDataDef.bin")));
             Assert.Equal("V11.02", RainbowComponents.CacheFiles.ReadVersion(Path.Combine(cache, "ObjTypeInfo.bin")));
             Assert.Equal("AnalogInput", new Objects.ObjectTypeInformation(Path.Combine(cache, "ObjTypeInfo.bin")).Get(0x1001).Name);
-            Assert.Equal("PresentValue", new Objects.ObjectTypeDescription(Path.Combine(cache, "ObjTypeDesc.bin")).Get(0x1001, 0x0001).Name);
+            Assert.Equal("PresentValue", new Objects.ObjectTypeDescription(Path.Combine(cache, "ObjTypeDesc.bin")).Get(0x1001, ObjectId.MemberPresentValue).Name);
             Assert.DoesNotContain(Logged(LogLevel.Error), l => true);
         }
 

@@ -102,14 +102,14 @@ namespace QuanoZa.Tests
                 var uc = Get<WatchPagesControl>(window, "ucWatchPages");
                 Assert.True(uc.Online);
                 uc.AddPage();
-                uc.AddItem(new ObjectId("0x1001 0x00010002 0x0001"));
+                uc.AddItem(new ObjectId("0x1001 0x00010002"));
                 // The values are watched (COV) while the window is the active one.
                 Get<TD.SandDock.DockControl>(window, "tdWatchPages").Activate();
                 Pump(() => Equals(uc.Items.Rows[0].Cells[7].Value, "21"));
                 Assert.Equal("21", uc.Items.Rows[0].Cells[7].Value);
                 lock (Device.Sync)
                 {
-                    Assert.Equal(DeviceState.Ok, Device.Write("0x1001 0x00010002", 1, 25f, 4));
+                    Assert.Equal(DeviceState.Ok, Device.Write("0x1001 0x00010002", ObjectId.MemberPresentValue, 25f, 4));
                 }
                 Pump(() => Equals(uc.Items.Rows[0].Cells[7].Value, "25"));
                 Assert.Equal("25", uc.Items.Rows[0].Cells[7].Value);
@@ -172,7 +172,7 @@ namespace QuanoZa.Tests
             var uc = Get<WatchPagesControl>(window, "ucWatchPages");
             Get<ToolStripItem>(uc, "_btnImport").PerformClick();
             var page = uc.Data.GetPage("HMI");
-            Assert.Contains(page.Items, i => i.Item != null && i.Item.ObjectId.BuildNoMember() == "0x1001 0x00010002" && i.Item.MemberRead == 1);
+            Assert.Contains(page.Items, i => i.Item != null && i.Item.ObjectId.BuildNoMember() == "0x1001 0x00010002" && i.Item.MemberRead == ObjectId.MemberPresentValue);
             Assert.Equal("HMI", uc.Data.RootPage.Items.Single().Page);
             Assert.Contains("read " + Path.Combine(info.InputDirectory, "HMI.mdb"), File.ReadAllText(Path.Combine(info.CacheDirectory, "WP_HMI.log")));
         }

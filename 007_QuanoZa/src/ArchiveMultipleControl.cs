@@ -484,7 +484,7 @@ namespace QuanoZa {
                     // as false so that a missing value reads as an invalid time.
                     object result = false;
                     object code = null;
-                    _obh.ReadTimeOA(this.SecurityLevel, ref result, ref code);
+                    _obh.ReadTime(this.SecurityLevel, ref result, ref code);
                     // The returned state code is handed to the error translation before the
                     // validity flag is checked.
                     _info.ErrorFromState(Convert.ToInt32(code), this.Language);

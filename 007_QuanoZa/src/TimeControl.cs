@@ -261,8 +261,7 @@ namespace QuanoZa
                     Object lErrCode = 0;
                     // Results come back through ref objects as COM variants; that is why they are
                     // converted below.
-                    // Read in the OA date form: a DateTime return does not marshal on every runtime.
-                    DateTime time = DateTime.FromOADate(((IRainbowObjectHandler7)_obh).ReadTimeOA(SecurityLevel, ref bValid, ref lErrCode));
+                    DateTime time = _obh.ReadTime(SecurityLevel, ref bValid, ref lErrCode);
 
                     int lError = Convert.ToInt32(lErrCode);
 
@@ -323,14 +322,14 @@ namespace QuanoZa
                 DateTime time = new DateTime(dtDate.Value.Year, dtDate.Value.Month, dtDate.Value.Day,
                     dtTime.Value.Hour, dtTime.Value.Minute, dtTime.Value.Second);
 
-                ((IRainbowObjectHandler7)_obh).WriteTimeOA(time.ToOADate(), SecurityLevel, ref lErrCode);
+                _obh.WriteTime(time, SecurityLevel, ref lErrCode);
                 _info.ErrorFromState(Convert.ToInt32(lErrCode), Language);
 
                 // The write is repeated after one second; DoUpdate then reads the clock back to
                 // show the result.
                 Thread.Sleep(1000);
 
-                ((IRainbowObjectHandler7)_obh).WriteTimeOA(time.ToOADate(), SecurityLevel, ref lErrCode);
+                _obh.WriteTime(time, SecurityLevel, ref lErrCode);
                 _info.ErrorFromState(Convert.ToInt32(lErrCode), Language);
 
                 DoUpdate();
@@ -350,12 +349,12 @@ namespace QuanoZa
 
                 // DateTime.Now is taken again for the second write, so both writes carry the
                 // current PC time.
-                ((IRainbowObjectHandler7)_obh).WriteTimeOA(DateTime.Now.ToOADate(), SecurityLevel, ref lErrCode);
+                _obh.WriteTime(DateTime.Now, SecurityLevel, ref lErrCode);
                 _info.ErrorFromState(Convert.ToInt32(lErrCode), Language);
 
                 Thread.Sleep(1000);
 
-                ((IRainbowObjectHandler7)_obh).WriteTimeOA(DateTime.Now.ToOADate(), SecurityLevel, ref lErrCode);
+                _obh.WriteTime(DateTime.Now, SecurityLevel, ref lErrCode);
                 _info.ErrorFromState(Convert.ToInt32(lErrCode), Language);
 
                 DoUpdate();

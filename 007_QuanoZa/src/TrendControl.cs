@@ -600,7 +600,7 @@ namespace QuanoZa
                 {
                     object valid2 = false;
                     object state = null;
-                    this._obh.ReadTimeOA(this.SecurityLevel, ref valid2, ref state);
+                    this._obh.ReadTime(this.SecurityLevel, ref valid2, ref state);
                     this._info.ErrorFromState(Convert.ToInt32(state), this.Language);
                     valid = Convert.ToBoolean(valid2);
                     if (!valid)

@@ -363,8 +363,8 @@ namespace ControllerStandIn
         public DateTime Date { get { return _entry.Date; } }
         public object OldValue { get { return _entry.OldValue; } }
         public object NewValue { get { return _entry.NewValue; } }
-        public int OldType { get { return VariantType(_entry.OldValue); } }
-        public int NewType { get { return VariantType(_entry.NewValue); } }
+        public int OldType { get { return ControllerDevice.ProgramType(VariantType(_entry.OldValue)); } }
+        public int NewType { get { return ControllerDevice.ProgramType(VariantType(_entry.NewValue)); } }
         public RainbowChangeLogState_t State { get { return (RainbowChangeLogState_t)_entry.State; } }
         public int AccessLevel { get { return _entry.AccessLevel; } }
 

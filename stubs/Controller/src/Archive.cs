@@ -13,8 +13,11 @@ namespace ControllerStandIn
 {
     /// <summary>RainbowArchiveClass: the single archive.</summary>
     [ComVisible(true), ClassInterface(ClassInterfaceType.None)]
-    public sealed class Archive : DeviceServer, IRainbowArchive4
+    public sealed class Archive : DeviceServer, IArchiveServer
     {
+        /// <summary>The type of a value read (2 is a state entry).</summary>
+        private const short MeasuredValue = 1;
+
         private int _read;
         private bool _busy;
 
@@ -83,7 +86,7 @@ namespace ControllerStandIn
             {
                 foreach (DeviceTrend point in Points)
                 {
-                    point.Samples.Clear();
+                    point.Erase(Device.Clock);
                 }
             }
         }
@@ -121,10 +124,12 @@ namespace ControllerStandIn
         /// <summary>
         /// Reads the values between the times of the data points in Ids (entries split by the first
         /// separator, an entry's member after the second); Granularity keeps every n-th value.
+        /// The times are OLE dates; one before 1900 leaves its end of the span open.
         /// </summary>
-        public void ReadValues2(string Ids = "", string Separator = "|;", DateTime StartTime = default(DateTime), DateTime EndTime = default(DateTime), short Granularity = 0)
+        public void ReadValues2(string Ids, string Separator, double StartTime, double EndTime, short Granularity)
         {
             CheckOnline(true);
+            DateTime start = DateTime.FromOADate(StartTime), end = DateTime.FromOADate(EndTime);
             char entry = Separator.Length > 0 ? Separator[0] : '|';
             char member = Separator.Length > 1 ? Separator[1] : ';';
             // An entry is the id with its member ("type instance member"), then the unit system
@@ -154,12 +159,12 @@ namespace ControllerStandIn
                         MemberType mt = point == null || Device.TypeOf(Device.Find(id.Item1)) == null ? null : Device.TypeOf(Device.Find(id.Item1)).Member(point.Sources[0].Value);
                         unit = mt == null ? null : mt.Unit;
                         samples = point == null ? new List<DeviceSample>() : point.Samples
-                            .Where(s => (StartTime.Year < 1900 || s.Time >= StartTime) && (EndTime.Year < 1900 || s.Time <= EndTime))
+                            .Where(s => (start.Year < 1900 || s.Time >= start) && (end.Year < 1900 || s.Time <= end))
                             .Where((s, i) => Granularity <= 1 || i % Granularity == 0).ToList();
                     }
                     DeviceState state = point == null ? DeviceState.ObjectNotFound : DeviceState.Ok;
-                    DateTime first = samples.Count > 0 ? samples[0].Time : StartTime;
-                    DateTime last = samples.Count > 0 ? samples[samples.Count - 1].Time : EndTime;
+                    DateTime first = samples.Count > 0 ? samples[0].Time : start;
+                    DateTime last = samples.Count > 0 ? samples[samples.Count - 1].Time : end;
                     int cycle = point == null ? 0 : point.Interval;
                     Raise<_IRainbowArchiveEvents>(s => s.ReadValuesStarted(id.Item1, id.Item2, first, last, cycle, samples.Count));
                     int index = 0;
@@ -167,7 +172,7 @@ namespace ControllerStandIn
                     {
                         object value = Units.Convert((object)sample.Values[0], unit, id.Item3);
                         int i = index++;
-                        Raise<_IRainbowArchiveEvents>(s => s.ReadValuesProgress2(id.Item1, id.Item2, sample.Time, ref value, sample.Sequence, i, 0, 0, samples.Count));
+                        Raise<_IRainbowArchiveEvents>(s => s.ReadValuesProgress2(id.Item1, id.Item2, sample.Time, ref value, sample.Sequence, i, MeasuredValue, 0, samples.Count));
                     }
                     if (read != _read)
                     {
@@ -187,10 +192,10 @@ namespace ControllerStandIn
         }
 
         public void Register(string ObjectId, int MemberId = -1, float COV1 = 0.1f, float COV2 = 0.1f, int AutoStoreCycle = 0) { throw new NotSupportedException(); }
-        public void ReadValuesSingle(string ObjectId, int MemberId, DateTime StartTime, DateTime EndTime) { throw new NotSupportedException(); }
-        public void ReadValues(string Ids, string Separator, DateTime StartTime, DateTime EndTime) { throw new NotSupportedException(); }
+        public void ReadValuesSingle(string ObjectId, int MemberId, double StartTime, double EndTime) { throw new NotSupportedException(); }
+        public void ReadValues(string Ids, string Separator, double StartTime, double EndTime) { throw new NotSupportedException(); }
         public bool GetInfo(string ObjectId, int MemberId, ref object TimeStart, ref object TimeEnd, ref object AutoStoreCycle, ref object TotalNumberOfValues) { throw new NotSupportedException(); }
-        public void ReadValuesSingleCount(string ObjectId, int MemberId, DateTime StartTime, int Count, short EngUnit, short Granularity) { throw new NotSupportedException(); }
+        public void ReadValuesSingleCount(string ObjectId, int MemberId, double StartTime, int Count, short EngUnit, short Granularity) { throw new NotSupportedException(); }
         public void ReadValuesSingleIndex(string ObjectId, int MemberId, int StartIndex, int Count, short EngUnit, short Granularity) { throw new NotSupportedException(); }
         public void ReadValuesSingleSequence(string ObjectId, int MemberId, int Sequence, int Count, short EngUnit, short Granularity) { throw new NotSupportedException(); }
     }
@@ -225,7 +230,7 @@ namespace ControllerStandIn
 
     /// <summary>RainbowArchiveMultipleClass: the trend objects of the multiple archive.</summary>
     [ComVisible(true), ClassInterface(ClassInterfaceType.None)]
-    public sealed class ArchiveMultiple : DeviceServer, IRainbowArchiveMultiple
+    public sealed class ArchiveMultiple : DeviceServer, IArchiveMultipleServer
     {
         private int _read;
         private bool _busy;
@@ -308,14 +313,15 @@ namespace ControllerStandIn
                 trend.Interval = Interval;
                 trend.Cov = COV;
                 trend.State = sources.Count > 0 ? 1 : 0;
-                trend.Samples.Clear();
+                trend.Erase(Device.Clock);
             }
         }
 
         /// <summary>Reads the samples between the times of each trend object; values are converted to UnitSystem.</summary>
-        public void ReadValuesByTimeMultiple(ref object TrendObjects, DateTime StartTime = default(DateTime), DateTime EndTime = default(DateTime), RainbowUnitSystemType_t UnitSystem = RainbowUnitSystemType_t.UNITSYSTEM_NONE)
+        public void ReadValuesByTimeMultiple(ref object TrendObjects, double StartTime, double EndTime, RainbowUnitSystemType_t UnitSystem)
         {
             CheckOnline(true);
+            DateTime start = DateTime.FromOADate(StartTime), end = DateTime.FromOADate(EndTime);
             List<string> ids = ((IEnumerable)TrendObjects ?? new object[0]).Cast<object>().Select(o => Convert.ToString(o)).ToList();
             int read = ++_read;
             _busy = true;
@@ -331,7 +337,7 @@ namespace ControllerStandIn
                         Device.Record();
                         trend = Trend(id);
                         samples = trend == null ? new List<DeviceSample>() : trend.Samples
-                            .Where(s => (StartTime.Year < 1900 || s.Time >= StartTime) && (EndTime.Year < 1900 || s.Time <= EndTime)).ToList();
+                            .Where(s => (start.Year < 1900 || s.Time >= start) && (end.Year < 1900 || s.Time <= end)).ToList();
                         units = trend == null ? new List<string>() : trend.Sources.Select(src =>
                         {
                             int member;
@@ -378,7 +384,7 @@ namespace ControllerStandIn
                 {
                     throw ControllerDevice.Error(DeviceState.ObjectNotFound);
                 }
-                trend.Samples.Clear();
+                trend.Erase(Device.Clock);
             }
         }
 
@@ -390,13 +396,13 @@ namespace ControllerStandIn
             {
                 foreach (DeviceTrend trend in Device.Trends.Where(t => t.Single ? Single : Multiple))
                 {
-                    trend.Samples.Clear();
+                    trend.Erase(Device.Clock);
                 }
             }
         }
 
         public RainbowArchiveTrendConfiguration GetOneTrendConfiguration(string TrendObjectId, RainbowUnitSystemType_t UnitSystem) { throw new NotSupportedException(); }
-        public void ReadValuesByTime(string TrendObjectId, ref object ObjectTypes, DateTime StartTime, DateTime EndTime, RainbowUnitSystemType_t UnitSystem) { throw new NotSupportedException(); }
+        public void ReadValuesByTime(string TrendObjectId, ref object ObjectTypes, double StartTime, double EndTime, RainbowUnitSystemType_t UnitSystem) { throw new NotSupportedException(); }
         public void ReadValuesBySequence(string TrendObjectId, ref object ObjectTypes, int StartSequence, int EndSequence, RainbowUnitSystemType_t UnitSystem) { throw new NotSupportedException(); }
         public void ReadValuesBySequenceMultiple(ref object TrendObjects, int StartSequence, int EndSequence, RainbowUnitSystemType_t UnitSystem) { throw new NotSupportedException(); }
     }

@@ -9,6 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using EvveDexObjectId = EvveDex.ObjectId;
+using MDT_DATATYPES = EvveDex.MDT_DATATYPES;
 
 namespace ControllerStandIn
 {
@@ -105,6 +106,15 @@ namespace ControllerStandIn
         /// <summary>Sequence number of the last sample.</summary>
         public int Sequence;
         public readonly List<DeviceSample> Samples = new List<DeviceSample>();
+        /// <summary>Device time of the last erase: recording goes on from there.</summary>
+        public DateTime Erased;
+
+        /// <summary>Erases the samples at the given device time.</summary>
+        public void Erase(DateTime now)
+        {
+            Samples.Clear();
+            Erased = now;
+        }
     }
 
     public sealed class DeviceFile
@@ -352,6 +362,29 @@ namespace ControllerStandIn
             }
         }
 
+        /// <summary>
+        /// The program's own code of a data type (EvveDex's MDT_DATATYPES) for a variant type of
+        /// the data file: the servers hand data types to the program in this code alone.
+        /// </summary>
+        public static ushort ProgramType(int variantType)
+        {
+            switch (variantType)
+            {
+                case 0: return (ushort)MDT_DATATYPES.MDT_EMPTY;
+                case 2: return (ushort)MDT_DATATYPES.MDT_INT;
+                case 3: return (ushort)MDT_DATATYPES.MDT_LONG;
+                case 4: return (ushort)MDT_DATATYPES.MDT_FLOAT;
+                case 5: return (ushort)MDT_DATATYPES.MDT_DOUBLE;
+                case 7: return (ushort)MDT_DATATYPES.MDT_DATE;
+                case 8: return (ushort)MDT_DATATYPES.MDT_STR80;
+                case 11: return (ushort)MDT_DATATYPES.MDT_BOOL;
+                case 17:
+                case 18: return (ushort)MDT_DATATYPES.MDT_WORD;
+                case 19: return (ushort)MDT_DATATYPES.MDT_ULONG;
+                default: return (ushort)MDT_DATATYPES.MDT_UNKNOWN;
+            }
+        }
+
         /// <summary>Converts a written value to the member's variant type; false when it cannot.</summary>
         public static bool TryConvert(ushort dataType, object value, out object result)
         {
@@ -543,10 +576,15 @@ namespace ControllerStandIn
             DateTime now = Clock;
             foreach (DeviceTrend trend in Trends.Where(t => t.State != 0 && t.Interval > 0))
             {
-                // Recording goes on from the later of the last sample and the start of the simulation.
+                // Recording goes on from the latest of the last sample, the start of the simulation
+                // and the last erase.
                 DateTime last = trend.Samples.Count > 0 && trend.Samples[trend.Samples.Count - 1].Time > _started
                     ? trend.Samples[trend.Samples.Count - 1].Time
                     : _started;
+                if (trend.Erased > last)
+                {
+                    last = trend.Erased;
+                }
                 for (DateTime t = last.AddSeconds(trend.Interval); Running && t <= now; t = t.AddSeconds(trend.Interval))
                 {
                     if (trend.Capacity > 0 && trend.Samples.Count >= trend.Capacity)

@@ -407,7 +407,7 @@ namespace ControllerStandIn
                 bool unmapped = ObjectFile.StartsWith("-", StringComparison.Ordinal);
                 string objectFile = ObjectFile.TrimStart('-');
                 var objects = new HashSet<string>((Objects ?? string.Empty).Split(',').Where(s => s.Length > 0));
-                var members = new HashSet<string>((Members ?? string.Empty).TrimStart('!').Split(',').Where(s => s.Length > 0));
+                var members = new HashSet<ushort>((Members ?? string.Empty).TrimStart('!').Split(',').Where(s => s.Length > 0).Select(s => EvveDex.ConvertString.ToUInt16(s.Trim())));
                 string[] options = (Options ?? string.Empty).Split('|');
                 int columns;
                 if (options.Length < 3 || !int.TryParse(options[2], out columns) || columns < 1)
@@ -423,7 +423,7 @@ namespace ControllerStandIn
                     if (!string.IsNullOrEmpty(MemberFile))
                     {
                         File.WriteAllLines(MemberFile, Device.Types.Values.SelectMany(t => t.Members
-                            .Where(m => members.Count == 0 || members.Contains(m.Name))
+                            .Where(m => members.Count == 0 || members.Contains(m.Id))
                             .Select(m => string.Format(CultureInfo.InvariantCulture, "0x{0:X4}\t0x{1:X4}\t{2}", t.Id, m.Id, m.Name))), Encoding.Unicode);
                     }
                 }

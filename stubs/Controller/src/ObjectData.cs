@@ -241,7 +241,7 @@ namespace ControllerStandIn
         internal static TypeDescriptionCollection Of(ControllerDevice device, int objectType)
         {
             return new TypeDescriptionCollection(device.Types.Values.Where(t => objectType == 0 || t.Id == objectType)
-                .SelectMany(t => t.Members.Select(m => new Objects.MemberDescription(t.Id, m.Id, Name20(m.Name), m.DataType, (ushort)(m.Static ? 1 : 0), (ushort)m.CovType, m.Access, 0))), null);
+                .SelectMany(t => t.Members.Select(m => new Objects.MemberDescription(t.Id, m.Id, Name20(m.Name), ControllerDevice.ProgramType(m.DataType), (ushort)(m.Static ? 1 : 0), (ushort)m.CovType, m.Access, 0))), null);
         }
 
         internal static byte[] Name20(string name)

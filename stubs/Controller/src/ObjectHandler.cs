@@ -11,7 +11,7 @@ namespace ControllerStandIn
 {
     /// <summary>RainbowObjectHandlerClass. The State out parameters carry a DeviceState.</summary>
     [ComVisible(true), ClassInterface(ClassInterfaceType.None)]
-    public sealed class ObjectHandler : DeviceServer, IRainbowObjectHandler7
+    public sealed class ObjectHandler : DeviceServer, IObjectHandlerServer
     {
         /// <summary>How often Cancel was called: a read that sees it change ends as canceled.</summary>
         private volatile int _read;
@@ -106,42 +106,44 @@ namespace ControllerStandIn
             return data;
         }
 
-        public DateTime ReadTime(int SecLevel, ref object Valid, ref object State)
+        /// <summary>The device clock as an OLE date (0 when it cannot be read).</summary>
+        public double ReadTime(int SecLevel, ref object Valid, ref object State)
         {
             DeviceState state = Online(false);
             Valid = state == DeviceState.Ok;
             State = (int)state;
-            return state == DeviceState.Ok ? Device.Clock : DateTime.MinValue;
+            return state == DeviceState.Ok ? Device.Clock.ToOADate() : 0;
         }
 
         public double ReadTimeOA(int SecLevel, ref object Valid, ref object State)
         {
-            return ReadTime(SecLevel, ref Valid, ref State).ToOADate();
+            return ReadTime(SecLevel, ref Valid, ref State);
         }
 
-        /// <summary>Sets the device clock; the change goes into the change log.</summary>
-        public void WriteTime(DateTime Time, int SecLevel, ref object State)
+        /// <summary>Sets the device clock to an OLE date; the change goes into the change log.</summary>
+        public void WriteTime(double Time, int SecLevel, ref object State)
         {
             DeviceState state = Online(false);
             if (state == DeviceState.Ok)
             {
+                DateTime time = DateTime.FromOADate(Time);
                 lock (Device.Sync)
                 {
                     DateTime old = Device.Clock;
                     Device.Record();
-                    Device.ClockOffset = Time - DateTime.Now;
-                    Device.Log(string.Empty, old, Time, 6, SecLevel);
+                    Device.ClockOffset = time - DateTime.Now;
+                    Device.Log(string.Empty, old, time, 6, SecLevel);
                 }
             }
             State = (int)state;
         }
 
-        /// <summary>The security level the PIN opens; 0 for an unknown PIN.</summary>
+        /// <summary>The security level the PIN opens; a negative level refuses an unknown PIN.</summary>
         public int GetSecurityLevel(string Pin)
         {
             CheckOnline(false);
             int level;
-            return Device.Pins.TryGetValue(Pin ?? string.Empty, out level) ? level : 0;
+            return Device.Pins.TryGetValue(Pin ?? string.Empty, out level) ? level : -1;
         }
 
         public Array GetAllObjectTypes(ref object State) { throw new NotSupportedException(); }
@@ -304,7 +306,7 @@ namespace ControllerStandIn
         }
         public void WriteTimeOA(double Time, int SecLevel, ref object State)
         {
-            WriteTime(DateTime.FromOADate(Time), SecLevel, ref State);
+            WriteTime(Time, SecLevel, ref State);
         }
 
         public RainbowViewNode GetViewNode(string ViewNodeObjectId, string InheritedObjectId, int Language, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State, out object ViewNodeItemCollection) { throw new NotSupportedException(); }
