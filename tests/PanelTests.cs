@@ -904,6 +904,38 @@ namespace QuanoZa.Tests
         }
 
         [Fact]
+        public void ParameterSetIsReadFromAControllerWithoutImageThroughTheBrowsersCache()
+        {
+            object com = Connect();
+            lock (Device.Sync)
+            {
+                Device.Files.RemoveAll(f => f.Name == "PARAM.BIN");
+            }
+            _pm.ProjectFile.ParamUpAndDown = new[] { new ProjectFile.cParamUpAndDown { Description = "Set C", File = "SetC", LoadType = ParameterUpAndDownloadVersion.Normal } };
+            using (var browse = new BrowseControl())
+            using (Host(browse))
+            using (var uc = new ParameterLoadControl())
+            using (Host(uc))
+            {
+                // The browser's cache, read from the controller, as the parameter panel gets it.
+                _pm.LoadBrowseControl(browse);
+                _pm.StartBrowseControl(browse, com, true);
+                Wait(() => browse.CacheFiles.ObjectInstanceData != null && !browse.CacheFiles.Loading);
+                int loaded = 0;
+                uc.ParameterLoaded += (s, e) => loaded++;
+                _pm.LoadParameterControl(uc, browse.CacheFiles);
+                ProjectManagement.StartParameterControl(uc, com, true);
+                Field<ListView>(uc, "lvFiles").Items[0].Selected = true;
+                Click(uc, "btnDownload_Click");
+                Wait(() => loaded == 1);
+                var set = new Objects.ObjectInstanceData(Path.Combine(_dir, "Cache", "SetC.bin"), false);
+                Assert.Equal(21.0f, set.Get(new ObjectId("0x1001 0x00010002 0x0100")).Value);
+                ProjectManagement.StopParameterControl(uc);
+                _pm.StopBrowseControl(browse);
+            }
+        }
+
+        [Fact]
         public void ParameterTransferThatTheControllerRefusesShowsItsErrorAndStopReturns()
         {
             object com = Connect();
