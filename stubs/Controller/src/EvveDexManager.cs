@@ -40,7 +40,9 @@ namespace ControllerStandIn
         {
             if (!File.Exists(file))
             {
-                throw new COMException("File not found: " + file, ControllerDevice.HResult(DeviceState.FileNotFound));
+                // Its HRESULT (COR_E_FILENOTFOUND) is one that Mono's COM wrapper turns back into a
+                // FileNotFoundException with a text; a COMException of another code arrives with none.
+                throw new FileNotFoundException("File not found: " + file, file);
             }
         }
 
@@ -145,13 +147,18 @@ namespace ControllerStandIn
             File.Copy(SnippetFile, Database, true);
         }
 
-        /// <summary>Imports the watch page's objects; the log (second entry of Config) lists each one with its text.</summary>
+        /// <summary>
+        /// Imports the objects of the watch page files (a list: the project's first, which must
+        /// exist, then the OEM's and the system's where they exist); the log (second entry of
+        /// Config) lists each one with its text.
+        /// </summary>
         public void CreateDatabaseFromWatchPage(string WatchPageFile, object ObjTypeDesc, object ObjInstData, string Config, string Database)
         {
-            TextFiles.Require(WatchPageFile);
+            List<string> pages = TextFiles.Of(WatchPageFile);
+            TextFiles.Require(pages.FirstOrDefault() ?? string.Empty);
             TextFiles.Require(Database);
             List<string> config = Config.Split(',').ToList();
-            string text = File.ReadAllText(WatchPageFile);
+            string text = string.Concat(pages.Where(File.Exists).Select(File.ReadAllText));
             lock (Device.Sync)
             {
                 var found = Device.Objects.Where(o => text.IndexOf(o.Id, StringComparison.OrdinalIgnoreCase) >= 0).ToList();
@@ -324,7 +331,7 @@ namespace ControllerStandIn
         {
             if (!Directory.Exists(WebDirectory))
             {
-                throw new COMException("Folder not found: " + WebDirectory, ControllerDevice.HResult(DeviceState.FileNotFound));
+                throw new DirectoryNotFoundException("Folder not found: " + WebDirectory);
             }
             foreach (string file in Output.Split(',').Select(f => f.Trim()).Where(f => f.Length > 0))
             {
