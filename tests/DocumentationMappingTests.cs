@@ -625,46 +625,51 @@ namespace QuanoZa.Tests
         [Fact]
         public void HmiIsGeneratedAsFarAsItsEditorRuns()
         {
-            // The HMI databases are the HMI editor's own files; here stand-ins of the project's and
-            // the system's ones.
-            string system = Path.Combine(ProjectInfo.SystemDirectory, "HMI");
-            Directory.CreateDirectory(system);
-            foreach (string db in new[] { Path.Combine(_dir, "Input", "HMI.mdb"), Path.Combine(system, "HMI_DM.mdb"), Path.Combine(system, "HMI_System.mdb") })
+            // A new project and its OEM project from the program's templates, on the HMI
+            // databases the program ships; the project's own database as the HMI editor made it.
+            _pm.CreateProject(_dir);
+            string oem = Path.Combine(_root, "OEM");
+            _pm.CurrentOemDirectory = oem;
+            _pm.CreateOem(oem);
+            string input = Path.Combine(_dir, "Input");
+            File.Copy(Path.Combine(ProjectInfo.TemplateDirectory, "HMI", HmiControl.DatabaseTemplateFile), Path.Combine(input, "HMI.mdb"));
+            File.AppendAllLines(Path.Combine(input, "HMI_Lang.csv"), new[] { "1\tT1\tSupply air" }, Encoding.Unicode);
+            string oemDatabase = Path.Combine(oem, "HMI", "HMI_SystemOEM.mdb");
+            File.Move(oemDatabase, oemDatabase + ".away");
+            using (var browse = Show(new BrowseControl()))
+            using (var uc = Show(new HmiControl()))
             {
-                File.WriteAllText(db, string.Empty);
-            }
-            File.WriteAllLines(Path.Combine(_dir, "Input", "HMI_Lang.csv"), new[] { "Id\tText\tEnglish", "1\tT1\tSupply air" }, Encoding.Unicode);
-            try
-            {
-                using (var browse = Show(new BrowseControl()))
-                using (var uc = Show(new HmiControl()))
+                _pm.LoadHmi(uc, browse);
+                _pm.StartHmi(uc);
+                var files = Field<ListView>(uc, "lvFile");
+                Assert.Contains("HMI", Rows(files).Select(r => r.Split('|')[0]));
+                Select(files, i => i.Text == "HMI");
+                // A database missing: the server's error reaches the protocol with a text.
+                Click(uc, "btnGenerate_Click");
+                Pump(() => uc.Enabled);
+                Assert.Contains("Unable to find the specified file.", Log);
+                File.Move(oemDatabase + ".away", oemDatabase);
+                Click(uc, "btnGenerate_Click");
+                Pump(() => uc.Enabled);
+                // The HMI configuration: the databases' templates and their languages.
+                string config = File.ReadAllText(Path.Combine(_dir, "Output", "HMI.bin"));
+                Assert.Contains("[Languages]", config);
+                Assert.Contains("Supply air", config);
+                Assert.True(File.Exists(Path.Combine(_dir, "Cache", "HMI_Templ.txt")), Log);
+                // The web file: the OEM's HMI4Web pages of the web version. (The CAB after it needs
+                // Cabwiz, which is not here.)
+                using (var web = new ICSharpCode.SharpZipLib.Zip.ZipFile(Path.Combine(_dir, "Output", HmiControl.WebOutputFile)))
                 {
-                    _pm.LoadHmi(uc, browse);
-                    _pm.StartHmi(uc);
-                    var files = Field<ListView>(uc, "lvFile");
-                    Assert.Contains("HMI", Rows(files).Select(r => r.Split('|')[0]));
-                    Select(files, i => i.Text == "HMI");
-                    Answer<Form>(f => { }, DialogResult.Cancel);
-                    Click(uc, "btnGenerate_Click");
-                    Pump(() => uc.Enabled);
-                    // The HMI configuration: the databases' templates and their languages.
-                    string config = File.ReadAllText(Path.Combine(_dir, "Output", "HMI.bin"));
-                    Assert.Contains("[Languages]", config);
-                    Assert.Contains("Supply air", config);
-                    Assert.True(File.Exists(Path.Combine(_dir, "Cache", "HMI_Templ.txt")), Log);
-                    // Languages: the language files' headers follow the project's languages.
-                    _pm.ProjectFile.Language.Name = new[] { "-1|Application", "0|English|0", "1|German|1", "0x4000|Com 1|0" };
-                    _pm.LoadLanguageHmi(uc);
-                    uc.UpdateLanguage();
-                    Assert.Equal("Id\tText\tEnglish\tGerman", File.ReadAllLines(Path.Combine(_dir, "Input", "HMI_Lang.csv"), Encoding.Unicode)[0]);
-
-                    // (Opening a database shows it in the HMI editor, an ActiveX control: it cannot
-                    // make its window here, and Mono's AxHost ends the process. Not taken here.)
+                    Assert.NotNull(web.GetEntry("index.htm"));
                 }
-            }
-            finally
-            {
-                Directory.Delete(system, true);
+                // Languages: the language files' headers follow the project's languages.
+                _pm.ProjectFile.Language.Name = new[] { "-1|Application", "0|English|0", "1|German|1", "0x4000|Com 1|0" };
+                _pm.LoadLanguageHmi(uc);
+                uc.UpdateLanguage();
+                Assert.Equal("Key\tComment\tEnglish\tGerman", File.ReadAllLines(Path.Combine(input, "HMI_Lang.csv"), Encoding.Unicode)[0]);
+
+                // (Opening a database shows it in the HMI editor, an ActiveX control: it cannot
+                // make its window here, and Mono's AxHost ends the process. Not taken here.)
             }
         }
     }
