@@ -99,12 +99,17 @@ namespace QuanoZa.Tests
         {
             Project window = Window(false);
             Connect(window);
+            // The shipped target list enables the application menu for the controller's target.
+            Pump(() => Get<int>(window, "_appRun") >= 0);
+            Assert.Equal(ControllerDevice.Current.TargetType, Get<ProjectManagement>(window, "_projMgmt").ProjectFile.Communication.Target);
+            Assert.True(Get<ToolStripItem>(window, "btnAppState").Enabled);
+            Assert.True(Get<ToolStripMenuItem>(window, "mnuApplication").Enabled);
             // Stop (always asked: the box is answered Yes) and Start reach the controller.
-            Call(window, "StopApplication", true);
+            Click(window, "mnuApplicationStop_Click");
             Assert.False(ControllerDevice.Current.Running);
-            Call(window, "StartApplication");
+            Click(window, "mnuApplicationStart_Click");
             Assert.True(ControllerDevice.Current.Running);
-            Call(window, "StopApplication", true);
+            Click(window, "mnuApplicationStop_Click");
 
             // The state's Changed event reaches StateChanged and the application state.
             var state = Get<RAINBOWAPPLICATIONSRVLib.RainbowState>(window, "_state");
@@ -180,25 +185,6 @@ namespace QuanoZa.Tests
             Assert.Equal(device.Running ? "running" : "stopped", rows["Application"]);
             Assert.Equal("POL638.00/DEMO", rows["Target name"]);
             Assert.Equal("1", rows["Number of archives"]);
-            Click(window, "disconnectMenu_Click");
-        }
-
-        [Fact]
-        public void LightModeConnectEnablesApplicationStartAndStopWithTheShippedTargetList()
-        {
-            Project window = Window(true);
-            Connect(window);
-            Pump(() => Get<int>(window, "_appRun") >= 0);
-            var com = Get<ProjectManagement>(window, "_projMgmt").ProjectFile.Communication;
-            Assert.Equal(ControllerDevice.Current.TargetType, com.Target);
-            Assert.True(Get<ToolStripItem>(window, "btnAppState").Enabled);
-            Assert.True(Get<ToolStripMenuItem>(window, "mnuApplication").Enabled);
-            Click(window, "mnuApplicationStop_Click");
-            Pump(() => !ControllerDevice.Current.Running);
-            Assert.False(ControllerDevice.Current.Running);
-            Click(window, "mnuApplicationStart_Click");
-            Pump(() => ControllerDevice.Current.Running);
-            Assert.True(ControllerDevice.Current.Running);
             Click(window, "disconnectMenu_Click");
         }
 

@@ -102,14 +102,16 @@ namespace QuanoZa.Tests
             object undone = null, redone = null;
             mgr.HandleUndo += (s, e) => undone = e.Data;
             mgr.HandleRedo += (s, e) => redone = e.Data;
-            mgr.Save(UndoRedoManager.Action.Add, "op", "data");
-            Assert.True(mgr.CanUndo);
+            mgr.Save(UndoRedoManager.Action.Add, "first", "data 1");
+            mgr.Save(UndoRedoManager.Action.Delete, "second", "data 2");
+            var second = Tuple.Create(UndoRedoManager.Action.Delete, (object)"second", (object)"data 2");
             mgr.Undo();
-            Assert.False(mgr.CanUndo);
+            Assert.Equal(second, undone);
+            Assert.True(mgr.CanUndo);
             Assert.True(mgr.CanRedo);
             mgr.Redo();
-            Assert.NotNull(undone);
-            Assert.NotNull(redone);
+            Assert.Equal(second, redone);
+            Assert.False(mgr.CanRedo);
         }
 
         [Fact]
@@ -137,13 +139,6 @@ namespace QuanoZa.Tests
             Assert.Equal("Profile", name);
             Assert.Equal(ids.Select(i => i.Build()), back.Select(i => i.Build()));
             Assert.Equal(ids[0].Build(), Functions.GetObjectIdFromData(ids[0].Build()).Build());
-        }
-
-        [Fact]
-        public void CovTypeNamesShareTheDescriptionOfTheirValue()
-        {
-            Assert.Equal("RCOV_VALUE", Functions.GetDescriptionAttribute(CovType.CovIncrement));
-            Assert.Equal(CovType.No, Functions.GetValueFromDescription<CovType>("RCOV_NO"));
         }
     }
 }

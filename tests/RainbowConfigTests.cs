@@ -83,40 +83,30 @@ namespace QuanoZa.Tests
         }
 
         [Fact]
-        public void TypedTcpHostPortAndPasswordAreWhatConnectGets()
-        {
-            using (var c = Load(TemplateFile, "", 0, Kind.KindTcpip, "plc-a,4243", "TCP", "plc-a", "old"))
-            {
-                Assert.Equal("KindTcpip|0|PLC-A,4243|TCP|PLC-A|63|old", Read(c));
-                Find<ComboBox>(c, "cbTcpAddr").Text = "plc-b";
-                Find<TextBox>(c, "tbTcpPort").Text = "4250";
-                Find<TextBox>(c, "tbTcpAuth").Text = "secret";
-                Assert.Equal("KindTcpip|0|plc-b,4250|TCP|plc-b|63|secret", Read(c));
-            }
-        }
-
-        [Fact]
         public void SettingsXmlCarriesTheConnectionOverARestart()
         {
-            string settings, ifPar;
+            string settings;
             using (var a = Load(TemplateFile, "", 0, Kind.KindTcpip, "plc-a,4243", "TCP", "plc-a", "pw"))
             {
+                Assert.Equal("KindTcpip|0|PLC-A,4243|TCP|PLC-A|63|pw", Read(a));
                 Find<ComboBox>(a, "cbTcpAddr").Text = "plc-b";
-                ifPar = a.InterfaceParameter;
+                Find<TextBox>(a, "tbTcpPort").Text = "4250";
+                Find<TextBox>(a, "tbTcpAuth").Text = "secret";
+                Assert.Equal("KindTcpip|0|plc-b,4250|TCP|plc-b|63|secret", Read(a));
                 a.WriteSettings();
                 settings = a.Settings;
             }
             var tcp = XDocument.Parse(settings).Root.Element("Interfacelist").Elements("Kind").Single(k => (string)k.Element("Name") == "Tcpip");
-            Assert.Equal("plc-b,4243", (string)tcp.Element("Parameter"));
+            Assert.Equal("plc-b,4250", (string)tcp.Element("Parameter"));
             using (var b = new ComConfig())
             {
-                b.Authentication = "pw";
+                b.Authentication = "secret";
                 b.ConfigurationFile = TemplateFile;
                 b.Settings = settings;
                 b.ReadSettings();
                 b.TargetType = 0;
                 b.CommunicationKind = Kind.KindTcpip;
-                Assert.Equal("KindTcpip|0|PLC-B,4243|TCP|PLC-B|63|pw", Read(b));
+                Assert.Equal("KindTcpip|0|PLC-B,4250|TCP|PLC-B|63|secret", Read(b));
                 b.WriteSettings();
                 Assert.Equal(new[] { "PLC-B", "PLC-A", "LOCALHOST" }, XDocument.Parse(b.Settings).Root.Element("RecentHosts").Elements().Select(e => e.Value));
             }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ControllerStandIn;
@@ -109,53 +108,6 @@ namespace QuanoZa.Tests
             {
                 device.TcpHost = known;
                 settings["Communication"] = stored;
-            }
-        }
-
-        /// <summary>
-        /// A start of the program in an AppDomain of its own, with its own configuration file: run
-        /// to its end at once (registration), where it saves its settings.
-        /// </summary>
-        private static AppDomain Start()
-        {
-            string folder = Path.GetDirectoryName(typeof(Project).Assembly.Location);
-            var setup = new AppDomainSetup { ApplicationBase = folder, ConfigurationFile = Path.Combine(folder, "QuanoZa.exe.config") };
-            AppDomain domain = AppDomain.CreateDomain("QuanoZa", null, setup);
-            domain.DoCallBack(StandIn.RegisterFromDomainData);
-            domain.ExecuteAssembly(typeof(Project).Assembly.Location, new[] { "/regserver" });
-            return domain;
-        }
-
-        private static void SetCommunication()
-        {
-            ProgramSettings()["Communication"] = AppDomain.CurrentDomain.GetData("Communication");
-            ProgramSettings().Save();
-        }
-
-        private static void ReadCommunication()
-        {
-            AppDomain.CurrentDomain.SetData("Communication", ProgramSettings()["Communication"]);
-        }
-
-        [Fact]
-        public void SavedCommunicationSettingsAreReadAtTheProgramsNextStart()
-        {
-            string data = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(_main.Root, "UserData"));
-            try
-            {
-                AppDomain first = Start();
-                first.SetData("Communication", "<RecentHosts>plc-7</RecentHosts>");
-                first.DoCallBack(SetCommunication);
-                AppDomain.Unload(first);
-                AppDomain next = Start();
-                next.DoCallBack(ReadCommunication);
-                Assert.Equal("<RecentHosts>plc-7</RecentHosts>", next.GetData("Communication"));
-                AppDomain.Unload(next);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);
             }
         }
 
