@@ -140,5 +140,13 @@ namespace QuanoZa.Tests
             Assert.Equal(ids.Select(i => i.Build()), back.Select(i => i.Build()));
             Assert.Equal(ids[0].Build(), Functions.GetObjectIdFromData(ids[0].Build()).Build());
         }
+
+        [Fact]
+        public void WatchPageKeyRenameReachesEachOccurrence()
+        {
+            var page = new WatchPage { ObjectText = "<%LONGKEY%><%LONGKEY%>" };
+            page.ReplaceLanguageKey("LONGKEY", "K");
+            Assert.Equal("<%K%><%K%>", page.ObjectText);
+        }
     }
 }

@@ -585,9 +585,8 @@ namespace EvveDex
                 {
                     text = text.Substring(0, pos) + keynew + text.Substring(end);
                     // pos steps over the new key; adding the end pattern length below moves it
-                    // past the closing pattern. This step uses the old key's length, not the new
-                    // one's.
-                    pos += length;
+                    // past the closing pattern.
+                    pos += keynew.Length;
                     bChanged = true;
                 }
                 else
