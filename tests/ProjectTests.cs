@@ -378,6 +378,58 @@ namespace QuanoZa.Tests
             Assert.Equal("ChangeLog", management.ProjectFile.ParamDocBrowser.Single().File);
         }
 
+        /// <summary>
+        /// An application domain for the program's own Main as the launcher runs it (QuanoZa.exe its
+        /// entry assembly), after the launcher's part (component key, stand-in classes). Not
+        /// unloaded: Mono's unload of a domain that ran WinForms can crash.
+        /// </summary>
+        private static AppDomain ProgramDomain()
+        {
+            ControllerStandIn.StandIn.WriteComponentKey();
+            string folder = Path.GetDirectoryName(typeof(Project).Assembly.Location);
+            var setup = new AppDomainSetup { ApplicationBase = folder, ConfigurationFile = Path.Combine(folder, "QuanoZa.exe.config") };
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            AppDomain domain = AppDomain.CreateDomain("QuanoZa", null, setup);
+            domain.DoCallBack(ControllerStandIn.StandIn.RegisterFromDomainData);
+            return domain;
+        }
+
+        /// <summary>
+        /// In the program's domain: each form that opens is kept (its type and texts) and closed;
+        /// the user settings are not written.
+        /// </summary>
+        private static void CloseEachForm()
+        {
+            ProgramSettings().SettingsSaving += (s, e) => e.Cancel = true;
+            var forms = new List<string>();
+            AppDomain.CurrentDomain.SetData("forms", forms);
+            Func<Control, IEnumerable<Control>> all = null;
+            all = c => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(all(k)));
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray())
+                {
+                    // A message box draws its text itself (Mono keeps it in a field).
+                    object text = form.GetType().GetField("msgbox_text", Any)?.GetValue(form);
+                    forms.Add(form.GetType().Name + ": " + (text ?? string.Join("|", new[] { form }.Concat(all(form)).Where(c => c.Visible).Select(c => c.Text))));
+                    form.Close();
+                }
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void AStartArgumentThatIsNoProjectFileIsRefused()
+        {
+            AppDomain domain = ProgramDomain();
+            domain.DoCallBack(CloseEachForm);
+            domain.ExecuteAssembly(typeof(Project).Assembly.Location, new[] { "notes.txt" });
+            var forms = (List<string>)domain.GetData("forms");
+            Assert.Single(forms);
+            Assert.StartsWith("MessageBoxForm: File is not a", forms[0]);
+        }
+
         [Fact]
         public void ExitFromTheStartCommandSavesProjectLayoutAndSettings()
         {
@@ -386,12 +438,7 @@ namespace QuanoZa.Tests
             string project = _main.NewProject("Plant");
             string file = Path.Combine(project, "Project.rnp");
             DateTime before = File.GetLastWriteTimeUtc(file);
-            ControllerStandIn.StandIn.WriteComponentKey();
-            string folder = Path.GetDirectoryName(typeof(Project).Assembly.Location);
-            var setup = new AppDomainSetup { ApplicationBase = folder, ConfigurationFile = Path.Combine(folder, "QuanoZa.exe.config") };
-            // The domain is not unloaded: Mono's unload of a domain that ran WinForms can crash.
-            AppDomain domain = AppDomain.CreateDomain("QuanoZa", null, setup);
-            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            AppDomain domain = ProgramDomain();
             domain.DoCallBack(ExitWhenOpen);
             string relative = Uri.UnescapeDataString(new Uri(Environment.CurrentDirectory + "/").MakeRelativeUri(new Uri(file)).ToString());
             Assert.Equal(0, domain.ExecuteAssemblyByName(typeof(Project).Assembly.FullName, new[] { "-lightmode", relative }));
@@ -407,7 +454,6 @@ namespace QuanoZa.Tests
         /// </summary>
         private static void ExitWhenOpen()
         {
-            ControllerStandIn.StandIn.Register();
             var settings = ProgramSettings();
             settings.SettingsSaving += (s, e) =>
             {

@@ -136,7 +136,7 @@ namespace QuanoZa
                     var nameFile = Path.GetFileName(filePath);
                     const string srcExt = ".rsc";
                     const string nameFileExpected = "Project.rnp";
-                    if (string.Equals(extFile, srcExt, StringComparison.OrdinalIgnoreCase) && string.Equals(nameFile, nameFileExpected, StringComparison.OrdinalIgnoreCase))
+                    if (!string.Equals(extFile, srcExt, StringComparison.OrdinalIgnoreCase) && !string.Equals(nameFile, nameFileExpected, StringComparison.OrdinalIgnoreCase))
                     {
                         MessageBox.Show("File is not a SCOPE project file -> terminate application!",
                             Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
