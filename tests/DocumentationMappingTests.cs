@@ -417,6 +417,8 @@ namespace QuanoZa.Tests
                     .Select(l => System.Text.RegularExpressions.Regex.Replace(l.Trim(), @"\s+", " ")).Where(l => l.Length > 0).ToArray();
                 Assert.Contains("Group1 52100 Variable1 51 PT_UNSIGNED_INT 0x1001 0x00010001 0x0001", lines);
                 Assert.Contains("Variable2 52 PT_FLOAT", lines);
+                // The footer names the project, as the other documents' footers do.
+                Assert.Contains(lines, l => l.StartsWith("Projectname: Plant "));
             }
         }
 

@@ -846,7 +846,7 @@ namespace QuanoZa
                                   // + 2), is added to the bottom margin so that table rows do not
                                   // overlap the footer. FootLines must hold at least five entries,
                                   // or AddFooterToMigraSection throws.
-                                  migraSection.PageSetup.BottomMargin += MigraDoc.DocumentObjectModel.Unit.FromPoint(AddFooterToMigraSection(migraSection, FootLines, strDesc));
+                                  migraSection.PageSetup.BottomMargin += MigraDoc.DocumentObjectModel.Unit.FromPoint(AddFooterToMigraSection(migraSection, FootLines, _strProjName));
                                   migraParagraph.AddText("Mapping: Objecttypes and Properties");
                                   migraParagraph.Format.Font = migraFont.Clone();
                                   migraParagraph.Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Center;
