@@ -419,6 +419,26 @@ namespace QuanoZa.Tests
             timer.Start();
         }
 
+        private static void ShowSplashAndAbout()
+        {
+            new SplashForm().ShowDialog();
+            new RainbowComponents.AboutBox().ShowDialog();
+        }
+
+        [Fact]
+        public void SplashAndAboutShowTheProgramsVersionCopyrightCompanyAndDescription()
+        {
+            AppDomain domain = ProgramDomain();
+            domain.DoCallBack(CloseEachForm);
+            domain.ExecuteAssembly(typeof(Project).Assembly.Location, new[] { "/regserver" });
+            domain.DoCallBack(ShowSplashAndAbout);
+            Assert.Equal(new[]
+            {
+                "SplashForm: SplashForm|Copyright © " + DateTime.Now.Year + " GARRITRO",
+                "AboutBox: About QuanoZa||QuanoZa|Version 11.0.0.0|Copyright © GARRITRO|GARRITRO|Engineering of building-automation controllers|OK",
+            }, (List<string>)domain.GetData("forms"));
+        }
+
         [Fact]
         public void AStartArgumentThatIsNoProjectFileIsRefused()
         {
