@@ -678,7 +678,7 @@ namespace QuanoZa.Tests
                 Assert.Equal("Key\tComment\tEnglish\tGerman", File.ReadAllLines(Path.Combine(input, "HMI_Lang.csv"), Encoding.Unicode)[0]);
 
                 // (Opening a database shows it in the HMI editor, an ActiveX control: it cannot
-                // make its window here, and Mono's AxHost ends the process. Not taken here.)
+                // make its window here (Mono's AxHost throws). Not taken here.)
             }
         }
     }
