@@ -486,9 +486,10 @@ namespace QuanoZa.Tests
                 _pm.LoadTrendFromCache(uc, cache);
                 ProjectManagement.StartTrendControl(uc, com, true);
 
-                // A member dropped from the browser goes into a new profile and is registered for
-                // change of value: the chart shows the controller's value.
-                Call(uc, "AddDataPointToConfiguration", new ObjectId("0x1001 0x00010001 0x0001"));
+                // A member dragged from the browser and dropped on the data points goes into a new
+                // profile and is registered for change of value: the chart shows the controller's value.
+                var dragged = RainbowComponents.ObjectBrowserControl.DragData(new ObjectId(0x1001, 0x00010001u, 0x0001));
+                Call(uc, "lvDataPoints_DragDrop", uc, new DragEventArgs(dragged, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
                 Assert.True(File.Exists(Path.Combine(_dir, "Input", "TrendConfig00.sdf")));
                 Assert.Equal(new[] { "0x1001 0x00010001" }, Rows(Field<ListView>(uc, "lvDataPoints"), 1).Select(t => t.Substring(0, 17)));
                 var viewer = Field<UserControl>(uc, "_viewer");

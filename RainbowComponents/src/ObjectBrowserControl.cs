@@ -63,6 +63,8 @@ namespace RainbowComponents
             Controls.Add(_lblStatus);
 
             _tvObjects.AfterSelect += (s, e) => ShowObject(e.Node.Tag as ObjectId);
+            _tvObjects.ItemDrag += (s, e) => DoDragDrop(DragData((ObjectId)((TreeNode)e.Item).Tag), DragDropEffects.Copy);
+            _lvMembers.ItemDrag += (s, e) => DoDragDrop(DragData((ObjectId)((ListViewItem)e.Item).Tag), DragDropEffects.Copy);
             _lvMembers.ItemChecked += MembersItemChecked;
             _lvMembers.SelectedIndexChanged += (s, e) =>
             {
@@ -388,6 +390,15 @@ namespace RainbowComponents
             }
             _lvMembers.EndUpdate();
             _init = false;
+        }
+
+        /// <summary>
+        /// What a dragged object or member carries: its object id as text, the form the drop
+        /// targets (trend, archive, channel editors, watch pages) read.
+        /// </summary>
+        internal static DataObject DragData(ObjectId objectId)
+        {
+            return new DataObject(DataFormats.UnicodeText, objectId.Build());
         }
 
         private void MembersItemChecked(object sender, ItemCheckedEventArgs e)
