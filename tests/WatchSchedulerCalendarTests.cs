@@ -162,6 +162,54 @@ namespace QuanoZa.Tests
         }
 
         [Fact]
+        public void AReopenedProjectShowsItsOpenWatchPagesSchedulersAndCalendarsWithTheirData()
+        {
+            Project window = Window();
+            string dir = Get<ProjectManagement>(window, "_projMgmt").CurrentProjectDirectory;
+            var pages = Get<WatchPagesControl>(window, "ucWatchPages");
+            try
+            {
+                // Connected, the browser reads the controller's objects into the cache, whose
+                // files the project keeps.
+                Connect(window);
+                Pump(() => !Get<BrowseControl>(window, "ucBrowse").CacheFiles.Loading);
+                Call(window, "OpenDoc", "tnWatchPages");
+                pages.AddPage();
+                pages.AddItem(new ObjectId("0x1001 0x00010002 0x0001"));
+                foreach (string node in new[] { "tnSchedulers", "tnCalendars", "tnHMI" })
+                {
+                    Call(window, "OpenDoc", node);
+                }
+                Click(window, "btnSaveAll_Click");
+            }
+            finally
+            {
+                Call(window, "disconnectMenu_Click", window, EventArgs.Empty);
+            }
+            window.Dispose();
+
+            // Opened again, the tabs come back while the browser reads the cache in the background.
+            window = _main.Open(false, dir, f => false);
+            pages = Get<WatchPagesControl>(window, "ucWatchPages");
+            pages.SelectPage("Page1");
+            Assert.Equal(new object[] { "Supply air temperature - PresentValue", "21" }, new[] { 1, 7 }.Select(c => pages.Items.Rows[0].Cells[c].Value));
+            Assert.Equal("Heating times", Get<SchedulersControl>(window, "ucSchedulers").Schedulers.Rows[0].Cells[0].Value);
+            Assert.Equal("Holidays", Get<CalendarsControl>(window, "ucCalendars").Calendars.Rows[0].Cells[0].Value);
+            // Connected, HMI's Import Watch Page has the object data it checks for.
+            try
+            {
+                Connect(window);
+                var hmi = Get<HmiControl>(window, "ucHMI");
+                Assert.All(new[] { "ObjectTypeDescriptionUnmanaged", "ObjectInstanceDataDefaultUnmanaged" },
+                    p => Assert.NotNull(typeof(HmiControl).GetProperty(p, MainWindows.Any).GetValue(hmi)));
+            }
+            finally
+            {
+                Call(window, "disconnectMenu_Click", window, EventArgs.Empty);
+            }
+        }
+
+        [Fact]
         public void ImportWatchPageMakesAPageOfTheHmiDatabase()
         {
             Project window = Window();

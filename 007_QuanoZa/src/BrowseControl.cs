@@ -1144,8 +1144,10 @@ namespace QuanoZa {
                     ret = this.OnEndLoad(fileName);
                 }
 
+                // The project's own data is handed on also when it came unchanged from its cache
+                // files (as after the project is opened): the open panels hold the last read.
                 if (ret && (parametersChanged || (this._cacheFiles.ObjectTypeInformationUpdated || this._cacheFiles.ObjectTypeDescriptionUpdated) ||
-                            this._cacheFiles.ObjectInstanceDataUpdated)) {
+                            this._cacheFiles.ObjectInstanceDataUpdated || !this._parameter)) {
                     ret = this.OnBuildFinished(oid);
                 }
             }

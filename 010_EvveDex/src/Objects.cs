@@ -294,7 +294,7 @@ namespace EvveDex
             {
                 // FinalReleaseComObject releases every reference count at once, so any other
                 // holder of the same COM object loses it too; Release only drops the reference.
-                if (!ReferenceEquals(Unmanaged, null)) Marshal.FinalReleaseComObject(Unmanaged);
+                if (!ReferenceEquals(Unmanaged, null) && Marshal.IsComObject(Unmanaged)) Marshal.FinalReleaseComObject(Unmanaged);
                 Unmanaged = null;
             } // end function Dispose
             #endregion
@@ -663,7 +663,7 @@ namespace EvveDex
             #region Dispose
             public void Dispose()
             {
-                if (!ReferenceEquals(Unmanaged, null)) Marshal.FinalReleaseComObject(Unmanaged);
+                if (!ReferenceEquals(Unmanaged, null) && Marshal.IsComObject(Unmanaged)) Marshal.FinalReleaseComObject(Unmanaged);
                 Unmanaged = null;
             } // end function Dispose
             #endregion
@@ -1438,7 +1438,7 @@ namespace EvveDex
             #region Dispose
             public void Dispose()
             {
-                if (!ReferenceEquals(Unmanaged, null)) Marshal.FinalReleaseComObject(Unmanaged);
+                if (!ReferenceEquals(Unmanaged, null) && Marshal.IsComObject(Unmanaged)) Marshal.FinalReleaseComObject(Unmanaged);
                 Unmanaged = null;
             } // end function Dispose
             #endregion
@@ -1692,7 +1692,7 @@ namespace EvveDex
             #region Dispose
             public void Dispose()
             {
-                if (!ReferenceEquals(Unmanaged, null)) Marshal.FinalReleaseComObject(Unmanaged);
+                if (!ReferenceEquals(Unmanaged, null) && Marshal.IsComObject(Unmanaged)) Marshal.FinalReleaseComObject(Unmanaged);
                 Unmanaged = null;
             } // end function Dispose
             #endregion

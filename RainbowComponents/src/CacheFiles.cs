@@ -338,7 +338,7 @@ namespace RainbowComponents
                     raw.GetInformationRaw(i, out item);
                     list.Add(new Objects.MemberInformation(item.ObjectType, item.Name, item.MaxMember, item.Group));
                 }
-                var data = new ObjectTypeInformation(list, Held(collection), version, file);
+                var data = new ObjectTypeInformation(list, collection, version, file);
                 if (!string.IsNullOrEmpty(file))
                 {
                     data.WriteFile(file);
@@ -348,7 +348,7 @@ namespace RainbowComponents
             else if (!ReferenceEquals(file, null) && File.Exists(file))
             {
                 var data = new ObjectTypeInformation(file);
-                object unmanaged = ReferenceEquals(_evvedex, null) ? null : Held(_evvedex.ReadObjectTypeInformationFile(file));
+                object unmanaged = ReferenceEquals(_evvedex, null) ? null : _evvedex.ReadObjectTypeInformationFile(file);
                 ObjectTypeInformation = Replace(ObjectTypeInformation, new ObjectTypeInformation(data, unmanaged, data.Version, file));
             }
             else
@@ -375,7 +375,7 @@ namespace RainbowComponents
                     raw.GetDecriptionRaw(i, out item);
                     list.Add(new Objects.MemberDescription(item.ObjectType, item.MemberId, item.MemberName, item.DataType, item.Static, item.COVType, item.Access, item.LimitMember));
                 }
-                var data = new ObjectTypeDescription(list, Held(collection), version, file);
+                var data = new ObjectTypeDescription(list, collection, version, file);
                 if (!string.IsNullOrEmpty(file))
                 {
                     data.WriteFile(file);
@@ -385,7 +385,7 @@ namespace RainbowComponents
             else if (!ReferenceEquals(file, null) && File.Exists(file))
             {
                 var data = new ObjectTypeDescription(file);
-                object unmanaged = ReferenceEquals(_evvedex, null) ? null : Held(_evvedex.ReadObjectTypeDescriptionFile(file));
+                object unmanaged = ReferenceEquals(_evvedex, null) ? null : _evvedex.ReadObjectTypeDescriptionFile(file);
                 ObjectTypeDescription = Replace(ObjectTypeDescription, new ObjectTypeDescription(data, unmanaged, data.Version, file));
             }
             else
@@ -512,7 +512,7 @@ namespace RainbowComponents
                 return data;
             }
             data.WriteFile(file);
-            object unmanaged = ReferenceEquals(_evvedex, null) ? null : Held(_evvedex.ReadObjectInstanceDataFile(file));
+            object unmanaged = ReferenceEquals(_evvedex, null) ? null : _evvedex.ReadObjectInstanceDataFile(file);
             if (ReferenceEquals(unmanaged, null))
             {
                 return data;
@@ -531,7 +531,7 @@ namespace RainbowComponents
                 return null;
             }
             var data = new ObjectInstanceData(file, false);
-            object unmanaged = ReferenceEquals(_evvedex, null) ? null : Held(_evvedex.ReadObjectInstanceDataFile(file));
+            object unmanaged = ReferenceEquals(_evvedex, null) ? null : _evvedex.ReadObjectInstanceDataFile(file);
             return new ObjectInstanceData(data, unmanaged, data.Version, file);
         }
 
@@ -589,11 +589,6 @@ namespace RainbowComponents
         /// A collection of the object handler that the data keeps and releases as a COM object;
         /// null for one that is not (a server answering in-process hands back its own object).
         /// </summary>
-        private static object Held(object collection)
-        {
-            return !ReferenceEquals(collection, null) && Marshal.IsComObject(collection) ? collection : null;
-        }
-
         private static T Replace<T>(T old, T data) where T : class, IDisposable
         {
             // The old collection is released unless the new data still holds it.
