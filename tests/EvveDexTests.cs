@@ -85,6 +85,20 @@ namespace QuanoZa.Tests
         }
 
         [Fact]
+        public void SchedulerReadsBackTheNameItsSaveWritesAndShowsItAtEveryLevel()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "Schedulers" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var saved = new Scheduler();
+            saved.Read("<schedulers><scheduler objectid='0x220A 0x00000001' seclevelread='-1' seclevelwrite='-1'>Heating times</scheduler></schedulers>");
+            saved.Save(dir);
+            var read = new Scheduler();
+            read.Load(dir);
+            Directory.Delete(dir, true);
+            Assert.Equal(new[] { "Heating times" }, read.GetVisibleSchedulers(2).Select(w => w.DisplayName));
+        }
+
+        [Fact]
         public void CalendarRulesMatchDateRangeAndWeekday()
         {
             var dt = new DateTime(2024, 3, 15);

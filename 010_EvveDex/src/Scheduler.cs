@@ -1043,6 +1043,8 @@ namespace EvveDex
                         MappingCloud = ConvertString.ToInt32( attrtemp.InnerText ) > 0;
                     }
                 }
+                // The display name, which Save writes as the element's text.
+                DisplayName = item.InnerText;
             }
 
             /// <summary>
