@@ -382,6 +382,10 @@ namespace QuanoZa.Tests
             // The end of a range switches to no value: NaN for a real command.
             Assert.True(float.IsNaN((float)Value(data, ObjectId.TypeSchedulerReal, ObjectId.MemberScheduleDayValue + 1)));
 
+            // A time of day ends at 24:00.
+            Assert.False(uc.SetRange("22:00", "30:00", "15"));
+            Assert.Equal("Times are written as hh:mm.", errors.Single());
+            errors.Clear();
             // A range inside another splits it; the seventh switching time is refused.
             Assert.True(uc.SetRange("12:00", "13:00", "18"));
             Assert.True(uc.SetRange("18:00", "19:00", "15"));

@@ -423,7 +423,8 @@ namespace RainbowComponents
             rule = null;
             var parts = (text ?? string.Empty).Trim().Split(':');
             byte hour, minute;
-            if (parts.Length != 2 || !byte.TryParse(parts[0], out hour) || !byte.TryParse(parts[1], out minute) || hour >= 2 * Scheduler.HoursPerDay || minute >= 60)
+            // A time of day: 00:00 up to 24:00, the end of the day.
+            if (parts.Length != 2 || !byte.TryParse(parts[0], out hour) || !byte.TryParse(parts[1], out minute) || minute >= 60 || hour * 60 + minute > Scheduler.HoursPerDay * 60)
             {
                 return false;
             }
