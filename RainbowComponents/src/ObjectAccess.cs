@@ -11,10 +11,10 @@ using ObjectInstanceData = EvveDex.Objects.ObjectInstanceData;
 namespace RainbowComponents
 {
     /// <summary>
-    /// Members of the controller's objects, for the scheduler and calendar windows: read and
-    /// written online through the object handler, offline in the object data in memory (the
-    /// parameter set); values keep the type the data holds for the member. Also the texts of
-    /// the security levels ("level|name" descriptions) the windows offer.
+    /// Members of the controller's objects, for the browser and the scheduler and calendar
+    /// windows: read and written online through the object handler, offline in the object data
+    /// in memory (the parameter set); values keep the type the data holds for the member. Also
+    /// the texts of the security levels ("level|name" descriptions) the windows offer.
     /// </summary>
     internal sealed class ObjectAccess
     {
@@ -47,26 +47,33 @@ namespace RainbowComponents
         }
 
         /// <summary>
-        /// The members of the object as the controller holds them now; null (with the error
-        /// text) when it cannot be read.
+        /// The members of the object as the controller holds them now; null when it cannot be
+        /// read: a refusal is reported as a warning, a failed call as an error.
         /// </summary>
-        public ObjectInstanceData Read(ObjectId objectId, object typeDescription, int language, int securityLevel, int unitSystem, out string error)
+        public ObjectInstanceData Read(ObjectId objectId, object typeDescription, int language, int securityLevel, int unitSystem, Action<string> warning, Action<string> error)
         {
-            error = null;
-            object state = 0;
-            var read = _obh.ReadObjectSecurity(objectId.BuildNoMember(), true, language, ref typeDescription, securityLevel, (RainbowUnitSystemType_t)unitSystem, ref state);
-            int code = Convert.ToInt32(state, CultureInfo.InvariantCulture);
-            if (code != 0 || ReferenceEquals(read, null))
+            try
             {
-                error = string.Format(CultureInfo.InvariantCulture, "Object {0} could not be read (state {1}).", objectId.BuildNoMember(), code);
+                object state = 0;
+                var read = _obh.ReadObjectSecurity(objectId.BuildNoMember(), true, language, ref typeDescription, securityLevel, (RainbowUnitSystemType_t)unitSystem, ref state);
+                int code = Convert.ToInt32(state, CultureInfo.InvariantCulture);
+                if (code != 0 || ReferenceEquals(read, null))
+                {
+                    warning(string.Format(CultureInfo.InvariantCulture, "Object {0} could not be read (state {1}).", objectId.BuildNoMember(), code));
+                    return null;
+                }
+                var data = new ObjectInstanceData(read.GetObjectInstanceData());
+                if (Marshal.IsComObject(read))
+                {
+                    Marshal.FinalReleaseComObject(read);
+                }
+                return data;
+            }
+            catch (COMException ex)
+            {
+                error(ex.Message);
                 return null;
             }
-            var data = new ObjectInstanceData(read.GetObjectInstanceData());
-            if (Marshal.IsComObject(read))
-            {
-                Marshal.FinalReleaseComObject(read);
-            }
-            return data;
         }
 
         /// <summary>

@@ -28,7 +28,7 @@ namespace RainbowComponents
     /// layers that changed. Online the values of the shown page come from the controller by
     /// change of value (COV) while the window is active.
     /// </summary>
-    public class WatchPagesControl : UserControl, IUndoable, IModifiable
+    public class WatchPagesControl : ObjectPanelControl, IUndoable
     {
         private const int ColPageName = 0, ColPageHome = 3, ColPageLevel = 4;
         private const int ColItemText = 2, ColItemLink = 4, ColItemLevel = 5, ColItemMapping = 6, ColItemValue = 7;
@@ -53,24 +53,14 @@ namespace RainbowComponents
         private bool _mappingJson = true;
         private bool _mappingCloud = true;
         private WatchPage _page;
-        private int _language = -1;
-        private int _engineeringUnit;
-        private int _securityLevel = -1;
-        private bool _modified;
-        private bool _filling;
-        private bool _fromConfig;
 
-        public event EventHandler<ModifiedEventArgs> ControlModified;
         public event EventHandler<ModifiedEventArgs> UndoModified;
         public event EventHandler DatabaseImport;
-        public event EventHandler<ErrorMessageEventArgs> ControlWarning;
-        public event EventHandler<ErrorMessageEventArgs> ControlError;
-        public event EventHandler<ObjectId.ObjectEventArgs> ObjectIdSelect;
 
         public WatchPagesControl()
         {
             Text = "Watch Pages";
-            _dgvPages = SchedulersControl.NewGrid();
+            _dgvPages = NewGrid();
             _colPageLevel = ObjectAccess.LevelColumn("Security");
             _dgvPages.Columns.Add("Name", "Name");
             _dgvPages.Columns.Add("Text", "Text");
@@ -80,7 +70,7 @@ namespace RainbowComponents
             _dgvPages.Columns[1].ReadOnly = true;
             _dgvPages.Columns[2].ReadOnly = true;
 
-            _dgvItems = SchedulersControl.NewGrid();
+            _dgvItems = NewGrid();
             _dgvItems.AllowDrop = true;
             _colItemLevel = ObjectAccess.LevelColumn("Security");
             foreach (var header in new[] { "Id", "Name", "Text", "Object", "Link" })
@@ -156,21 +146,6 @@ namespace RainbowComponents
 
         #region Properties
 
-        [DefaultValue(null)]
-        public string HelpNamespace { get; set; }
-
-        /// <summary>
-        /// Light mode: the pages are only shown.
-        /// </summary>
-        [Browsable(false)]
-        public bool Service { get; set; }
-
-        /// <summary>
-        /// Connected with a running application: the values come from the controller.
-        /// </summary>
-        [Browsable(false)]
-        public bool Online { get; set; }
-
         /// <summary>
         /// The window is the active one: only then values are watched.
         /// </summary>
@@ -190,12 +165,6 @@ namespace RainbowComponents
                     UnregisterCov();
                 }
             }
-        }
-
-        public bool Modified
-        {
-            get { return _modified; }
-            set { _modified = value; }
         }
 
         /// <summary>
@@ -243,12 +212,6 @@ namespace RainbowComponents
 
         [Browsable(false)]
         public string[] LanguageDescriptions { get; set; }
-
-        /// <summary>
-        /// The security levels as "level|name".
-        /// </summary>
-        [Browsable(false)]
-        public string[] SecurityDescriptions { get; set; }
 
         /// <summary>
         /// Folder of the project's watch pages (WatchPages.xml, ProjectText.csv).
@@ -302,12 +265,6 @@ namespace RainbowComponents
 
         [Browsable(false)]
         public ObjectTypeDescription ObjectTypeDescription { get; set; }
-
-        [Browsable(false)]
-        public ObjectInstanceData ObjectInstanceData { get; set; }
-
-        [Browsable(false)]
-        public ObjectInstanceData ObjectInstanceDataDefault { get; set; }
 
         /// <summary>
         /// The watch pages shown (all layers).
@@ -731,12 +688,7 @@ namespace RainbowComponents
                 _changed.Add(layer);
             }
             _undo.Save(action, action.ToString(), Tuple.Create(before, after));
-            _modified = true;
-            var handler = ControlModified;
-            if (!ReferenceEquals(handler, null))
-            {
-                handler(this, new ModifiedEventArgs(true));
-            }
+            SetModified();
             OnUndoModified();
             return true;
         }
@@ -885,10 +837,9 @@ namespace RainbowComponents
         private void SelectInBrowser()
         {
             var wpi = SelectedItem;
-            var handler = ObjectIdSelect;
-            if (!ReferenceEquals(wpi, null) && !ReferenceEquals(wpi.Item, null) && !ReferenceEquals(handler, null))
+            if (!ReferenceEquals(wpi, null) && !ReferenceEquals(wpi.Item, null))
             {
-                handler(this, new ObjectId.ObjectEventArgs(new ObjectId(wpi.Item.ObjectId, wpi.Item.MemberRead)));
+                SelectInBrowser(new ObjectId(wpi.Item.ObjectId, wpi.Item.MemberRead));
             }
         }
 
@@ -1134,29 +1085,7 @@ namespace RainbowComponents
 
         private void OnUndoModified()
         {
-            var handler = UndoModified;
-            if (!ReferenceEquals(handler, null))
-            {
-                handler(this, new ModifiedEventArgs(_modified));
-            }
-        }
-
-        private void OnWarning(string text)
-        {
-            var handler = ControlWarning;
-            if (!ReferenceEquals(handler, null))
-            {
-                handler(this, new ErrorMessageEventArgs(text));
-            }
-        }
-
-        private void OnError(string text)
-        {
-            var handler = ControlError;
-            if (!ReferenceEquals(handler, null))
-            {
-                handler(this, new ErrorMessageEventArgs(text));
-            }
+            Raise(UndoModified, new ModifiedEventArgs(_modified));
         }
     }
 
