@@ -175,7 +175,7 @@ namespace QuanoZa.Tests
                 Pump(() => !Get<BrowseControl>(window, "ucBrowse").CacheFiles.Loading);
                 Call(window, "OpenDoc", "tnWatchPages");
                 pages.AddPage();
-                pages.AddItem(new ObjectId("0x1001 0x00010002 0x0001"));
+                pages.AddItem(new ObjectId("0x1001 0x00010002 0x0100"));
                 foreach (string node in new[] { "tnSchedulers", "tnCalendars", "tnHMI" })
                 {
                     Call(window, "OpenDoc", node);
