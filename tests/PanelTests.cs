@@ -491,6 +491,9 @@ namespace QuanoZa.Tests
                 Call(uc, "AddDataPointToConfiguration", new ObjectId("0x1001 0x00010001 0x0001"));
                 Assert.True(File.Exists(Path.Combine(_dir, "Input", "TrendConfig00.sdf")));
                 Assert.Equal(new[] { "0x1001 0x00010001" }, Rows(Field<ListView>(uc, "lvDataPoints"), 1).Select(t => t.Substring(0, 17)));
+                // Force read each 30 s, kept in the profile.
+                Field<TextBox>(uc, "txtForceUpdateEach").Text = "30";
+                Field<CheckBox>(uc, "chkForceUpdateEach").Checked = true;
                 var viewer = Field<UserControl>(uc, "_viewer");
                 var chart = Field<AxTrView20Lib.AxTrend>(viewer, "axTrend");
                 double x0 = 0, x1 = 0, y0 = 0, y1 = 0;
@@ -527,6 +530,7 @@ namespace QuanoZa.Tests
                 ProjectManagement.StartTrendControl(uc, null, false);
                 Assert.Single(Field<ComboBox>(uc, "cbxProfiles").Items.Cast<object>());
                 Assert.Single(Field<ListView>(uc, "lvDataPoints").Items.Cast<object>());
+                Assert.True(Field<CheckBox>(uc, "chkForceUpdateEach").Checked);
                 ProjectManagement.StopTrendControl(uc);
             }
         }

@@ -2097,7 +2097,7 @@ namespace QuanoZa
         {
             var textbox = sender as TextBox;
             var profile = this.cbxProfiles.SelectedItem as TrendConfig;
-            if ((textbox != null) && (profile != null) && profile.GetById(this._viewer.DbConnection))
+            if ((textbox != null) && (profile != null) && profile.GetById(this._viewer.DbConnection) && profile.ForceUpdateTime != ConvertString.ToInt32(textbox.Text, 0))
             {
                 profile.ForceUpdateTime = ConvertString.ToInt32(textbox.Text, 0);
                 // Changing the interval always turns forced reading off, and the user must check
