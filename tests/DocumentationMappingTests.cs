@@ -285,10 +285,15 @@ namespace QuanoZa.Tests
                 var files = Field<ListViewEx.ListViewEx>(uc, "lvFile");
                 bool read = false;
                 Field<RainbowComponents.CacheFiles>(uc, "_cacheFiles").ControlFinished += (s, e) => read = e.State == RainbowComponents.CacheFiles.StateDone;
+                // A cancelled read leaves no entry; the next one keeps the description typed.
                 Click(uc, "btnDownload_Click");
+                Call(files, "EndEditing", false);
+                Click(uc, "btnDownload_Click");
+                Field<TextBox>(files, "_textEditor").Text = "Commissioning";
                 Call(files, "EndEditing", true);
                 Pump(() => read);
                 Assert.True(read, Log);
+                Assert.Equal(new[] { "Commissioning" }, uc.Parameter.Select(p => p.Description));
                 // The new row's parameter file and its default file hold the controller's objects.
                 string file = Path.Combine(_dir, "Cache", files.Items.Cast<ListViewItem>().Last().SubItems[1].Text);
                 var data = new Objects.ObjectInstanceData(file + ".bin", false);

@@ -1481,12 +1481,13 @@ finally
             // The read is over either way, so _loading is cleared before anything else in this
             // method. This reopens the Parameter setter and downloads.
             _loading = false;
-            // A non-zero info with a pending placeholder removes that row. Every other case,
-            // including a non-zero info with no placeholder, counts as a finished read: the
-            // control is marked modified and the file timestamps are refreshed.
+            // A non-zero info with a pending placeholder removes that row and its entry. Every
+            // other case, including a non-zero info with no placeholder, counts as a finished
+            // read: the control is marked modified and the file timestamps are refreshed.
             if (info != 0 && !ReferenceEquals( null, _itemRead ))
             {
                 _itemRead.Remove();
+                _parameters.Remove( (ProjectFile.cParamUpAndDown)_itemRead.Tag );
             }
             else
             {
@@ -1731,13 +1732,14 @@ private void btnDownload_Click( object sender, EventArgs e )
         {
             string strText = e.DisplayText.Trim();
             string filename = string.Empty;
-            // An empty name removes a pending placeholder and cancels the edit. For an existing
-            // row, it only cancels.
+            // An empty name removes a pending placeholder with its entry and cancels the edit.
+            // For an existing row, it only cancels.
             if (string.IsNullOrEmpty( strText ))
             {
                 if (!ReferenceEquals( null, _itemRead ))
                 {
                     _itemRead.Remove();
+                    _parameters.Remove( (ProjectFile.cParamUpAndDown)_itemRead.Tag );
                 }
                 _itemRead = null;
                 e.Cancel = true;
@@ -1747,10 +1749,12 @@ private void btnDownload_Click( object sender, EventArgs e )
                 if (e.Cancel)
                 {
                     _itemRead.Remove();
+                    _parameters.Remove( (ProjectFile.cParamUpAndDown)_itemRead.Tag );
                     _itemRead = null;
                 }
                 else
                 {
+                    ((ProjectFile.cParamUpAndDown)_itemRead.Tag).Description = strText;
                     string strFile = _itemRead.SubItems[colParFile.Index].Text;
                     string strFileName = Path.Combine( _cacheDir, strFile + ".bin" );
                     // The "!?" prefix is part of the value handed to the cache reader before Read
