@@ -494,6 +494,7 @@ namespace QuanoZa.Tests
                 uc.StartCreateVersion += (s, e) => { _pm.ProjectSaveVersion(); e.Result = true; };
                 uc.StartRecoverVersion += (s, e) => e.Result = true;
                 _pm.LoadConfigProjectControl(uc, false);
+                Assert.True(Field<GroupBox>(uc, "gbVersion").ClientRectangle.Contains(Field<Button>(uc, "btnRecoverVersion").Bounds));
                 Field<TextBox>(uc, "txtComment").Text = "Before commissioning";
                 Click(uc, "btnCreateVersion_Click");
                 var versions = Field<ListView>(uc, "lvVersion");

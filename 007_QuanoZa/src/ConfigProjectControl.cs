@@ -105,6 +105,7 @@ namespace QuanoZa
             this.gbVersion.Controls.Add(this.btnRecoverVersion);
             this.gbVersion.Dock = DockStyle.Fill;
             this.gbVersion.Name = "gbVersion";
+            this.gbVersion.Size = new Size(720, 387);
             this.gbVersion.TabIndex = 1;
             this.gbVersion.TabStop = false;
             this.gbVersion.Text = "Versions";
