@@ -592,6 +592,16 @@ namespace QuanoZa.Tests
                 _log.Clear();
                 Assert.Equal(new[] { "005", "007", "Out005", "Out007" }, number(new[] { 1, 2 }));
                 Assert.Contains(_log, l => l.Contains("has different datatype"));
+
+                // An Address typed into its cell is checked and stored: Reload shows it again.
+                grid.ClearSelection();
+                grid.CurrentCell = grid.Rows[0].Cells[address];
+                grid.Rows[0].Selected = true;
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "0020";
+                grid.EndEdit();
+                Click(editor, "mnuReload_Click");
+                Assert.Equal("0020", Convert.ToString(grid.Rows[0].Cells[address].Value));
             }
         }
 

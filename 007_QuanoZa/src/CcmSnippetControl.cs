@@ -46,6 +46,17 @@ namespace QuanoZa
             // The Default column is always shown grey, whatever the token's state.
             colDefault.DefaultCellStyle = _cellUnassignedStyle;
             DataGridViewFiltering.InitFilter(dgvAddressResolvingEditor);
+            // Mono's DataGridView never raises CellParsing: there a changed edit reaches its
+            // handler when the cell is validated.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                dgvAddressResolvingEditor.CellValidated += (s, e) =>
+                {
+                    DataGridViewCell cell = dgvAddressResolvingEditor[e.ColumnIndex, e.RowIndex];
+                    if (!Equals(cell.EditedFormattedValue, cell.FormattedValue))
+                        dgvAddressResolvingEditor_CellParsing(s, new DataGridViewCellParsingEventArgs(e.RowIndex, e.ColumnIndex, null, typeof(string), null));
+                };
+            }
         }
         #endregion
         #region Public properties
