@@ -284,7 +284,10 @@ namespace QuanoZa.Tests
         public void UndoAndRedoActOnTheActiveDocument()
         {
             Project window = _main.Open(false, _main.NewProject("Plant"));
-            Call(window, "OpenDoc", "tnWatchPages");
+            // Opened from the project tree, which takes the user's focus into the document.
+            var tree = Get<TreeView>(window, "tvProject");
+            tree.SelectedNode = tree.Nodes.Find("tnWatchPages", true)[0];
+            Application.DoEvents();
             var pages = Get<RainbowComponents.WatchPagesControl>(window, "ucWatchPages");
             int count = pages.Data.Pages.Count;
             pages.AddPage();

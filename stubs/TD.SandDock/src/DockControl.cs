@@ -278,6 +278,9 @@ namespace TD.SandDock
 		{
 			base.OnEnter(e);
 			_manager?.Activated(this);
+			// The active window follows the focus: once the code that moved the focus here has
+			// run, the control is announced active again if it still holds the focus.
+			if (IsHandleCreated) BeginInvoke(new Action(() => { if (ContainsFocus) _manager?.Activated(this, true); }));
 		}
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)

@@ -457,14 +457,14 @@ namespace TD.SandDock
 			DockControlClosing?.Invoke(this, e);
 		}
 
-		/// <summary>A control became active (focused, clicked or activated).</summary>
-		internal void Activated(DockControl control)
+		/// <summary>A control became active (focused, clicked or activated); focused, it is announced even when it already was.</summary>
+		internal void Activated(DockControl control, bool focused = false)
 		{
 			foreach (DockContainer c in _containers.ToArray())
 			{
 				if (c.PopupControl != null && c.PopupControl != control) c.HidePopup();
 			}
-			if (_active != control)
+			if (_active != control || focused)
 			{
 				_active = control;
 				foreach (DockContainer c in _containers) c.RepaintStrips();
