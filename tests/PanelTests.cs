@@ -302,6 +302,32 @@ namespace QuanoZa.Tests
             Assert.Equal(2, File.ReadAllLines(Path.Combine(_dir, "Cache", "Protocol.csv"), Encoding.Unicode).Length);
         }
 
+        [Fact]
+        public void ProtocolShowsAnErrorInAMessageBoxOfTheWindowsOwnThread()
+        {
+            _pm.ProjectFile.Protocol.Settings = "1,1,1,1,1,1";
+            using (var uc = new ProtocolControl())
+            using (Host(uc))
+            {
+                _pm.LoadProtocolControl(uc);
+                // The box comes in this thread's message loop, the one modal window, and closes.
+                string shown = null;
+                var timer = new System.Windows.Forms.Timer { Interval = 20 };
+                timer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
+                    if (box == null) return;
+                    timer.Dispose();
+                    shown = box.Text;
+                    box.DialogResult = DialogResult.OK;
+                };
+                timer.Start();
+                uc.Print(new LogEventArgs(LogLevel.Error, string.Empty, "Mapping", "Cannot create mapping file"));
+                Wait(() => shown != null);
+                Assert.Equal("Mapping", shown);
+            }
+        }
+
         #endregion
 
         #region Alarm

@@ -186,11 +186,12 @@ namespace QuanoZa
 			AddFile(date, level, e.Logger, e.Information);
 			if (showMessage)
 			{
-				// The message box runs on its own thread so Print returns at once and the list
-				// keeps updating; the box is not owned by this control, and one thread is started
-				// per error or fatal entry.
-				Thread thread = new Thread(() => MessageBox.Show(e.Information, e.Logger, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1));
-				thread.Start();
+				// The message box is posted to this thread's message loop so Print returns at once
+				// and the list keeps updating; the box is not owned by this control. A box on a
+				// thread of its own would run a second UI thread, which Mono's WinForms does not
+				// bear: its modal loop disables the windows of every thread, and two such boxes
+				// crash in the drawing library or leave one that nothing closes.
+				SynchronizationContext.Current.Post(state => MessageBox.Show(e.Information, e.Logger, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1), null);
 			}
 		}
 		#endregion
