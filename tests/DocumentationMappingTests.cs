@@ -285,10 +285,15 @@ namespace QuanoZa.Tests
                 var files = Field<ListViewEx.ListViewEx>(uc, "lvFile");
                 bool read = false;
                 Field<RainbowComponents.CacheFiles>(uc, "_cacheFiles").ControlFinished += (s, e) => read = e.State == RainbowComponents.CacheFiles.StateDone;
+                // A cancelled read leaves no entry; the next one keeps the description typed.
                 Click(uc, "btnDownload_Click");
+                Call(files, "EndEditing", false);
+                Click(uc, "btnDownload_Click");
+                Field<TextBox>(files, "_textEditor").Text = "Commissioning";
                 Call(files, "EndEditing", true);
                 Pump(() => read);
                 Assert.True(read, Log);
+                Assert.Equal(new[] { "Commissioning" }, uc.Parameter.Select(p => p.Description));
                 // The new row's parameter file and its default file hold the controller's objects.
                 string file = Path.Combine(_dir, "Cache", files.Items.Cast<ListViewItem>().Last().SubItems[1].Text);
                 var data = new Objects.ObjectInstanceData(file + ".bin", false);
@@ -498,6 +503,7 @@ namespace QuanoZa.Tests
                 uc.StartCreateVersion += (s, e) => { _pm.ProjectSaveVersion(); e.Result = true; };
                 uc.StartRecoverVersion += (s, e) => e.Result = true;
                 _pm.LoadConfigProjectControl(uc, false);
+                Assert.True(Field<GroupBox>(uc, "gbVersion").ClientRectangle.Contains(Field<Button>(uc, "btnRecoverVersion").Bounds));
                 Field<TextBox>(uc, "txtComment").Text = "Before commissioning";
                 Click(uc, "btnCreateVersion_Click");
                 var versions = Field<ListView>(uc, "lvVersion");
@@ -595,6 +601,16 @@ namespace QuanoZa.Tests
                 _log.Clear();
                 Assert.Equal(new[] { "005", "007", "Out005", "Out007" }, number(new[] { 1, 2 }));
                 Assert.Contains(_log, l => l.Contains("has different datatype"));
+
+                // An Address typed into its cell is checked and stored: Reload shows it again.
+                grid.ClearSelection();
+                grid.CurrentCell = grid.Rows[0].Cells[address];
+                grid.Rows[0].Selected = true;
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "0020";
+                grid.EndEdit();
+                Click(editor, "mnuReload_Click");
+                Assert.Equal("0020", Convert.ToString(grid.Rows[0].Cells[address].Value));
             }
         }
 

@@ -302,6 +302,32 @@ namespace QuanoZa.Tests
             Assert.Equal(2, File.ReadAllLines(Path.Combine(_dir, "Cache", "Protocol.csv"), Encoding.Unicode).Length);
         }
 
+        [Fact]
+        public void ProtocolShowsAnErrorInAMessageBoxOfTheWindowsOwnThread()
+        {
+            _pm.ProjectFile.Protocol.Settings = "1,1,1,1,1,1";
+            using (var uc = new ProtocolControl())
+            using (Host(uc))
+            {
+                _pm.LoadProtocolControl(uc);
+                // The box comes in this thread's message loop, the one modal window, and closes.
+                string shown = null;
+                var timer = new System.Windows.Forms.Timer { Interval = 20 };
+                timer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
+                    if (box == null) return;
+                    timer.Dispose();
+                    shown = box.Text;
+                    box.DialogResult = DialogResult.OK;
+                };
+                timer.Start();
+                uc.Print(new LogEventArgs(LogLevel.Error, string.Empty, "Mapping", "Cannot create mapping file"));
+                Wait(() => shown != null);
+                Assert.Equal("Mapping", shown);
+            }
+        }
+
         #endregion
 
         #region Alarm
@@ -492,6 +518,9 @@ namespace QuanoZa.Tests
                 Call(uc, "lvDataPoints_DragDrop", uc, new DragEventArgs(dragged, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
                 Assert.True(File.Exists(Path.Combine(_dir, "Input", "TrendConfig00.sdf")));
                 Assert.Equal(new[] { "0x1001 0x00010001" }, Rows(Field<ListView>(uc, "lvDataPoints"), 1).Select(t => t.Substring(0, 17)));
+                // Force read each 30 s, kept in the profile.
+                Field<TextBox>(uc, "txtForceUpdateEach").Text = "30";
+                Field<CheckBox>(uc, "chkForceUpdateEach").Checked = true;
                 var viewer = Field<UserControl>(uc, "_viewer");
                 var chart = Field<AxTrView20Lib.AxTrend>(viewer, "axTrend");
                 double x0 = 0, x1 = 0, y0 = 0, y1 = 0;
@@ -528,6 +557,7 @@ namespace QuanoZa.Tests
                 ProjectManagement.StartTrendControl(uc, null, false);
                 Assert.Single(Field<ComboBox>(uc, "cbxProfiles").Items.Cast<object>());
                 Assert.Single(Field<ListView>(uc, "lvDataPoints").Items.Cast<object>());
+                Assert.True(Field<CheckBox>(uc, "chkForceUpdateEach").Checked);
                 ProjectManagement.StopTrendControl(uc);
             }
         }
