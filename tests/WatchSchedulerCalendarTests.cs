@@ -189,19 +189,25 @@ namespace QuanoZa.Tests
             window.Dispose();
 
             // Opened again, the tabs come back while the browser reads the cache in the background.
-            window = _main.Open(false, dir, f => false);
+            var shown = new List<string>();
+            window = _main.Open(false, dir, f => { shown.Add(f is MessageForm ? Get<Label>(f, "_lblText").Text : f.Text); return false; });
             pages = Get<WatchPagesControl>(window, "ucWatchPages");
             pages.SelectPage("Page1");
             Assert.Equal(new object[] { "Supply air temperature - PresentValue", "21" }, new[] { 1, 7 }.Select(c => pages.Items.Rows[0].Cells[c].Value));
             Assert.Equal("Heating times", Get<SchedulersControl>(window, "ucSchedulers").Schedulers.Rows[0].Cells[0].Value);
             Assert.Equal("Holidays", Get<CalendarsControl>(window, "ucCalendars").Calendars.Rows[0].Cells[0].Value);
-            // Connected, HMI's Import Watch Page has the object data it checks for.
+            // Connected, HMI's Import Watch Page has the object data it checks for and makes the
+            // HMI database of the watch pages (the HMI editor's database is taken as a whole file).
             try
             {
                 Connect(window);
                 var hmi = Get<HmiControl>(window, "ucHMI");
-                Assert.All(new[] { "ObjectTypeDescriptionUnmanaged", "ObjectInstanceDataDefaultUnmanaged" },
-                    p => Assert.NotNull(typeof(HmiControl).GetProperty(p, MainWindows.Any).GetValue(hmi)));
+                File.WriteAllText(Path.Combine(dir, "Input", "HMI.mdb"), string.Empty);
+                shown.Clear();
+                Call(hmi, "btnImportWatchPage_Click", hmi, EventArgs.Empty);
+                Assert.StartsWith("Database imported successfully.", Assert.Single(shown.Distinct()));
+                Assert.True(File.Exists(Path.Combine(dir, "Input", "HMI_WP.mdb")));
+                Assert.Contains("0x1001 0x00010002 Supply air temperature", File.ReadAllText(Path.Combine(dir, "Cache", "HMI_WP.log")));
             }
             finally
             {
