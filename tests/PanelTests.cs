@@ -363,6 +363,8 @@ namespace QuanoZa.Tests
                 Wait(() => alarmList.Items.Count == 1);
                 Assert.Equal(new[] { "+" }, Rows(alarmList, 0));
                 Assert.Equal(new[] { "High limit supply air" }, Rows(alarmList, 5));
+                // The entry's group is the member the alarm is on.
+                Assert.Equal(new[] { "0x1001 0x00010002 0x0100" }, Rows(alarmList, 2));
                 Assert.Equal(new DateTime(2024, 5, 6, 7, 8, 9).ToString("G", CultureInfo.CurrentCulture), Rows(alarmList, 1)[0]);
 
                 var history = Field<ListView>(uc, "lvAlarmHistory");
@@ -380,6 +382,7 @@ namespace QuanoZa.Tests
                 tcTarget.SelectedPage = Field<TD.SandDock.TabPage>(uc, "tabSnapshot");
                 Wait(() => snap.Items.Count == 5);
                 Assert.Equal("Supply air temperature", snap.Groups[0].Header);
+                Assert.Equal("0x1001 0x00010002 0x0100", Rows(snap, 1)[2]);
 
                 // Stop unregisters; the logging lists go to the cache files on save.
                 ProjectManagement.StopAlarmControl(uc);
