@@ -129,7 +129,7 @@ namespace QuanoZa.Tests
         {
             Project window = Window(false);
             Connect(window);
-            // The controller's clock set from the time panel (as StartApp starts it) is logged too.
+            // The controller's clock set from the time panel (as StartApp starts it, twice) is logged too.
             var time = Get<TimeControl>(window, "ucTime");
             time.SetInterface(Get<object>(window, "_com"));
             time.Online = true;
@@ -150,7 +150,9 @@ namespace QuanoZa.Tests
             Pump(() => read != null);
             Assert.Equal(ChangeLogStatus.Succeeded, read.State);
             Assert.True(File.Exists(read.Filename));
-            Assert.Contains("0x0024 0x00000001", File.ReadAllText(Directory.GetFiles(Path.Combine(project, "Output"), "ChangeLog*.csv").Single()));
+            string[] csv = File.ReadAllLines(Directory.GetFiles(Path.Combine(project, "Output"), "ChangeLog*.csv").Single());
+            Assert.Contains(csv, l => l.StartsWith("\"0x0024 0x00000001\",", StringComparison.Ordinal));
+            Assert.Equal(2, csv.Count(l => l.StartsWith("\"\",", StringComparison.Ordinal) && l.EndsWith(",TimeChanged,0", StringComparison.Ordinal)));
 
             EraseChangeLogEventArgs erased = null;
             form.EraseFinished += (s, e) => erased = e;
