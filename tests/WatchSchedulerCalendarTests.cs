@@ -122,6 +122,18 @@ namespace QuanoZa.Tests
         }
 
         [Fact]
+        public void AMemberDroppedFromTheBrowserOnAWatchPageShowsItsNameAndMappingAtOnce()
+        {
+            Project window = Window();
+            Call(window, "OpenDoc", "tnWatchPages");
+            var uc = Get<WatchPagesControl>(window, "ucWatchPages");
+            uc.AddPage();
+            var dragged = ObjectBrowserControl.DragData(new ObjectId("0x1001 0x00010002 0x0100"));
+            Call(uc.Items, "OnDragDrop", new DragEventArgs(dragged, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+            Assert.Equal(new object[] { "Supply air temperature - PresentValue", "SUPPLY AIR TEMP" }, new[] { 1, 6 }.Select(c => uc.Items.Rows[0].Cells[c].Value));
+        }
+
+        [Fact]
         public void OnlineASchedulerAndItsCalendarAreWrittenToTheControllerAndReadBack()
         {
             Project window = Window();

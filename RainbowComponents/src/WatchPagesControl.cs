@@ -641,6 +641,7 @@ namespace RainbowComponents
                 wp.Items.Add(wpi);
                 return true;
             });
+            _data.EvalItem(wp, wpi, ObjectInstanceData, ObjectInstanceDataDefault, ObjectTypeDescription, null, _securityLevel, null);
             ShowPage(wp);
             return wpi;
         }
