@@ -537,6 +537,28 @@ namespace QuanoZa.Tests
             // which ends the process. That step is not taken here.)
         }
 
+        [Fact]
+        public void AnOlderOemFolderTakesTheInstallsIconFontAndWebPagesOnOpen()
+        {
+            // A VVS10 project's OEM folder, as the project's Open converts it (Project.ConvertProject),
+            // with a web entry page older than the install's OEM template: the update is answered Yes.
+            string oem = Oem();
+            string index = Path.Combine(oem, "HMI4Web", "index.htm");
+            Directory.CreateDirectory(Path.GetDirectoryName(index));
+            File.WriteAllText(index, "old");
+            File.SetLastWriteTimeUtc(index, new DateTime(2015, 1, 1));
+            var asked = new List<string>();
+            Answer<Form>(f => asked.Add(f.Text), DialogResult.Yes);
+            Assert.True(Import.FromVvs10(oem, _pm.LoadOem(Path.Combine(oem, "OEM.rnp")), false));
+            Assert.Equal(new[] { "Import" }, asked);
+            Assert.True(File.Exists(Path.Combine(oem, "Mapping", "Icon.tte")) && File.Exists(Path.Combine(oem, "Mapping", "Icon.euf")));
+            Assert.Equal(File.ReadAllText(Path.Combine(ProjectInfo.OemProjectTemplateDirectory, "HMI4Web", "index.htm")), File.ReadAllText(index));
+            foreach (string web in new[] { "VVS10", "VVS11" })
+            {
+                Assert.True(File.Exists(Path.Combine(oem, "HMI4Web", web, "main.htm")) && File.Exists(Path.Combine(oem, "HMI4Web", web, "busy.gif")));
+            }
+        }
+
         private static IEnumerable<Control> All(Control control)
         {
             return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
