@@ -144,13 +144,17 @@ namespace QuanoZa.Tests
             form.SetInterface(Get<object>(window, "_com"));
             form.Show();
             Get<TextBox>(form, "txtUUID").Text = device.SecurityId;
+            // The CSV in the Others format: de-DE numbers, ";" between the fields.
+            Get<ComboBox>(form, "cbxCsvOutput").SelectedItem = "Others";
             ReadChangeLogEventArgs read = null;
             form.ReadingFinished += (s, e) => read = e;
             Click(form, "btnReadChangeLog_Click");
             Pump(() => read != null);
             Assert.Equal(ChangeLogStatus.Succeeded, read.State);
             Assert.True(File.Exists(read.Filename));
-            Assert.Contains("0x0024 0x00000001", File.ReadAllText(Directory.GetFiles(Path.Combine(project, "Output"), "ChangeLog*.csv").Single()));
+            string csv = File.ReadAllText(Directory.GetFiles(Path.Combine(project, "Output"), "ChangeLog*.csv").Single());
+            Assert.StartsWith("Member;Timestamp;", csv);
+            Assert.Contains("\"0x0024 0x00000001\";", csv);
 
             EraseChangeLogEventArgs erased = null;
             form.EraseFinished += (s, e) => erased = e;

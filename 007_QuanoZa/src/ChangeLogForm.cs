@@ -376,7 +376,7 @@ namespace QuanoZa
             this.cbxSortOrder2.Items.AddRange(comboBoxItems);
             this.cbxSortOrder2.SelectedIndex = 0;
 
-            this.cbxCsvOutput.Items.AddRange(comboBoxItems);
+            this.cbxCsvOutput.Items.AddRange(Enum.GetNames(typeof(CsvOutput)));
             this.cbxCsvOutput.SelectedIndex = 0;
 
             this.Text = "Change Log";
