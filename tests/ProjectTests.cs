@@ -352,7 +352,7 @@ namespace QuanoZa.Tests
         }
 
         [Fact]
-        public void AnOlderProjectIsConvertedAfterAVersionOfItIsKept()
+        public void AnOlderProjectIsConvertedAfterAVersionOfItIsKeptAndABrokenOneIsNamed()
         {
             string project = _main.NewProject("Old");
             var management = new ProjectManagement(false);
@@ -369,6 +369,13 @@ namespace QuanoZa.Tests
             }
             Assert.Equal(300, management.LoadProject(file).Version);
             Assert.Single(Directory.GetFiles(Path.Combine(project, "Version"), "Project_*.zip"));
+
+            // A VVS8 project whose .rsc is cut short is refused, naming the project and the cause.
+            string broken = Path.Combine(_main.Root, "Broken.v8");
+            Directory.CreateDirectory(broken);
+            File.WriteAllText(Path.Combine(broken, "Broken.rsc"), "<PROJECT>");
+            var error = Assert.Throws<Exception>(() => Call(window, "ConvertProject", new object[] { broken, true, true }));
+            Assert.Equal("Unable to import project '" + broken + "'. " + error.InnerException.Message, error.Message);
         }
 
         [Fact]

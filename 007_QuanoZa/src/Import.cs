@@ -295,7 +295,7 @@ namespace QuanoZa
             catch (Exception ex)
             {
                 Directory.Delete(newProjectPath, true);
-                throw new Exception(Errors.ProjectCanNotImported + ex.Message, ex);
+                throw new Exception(string.Format(Errors.ProjectCanNotImported, oldProjectPath) + " " + ex.Message, ex);
             }
             return newProjectPath;
         }
