@@ -144,6 +144,8 @@ namespace QuanoZa.Tests
             form.SetInterface(Get<object>(window, "_com"));
             form.Show();
             Get<TextBox>(form, "txtUUID").Text = device.SecurityId;
+            // The CSV in the Others format: de-DE numbers, ";" between the fields.
+            Get<ComboBox>(form, "cbxCsvOutput").SelectedItem = "Others";
             ReadChangeLogEventArgs read = null;
             form.ReadingFinished += (s, e) => read = e;
             Click(form, "btnReadChangeLog_Click");
@@ -151,8 +153,9 @@ namespace QuanoZa.Tests
             Assert.Equal(ChangeLogStatus.Succeeded, read.State);
             Assert.True(File.Exists(read.Filename));
             string[] csv = File.ReadAllLines(Directory.GetFiles(Path.Combine(project, "Output"), "ChangeLog*.csv").Single());
-            Assert.Contains(csv, l => l.StartsWith("\"0x0024 0x00000001\",", StringComparison.Ordinal));
-            Assert.Equal(2, csv.Count(l => l.StartsWith("\"\",", StringComparison.Ordinal) && l.EndsWith(",TimeChanged,0", StringComparison.Ordinal)));
+            Assert.StartsWith("Member;Timestamp;", csv[0]);
+            Assert.Contains(csv, l => l.StartsWith("\"0x0024 0x00000001\";", StringComparison.Ordinal));
+            Assert.Equal(2, csv.Count(l => l.StartsWith("\"\";", StringComparison.Ordinal) && l.EndsWith(";TimeChanged;0", StringComparison.Ordinal)));
 
             EraseChangeLogEventArgs erased = null;
             form.EraseFinished += (s, e) => erased = e;
