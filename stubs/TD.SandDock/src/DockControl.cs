@@ -209,9 +209,11 @@ namespace TD.SandDock
 			if (DockSituation != DockSituation.Floating)
 			{
 				var window = new FloatingWindow(manager, this);
-				window.Container.Group.Take(this);
+				// Opened before it is taken in: a control that already has a handle waits outside the
+				// new window (which has none yet), and the window's first show takes in only shown ones.
 				WasFloating = false;
 				Opened = true;
+				window.Container.Group.Take(this);
 				window.Show();
 			}
 			Shown(method);
