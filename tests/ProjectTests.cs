@@ -127,6 +127,31 @@ namespace QuanoZa.Tests
         }
 
         [Fact]
+        public void LightStartShowsProtocolInTheFloatingWindowItsSavedLayoutHas()
+        {
+            // Light mode opens Protocol as the window is made; the layout of the last start, with
+            // Protocol floated, then floats it once the window is shown.
+            string data = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _main.Root);
+            try
+            {
+                Project last = _main.Open(true, null);
+                Get<DockControl>(last, "dwProto").Activate();
+                Click(last, "btnFloat_Click");
+                Get<SandDockManager>(last, "sandDockManager").SaveLayout();
+                last.Dispose();
+                var proto = Get<DockControl>(_main.Open(true, null), "dwProto");
+                Pump(() => proto.DockSituation == DockSituation.Floating, 5);
+                Assert.Equal(DockSituation.Floating, proto.DockSituation);
+                Assert.True(proto.FindForm().Bounds.Contains(proto.RectangleToScreen(proto.ClientRectangle)));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);
+            }
+        }
+
+        [Fact]
         public void FullStartOpensTheGivenProjectWithItsTreeAndToolWindows()
         {
             Project window = _main.Open(false, _main.NewProject("Plant"));
