@@ -357,6 +357,10 @@ namespace QuanoZa.Tests
                 string csv = Path.Combine(_dir, "Input", read.SubItems[1].Text + ".csv");
                 Assert.Contains(File.ReadAllLines(csv, Encoding.Unicode), l => l.StartsWith("0x1001 0x00010001\t0x1100\tOutside temperature\t", StringComparison.Ordinal));
                 Assert.Equal(new[] { "0x1001\t0x8007\tComLte" }, File.ReadAllLines(Directory.GetFiles(Path.Combine(_dir, "Input"), "MemLang*.csv").Single(), Encoding.Unicode));
+                // The member file just read is the one selected: a Generate at once has its names.
+                Click(uc, "btnGen_Click");
+                string obh = Path.Combine(_dir, "Output", "OBH.bin");
+                Assert.Contains(File.ReadAllLines(obh), l => l.Contains("ComLte"));
 
                 // Edited in the mapping editor and saved.
                 Select(files, i => i == read);
@@ -371,7 +375,6 @@ namespace QuanoZa.Tests
 
                 // Generate takes the checked mapping files only.
                 Click(uc, "btnGen_Click");
-                string obh = Path.Combine(_dir, "Output", "OBH.bin");
                 Assert.Contains(File.ReadAllLines(obh), l => l.StartsWith("0x1001 0x00010001;0x1100;Outdoor air;", StringComparison.Ordinal));
                 read.Checked = false;
                 Click(uc, "btnGen_Click");

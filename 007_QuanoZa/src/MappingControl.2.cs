@@ -183,6 +183,7 @@ namespace QuanoZa
                     new ConfigurationInfo(ConfigurationType.MappingConfiguration, 0));
                 item.Selected = true;
                 FillMemFiles();
+                SelectMemFile(_langMemRead);
                 ValidateFiles();
                 Modified = true;
             }
