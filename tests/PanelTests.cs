@@ -557,7 +557,20 @@ namespace QuanoZa.Tests
                 ProjectManagement.StartTrendControl(uc, null, false);
                 Assert.Single(Field<ComboBox>(uc, "cbxProfiles").Items.Cast<object>());
                 Assert.Single(Field<ListView>(uc, "lvDataPoints").Items.Cast<object>());
-                Assert.True(Field<CheckBox>(uc, "chkForceUpdateEach").Checked);
+                var force = Field<CheckBox>(uc, "chkForceUpdateEach");
+                Assert.True(force.Checked);
+                // A new profile without forced read disables the box; switched back to the kept
+                // profile, the box is enabled and checked again.
+                Click(uc, "btnNew_Click");
+                Field<TextBox>(uc, "txtForceUpdateEach").Text = "0";
+                Assert.False(force.Enabled);
+                var profiles = Field<ComboBox>(uc, "cbxProfiles");
+                profiles.SelectedIndex = 0;
+                using (Answer(DialogResult.Yes))
+                {
+                    Click(uc, "cbxTrendProfiles_SelectionChangeCommitted", profiles);
+                }
+                Assert.True(force.Enabled && force.Checked);
                 ProjectManagement.StopTrendControl(uc);
             }
         }

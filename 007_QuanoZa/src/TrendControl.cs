@@ -2097,16 +2097,20 @@ namespace QuanoZa
         {
             var textbox = sender as TextBox;
             var profile = this.cbxProfiles.SelectedItem as TrendConfig;
-            if ((textbox != null) && (profile != null) && profile.GetById(this._viewer.DbConnection) && profile.ForceUpdateTime != ConvertString.ToInt32(textbox.Text, 0))
+            if ((textbox != null) && (profile != null) && profile.GetById(this._viewer.DbConnection))
             {
-                profile.ForceUpdateTime = ConvertString.ToInt32(textbox.Text, 0);
                 // Changing the interval always turns forced reading off, and the user must check
-                // it again. The checkbox is disabled for a value of 0 or less.
-                profile.ForceUpdate = false;
-                profile.Update(this._viewer.DbConnection);
+                // it again; the profile's own interval (set on a profile load) keeps it. The
+                // checkbox is disabled for a value of 0 or less.
+                if (profile.ForceUpdateTime != ConvertString.ToInt32(textbox.Text, 0))
+                {
+                    profile.ForceUpdateTime = ConvertString.ToInt32(textbox.Text, 0);
+                    profile.ForceUpdate = false;
+                    profile.Update(this._viewer.DbConnection);
+                    this.chkForceUpdateEach.Checked = false;
+                    this.timerForceUpdate.Enabled = false;
+                }
                 this.chkForceUpdateEach.Enabled = profile.ForceUpdateTime > 0;
-                this.chkForceUpdateEach.Checked = false;
-                this.timerForceUpdate.Enabled = false;
             }
         }
 
