@@ -186,12 +186,22 @@ namespace QuanoZa
 			AddFile(date, level, e.Logger, e.Information);
 			if (showMessage)
 			{
-				// The message box is posted to this thread's message loop so Print returns at once
-				// and the list keeps updating; the box is not owned by this control. A box on a
-				// thread of its own would run a second UI thread, which Mono's WinForms does not
-				// bear: its modal loop disables the windows of every thread, and two such boxes
-				// crash in the drawing library or leave one that nothing closes.
-				SynchronizationContext.Current.Post(state => MessageBox.Show(e.Information, e.Logger, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1), null);
+				// The message box runs on its own thread so Print returns at once and the list
+				// keeps updating; the box is not owned by this control, and one thread is started
+				// per error or fatal entry. Under Mono it is posted to this thread's message loop
+				// instead: Mono's WinForms does not bear a second UI thread (its modal loop
+				// disables the windows of every thread, and two such boxes crash in the drawing
+				// library or leave one that nothing closes).
+				ThreadStart show = () => MessageBox.Show(e.Information, e.Logger, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+				if (Type.GetType("Mono.Runtime") != null)
+				{
+					SynchronizationContext.Current.Post(state => show(), null);
+				}
+				else
+				{
+					Thread thread = new Thread(show);
+					thread.Start();
+				}
 			}
 		}
 		#endregion
