@@ -99,7 +99,7 @@ namespace QuanoZa.Tests
         }
 
         [Fact]
-        public void LightStartOpensStartupAndSettingsWithTheToolWindows()
+        public void LightStartOpensStartupAndSettingsWithTheToolWindowsAndRestoresAFloatingProtocol()
         {
             // The start command's window: light mode, no project given, so the default light
             // project (under the user's local data, here a temporary one) is made and read.
@@ -119,27 +119,13 @@ namespace QuanoZa.Tests
                     Assert.NotNull(Get<object>(window, com));
                 }
                 Assert.EndsWith("QuanoZaLight.chm", Get<RainbowComponents.HelpProviderEx>(window, "helpProvider").HelpNamespace);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);
-            }
-        }
 
-        [Fact]
-        public void LightStartShowsProtocolInTheFloatingWindowItsSavedLayoutHas()
-        {
-            // Light mode opens Protocol as the window is made; the layout of the last start, with
-            // Protocol floated, then floats it once the window is shown.
-            string data = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _main.Root);
-            try
-            {
-                Project last = _main.Open(true, null);
-                Get<DockControl>(last, "dwProto").Activate();
-                Click(last, "btnFloat_Click");
-                Get<SandDockManager>(last, "sandDockManager").SaveLayout();
-                last.Dispose();
+                // Light mode opens Protocol as the window is made; the layout of this start, with
+                // Protocol floated, then floats it at the next start once the window is shown.
+                Get<DockControl>(window, "dwProto").Activate();
+                Click(window, "btnFloat_Click");
+                Get<SandDockManager>(window, "sandDockManager").SaveLayout();
+                window.Dispose();
                 var proto = Get<DockControl>(_main.Open(true, null), "dwProto");
                 Pump(() => proto.DockSituation == DockSituation.Floating, 5);
                 Assert.Equal(DockSituation.Floating, proto.DockSituation);
