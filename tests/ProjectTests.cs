@@ -148,6 +148,22 @@ namespace QuanoZa.Tests
                 Assert.Equal(DockSituation.Docked, Get<DockControl>(window, tool).DockSituation);
             }
             Assert.EndsWith("QuanoZa.chm", Get<RainbowComponents.HelpProviderEx>(window, "helpProvider").HelpNamespace);
+
+            // With Protocol shown in the bottom group and then the Project tree active, the menu
+            // button of the bottom group's caption, pressed as a mouse does, gives Protocol's menu.
+            var proto = Get<DockControl>(window, "dwProto");
+            proto.Activate();
+            Get<DockControl>(window, "dwProject").Activate();
+            object group = proto.GetType().GetProperty("Group", Any).GetValue(proto);
+            Control strip = proto.Parent.Controls.Cast<Control>().First(c => c.GetType().Name == "GroupStrip" && Get<object>(c, "_group") == group);
+            Call(strip, "Compute");
+            var options = Get<System.Drawing.Rectangle>(strip, "_options");
+            var press = new MouseEventArgs(MouseButtons.Left, 1, options.X + options.Width / 2, options.Y + options.Height / 2, 0);
+            Call(strip, "OnMouseDown", press);
+            Call(strip, "OnMouseUp", press);
+            Get<ToolStripMenuItem>(window, "btnFloat").PerformClick();
+            Assert.Equal(DockSituation.Floating, proto.DockSituation);
+            Assert.Equal(DockSituation.Docked, Get<DockControl>(window, "dwProject").DockSituation);
         }
 
         [Fact]

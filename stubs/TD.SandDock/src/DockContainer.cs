@@ -732,7 +732,7 @@ namespace TD.SandDock
 				Compute();
 				SandDockManager manager = _owner.Manager;
 				DockControl tab = TabAt(e.Location);
-				bool onButton = _close.Contains(e.Location) || _pin.Contains(e.Location) || _options.Contains(e.Location) || _list.Contains(e.Location);
+				bool onButton = _close.Contains(e.Location) || _pin.Contains(e.Location) || _list.Contains(e.Location);
 				DockControl target = tab ?? (onButton ? null : _group.SelectedControl);
 				if (target == null) return;
 				switch (e.Button)
