@@ -549,31 +549,53 @@ namespace QuanoZa.Tests
                 Assert.Contains("14.25", values);
                 Assert.Equal("129", lines[1].Split(',')[4]);
 
+                // A new profile without forced read (interval 0) trends too: the member dropped on
+                // it is listed, and loaded again after the 30 s profile (whose forced read runs) it
+                // shows the controller's value.
+                var profiles = Field<ComboBox>(uc, "cbxProfiles");
+                var timer = Field<Timer>(uc, "timerForceUpdate");
+                using (Answer(DialogResult.Yes))
+                {
+                    Click(uc, "btnNew_Click");
+                }
+                Field<TextBox>(uc, "txtForceUpdateEach").Text = "0";
+                Call(uc, "lvDataPoints_DragDrop", uc, new DragEventArgs(dragged, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                Assert.Single(Field<ListView>(uc, "lvDataPoints").Items.Cast<object>());
+                foreach (int index in new[] { 0, 1 })
+                {
+                    profiles.SelectedIndex = index;
+                    using (Answer(DialogResult.No))
+                    {
+                        Click(uc, "cbxTrendProfiles_SelectionChangeCommitted", profiles);
+                    }
+                    Assert.Equal(index == 0, timer.Enabled && timer.Interval == 30000);
+                }
+                Wait(() => chart.GetDataRange(0, ref x0, ref x1, ref y0, ref y1) && y1 == 14.25);
+
                 ProjectManagement.StopTrendControl(uc);
             }
 
-            // The profile is kept: a new panel lists it with its datapoint.
+            // The profiles are kept: a new panel lists them with their datapoint. The profile
+            // without forced read disables the box; switched back to the 30 s profile, the box is
+            // enabled and checked again.
             using (var uc = new TrendControl())
             {
                 _pm.LoadTrendControl(uc);
                 _pm.LoadTrendFromCache(uc, cache);
                 ProjectManagement.StartTrendControl(uc, null, false);
-                Assert.Single(Field<ComboBox>(uc, "cbxProfiles").Items.Cast<object>());
-                Assert.Single(Field<ListView>(uc, "lvDataPoints").Items.Cast<object>());
-                var force = Field<CheckBox>(uc, "chkForceUpdateEach");
-                Assert.True(force.Checked);
-                // A new profile without forced read disables the box; switched back to the kept
-                // profile, the box is enabled and checked again.
-                Click(uc, "btnNew_Click");
-                Field<TextBox>(uc, "txtForceUpdateEach").Text = "0";
-                Assert.False(force.Enabled);
                 var profiles = Field<ComboBox>(uc, "cbxProfiles");
-                profiles.SelectedIndex = 0;
-                using (Answer(DialogResult.Yes))
+                var force = Field<CheckBox>(uc, "chkForceUpdateEach");
+                Assert.Equal(2, profiles.Items.Count);
+                foreach (int index in new[] { 1, 0 })
                 {
-                    Click(uc, "cbxTrendProfiles_SelectionChangeCommitted", profiles);
+                    profiles.SelectedIndex = index;
+                    using (Answer(DialogResult.No))
+                    {
+                        Click(uc, "cbxTrendProfiles_SelectionChangeCommitted", profiles);
+                    }
+                    Assert.Single(Field<ListView>(uc, "lvDataPoints").Items.Cast<object>());
+                    Assert.Equal(index == 0, force.Enabled && force.Checked);
                 }
-                Assert.True(force.Enabled && force.Checked);
                 ProjectManagement.StopTrendControl(uc);
             }
         }

@@ -969,9 +969,13 @@ namespace QuanoZa
                 this.chkForceUpdateEach.Checked = profile.ForceUpdate;
                 if (this.Online)
                 {
-                    // The stored time is in seconds. For example, 10 gives 10,000 ms.
-                    this.timerForceUpdate.Interval = profile.ForceUpdateTime * 1000;
-                    this.timerForceUpdate.Enabled = profile.ForceUpdate;
+                    // The stored time is in seconds. For example, 10 gives 10,000 ms; 0 reads
+                    // nothing by force, the timer stays off.
+                    if (profile.ForceUpdateTime > 0)
+                    {
+                        this.timerForceUpdate.Interval = profile.ForceUpdateTime * 1000;
+                    }
+                    this.timerForceUpdate.Enabled = profile.ForceUpdate && (profile.ForceUpdateTime > 0);
                     this.timerUpdateViewer.Enabled = true;
                 }
                 else
