@@ -550,8 +550,8 @@ namespace QuanoZa.Tests
                 Assert.Equal("129", lines[1].Split(',')[4]);
 
                 // A new profile without forced read (interval 0) trends too: the member dropped on
-                // it is listed, and loaded again after the 30 s profile (whose forced read runs) it
-                // shows the controller's value.
+                // it is listed, and loaded again after the 30 s profile (its forced-read timer on at
+                // 30 s) it shows the controller's value.
                 var profiles = Field<ComboBox>(uc, "cbxProfiles");
                 var timer = Field<Timer>(uc, "timerForceUpdate");
                 using (Answer(DialogResult.Yes))
