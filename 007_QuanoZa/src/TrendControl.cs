@@ -969,13 +969,14 @@ namespace QuanoZa
                 this.chkForceUpdateEach.Checked = profile.ForceUpdate;
                 if (this.Online)
                 {
-                    // The stored time is in seconds. For example, 10 gives 10,000 ms; 0 reads
-                    // nothing by force, the timer stays off.
+                    // The stored time is in seconds. For example, 10 gives 10,000 ms. A timer takes
+                    // no 0; a time of 0 turns forced reading off (the box is disabled), so the timer
+                    // keeps its last interval.
                     if (profile.ForceUpdateTime > 0)
                     {
                         this.timerForceUpdate.Interval = profile.ForceUpdateTime * 1000;
                     }
-                    this.timerForceUpdate.Enabled = profile.ForceUpdate && (profile.ForceUpdateTime > 0);
+                    this.timerForceUpdate.Enabled = profile.ForceUpdate;
                     this.timerUpdateViewer.Enabled = true;
                 }
                 else
