@@ -139,7 +139,8 @@ namespace QuanoZa
 					{
 						ArchiveDatapoint dpLocal = dps[0];
 						List<DatapointValue> values = dpLocal.Values.ToList();
-						if (dpLocal.GetByObjectId(db))
+						bool found = dpLocal.GetByObjectId(db);
+						if (found)
 						{
 							// remove duplicates from the imported values
 							values = values.GroupBy(v => v.SequenceNumber).Select(g => g.First()).ToList();
@@ -170,7 +171,7 @@ namespace QuanoZa
 							}
 						}
 
-						if (values.Count == 0)
+						if (values.Count == 0 || !found)
 						{
 							dps.RemoveAt(0);
 						}
