@@ -336,7 +336,7 @@ namespace QuanoZa
 				{
 					SqlCeUpdatableRecord res = reader.CreateRecord();
 					Set(res, iIdConfig);
-					reader.Insert(res, DbInsertOptions.KeepCurrentPosition);
+					reader.Insert(res, DbInsertOptions.PositionOnInsertedRow);
 					Id = reader.GetInt32(0);
 
 					db.SetModified();
