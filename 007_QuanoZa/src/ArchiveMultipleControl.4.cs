@@ -199,6 +199,7 @@ namespace QuanoZa {
             if(files.Length > 0) {
               this.prbProfile.Visible = true;
               this.prbProfile.Value = 0;
+              this.prbProfile.Maximum = 100;
 
               CheckProfile();
               Int32 sum = files.Length;
@@ -766,6 +767,7 @@ namespace QuanoZa {
         if(files.Length > 0) {
           this.prbProfile.Visible = true;
           this.prbProfile.Value = 0;
+          this.prbProfile.Maximum = 100;
 
           CheckProfile();
           Int32 sum = files.Length;
@@ -790,7 +792,9 @@ namespace QuanoZa {
               }
             }
             finally {
-              File.Delete(local);
+              if(!String.IsNullOrEmpty(local)) {
+                File.Delete(local);
+              }
             }
           }
           this.prbProfile.Value = 100;
