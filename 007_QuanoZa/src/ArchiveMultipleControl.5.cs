@@ -523,8 +523,8 @@ namespace QuanoZa
             if (!Online || !this.tsbTargetDownloadConfig.Enabled)
                 return;
 
-            // Every selected row is taken. A row whose Tag is not a trend adds a null to the list.
-            var items = lvTarget.SelectedItems.Cast<ListViewItem>().Select(i => i.Tag as ArchiveMultipleTrend).ToList();
+            // Every selected row is taken. A row whose Tag is not a trend is skipped.
+            var items = lvTarget.SelectedItems.Cast<ListViewItem>().Select(i => i.Tag as ArchiveMultipleTrend).Where(t => !object.ReferenceEquals(null, t)).ToList();
             CreateProfileTrend(items);
 
             // redisplay profile - select current target
@@ -598,6 +598,8 @@ namespace QuanoZa
         }
 
 
+        private string _deleteTrendName;
+
         private void bgwDelete_DoWork(object sender, DoWorkEventArgs e) 
         {
             var bgw = sender as BackgroundWorker;
@@ -609,9 +611,9 @@ namespace QuanoZa
             // an erase that has already started runs to the end.
             foreach (var mt in mts.TakeWhile(t => !bgw.CancellationPending))
             {
-                // Holds the name of the trend being erased, so an error can be logged with it. It
-                // is reset to null at the end, and on an exception it keeps the failing trend's
-                // name.
+                // The field holds the name of the trend being erased, so an error can be logged
+                // with it. On an exception it keeps the failing trend's name.
+                _deleteTrendName = mt.Name;
                 e.Result = mt.Name;
                 string oid = ObjectId.Build(mt.ObjectType, mt.ObjectUniqueId);
                 _archive.Erase(oid);
@@ -637,9 +639,8 @@ namespace QuanoZa
             }
 
             if (!object.ReferenceEquals(null, e.Error)) {
-                // Reading e.Result when e.Error is set throws a TargetInvocationException in the
-                // BackgroundWorker completion handler, so this log line does not run as written.
-                _log.WriteLog(string.Format(Errors.ErrDatapointCantUnRegistered, e.Result, e.Error.Message), LogLevel.Error, this.Text);
+                // The failing trend's name is taken from the field set in the worker.
+                _log.WriteLog(string.Format(Errors.ErrDatapointCantUnRegistered, _deleteTrendName, e.Error.Message), LogLevel.Error, this.Text);
             }
 
             EraseDone();
