@@ -245,7 +245,7 @@ namespace QuanoZa {
                 using (SqlCeResultSet rs = cmd.ExecuteResultSet(ResultSetOptions.Updatable | ResultSetOptions.Scrollable)) {
                     SqlCeUpdatableRecord rec = rs.CreateRecord();
                     this.Set(rec, config);
-                    rs.Insert(rec, DbInsertOptions.KeepCurrentPosition);
+                    rs.Insert(rec, DbInsertOptions.PositionOnInsertedRow);
                     this.Id = rs.GetInt32(0);
                     db.SetModified();
                 }
