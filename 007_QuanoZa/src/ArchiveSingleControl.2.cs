@@ -32,6 +32,8 @@ namespace QuanoZa
         private void _UpdateTargetData()
         {
             Init = true;
+            try
+            {
             lvTarget.Items.Clear();
             lvTarget.Enabled = true;
             tsbTargetCheckAll.Checked = false;
@@ -96,8 +98,11 @@ namespace QuanoZa
             {
                 UpdateProfileDatapoint();
             }
-
-            Init = false;
+            }
+            finally
+            {
+                Init = false;
+            }
         }
 
         
@@ -474,6 +479,8 @@ namespace QuanoZa
         private void btnDuplicate_Click(object sender, EventArgs e)
         {
             Init = true;
+            try
+            {
             ArchiveConfig config = cbxProfile.SelectedItem as ArchiveConfig;
             if (!Object.ReferenceEquals(config, null))
             {
@@ -490,11 +497,16 @@ namespace QuanoZa
                     };
                     Profile = cbxProfile.Items.Add(newConfig);
                     cbxProfile.SelectedIndex = Profile;
+                    SetDatabase(strPath);
                     UpdateProfileDatapoint();
                     UpdateTrendScales();
                 }
             }
-            Init = false;
+            }
+            finally
+            {
+                Init = false;
+            }
         }
 
         private void btnCompress_Click(object sender, EventArgs e)
@@ -763,6 +775,7 @@ namespace QuanoZa
                         {
                             prbProfile.Visible = true;
                             prbProfile.Value = 0;
+                            prbProfile.Maximum = 100;
                             // A profile is created on demand if none is selected, so imported
                             // files always have a target database.
                             ArchiveConfig config = CheckProfile();
