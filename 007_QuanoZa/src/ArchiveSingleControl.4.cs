@@ -263,6 +263,8 @@ namespace QuanoZa
 			}
 		}
 
+		private string _deleteDescription;
+
 		private void bgwDelete_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
 		{
 			System.ComponentModel.BackgroundWorker w = sender as System.ComponentModel.BackgroundWorker;
@@ -271,9 +273,10 @@ namespace QuanoZa
 			{
 				foreach (ArchiveDatapoint item in items)
 				{
-					// Result holds the description of the point being handled, so the completion
-					// handler can name it if Unregister throws.
+					// The description of the point being handled is also kept in a field, so the
+					// completion handler can name it if Unregister throws.
 					e.Result = item.Description;
+					_deleteDescription = item.Description;
 					_archive.Unregister(item.ObjectId.Build(), -1);
 					do
 					{
@@ -311,12 +314,11 @@ namespace QuanoZa
 				}
 				else
 				{
-					// After an error, e.Result is still read for the message. BackgroundWorker
-					// raises an exception when Result is read while Error is set, so this logging
-					// line can itself throw.
+					// After an error, the stored description is used for the message, since
+					// BackgroundWorker raises an exception when Result is read while Error is set.
 					if (!ReferenceEquals(e.Error, null))
 					{
-						_log.WriteLog(string.Format(Errors.ErrDatapointCantUnRegistered, e.Result, e.Error.Message), LogLevel.Error, Text);
+						_log.WriteLog(string.Format(Errors.ErrDatapointCantUnRegistered, _deleteDescription, e.Error.Message), LogLevel.Error, Text);
 					}
 
 					EraseDone();
@@ -425,10 +427,10 @@ namespace QuanoZa
 						}
 						else if (colYScaleInterpolStyle.Index == subItem)
 						{
-							// The combo box position is cast straight to the enum, which assumes
-							// position equals enum value. Because the third name was removed, that
-							// only holds for the first two entries.
-							enumCurveInterpolStyle style = (enumCurveInterpolStyle)_cbxEditing.SelectedIndex;
+							// The combo box position is mapped to the enum value, skipping the
+							// third name that was removed from the list.
+							int styleIndex = _cbxEditing.SelectedIndex;
+							enumCurveInterpolStyle style = (enumCurveInterpolStyle)(styleIndex >= 2 ? styleIndex + 1 : styleIndex);
 							if (ys.interpolStyle != style)
 							{
 								ys.interpolStyle = style;
