@@ -483,8 +483,11 @@ namespace QuanoZa
                               SecurityLevel, (RainbowUnitSystemType_t)this.EngineeringUnit, ref err) as
                           IRainbowObjectInstanceDataCollection2;
             this._info.ErrorFromState(Convert.ToInt32(err), Language);
-            // insData is dereferenced here before the null check below, so a failed cast throws at
-            // this point rather than returning null.
+            // A failed read or cast gives null, and then no instance data is returned.
+            if (ReferenceEquals(insData, null))
+            {
+                return null;
+            }
             var list = insData.GetObjectInstanceData();
             var objInst = new ObjectInstanceData(list);
             // The COM collection is released only after its data is copied into a managed
