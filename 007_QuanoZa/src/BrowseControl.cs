@@ -613,7 +613,7 @@ namespace QuanoZa {
                             if ((null != item) && !item.Equals(null)) {
                                 lvItem.SubItems[this.colLanguage.Index].Text = item.Name;
                             }
-                            string details = this.SecurityLevels.SingleOrDefault(s => s.StartsWith(string.Format(CultureInfo.InvariantCulture, "{0}|", fileParameters.SecurityLevel)));
+                            string details = null != this.SecurityLevels ? this.SecurityLevels.SingleOrDefault(s => s.StartsWith(string.Format(CultureInfo.InvariantCulture, "{0}|", fileParameters.SecurityLevel))) : null;
                             if (!string.IsNullOrEmpty(details)) {
                                 lvItem.SubItems[this.colSecurityLevel.Index].Text = details.Substring(details.IndexOf("|", StringComparison.OrdinalIgnoreCase) + 1, details.Length - details.IndexOf("|", StringComparison.OrdinalIgnoreCase) - 1);
                             }
@@ -1308,8 +1308,10 @@ namespace QuanoZa {
                             lvOnline.SubItems.Add(new ListViewItem.ListViewSubItem(lvOnline, string.Empty));
                             lvOnline.SubItems.Add(new ListViewItem.ListViewSubItem(lvOnline, string.Empty));
                             this.lvFile.Items.Add(lvOnline);
-                            var param = new cParamUpAndDown {Description = end, File = newFile, LoadType = ParameterUpAndDownloadVersion.Normal};
+                            var param = new cParamUpAndDown {Description = end, File = newFile, LoadType = ParameterUpAndDownloadVersion.Normal, Language = this._cacheFiles.Language, SecurityLevel = this._cacheFiles.SecurityLevel, EngineeringUnit = this._cacheFiles.EngineeringUnit};
+                            lvOnline.Tag = param;
                             this._parameters.Add(param);
+                            this.ValidateFiles();
                             e.Cancel = true;
                             lvOnline.Selected = true;
                             this.OnEndLoad(newFilename);
@@ -1340,7 +1342,7 @@ namespace QuanoZa {
                                         LoadType = ParameterUpAndDownloadVersion.Normal, 
                                         Language = language, 
                                         SecurityLevel = secLevel, 
-                                        EngineeringUnit = (int)(EngUnit)Enum.Parse(typeof(EngUnit), e.Item.SubItems[this.colEngUnit.Index].Text, true)
+                                        EngineeringUnit = string.IsNullOrEmpty(e.Item.SubItems[this.colEngUnit.Index].Text) ? -1 : (int)(EngUnit)Enum.Parse(typeof(EngUnit), e.Item.SubItems[this.colEngUnit.Index].Text, true)
                                     };
                                 } else if (this.colFile.Index == e.SubItem) {
                                     string valid = PathEx.ReplaceInvalidFileChars(end);
