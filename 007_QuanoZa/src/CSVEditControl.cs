@@ -142,11 +142,12 @@ namespace QuanoZa
             LumenWorks.Framework.IO.Csv.CsvReader   reader      = null;
             Encoding                                utF8Encode  = Encoding.UTF8;
             Encoding                                uniEncode   = Encoding.Unicode;
+            StreamWriter                            sw          = null;
 
             try
             {
                 StreamReader    sr = new StreamReader(new MemoryStream(utF8Encode.GetBytes(axSpdSht.CSVData), true));
-                StreamWriter    sw = new StreamWriter(csvFile, false, uniEncode, 4096);
+                sw = new StreamWriter(csvFile, false, uniEncode, 4096);
 
                 //
                 // write header first...
@@ -160,7 +161,7 @@ namespace QuanoZa
 
                 // The sheet exports comma separated data with double quotes, independent of the
                 // Quotes property, and has no header row.
-                reader = new LumenWorks.Framework.IO.Csv.CsvReader(sr, false, ',', '"', '\0', '\0', LumenWorks.Framework.IO.Csv.ValueTrimmingOptions.None, 4096);
+                reader = new LumenWorks.Framework.IO.Csv.CsvReader(sr, false, ',', '"', '"', '\0', LumenWorks.Framework.IO.Csv.ValueTrimmingOptions.None, 4096);
                     
                 // The buffer size is fixed from the first record; every record is expected to have
                 // that many fields.
@@ -193,6 +194,13 @@ namespace QuanoZa
             catch (Exception exc)
             {
                 FireCSVControlError("Error occurred while reading data from file '" + csvFile + "'.", exc);
+            }
+            finally
+            {
+                if (sw != null)
+                {
+                    sw.Close();
+                }
             }
         }
 
