@@ -289,8 +289,8 @@ namespace QuanoZa
                     {
                         var rec = rd.CreateRecord();
                         Set(rec);
-                        rd.Insert(rec, DbInsertOptions.KeepCurrentPosition);
-                        // KeepCurrentPosition leaves the cursor on the row just inserted, so
+                        rd.Insert(rec, DbInsertOptions.PositionOnInsertedRow);
+                        // PositionOnInsertedRow leaves the cursor on the row just inserted, so
                         // ordinal 0 holds the Id that the database generated. Without that option,
                         // this read would not return the new row's key.
                         Id = rd.GetInt32(0);
@@ -584,7 +584,7 @@ namespace QuanoZa
                     {
                         var rec = rd.CreateRecord();
                         Set(rec);
-                        rd.Insert(rec, DbInsertOptions.KeepCurrentPosition);
+                        rd.Insert(rec, DbInsertOptions.PositionOnInsertedRow);
                         Id = rd.GetInt32(0);
                         db.SetModified();
                     }
@@ -874,7 +874,7 @@ namespace QuanoZa
                         var rec = rd.CreateRecord();
                         // A ComSet row has only Id and Name, so only ordinal 1 is set.
                         rec.SetString(1, Name);
-                        rd.Insert(rec, DbInsertOptions.KeepCurrentPosition);
+                        rd.Insert(rec, DbInsertOptions.PositionOnInsertedRow);
                         Id = rd.GetInt32(0);
                         db.SetModified();
                     }
@@ -1073,7 +1073,7 @@ namespace QuanoZa
                     {
                         var rec = rd.CreateRecord();
                         Set(rec);
-                        rd.Insert(rec, DbInsertOptions.KeepCurrentPosition);
+                        rd.Insert(rec, DbInsertOptions.PositionOnInsertedRow);
                         Id = rd.GetInt32(0);
                         db.SetModified();
                     }
@@ -1343,7 +1343,7 @@ namespace QuanoZa
                     {
                         var rec = rd.CreateRecord();
                         Set(rec);
-                        rd.Insert(rec, DbInsertOptions.KeepCurrentPosition);
+                        rd.Insert(rec, DbInsertOptions.PositionOnInsertedRow);
                         Id = rd.GetInt32(0);
                         db.SetModified();
                     }
