@@ -644,15 +644,7 @@ namespace QuanoZa
     /// <returns>Valid true/false</returns>
     private bool IsValidRegster()
     {
-      bool isValid = (_selectedRegisterType.RegisterType != 0) &&
-          (_selectedRegisterType.RegisterType != 10000) &&
-          (_selectedRegisterDatatype.Datatype != 5) &&
-          (RegisterStartNumber % 8) != 1;
-
-      if (!isValid)
-      {
-        return false;
-      }
+      bool isValid = true;
 
       // This throws KeyNotFoundException unless AssignedRegisterBits holds an entry for the
       // selected register type's code. The default dictionary is empty.
