@@ -938,8 +938,9 @@ namespace QuanoZa
                     }
                     else
                     {
-                        // The group is looked up in the cached group table, which holds only the
-                        // rows last loaded into it.
+                        // The group table is reloaded before the lookup, so the groups of every
+                        // set can be found.
+                        comGroupTableAdapter.Fill(comGroupDataTable);
                         dsCCMLTE.ComGroupRow gr = comGroupDataTable.FindByIdGroup((int)vr.IdGroup);
                         if (!ReferenceEquals(null, gr))
                         {
@@ -1465,9 +1466,9 @@ namespace QuanoZa
 
                     comVariableTableAdapter.Update(vr);
 
-                    // The returned value is stored as the group's property counter. With a single
-                    // variable it is 0.
-                    propItem = i;
+                    // The returned value is stored as the group's property counter, the next
+                    // counter after the last numbered variable. With a single variable it is 2.
+                    propItem = i + 2;
                 }
             }
 
