@@ -65,6 +65,7 @@ namespace QuanoZa
 			_pathDb = database;
 			_allowNetwork = allowNetwork;
 			_readOnly = readOnly;
+			_readOnlyRequested = readOnly;
 			_pathScript = script;
 			_pathLock = Path.ChangeExtension(database, ".lck");
 
@@ -96,6 +97,7 @@ namespace QuanoZa
 		public void Open()
 		{
 			_modified = false;
+			_readOnly = _readOnlyRequested;
 			_dbCon.ConnectionString = string.Empty;
 
 			string pathTemp = Path.GetTempPath();
@@ -117,7 +119,7 @@ namespace QuanoZa
 							File.Delete(db);
 							// The lock is taken only when no other client holds it; whoever finds
 							// a lock falls into the read-only branch below.
-							if (_allowNetwork && !File.Exists(_pathLock))
+							if (_allowNetwork && !_readOnly && !File.Exists(_pathLock))
 							{
 								// create lock file
 								using (FileStream fs = File.Create(_pathLock))
@@ -397,9 +399,9 @@ namespace QuanoZa
 					{
 						if (fLongterm)
 						{
-							// Lines are joined without a separator, so a statement continued
-							// across lines needs its own whitespace at the line ends.
-							longterm += line;
+							// Lines are joined with a single space, so words split across
+							// lines stay separate.
+							longterm += " " + line;
 							// A statement runs only once a line ends with ';'; trailing text with
 							// no terminator at end of file is never executed.
 							if (line.EndsWith(SqlTermChar.ToString(CultureInfo.InvariantCulture)))
@@ -503,6 +505,7 @@ namespace QuanoZa
 		public const string DbaseConFormat = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};Mode=Share Deny None;Extended Properties=dBASE IV;";
 
 		private bool _readOnly;
+		private readonly bool _readOnlyRequested;
 		private bool _modified;
 
 		#endregion
