@@ -96,7 +96,7 @@ namespace QuanoZa
 				{
 					SqlCeUpdatableRecord res = reader.CreateRecord();
 					Set(res, idDp);
-					reader.Insert(res, DbInsertOptions.KeepCurrentPosition);
+					reader.Insert(res, DbInsertOptions.PositionOnInsertedRow);
 					Id = reader.GetInt64(0);
 
 					db.SetModified();
