@@ -86,7 +86,7 @@ namespace QuanoZa
                     languageDefinitionPath      = languageDefinitionFilename;
                     // The definition file name is appended to the folder; the folder itself is
                     // kept separately as the base for template paths.
-                    languageDefinitionFilename  = languageDefinitionFilename + Path.DirectorySeparatorChar + languageFilename;
+                    languageDefinitionFilename  = Path.Combine(languageDefinitionFilename, languageFilename);
 
                     languageDefinitionPath      = path;                    
                     // Any exception here is logged, not thrown, so construction never fails and
@@ -116,6 +116,8 @@ namespace QuanoZa
 
             try
             {
+                supportedLanguages.Clear();
+
                 // A missing definition file is not an error; it just returns false and leaves the
                 // list empty.
                 if (File.Exists(languageDefinitionFilename))
@@ -130,10 +132,10 @@ namespace QuanoZa
                             // fields makes parts[2] throw; the catch then stops at that line and
                             // keeps the entries already added.
                             string[] parts  = language.Split(new string[] { splitPattern }, StringSplitOptions.RemoveEmptyEntries);
-                            templatePath    = languageDefinitionPath + Path.DirectorySeparatorChar + parts[2];
+                            templatePath    = Path.Combine(languageDefinitionPath, parts[2]);
                             
-                            // Lines are appended without clearing, so calling Initialize again
-                            // after a partial failure adds duplicates.
+                            // Lines are appended to the list, which is cleared at the start of
+                            // each Initialize call.
                             supportedLanguages.Add(new SupportedLanguage(int.Parse(parts[0]), parts[1], templatePath));
                         }
                     }
