@@ -2397,6 +2397,9 @@ namespace QuanoZa
                 //fill font box
                 index = -1;
                 System.Array aStr = oConf.EnumFontFamilies(Convert.ToInt16(iLatinCS), "", true);
+                string strLatinSel = this.strLatinFont;
+                this.cbLatinFont.Items.Clear();
+                this.strLatinFont = strLatinSel;
                 foreach (string strFont in aStr)
                 {
                     int i = this.cbLatinFont.Items.Add(strFont);
@@ -2428,6 +2431,9 @@ namespace QuanoZa
                 //fill font box
                 index = -1;
                 System.Array aStr = oConf.EnumFontFamilies(Convert.ToInt16(iUnicodeCS), "", true);
+                string strUnicodeSel = this.strUnicodeFont;
+                this.cbUnicodeFont.Items.Clear();
+                this.strUnicodeFont = strUnicodeSel;
                 foreach (string strFont in aStr)
                 {
                     int i = this.cbUnicodeFont.Items.Add(strFont);
