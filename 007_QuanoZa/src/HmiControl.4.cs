@@ -282,11 +282,17 @@ namespace QuanoZa {
             if (string.IsNullOrEmpty(OemDirectory)) {
                 if (snippetUsed) {
 
+                    templDbGlobal  = templDmGlobal     + ',' + templDbGlobal + ',' + templSnippetGlobal + ','
+                                   + templSystemGlobal;
+
                     langPathGlobal = langPathDMGlobal + "," + langPathGlobal + ","
                                    + langPathSnippetGlobal + ","
                                    + langPathSystemGlobal;
 
                 } else {
+
+                    templDbGlobal  = templDmGlobal     + ',' + templDbGlobal + ','
+                                   + templSystemGlobal;
 
                     langPathGlobal = langPathDMGlobal + "," + langPathGlobal + ","
                                    + langPathSystemGlobal;
@@ -303,9 +309,8 @@ namespace QuanoZa {
 
                 if (snippetUsed) {
                     
-                    // Only when an OEM directory is set is the cache template path widened to the
-                    // full list. Without it, CreateLangGlobalFile receives just the single project
-                    // file path.
+                    // The cache template path is widened to the full list, so CreateLangGlobalFile
+                    // regenerates every global template in the same order as the other lists.
                     templDbGlobal  = templDmGlobal     + ',' + templDbGlobal + ',' + templSnippetGlobal + ','
                                    + templSystemOemGlobal + ',' + templSystemGlobal;
 
@@ -416,7 +421,9 @@ namespace QuanoZa {
                 ((EVVEDEXMANAGERSRVLib.IRainbowHMI8)_hmi).CreateCharacterSetFile(CurrentMemberConfig, charFont, (short)Version, true, latinFont, (short)LatinCharset, unicodeFont, (short)UnicodeCharset);
             }
 
-            ((EVVEDEXMANAGERSRVLib.IRainbowHMI8)_hmi).CreateCharacterSetFile(string.Join(",", GlobalTextFiles.Where(f => f.IndexOf("SystemText.csv", System.StringComparison.OrdinalIgnoreCase) == -1)), charFont, (short)Version, true, latinFont, (short)LatinCharset, unicodeFont, (short)UnicodeCharset);
+            if (!object.ReferenceEquals(GlobalTextFiles, null)) {
+                ((EVVEDEXMANAGERSRVLib.IRainbowHMI8)_hmi).CreateCharacterSetFile(string.Join(",", GlobalTextFiles.Where(f => f.IndexOf("SystemText.csv", System.StringComparison.OrdinalIgnoreCase) == -1)), charFont, (short)Version, true, latinFont, (short)LatinCharset, unicodeFont, (short)UnicodeCharset);
+            }
 
             // The configuration output and its log are passed as a single two-item comma list: the
             // output first, then the log.
