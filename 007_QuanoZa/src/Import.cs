@@ -48,7 +48,8 @@ namespace QuanoZa
         /// <summary>
         /// Builds a new project folder next to the old one, copies the known subfolders into it,
         /// converts trends and reads the .rsc settings. Returns the new path, or an empty string
-        /// when the path cannot be split or the user declines to overwrite.
+        /// when the path cannot be split, the folder has no extension to drop (the new folder would
+        /// be the old one) or the user declines to overwrite.
         /// </summary>
         public static string FromVvs8(string oldProjectPath, ProjectFile projectFile)
         {
@@ -65,6 +66,10 @@ namespace QuanoZa
             // The new folder takes the old folder's name without its extension. Example:
             // C:\Projects\Plant.v8 gives C:\Projects\Plant.
             var newProjectPath = Path.Combine(oldProjectPathRoot, oldProjectName); //new project path
+            if (string.Equals(Path.GetFullPath(newProjectPath), Path.GetFullPath(oldProjectPath), StringComparison.OrdinalIgnoreCase))
+            {
+                return string.Empty;
+            }
             var strFolderAlarms = Path.Combine(oldProjectPath, "Alarm");
             var strFolderHMI = Path.Combine(oldProjectPath, "HMI");
             var strFolderHMIWeb = Path.Combine(oldProjectPath, Path.Combine("HMI", "Web"));
@@ -893,24 +898,23 @@ namespace QuanoZa
             var olderIndexVvs10 = projIndexWriteVvs10 < consIndexVvs10;
             var olderIndexVvs11 = projIndexWriteVvs11 < consIndexVvs11;
 
-            var index1Outdated = (File.Exists(projIndex) && olderIndex);
-            var index2Outdated = (File.Exists(projIndexVvs10) && olderIndexVvs10);
-            var index3Outdated = (File.Exists(projIndexVvs11) && olderIndexVvs11);
+            var index1Outdated = (!File.Exists(projIndex) || olderIndex);
+            var index2Outdated = (!File.Exists(projIndexVvs10) || olderIndexVvs10);
+            var index3Outdated = (!File.Exists(projIndexVvs11) || olderIndexVvs11);
 
-            // This holds when the index file is missing, or when its attributes have no flag set
-            // other than ReadOnly. Any of the three holding blocks the whole update and returns
-            // false before any file is copied.
-            var readonlyIndex1 = !File.Exists(projIndex) || ( 0 == ( File.GetAttributes(projIndex) & ~FileAttributes.ReadOnly ) );
-            var readonlyIndex2 = !File.Exists(projIndexVvs10) || ( 0 == ( File.GetAttributes(projIndexVvs10) & ~FileAttributes.ReadOnly ) );
-            var readonlyIndex3 = !File.Exists(projIndexVvs11) || ( 0 == ( File.GetAttributes(projIndexVvs11) & ~FileAttributes.ReadOnly ) );
+            // This holds when the index file exists and is marked read-only. Any of the three
+            // holding blocks the whole update and returns false before any file is copied.
+            var readonlyIndex1 = File.Exists(projIndex) && ( 0 != ( File.GetAttributes(projIndex) & FileAttributes.ReadOnly ) );
+            var readonlyIndex2 = File.Exists(projIndexVvs10) && ( 0 != ( File.GetAttributes(projIndexVvs10) & FileAttributes.ReadOnly ) );
+            var readonlyIndex3 = File.Exists(projIndexVvs11) && ( 0 != ( File.GetAttributes(projIndexVvs11) & FileAttributes.ReadOnly ) );
             if (readonlyIndex1 || readonlyIndex2 || readonlyIndex3)
             {
                 MessageBox.Show(@"OEM HMI4Web is out of date, but cannot be updated! - Be sure that OEM project is writeable.", @"Import", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return false;
             }
 
-            // Without prior confirmation the user is asked only when at least one of the existing
-            // index files is older than its template.
+            // Without prior confirmation the user is asked only when at least one of the index
+            // files is missing or older than its template.
             if ((index1Outdated || index2Outdated || index3Outdated) && !confirm)
             {
                 var dr = MessageBox.Show("OEM HMI4Web is out of date. - Do you like to update?", @"Import", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -944,9 +948,9 @@ namespace QuanoZa
                 // When the update is declined, the project index files take the template's write
                 // time. They then no longer count as older and the question is not asked again
                 // until the templates change.
-                if (olderIndex) File.SetLastWriteTimeUtc(projIndex, consIndex);
-                if (olderIndexVvs10) File.SetLastWriteTimeUtc(projIndexVvs10, consIndexVvs10);
-                if (olderIndexVvs11) File.SetLastWriteTimeUtc(projIndexVvs11, consIndexVvs11);
+                if (olderIndex && File.Exists(projIndex)) File.SetLastWriteTimeUtc(projIndex, consIndex);
+                if (olderIndexVvs10 && File.Exists(projIndexVvs10)) File.SetLastWriteTimeUtc(projIndexVvs10, consIndexVvs10);
+                if (olderIndexVvs11 && File.Exists(projIndexVvs11)) File.SetLastWriteTimeUtc(projIndexVvs11, consIndexVvs11);
             }
             return true;
         }
