@@ -302,7 +302,10 @@ namespace QuanoZa
         public void Start()
         {
             m_init = true;
-            m_tab = tabTarget.SelectedPage;
+            if (!IsProcess())
+            {
+                m_tab = tabTarget.SelectedPage;
+            }
             if (!Online || Running == 0)
             {
                 ResetMessages();
