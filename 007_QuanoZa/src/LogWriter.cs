@@ -27,7 +27,7 @@ namespace QuanoZa
             // The static is cleared before its Dispose runs, so the nested call sees null and does
             // not descend again. When it is this object, _log is already null and the nested call
             // does nothing.
-            if (_logObject != null)
+            if (ReferenceEquals(_logObject, this))
             {
                 LogWriter instance = _logObject;
                 _logObject = null;
