@@ -695,6 +695,7 @@ namespace QuanoZa
                 foreach (var file in files)
                 {
                     File.Delete(Path.Combine(_outputDir, file));
+                    File.Delete(Path.Combine(_cacheDir, file));
                 }
                 Create(memAll, symAll, refs, GlobalTextFiles, LanguageDescriptions, _cacheDir);
                 foreach (var file in files)
