@@ -179,10 +179,9 @@ namespace QuanoZa
                             if (!ReferenceEquals(doc, null))
                             {
                                 doc.Activate();
-                                // This return leaves the whole method, unlike the break used by
-                                // the other cases. Items selected after this one are not opened,
-                                // and SetEdit is not called for this item.
-                                return;
+                                // Like the other cases, this break leaves only the switch, so
+                                // later selected items are still opened and SetEdit still runs.
+                                break;
                             }
                             string text = desc;
                         
