@@ -25,10 +25,9 @@ namespace QuanoZa {
                 if (lvMem.SelectedItems.Count == 1) {
                     ListViewItem mi = lvMem.SelectedItems[0];
                     // _memSubItemIndex is the column last clicked in lvMem. It is -1 when the
-                    // click missed every item or Space was pressed, which would make this lookup
-                    // fail, so the prompt relies on the context menu being opened by a click on a
-                    // cell.
-                    string mmb = mi.SubItems[_memSubItemIndex].Text;
+                    // click missed every item or Space was pressed, and then the first column
+                    // names the member in the prompt.
+                    string mmb = mi.SubItems[_memSubItemIndex >= 0 ? _memSubItemIndex : 0].Text;
                     msg = String.Format(Strings.QueryDelete, mmb);
                 }
                 // The default button is No (Button2), so pressing Enter by mistake deletes
@@ -338,6 +337,7 @@ namespace QuanoZa {
                 .ToList();
             // create list of mapping files
             string dir = Path.Combine(OemDirectory, "Mapping");
+            if (!Directory.Exists(dir)) return new List<string>();
             string[] files = Directory.GetFiles(dir, "*.csv", SearchOption.TopDirectoryOnly);
             List<string> expFiles = new List<string>(files.Length);
             // add not imported mapping files to list
