@@ -330,6 +330,8 @@ namespace QuanoZa
                                 string oldInfoFile = Path.Combine(oldLocationPath, fileName + HeaderFileExtension);
                                 string newMappingFile = Path.Combine(newLocationPath, fileName + ".csv");
                                 string newInfoFile = Path.Combine(newLocationPath, fileName + HeaderFileExtension);
+                                string oldXmlFile = Path.Combine(oldLocationPath, fileName + ".xml");
+                                string newXmlFile = Path.Combine(newLocationPath, fileName + ".xml");
 
                                 // System mappings can be moved out only when EditSystem allows it.
                                 // The combo already hides System as a target in that case.
@@ -339,10 +341,11 @@ namespace QuanoZa
                                 }
                                 else
                                 {
-                                    // If either the .csv or the header file already exists at the
-                                    // target, the move is refused, so that neither file is
+                                    // If the .csv, the header file or the .xml already exists at
+                                    // the target, the move is refused, so that no file is
                                     // overwritten.
-                                    if (File.Exists(newMappingFile) || File.Exists(newInfoFile))
+                                    if (File.Exists(newMappingFile) || File.Exists(newInfoFile)
+                                        || (File.Exists(oldXmlFile) && File.Exists(newXmlFile)))
                                     {
                                         _log.WriteLog(
                                             string.Format(
@@ -366,6 +369,10 @@ namespace QuanoZa
                                         if (File.Exists(oldInfoFile))
                                         {
                                             File.Move(oldInfoFile, newInfoFile);
+                                        }
+                                        if (File.Exists(oldXmlFile))
+                                        {
+                                            File.Move(oldXmlFile, newXmlFile);
                                         }
                                         // This flag tells the commit step below to report the
                                         // change through the runUndoCommandHandler callback when one is set.
@@ -1021,7 +1028,7 @@ namespace QuanoZa
                                     CcmModbusControl ctrl = td1s.Select(
                                         td => td.Controls.OfType<CcmModbusControl>().FirstOrDefault(
                                             ccm => string.Equals(ccm.MappingFile, path, StringComparison.OrdinalIgnoreCase)))
-                                        .FirstOrDefault();
+                                        .FirstOrDefault(ccm => !object.ReferenceEquals(ccm, null));
                                     if (!object.ReferenceEquals(ctrl, null))
                                     {
                                         ctrl.Modified = true;
