@@ -573,7 +573,7 @@ namespace QuanoZa
             {
                 parVersion = ParameterUpAndDownloadVersion.Normal;
 
-                var fmt = string.Format("{0}-{1}-{2}", "ObjInstDataPar{0}.bin", TargetName, now);
+                var fmt = string.Format("{0}-{1}-{2}.bin", "ObjInstDataPar{0}", TargetName, now);
 
                 fileName = FileEx.CreateFileName(_cacheDir, fmt, false, null);
             }
@@ -806,6 +806,7 @@ namespace QuanoZa
                                 "Browser required to load parameter into target." + Environment.NewLine +
                                 "(not available in SCOPE Light).",
                                 LogLevel.Error, Text);
+                            return;
                         }
                         else
                         {
@@ -1388,17 +1389,18 @@ namespace QuanoZa
 
                             if (!e.Cancel)
                             {
-                                string frString = Path.Combine(_cacheDir, editedText + ".par");
+                                string mainExt = string.Equals(e.Item.SubItems[colType.Index].Text, ParameterUpAndDownloadVersion.Normal.ToString(), StringComparison.Ordinal) ? ".bin" : ".par";
+                                string frString = Path.Combine(_cacheDir, editedText + mainExt);
                                 // validInput is the cleaned name even when it equals newText. If
                                 // the user declined the cleaned name, e.Cancel is already set and
                                 // no rename happens.
-                                string toString = Path.Combine(_cacheDir, validInput + ".par");
+                                string toString = Path.Combine(_cacheDir, validInput + mainExt);
                                 string frStringUcf = Path.Combine(_cacheDir, editedText + ".ucf");
                                 string toStringUcf = Path.Combine(_cacheDir, validInput + ".ucf");
 
                                 if (_importType == ImportType.None)
                                 {
-                                    // A rename needs the .par file to exist. The .ucf file is
+                                    // A rename needs the .par or .bin file to exist. The .ucf file is
                                     // moved first, and if its target name is taken the whole
                                     // rename is cancelled before the .par is touched.
                                     if (!File.Exists(frString))
@@ -1444,6 +1446,13 @@ namespace QuanoZa
                                     // For pending imports the file is not on disk under the old
                                     // name yet, so the name is accepted without moving anything.
                                     e.Cancel = false;
+
+                                    cParamUpAndDown p = _parameters.Find(elem => string.Equals(elem.File, editedText, StringComparison.Ordinal));
+
+                                    if (!ReferenceEquals(null, p))
+                                    {
+                                        p.File = validInput;
+                                    }
                                 }
                             }
 
