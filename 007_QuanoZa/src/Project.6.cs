@@ -99,7 +99,7 @@ namespace QuanoZa
         }
         /// <summary>
         /// Returns false only when the user cancels; the service bus subscriptions of the
-        /// document's controls are removed in every case, including Cancel.
+        /// document's controls are removed unless the user cancels.
         /// </summary>
         private bool CloseDoc(DockControl dc)
         {
@@ -136,6 +136,7 @@ namespace QuanoZa
             }
 
             // unsubscribe service bus
+            if (retVal)
             foreach (object o in dc.Controls)
             {
                 if (o != null && o is INotifiable)
