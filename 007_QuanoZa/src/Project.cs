@@ -454,7 +454,7 @@ namespace QuanoZa
 
             // Goes through the controls that share a parent with the control that opened the
             // context menu, so only tabs in that same container are closed.
-            foreach (DockControl dc in ctxDocMenu.SourceControl.Parent.Controls.OfType<DockControl>().Where(x => x.Guid != td.Guid))
+            foreach (DockControl dc in ctxDocMenu.SourceControl.Parent.Controls.OfType<DockControl>().Where(x => x.Guid != td.Guid).ToList())
             {
                 dc.TabbedDocument.Close();
             }
@@ -464,7 +464,7 @@ namespace QuanoZa
         {
             // Closes every tab in the container that opened the context menu, not every tab in the
             // window.
-            foreach (DockControl dc in ctxDocMenu.SourceControl.Parent.Controls.OfType<DockControl>())
+            foreach (DockControl dc in ctxDocMenu.SourceControl.Parent.Controls.OfType<DockControl>().ToList())
             {
                 dc.TabbedDocument.Close();
             }
@@ -529,6 +529,7 @@ namespace QuanoZa
                                 }
 
                                 Directory.Move(dlgFolderBrowser.SelectedPath + FileExtensions.BackSlash + fileName.Replace(FileExtensions.RainbowPrjExt, String.Empty), newPath);
+                                Directory.Move(tempDirectory + fileName.Replace(FileExtensions.RainbowPrjExt, String.Empty), dlgFolderBrowser.SelectedPath + FileExtensions.BackSlash + fileName.Replace(FileExtensions.RainbowPrjExt, String.Empty));
 
                                 MessageBoxEx.Show(Properties.Resources.ProjectImported, Properties.Resources.ImportProject, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }
@@ -540,16 +541,17 @@ namespace QuanoZa
                                 string newPath = $"{dlgFolderBrowser.SelectedPath}\\{fileName.Replace(FileExtensions.RainbowPrjExt, $"_{FileExtensions.NewDirectoryName}_{DateTime.Now.ToString(FileExtensions.DateFormat)}")}";
 
                                 Directory.Move(dlgFolderBrowser.SelectedPath + FileExtensions.BackSlash + fileName.Replace(FileExtensions.RainbowPrjExt, String.Empty), newPath);
+                                Directory.Move(tempDirectory + fileName.Replace(FileExtensions.RainbowPrjExt, String.Empty), dlgFolderBrowser.SelectedPath + FileExtensions.BackSlash + fileName.Replace(FileExtensions.RainbowPrjExt, String.Empty));
 
                                 MessageBoxEx.Show(Properties.Resources.ProjectImported, Properties.Resources.ImportProject, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }
                         else
                         {
-                            // No project of that name exists, so source and target paths are the
-                            // same folder.
+                            // No project of that name exists, so the unpacked project is moved
+                            // from temp into the chosen folder.
                             string newPath = $"{dlgFolderBrowser.SelectedPath}\\{fileName.Replace(FileExtensions.RainbowPrjExt, String.Empty)}";
 
-                            Directory.Move(dlgFolderBrowser.SelectedPath + FileExtensions.BackSlash + fileName.Replace(FileExtensions.RainbowPrjExt, String.Empty), newPath);
+                            Directory.Move(tempDirectory + fileName.Replace(FileExtensions.RainbowPrjExt, String.Empty), newPath);
 
                             MessageBoxEx.Show(Properties.Resources.ProjectImported, Properties.Resources.ImportProject, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
