@@ -595,7 +595,14 @@ namespace QuanoZa
 				{
 					// Only the file is deleted; the entries already in the list remain until the
 					// window is cleared.
-					File.Delete(fileName);
+					try
+					{
+						File.Delete(fileName);
+					}
+					catch (System.Exception ex)
+					{
+						MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					}
 				}
 			}
 		}
@@ -619,8 +626,12 @@ namespace QuanoZa
 
         private void ctxWindow_Opening(object sender, CancelEventArgs e)
         {
-            // _lastActivatedWindow is only set once a dock control has been activated, so this
-            // handler relies on that having happened first.
+            // _lastActivatedWindow is only set once a dock control has been activated; until then
+            // the menu items keep their current state.
+            if (object.ReferenceEquals(null, _lastActivatedWindow))
+            {
+                return;
+            }
             bool opened = (TD.SandDock.DockSituation.Docked == _lastActivatedWindow.DockSituation);
             btnDock.Visible = (TD.SandDock.DockSituation.Floating == _lastActivatedWindow.DockSituation);
             btnFloat.Visible = opened;
