@@ -197,6 +197,9 @@ namespace QuanoZa
 		public static void UnZipFiles(string outputFolder, ZipInputStream s)
 		{
 			ZipEntry theEntry;
+			string outputRoot = Path.GetFullPath(outputFolder);
+			if (!outputRoot.EndsWith(Path.DirectorySeparatorChar.ToString(CultureInfo.InvariantCulture)))
+				outputRoot += Path.DirectorySeparatorChar;
 			while ((theEntry = s.GetNextEntry()) != null)
 			{
 				// GetFullPath resolves ".." segments in entry names before the StartsWith check
@@ -208,7 +211,7 @@ namespace QuanoZa
                 // Only paths inside outputFolder are written, and directory entries get no file.
                 if (!strPath.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString(CultureInfo.InvariantCulture))
                  && !strPath.EndsWith(System.IO.Path.AltDirectorySeparatorChar.ToString(CultureInfo.InvariantCulture))
-                 && strPath.StartsWith(outputFolder, StringComparison.OrdinalIgnoreCase))
+                 && strPath.StartsWith(outputRoot, StringComparison.OrdinalIgnoreCase))
 				{
 				    // remove read-only for clean overwrite
 				    if (File.Exists(strPath)) {
