@@ -215,7 +215,7 @@ namespace QuanoZa
             {
                 cmd.Parameters.AddWithValue("@id", trendvalue);
                 cmd.Parameters.AddWithValue("@dt", time.ToOADate());
-                cmd.Parameters.AddWithValue("@sn", seqno);
+                cmd.Parameters.AddWithValue("@sn", (int)seqno);
                 object result = cmd.ExecuteScalar();
                 ret = !ReferenceEquals(result, null);
             }
