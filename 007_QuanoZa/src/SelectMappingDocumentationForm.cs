@@ -85,7 +85,7 @@ namespace QuanoZa
             {
                 cbxLanguage.SelectedItem = new ListItem(value);
                 // If the requested id is not in the list, the first language is used instead.
-                if (cbxLanguage.SelectedIndex < 0) { cbxLanguage.SelectedIndex = 0; }
+                if (cbxLanguage.SelectedIndex < 0 && cbxLanguage.Items.Count > 0) { cbxLanguage.SelectedIndex = 0; }
             }
         }
 
@@ -101,7 +101,7 @@ namespace QuanoZa
             set
             {
                 cbxTextLanguage.SelectedItem = new ListItem(value);
-                if (cbxTextLanguage.SelectedIndex < 0) { cbxTextLanguage.SelectedIndex = 0; }
+                if (cbxTextLanguage.SelectedIndex < 0 && cbxTextLanguage.Items.Count > 0) { cbxTextLanguage.SelectedIndex = 0; }
             }
         }
 
