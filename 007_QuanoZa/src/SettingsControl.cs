@@ -788,6 +788,11 @@ namespace QuanoZa
                                 break;
                             }
                         }
+                        var rp = Parameters.FirstOrDefault(p1 => p1.File.Equals(brws2SettingsNtf.Parameters.File, StringComparison.OrdinalIgnoreCase));
+                        if (rp != null)
+                        {
+                            Parameters.Remove(rp);
+                        }
                     }
                     else if (brws2SettingsNtf.WhatToDo == BrowseToSettingsNotification.ActionEnum.Add)
                     {
