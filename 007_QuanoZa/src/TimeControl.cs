@@ -276,7 +276,7 @@ namespace QuanoZa
                     }
                     else
                     {
-                        Boolean bIsValid = Convert.ToBoolean(bValid);
+                        Boolean bIsValid = Convert.ToBoolean(bValid) && time >= dtDate.MinDate;
                         if (!bIsValid)
                         {
                             _log.WriteLog(Strings.TargetTimeInvalid, LogLevel.Warn, Text);
@@ -286,7 +286,7 @@ namespace QuanoZa
 
                         // set values, but not in rainbow format
                         dtTime.Value = time;
-                        dtDate.Value = time;
+                        dtDate.Value = time < dtDate.MinDate ? dtDate.MinDate : time;
                     }
                 }
                 catch (System.Runtime.InteropServices.COMException ex)
