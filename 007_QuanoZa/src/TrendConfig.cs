@@ -225,8 +225,8 @@ namespace QuanoZa
                 {
                     var r = rs.CreateRecord();
                     Set(r);
-                    rs.Insert(r, DbInsertOptions.KeepCurrentPosition);
-                    // After inserting with KeepCurrentPosition, the result set sits on the new
+                    rs.Insert(r, DbInsertOptions.PositionOnInsertedRow);
+                    // After inserting with PositionOnInsertedRow, the result set sits on the new
                     // row, so column 0 holds the generated identity.
                     Id = rs.GetInt32(0);
                     db.SetModified();
