@@ -62,8 +62,8 @@ namespace QuanoZa
 
             AuxLinesColor = config.AuxLinesColor;
             BackgroundColor = config.BackgroundColor;
-            Curves = config.Curves.Clone() as TrendCurveData[];
-            DataPoints = config.DataPoints.Clone() as DataPoint[];
+            Curves = config.Curves == null ? null : config.Curves.Clone() as TrendCurveData[];
+            DataPoints = config.DataPoints == null ? null : config.DataPoints.Clone() as DataPoint[];
             Description = config.Description;
             BackColor = config.BackColor;
             ForceUpdate = config.ForceUpdate;
@@ -72,8 +72,8 @@ namespace QuanoZa
             OvBarsRangeColor = config.OvBarsRangeColor;
             RulerColor = config.RulerColor;
             TrendConfigurationName = config.TrendConfigurationName;
-            XScales = config.XScales.Clone() as TrendXScale[];
-            YScales = config.YScales.Clone() as TrendYScale[];
+            XScales = config.XScales == null ? null : config.XScales.Clone() as TrendXScale[];
+            YScales = config.YScales == null ? null : config.YScales.Clone() as TrendYScale[];
         }
 
         #endregion Constructors
