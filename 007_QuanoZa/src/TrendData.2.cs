@@ -417,8 +417,8 @@ namespace QuanoZa
 				{
 					SqlCeUpdatableRecord rc = res.CreateRecord ();
 					this.Set(rc);
-					res.Insert(rc, DbInsertOptions.KeepCurrentPosition);
-					// KeepCurrentPosition keeps the cursor on the inserted row, so ordinal 0
+					res.Insert(rc, DbInsertOptions.PositionOnInsertedRow);
+					// PositionOnInsertedRow moves the cursor to the inserted row, so ordinal 0
 					// returns its generated Id.
 					this.Id = res.GetInt32(0);
 					db.SetModified();
@@ -613,8 +613,9 @@ namespace QuanoZa
 			this.curveColor = cd.curveColor;
 			this.interpolStyle = cd.interpolStyle;
 
-			// The X-axis data point and scale are not copied, so a clone has null XdataPoint and
-			// Xscale.
+			// The X-axis data point and scale are copied only when the source has them.
+			this.XdataPoint = object.ReferenceEquals(cd.XdataPoint, null) ? null : new DataPoint(cd.XdataPoint);
+			this.Xscale = object.ReferenceEquals(cd.Xscale, null) ? null : new TrendXScale(cd.Xscale);
 			this.YdataPoint = new DataPoint(cd.YdataPoint);
 			// A new instance is made even when the source scale is null, so the clone always has a
 			// non-null Yscale with the default range of -100 to 100.
