@@ -118,7 +118,7 @@ namespace QuanoZa
                 {
                     var r = rd.CreateRecord();
                     Set(r, dp);
-                    rd.Insert(r, DbInsertOptions.KeepCurrentPosition);
+                    rd.Insert(r, DbInsertOptions.PositionOnInsertedRow);
                     Id = rd.GetInt64(0);
                     db.SetModified();
                 }
