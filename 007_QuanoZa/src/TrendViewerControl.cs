@@ -985,7 +985,15 @@ namespace QuanoZa
                 (float)(e.MarginBounds.Width / 100.0 * e.Graphics.DpiX),
                 (e.MarginBounds.Height - fHead.SizeInPoints * 3f - 5f) / 100f * e.Graphics.DpiY);
 
-            axTrend.PrintTrend(e.Graphics.GetHdc().ToInt32(), (int)r.Left, (int)r.Top, (int)r.Width, (int)r.Height, enumAngleValue.ROTATION_0d, enumLegendStyle.LEGEND_TIMESTAMP | enumLegendStyle.LEGEND_YK);
+            IntPtr hdc = e.Graphics.GetHdc();
+            try
+            {
+                axTrend.PrintTrend(hdc.ToInt32(), (int)r.Left, (int)r.Top, (int)r.Width, (int)r.Height, enumAngleValue.ROTATION_0d, enumLegendStyle.LEGEND_TIMESTAMP | enumLegendStyle.LEGEND_YK);
+            }
+            finally
+            {
+                e.Graphics.ReleaseHdc(hdc);
+            }
 
             // Indicate that there are no further pages
             e.HasMorePages = false;
