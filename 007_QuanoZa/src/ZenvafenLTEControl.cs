@@ -1054,7 +1054,7 @@ namespace QuanoZa
                 if (s.Contains("r")) { infoValue |= MappingLteInfoEnum.Read; }
                 // Both heartbeat letters set the same flag. The direction comes from 'r'/'w'.
                 if (s.Contains("H") || s.Contains("h")) { infoValue |= MappingLteInfoEnum.Heartbeat; }
-                if (s.Contains("R")) { infoValue |= MappingLteInfoEnum.Init; }
+                if (s.Contains("R") || s.Contains("W")) { infoValue |= MappingLteInfoEnum.Init; }
                 if (s.Contains("i")) { infoValue |= MappingLteInfoEnum.InfoReport; }
             }
 
@@ -1103,7 +1103,7 @@ namespace QuanoZa
             {
                 chkHeartBeat.Checked = false;
             }
-            chkInitSupport.Checked = info.Contains("R");
+            chkInitSupport.Checked = info.Contains("R") || info.Contains("W");
             chkInfoReport.Checked = info.Contains("i");
         }
 
@@ -1237,7 +1237,7 @@ namespace QuanoZa
                     {
                         modified = true;
                     }
-                    propertyCount = i;
+                    propertyCount = i + 2;
                 }
                 if (modified)
                 {
