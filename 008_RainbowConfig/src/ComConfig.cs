@@ -103,12 +103,12 @@ namespace RainbowConfig
                 else
                 {
                     // With fewer than three parts, a text containing "h" (case-insensitive) is
-                    // taken as already hex. Left(address, pos) keeps everything up to and
-                    // including the "h".
+                    // taken as already hex. Left(address, pos - 1) keeps everything before the
+                    // "h".
                     int pos = Strings.InStr(1, address, "h", CompareMethod.Text);
                     if (pos > 0)
                     {
-                        hex = Strings.Left(address, pos);
+                        hex = Strings.Left(address, pos - 1);
                     }
                     else
                     {
