@@ -151,6 +151,7 @@ namespace EvveDex {
       ParserFields sField = new ParserFields();
       string theToken = string.Empty;
       text = string.Empty;
+      bool bHeading = true;
 
       var theList = new List<ParserFields>();
       for (int i = 0; i < parser.Length; i++) {
@@ -169,7 +170,9 @@ namespace EvveDex {
 
               case '<':
                 state = StateParserEnum.Item;
-                text = theToken;
+                if (bHeading)
+                  text = theToken;
+                bHeading = false;
                 theToken = string.Empty;
                 break;
 
