@@ -283,9 +283,10 @@ namespace EvveDex
         // The last write time is read before the rewrite and put back afterwards, so stripping the
         // header keeps the file's timestamp.
         string filedt = Functions.GetFileTime(path);
-        // This skips one more byte past the END terminator. For "END\r\n" with '\r' at index 40,
-        // idx is 41 after '\r', and the payload is copied from 42, past the '\n'.
-        newIdx++;
+        // This skips the '\n' of a "\r\n" terminator whose line ended at '\r'. For "END\r\n" with '\r'
+        // at index 40, idx is 41 after '\r', and the payload is copied from 42, past the '\n'.
+        if (newIdx < fileBytes.Length && fileBytes[newIdx - 1] == '\r' && fileBytes[newIdx] == '\n')
+          newIdx++;
         byte[] npath = new byte[fileBytes.Length - newIdx];
         Array.Copy(fileBytes, newIdx, npath, 0, (fileBytes.Length - newIdx));
         File.WriteAllBytes(path, npath);
