@@ -416,9 +416,8 @@ namespace EvveDex {
                             }
                             hex.Clear();
                             // The character that ended an escape is not part of it and is written
-                            // out afterwards.
-                            sb.Append(ch);
-                            esc = Esc.None;
+                            // out afterwards, unless it is a backslash starting the next escape.
+                            if (ch == '\\') esc = Esc.Start; else { sb.Append(ch); esc = Esc.None; }
                         }
                     }
                     break;
@@ -428,8 +427,7 @@ namespace EvveDex {
                         var num = ConvertString.ToUInt16(hex.ToString());
                         sb.Append(Char.ConvertFromUtf32(num));
                         hex.Clear();
-                        sb.Append(ch);
-                        esc = Esc.None;
+                        if (ch == '\\') esc = Esc.Start; else { sb.Append(ch); esc = Esc.None; }
                     }
                     break;
                 }
