@@ -65,9 +65,9 @@ namespace EvveDex
             }
             else
             {
-                // A handler that subscribes or unsubscribes during the broadcast changes the
-                // dictionary and makes this loop throw.
-                foreach (INotifiable o in _subscribersObjects.Values)
+                // The loop runs over a copy, so a handler may subscribe or unsubscribe during
+                // the broadcast.
+                foreach (INotifiable o in new List<INotifiable>(_subscribersObjects.Values))
                 {
                     o.RecieveNotification(sender, e);
                 }
