@@ -182,11 +182,8 @@ namespace EvveDex
 
         public override int GetHashCode()
         {
-            int hc = Functions.GetHashCode( 0, Type, UniqueId );
-            if( MemberId != UInt16.MaxValue )
-            {
-                hc = Functions.GetHashCode( hc, MemberId );
-            }
+            // Compare may ignore the high word and the member, so only the type and low word are hashed.
+            int hc = Functions.GetHashCode( 0, Type, (uint)Functions.LoWord( UniqueId ) );
             return hc;
         }
 
@@ -224,8 +221,8 @@ namespace EvveDex
                 {
                     ushort ahw = Functions.HiWord( a.UniqueId );
                     ushort bhw = Functions.HiWord( b.UniqueId );
-                    // GetHashCode hashes the full UniqueId, so two ids that are equal by this rule
-                    // can still produce different hash codes in a dictionary.
+                    // GetHashCode hashes only the type and the low word, so two ids that are equal
+                    // by this rule produce the same hash code in a dictionary.
                     if( ahw == 0 || bhw == 0 )
                     {
                         ushort alw = Functions.LoWord( a.UniqueId );
@@ -684,9 +681,10 @@ namespace EvveDex
             ushort type;
             uint uniqueId;
             ushort memberId;
+            string name;
 
             bool ret = false;
-            if (Parse(objectId, out type, out uniqueId, out memberId))
+            if (Parse(objectId, out type, out uniqueId, out memberId, out name))
             {
                 ret = type != UInt16.MaxValue && uniqueId != UInt32.MaxValue;
             }
