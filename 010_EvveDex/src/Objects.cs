@@ -1035,6 +1035,7 @@ namespace EvveDex
                 {
                     XmlDocument doc = new XmlDocument { PreserveWhitespace = true };
                     doc.Load(file);
+                    File = file;
                     string v;
                     List = Read(doc, out v);
                     Version = v;
