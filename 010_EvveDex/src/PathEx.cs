@@ -39,9 +39,9 @@ namespace EvveDex {
                 Uri oFolderUri = new Uri(relativeToDirectory);
                 Uri oPathUri = new Uri(absolutePath);
                 Uri relPath = oFolderUri.MakeRelativeUri(oPathUri);
-                // A UNC target on another server stays absolute; LocalPath yields the share path
-                // instead of a file: URI string.
-                string relRef = relPath.IsAbsoluteUri && relPath.IsUnc ? relPath.LocalPath : relPath.ToString();
+                // A target on another drive or server stays absolute; LocalPath yields the local
+                // or share path instead of a file: URI string.
+                string relRef = relPath.IsAbsoluteUri ? relPath.LocalPath : relPath.ToString();
                 relRef = Uri.UnescapeDataString(relRef);
                 sRelativePath = relRef.Replace(Path.AltDirectorySeparatorChar, Path.DirectorySeparatorChar);
             } else {
@@ -68,9 +68,8 @@ namespace EvveDex {
                 if (!Uri.TryCreate(combinedFolder, UriKind.Absolute, out oFolderUri)) {
                     throw new FileNotFoundException(combinedFolder);
                 }
-                // AbsolutePath is percent-encoded, so "My Docs" comes back as "My%20Docs" until
-                // unescaped.
-                result = Uri.UnescapeDataString(oFolderUri.AbsolutePath).Replace(Path.AltDirectorySeparatorChar, Path.DirectorySeparatorChar);
+                // LocalPath is already unescaped and keeps the server name of a network share.
+                result = oFolderUri.LocalPath.Replace(Path.AltDirectorySeparatorChar, Path.DirectorySeparatorChar);
             }
             return result;
         }
