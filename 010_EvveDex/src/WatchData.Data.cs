@@ -300,7 +300,7 @@ namespace EvveDex
 		/// </summary>
 		public static string InsertObjectText(string text, string global, int pos)
 			{
-			if(pos < 0 || pos >= text.Length)
+			if(pos < 0 || pos > text.Length)
 				return text;
 
 			string pre = text.Substring(0, pos);
@@ -831,6 +831,10 @@ namespace EvveDex
 				{
 				return 0;
 				}
+			catch(IOException)
+				{
+				return 0;
+				}
 
 			return 0;
 			}
@@ -1199,13 +1203,19 @@ namespace EvveDex
 			int prioCloud = 0;
 			foreach(WatchPage page in pages)
 				{
-				if(page.Inherited)
-					continue;
-
 				// A negative page value means "inherit the file default". Zero or a positive value
 				// overrides it.
 				bool js = page.MappingJson < 0 ? mapJson : page.MappingJson > 0;
 				bool cd = page.MappingCloud < 0 ? mapCloud : page.MappingCloud > 0;
+
+				if(page.Inherited)
+					{
+					if(js)
+						prioJson++;
+					if(cd)
+						prioCloud++;
+					continue;
+					}
 
 				int lvl = page.SecurityLevel < 0 ? level : page.SecurityLevel;
 				int wlvl = page.SecurityLevelWrite < 0 ? secwrite : page.SecurityLevelWrite;
