@@ -39,9 +39,9 @@ namespace EvveDex {
 			return Equals(this, obj as WatchNode);
 			}
 		public override int GetHashCode() {
-			// Throws when Inherit is null, although Equals treats two null Inherit values as
+			// A null Inherit hashes to zero, since Equals treats two null Inherit values as
 			// equal.
-			return Inherit.GetHashCode();
+			return Inherit == null ? 0 : Inherit.GetHashCode();
 			}
 		public static bool Equals(WatchNode a, WatchNode b) {
 			// Null on either side is unequal, even when both are null.
