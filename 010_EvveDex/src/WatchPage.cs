@@ -24,9 +24,9 @@ namespace EvveDex
       XmlAttributeCollection attrs = doc.Attributes;
       if ( object.ReferenceEquals( attrs, null ) )
         return;
-      XmlAttribute instattr = attrs["inst"];
-      // The instance is read from the data element, not the page element, unlike DataMultiple,
-      // which writes it on each page.
+      XmlAttribute instattr = page.Attributes != null && page.Attributes["inst"] != null ? page.Attributes["inst"] : attrs["inst"];
+      // The instance is read from the page element, where Data writes it, falling back to the
+      // data element.
       if ( instattr != null )
         Instance = ConvertString.ToInt32( instattr.InnerText );
     }
@@ -57,6 +57,7 @@ namespace EvveDex
     public void Copy( WatchPage wp )
     {
       Name = wp.Name;
+      Root = wp.Root;
       Home = wp.Home;
       Hmi = wp.Hmi;
       ObjectId = wp.ObjectId;
@@ -77,6 +78,7 @@ namespace EvveDex
       Instance = wp.Instance;
       TextName = wp.TextName;
       FileData = wp.FileData;
+      InheritObjectId = wp.InheritObjectId;
       Avail = wp.Avail;
       Exists = wp.Exists;
     }
