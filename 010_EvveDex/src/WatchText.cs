@@ -75,7 +75,7 @@ namespace EvveDex
 
         public override int GetHashCode()
         {
-            return ObjectId.GetHashCode();
+            return ReferenceEquals(ObjectId, null) ? 0 : ObjectId.GetHashCode();
         }
 
         public override string ToString()
