@@ -101,7 +101,7 @@ namespace QuanoZa {
         }
 
         /// <summary>
-        /// TableDirect opens the whole table for insert; KeepCurrentPosition leaves the cursor on
+        /// TableDirect opens the whole table for insert; PositionOnInsertedRow puts the cursor on
         /// the new row, which is why column 0 can be read back as the generated Id right after.
         /// </summary>
         public void Insert(DatabaseProvider db) {
@@ -110,7 +110,7 @@ namespace QuanoZa {
                 using (SqlCeResultSet rs = cmd.ExecuteResultSet(ResultSetOptions.Updatable | ResultSetOptions.Scrollable)) {
                     SqlCeUpdatableRecord rec = rs.CreateRecord();
                     this.Set(rec);
-                    rs.Insert(rec, DbInsertOptions.KeepCurrentPosition);
+                    rs.Insert(rec, DbInsertOptions.PositionOnInsertedRow);
                     this.Id = rs.GetInt32(0);
                     db.SetModified();
                 }
