@@ -708,6 +708,49 @@ namespace QuanoZa.Tests
         }
 
         [Fact]
+        public void ArchiveImportEndsWhenTheProfileNoLongerHoldsAFilesDatapoint()
+        {
+            RainbowComponents.CacheFiles cache = Cache();
+            Form form;
+            using (var uc = Archive(cache, out form))
+            using (form)
+            {
+                Click(Field<UserControl>(uc, "_single"), "btnNew_Click");
+                ProjectManagement.StopArchiveControl(uc);
+            }
+
+            // An archive file left for the profile "Configuration0" by an earlier import, with the
+            // values of a datapoint the profile does not hold.
+            Assembly program = typeof(ProjectManagement).Assembly;
+            object value = Activator.CreateInstance(program.GetType("QuanoZa.DatapointValue"));
+            value.GetType().GetProperty("Value").SetValue(value, 20.5);
+            Array values = Array.CreateInstance(value.GetType(), 1);
+            values.SetValue(value, 0);
+            object dp = Activator.CreateInstance(program.GetType("QuanoZa.ArchiveDatapoint"), new ObjectId("0x1001 0x00010002 0x0100"));
+            dp.GetType().GetProperty("Values").SetValue(dp, values);
+            Array dps = Array.CreateInstance(dp.GetType(), 1);
+            dps.SetValue(dp, 0);
+            object config = Activator.CreateInstance(program.GetType("QuanoZa.ArchiveConfiguration"));
+            config.GetType().GetProperty("Name").SetValue(config, "Configuration0");
+            config.GetType().GetProperty("Datapoints").SetValue(config, dps);
+            string input = Path.Combine(_dir, "Input");
+            Call(config, "SaveConfigToFile", input);
+            File.WriteAllText(Path.Combine(input, "ArchiveImport.xml"),
+                "<import><item><name>Configuration0</name><file>ArchiveConfiguration0.bin</file><db>ArchiveConfig00.sdf</db></item></import>");
+
+            // The next start imports the file and ends; the values without a datapoint are dropped.
+            using (var uc = Archive(cache, out form))
+            using (form)
+            {
+                bool ended = Pump(() => !Field<System.ComponentModel.BackgroundWorker>(uc, "bgwImport").IsBusy);
+                ProjectManagement.StopArchiveControl(uc);
+                Assert.True(ended);
+            }
+            Assert.False(File.Exists(Path.Combine(input, "ArchiveConfiguration0.bin")));
+            Assert.False(File.Exists(Path.Combine(input, "ArchiveImport.xml")));
+        }
+
+        [Fact]
         public void ArchiveUploadsTheCheckedDatapointsAndTrendsToTheController()
         {
             OnlineArchive(uc =>
