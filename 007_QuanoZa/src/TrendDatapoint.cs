@@ -436,9 +436,9 @@ namespace QuanoZa
 				{
 					SqlCeUpdatableRecord rc = res.CreateRecord ();
 					Set(rc, idcfg);
-					// KeepCurrentPosition leaves the cursor on the new row, so ordinal 0 then
+					// PositionOnInsertedRow moves the cursor to the new row, so ordinal 0 then
 					// returns the identity the database assigned.
-					res.Insert(rc, DbInsertOptions.KeepCurrentPosition);
+					res.Insert(rc, DbInsertOptions.PositionOnInsertedRow);
 					// Id now identifies the new row, so later calls to Update, GetById or Delete
 					// use it.
 					Id = res.GetInt32(0);
