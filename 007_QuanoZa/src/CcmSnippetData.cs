@@ -266,8 +266,8 @@ namespace QuanoZa
                     {
                         var rec = rd.CreateRecord();     // make a new record
                         Set(rec);                   // set its values
-                        rd.Insert(rec, DbInsertOptions.KeepCurrentPosition);
-                        // KeepCurrentPosition leaves the result set on the new row, so this reads
+                        rd.Insert(rec, DbInsertOptions.PositionOnInsertedRow);
+                        // PositionOnInsertedRow moves the result set to the new row, so this reads
                         // the identity value just generated.
                         Id = rd.GetInt32((int)MappingTableColumnOrder.Id);   // read new Id
                         db.SetModified();
@@ -446,7 +446,7 @@ namespace QuanoZa
                     {
                         var rec = rd.CreateRecord();     // make a new record
                         Set(rec);                   // set its values
-                        rd.Insert(rec, DbInsertOptions.KeepCurrentPosition);
+                        rd.Insert(rec, DbInsertOptions.PositionOnInsertedRow);
                         Id = rd.GetInt32((int)SnippetlineTableColumnOrder.Id);   // read new Id
                         db.SetModified();
                     }
@@ -697,7 +697,7 @@ namespace QuanoZa
                     {
                         var rec = rd.CreateRecord();     // make a new record
                         Set(rec);                   // set its values
-                        rd.Insert(rec, DbInsertOptions.KeepCurrentPosition);
+                        rd.Insert(rec, DbInsertOptions.PositionOnInsertedRow);
                         Id = rd.GetInt32((int)SnippettokenTableColumnOrder.Id);   // read new Id
                         db.SetModified();
                     }
