@@ -404,6 +404,11 @@ namespace QuanoZa.Tests
                     Answer<CcmLteVariablePropertiesForm>(f => f.SelectedDatatype = type);
                     Click(lte, "btnNewVariable_Click");
                 }
+                // Renumbered, the group's next variable takes the property after the last one.
+                Click(lte, "btnRenumberAll_Click");
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                Answer<CcmLteVariablePropertiesForm>(f => { });
+                Click(lte, "btnNewVariable_Click");
                 tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0];
                 var data = new DataObject(DataFormats.UnicodeText, "0x1001 0x00010001 0x0001");
                 Call(lte, "txtObject_DragDrop", null, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
@@ -432,6 +437,7 @@ namespace QuanoZa.Tests
                     .Select(l => System.Text.RegularExpressions.Regex.Replace(l.Trim(), @"\s+", " ")).Where(l => l.Length > 0).ToArray();
                 Assert.Contains("Group1 52100 Variable1 51 PT_UNSIGNED_INT 0x1001 0x00010001 0x0001", lines);
                 Assert.Contains("Variable2 52 PT_FLOAT", lines);
+                Assert.Contains("Variable3 53 PT_UNSIGNED_INT", lines);
                 // The footer names the project, as the other documents' footers do.
                 Assert.Contains(lines, l => l.StartsWith("Projectname: Plant "));
             }
