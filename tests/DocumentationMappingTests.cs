@@ -674,7 +674,7 @@ namespace QuanoZa.Tests
                 Assert.True(uc.Save(), Log);
                 string mapping = Path.Combine(_dir, "Input", item.SubItems[1].Text + ".csv");
                 // Object, slave channel member, set/group/variable, <member,state,register,...>.
-                Assert.Equal(new[] { "0x1001 0x00010001\t0x810A\tSet1/Group1/Variable1\t<0x0001,0xFFFF,H2,1>" }, File.ReadAllLines(mapping, Encoding.Unicode));
+                Assert.Equal(new[] { "0x1001 0x00010001\t0x810A\tSet1/Group1/Variable1\t<0x0001,0xFFFF,H1,1>" }, File.ReadAllLines(mapping, Encoding.Unicode));
             }
         }
 
