@@ -403,6 +403,16 @@ namespace QuanoZa.Tests
             File.WriteAllText(Path.Combine(broken, "Broken.rsc"), "<PROJECT>");
             var error = Assert.Throws<Exception>(() => Call(window, "ConvertProject", new object[] { broken, true, true }));
             Assert.Equal("Unable to import project '" + broken + "'. " + error.InnerException.Message, error.Message);
+
+            // One whose folder has no extension to drop is not converted into itself: it stays.
+            string plain = Path.Combine(_main.Root, "Plain");
+            Directory.CreateDirectory(plain);
+            File.WriteAllText(Path.Combine(plain, "Plain.rsc"), "<PROJECT>");
+            using (Answer(null, DialogResult.Yes))
+            {
+                Assert.False((bool)Call(window, "ConvertProject", new object[] { plain, true, true }));
+            }
+            Assert.True(File.Exists(Path.Combine(plain, "Plain.rsc")));
         }
 
         [Fact]
