@@ -566,6 +566,11 @@ namespace QuanoZa.Tests
             {
                 Assert.True(File.Exists(Path.Combine(oem, "HMI4Web", web, "main.htm")) && File.Exists(Path.Combine(oem, "HMI4Web", web, "busy.gif")));
             }
+            // A missing entry page is copied in as well.
+            File.Delete(index);
+            Answer<Form>(f => asked.Add(f.Text), DialogResult.Yes);
+            Assert.True(Import.FromVvs10(oem, _pm.LoadOem(Path.Combine(oem, "OEM.rnp")), false));
+            Assert.True(File.Exists(index));
         }
 
         private static IEnumerable<Control> All(Control control)
