@@ -63,6 +63,7 @@ namespace QuanoZa.Tests
             Assert.Equal(0, ObjectId.Compare(id, new ObjectId(0x10, 5u, 0x100)));
             Assert.True(ObjectId.Compare(id, new ObjectId(0x10, 6u, 0x100)) < 0);
             Assert.True(ObjectId.Compare(new ObjectId(0x11, 1u), id) > 0);
+            Assert.True(new System.Collections.Generic.HashSet<ObjectId> { id }.Contains(new ObjectId(0x10, 5u)));
         }
 
         [Fact]
@@ -161,6 +162,32 @@ namespace QuanoZa.Tests
             var page = new WatchPage { ObjectText = "<%LONGKEY%><%LONGKEY%>" };
             page.ReplaceLanguageKey("LONGKEY", "K");
             Assert.Equal("<%K%><%K%>", page.ObjectText);
+        }
+
+        [Fact]
+        public void WatchPageDataReadsBackItsInstance()
+        {
+            Assert.Equal(3, new WatchPage(new WatchPage { Name = "P", Instance = 3 }.Data).Instance);
+        }
+
+        [Fact]
+        public void UcfHeaderRemovalLeavesTheWrappedBytes()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "Ucf" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string par = Path.Combine(dir, "a.par"), ucf = Path.Combine(dir, "a.ucf");
+                var payload = new byte[] { 0x41, 0x0A, 0x42 };
+                File.WriteAllBytes(par, payload);
+                FileEx.WriteUcfFile(ucf, par, "a.par", 12, null);
+                FileEx.RemoveUcfHeader(ucf);
+                Assert.Equal(payload, File.ReadAllBytes(ucf));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
         }
     }
 }
