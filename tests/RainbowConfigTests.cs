@@ -164,6 +164,8 @@ namespace QuanoZa.Tests
                 Find<TextBox>(a, "tbLocAddr").Text = "1.2.3";
                 Find<TextBox>(a, "tbRemAddr").Text = "0.10.5";
                 Assert.Equal("KindKnx|5|1203;0A05;;;192.168.1.1|KNX|0.10.5|7|", Read(a));
+                Find<TextBox>(a, "tbLocAddr").Text = "1203h";
+                Assert.Equal("KindKnx|5|1203;0A05;;;192.168.1.1|KNX|0.10.5|7|", Read(a));
                 ifPar = a.InterfaceParameter;
                 a.WriteSettings();
                 settings = a.Settings;
