@@ -402,6 +402,7 @@ namespace QuanoZa
             {
                prbProfile.Visible = true;
                prbProfile.Value = 0;
+               prbProfile.Maximum = 100;
                ArchiveConfig archive = CheckProfile();
                var total = files.Length;
                int counter = 0;
