@@ -302,10 +302,8 @@ namespace QuanoZa
                     }
                 }
             }
-            if (!string.IsNullOrEmpty(OemDirectory))
+            if (!string.IsNullOrEmpty(OemDirectory) && Directory.Exists(Path.Combine(OemDirectory, "Mapping")))
             {
-                // Directory.GetFiles throws if the Mapping subfolder does not exist; nothing here
-                // catches that.
                 string[] files = Directory.GetFiles(Path.Combine(OemDirectory, "Mapping"), filter, SearchOption.TopDirectoryOnly);
                 if (files.Length > 0)
                 {
