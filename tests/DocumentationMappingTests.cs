@@ -723,6 +723,14 @@ namespace QuanoZa.Tests
                 {
                     Assert.NotNull(web.GetEntry("index.htm"));
                 }
+                // Without an OEM project the global languages are generated too.
+                uc.OemDirectory = string.Empty;
+                File.Delete(Path.Combine(_dir, "Output", "HMI.bin"));
+                Answer<RainbowComponents.MessageForm>(f => { });
+                Click(uc, "btnGenerate_Click");
+                Pump(() => uc.Enabled);
+                var lines = File.ReadAllLines(Path.Combine(_dir, "Output", "HMI.bin"));
+                Assert.StartsWith("Key;", lines[Array.IndexOf(lines, "[GlobalLanguages]") + 1]);
                 // Languages: the language files' headers follow the project's languages.
                 _pm.ProjectFile.Language.Name = new[] { "-1|Application", "0|English|0", "1|German|1", "0x4000|Com 1|0" };
                 _pm.LoadLanguageHmi(uc);
