@@ -558,7 +558,7 @@ namespace QuanoZa {
                     }
                 }
             }
-            if (!string.IsNullOrEmpty(this.OemDirectory) && Directory.Exists(this.OemDirectory)) {
+            if (!string.IsNullOrEmpty(this.OemDirectory) && Directory.Exists(Path.Combine(this.OemDirectory, "Mapping"))) {
                 lang = Directory.GetFiles(Path.Combine(this.OemDirectory, "Mapping"), filter, SearchOption.TopDirectoryOnly);
                 if (0 < lang.Length) {
                     foreach (string item in lang) {
