@@ -393,7 +393,7 @@ namespace QuanoZa.Tests
                 Call(files, "EndEditing", true);
                 Select(files, i => i.Text == "Process bus P2P");
                 Click(uc, "btnConfEdit_Click");
-                var lte = Tab<ZenvafenLteControl>(uc);
+                var lte = Tab<CcmLteControl>(uc);
                 var tree = Field<TreeView>(lte, "tvComChannel");
                 Click(lte, "btnNewSet_Click");
                 tree.SelectedNode = tree.Nodes[0];

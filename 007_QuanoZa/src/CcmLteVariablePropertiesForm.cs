@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using static QuanoZa.ZenvafenLteControl;
+using static QuanoZa.CcmLteControl;
 
 namespace QuanoZa
 {

@@ -984,7 +984,7 @@ namespace QuanoZa
                                                           CcmLteData.ComVariable cv = cvs[iRow];
                                                           row.Cells[2].AddParagraph(AdjustIfTooWideToFitIn(row.Cells[2], cv.Name, migraFont));
                                                           row.Cells[3].AddParagraph(AdjustIfTooWideToFitIn(row.Cells[3], cv.Prop.ToString(System.Globalization.CultureInfo.InvariantCulture), migraFont));
-                                                          row.Cells[4].AddParagraph(AdjustIfTooWideToFitIn(row.Cells[4], Enum.GetName(typeof(ZenvafenLteControl.MappingLteDatatypeEnum), cv.DataType), migraFont));
+                                                          row.Cells[4].AddParagraph(AdjustIfTooWideToFitIn(row.Cells[4], Enum.GetName(typeof(CcmLteControl.MappingLteDatatypeEnum), cv.DataType), migraFont));
                                                           if (!ReferenceEquals(usrDps, null))
                                                           {
                                                               // Only the first data point linked to the variable

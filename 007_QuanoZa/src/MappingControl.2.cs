@@ -1180,9 +1180,9 @@ namespace QuanoZa
                             returnValue = false;
                         }
                     }
-                    else if (contrl is ZenvafenLteControl)
+                    else if (contrl is CcmLteControl)
                     {
-                        var contrl1 = contrl as ZenvafenLteControl;
+                        var contrl1 = contrl as CcmLteControl;
                         if (!contrl1.Save())
                         {
                             returnValue = false;
@@ -1233,9 +1233,9 @@ namespace QuanoZa
                         var contrl1 = contrl as MappingEditControl;
                         contrl1.Stop();
                     }
-                    else if (contrl is ZenvafenLteControl)
+                    else if (contrl is CcmLteControl)
                     {
-                        var contrl1 = contrl as ZenvafenLteControl;
+                        var contrl1 = contrl as CcmLteControl;
                         contrl1.Stop();
                     }
                     else if (contrl is CcmModbusControl)

@@ -52,7 +52,7 @@ namespace QuanoZa
                     case ConfigurationType.MappingFileP2P:
                         // The control is never shown; it only lives long enough to load, save and
                         // stop, and the using block disposes it afterwards.
-                        using (var ctrl = new ZenvafenLteControl
+                        using (var ctrl = new CcmLteControl
                         {
                             Text = "CCMLTE",
                             MappingFile = path,
@@ -126,7 +126,7 @@ namespace QuanoZa
                         // UpdateEdit, so a path differing only in case will not match here.
                         return doc.Close();
                     }
-                    var ccmCtrl = control as ZenvafenLteControl;
+                    var ccmCtrl = control as CcmLteControl;
                     if (!ReferenceEquals(ccmCtrl, null) && ccmCtrl.MappingFile == langFile)
                     {
                         // The && short-circuits: when the tab refuses to close, the control is not

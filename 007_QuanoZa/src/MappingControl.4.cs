@@ -48,7 +48,7 @@ namespace QuanoZa
                     {
                         curTabbedDocument =
                              dockControls.FirstOrDefault(
-                                 t => t.Controls.OfType<ZenvafenLteControl>().Any(
+                                 t => t.Controls.OfType<CcmLteControl>().Any(
                                      uc => String.Equals(uc.MappingFile, path,
                                                          StringComparison.OrdinalIgnoreCase)));
                         break;
@@ -114,7 +114,7 @@ namespace QuanoZa
                         {
                             var dockControls = GetTabbedDocuments();
                             var doc = dockControls.FirstOrDefault(
-                                t => t.Controls.OfType<ZenvafenLteControl>().Any(
+                                t => t.Controls.OfType<CcmLteControl>().Any(
                                     uc => String.Equals(uc.MappingFile, path,
                                                         StringComparison.OrdinalIgnoreCase)));
                             if (!ReferenceEquals(doc, null))
@@ -125,7 +125,7 @@ namespace QuanoZa
                             {
                                 string text = desc;
                         
-                                var ucP2P = new ZenvafenLteControl
+                                var ucP2P = new CcmLteControl
                                                          {
                                                              Text = desc,
                                                              Name = "ucCCMLTE",
@@ -526,7 +526,7 @@ namespace QuanoZa
             // marked modified in every case.
             if (!_init) Modified = true;
 
-            var csender = sender as ZenvafenLteControl;
+            var csender = sender as CcmLteControl;
             if (!ReferenceEquals(csender, null))
             {
                 var currTabbedDocument =

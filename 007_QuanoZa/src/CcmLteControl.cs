@@ -19,7 +19,7 @@ namespace QuanoZa
     using ComVariable = CcmLteData.ComVariable;
     using Datapoint = CcmLteData.Datapoint;
 
-    public sealed partial class ZenvafenLteControl : UserControl, IModifiable
+    public sealed partial class CcmLteControl : UserControl, IModifiable
     {
         /// <summary>
         /// These numeric values are exported as the datatype field and stored in
@@ -111,7 +111,7 @@ namespace QuanoZa
 
         #region Constructors
 
-        public ZenvafenLteControl()
+        public CcmLteControl()
         {
             // _init stays true while the designer sets control values, so change handlers do not
             // write to the databases.

@@ -1,6 +1,6 @@
 namespace QuanoZa
 {
-    partial class ZenvafenLteControl
+    partial class CcmLteControl
     {
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.SplitContainer splitContainer;
@@ -434,7 +434,7 @@ namespace QuanoZa
             this.lblAutomationObject.TabIndex = 0;
             this.lblAutomationObject.Text = "Automation Object:";
             // 
-            // ZenvafenLteControl
+            // CcmLteControl
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
