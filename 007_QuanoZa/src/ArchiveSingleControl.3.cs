@@ -18,7 +18,6 @@ using RainbowComponents;
 
 using IArchive = RAINBOWOBJECTHANDLERSRVLib.IRainbowArchive4;
 
-using SM = QuanoZa;
 using Strings = QuanoZa.Strings;
 using Errors = QuanoZa.Errors;
 using EvveDex;
@@ -108,11 +107,11 @@ namespace QuanoZa
                      {
                         // The combo index is cast straight to the enum, so the combo items must
                         // stay in the same order as the enum values, starting at zero.
-                        dp.UpdateMethod = (SM.ArchiveUpdateMethodEnum)index;
+                        dp.UpdateMethod = (ArchiveUpdateMethodEnum)index;
                      }
                      else if (subItem == colProfileBufferMode.Index)
                      {
-                        dp.BufferUpdateMethod = (SM.ArchiveBufferUpdateMethodEnum)index;
+                        dp.BufferUpdateMethod = (ArchiveBufferUpdateMethodEnum)index;
                      }
                      dp.Update(DbConnection);
                   }
@@ -794,7 +793,7 @@ namespace QuanoZa
                   // time.
                   if (!SelectTargetDatapoint(objectId))
                   {
-                     SM.ArchiveUpdateMethodEnum method = GetDatapointUpdateMethod(objectId.Type, objectId.MemberId);
+                     ArchiveUpdateMethodEnum method = GetDatapointUpdateMethod(objectId.Type, objectId.MemberId);
                      // The update method enum turns into the boolean flag through its integer
                      // value, so only zero maps to false. A 0.1 is passed with it each time.
                      _archive.Register2(objectId.ToString(), -1, Convert.ToBoolean(Convert.ToInt32(method)), 0.1f, 0, true);
