@@ -16,8 +16,8 @@ namespace QuanoZa
         /// Builds an ObjectId from the key alone, always passing -1 as the second argument in place
         /// of an index.
         /// </summary>
-        static ObjectId nr(string c) {
-            return new ObjectId(c, -1);
+        static ObjectId ObjectIdFromKey(string key) {
+            return new ObjectId(key, -1);
         }
     }
 }
