@@ -867,7 +867,7 @@ namespace QuanoZa
                         // files: direction, time, then the object id when it is valid.
                         item.Key = BuildHistoryKey(item.Direction, item.Time, item.ObjectId);
 
-                        var objIdText = new ObjectId(objectId, 0x1100);
+                        var objIdText = new ObjectId(objectId, ObjectId.MemberDisplayName);
                         md = data.Get(objIdText);
                         item.Name = ReferenceEquals(md, null) ? string.Empty : md.Value.ToString();
 

@@ -75,7 +75,7 @@ namespace QuanoZa
             if (textLanguage >= 0)
             {
                 state = 0;
-                item.SetAttribute("text", _obh.GetText(objectId, 4352, textLanguage, ref state));
+                item.SetAttribute("text", _obh.GetText(objectId, EvveDex.ObjectId.MemberDisplayName, textLanguage, ref state));
             }
             item.SetAttribute("value", value);
         }

@@ -589,7 +589,7 @@ namespace QuanoZa
 	public class OemFile
 	{
 		public Boolean VersionFromArchive = false;
-		public int Version = 101;
+		public int Version = ProjectInfo.OemVersion;
 		public string CreatedBy = string.Empty;
 		public string ModifiedBy = string.Empty;
 		public cMapping Mapping = new cMapping();
