@@ -804,7 +804,7 @@ namespace QuanoZa
 
         int ReadNumber(string objectId)
         {
-            object dummy = (int)0;
+            object dummy = 0;
             var number = _obh.ReadMember(objectId, -1, ref dummy);
             int state = Convert.ToInt32(dummy);
             // Any state other than zero means the read failed and -1 is returned. Callers treat

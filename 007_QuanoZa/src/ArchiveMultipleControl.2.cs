@@ -475,8 +475,8 @@ namespace QuanoZa
             if (Online)
             {
               object actT = null;
-              value = ((RAINBOWOBJECTHANDLERSRVLib.IRainbowObjectHandler7)_obh).ReadMember(EngUnitId, -1, ref actT);
-              ((RAINBOWOBJECTHANDLERSRVLib.IRainbowInformationSecurity)_info).ErrorFromState(Convert.ToInt32(actT), Language);
+              value = _obh.ReadMember(EngUnitId, -1, ref actT);
+              _info.ErrorFromState(Convert.ToInt32(actT), Language);
             }
             // Is offline ?
             else
@@ -513,8 +513,8 @@ namespace QuanoZa
         if (Online && (EngUnit)EngineeringUnit == EngUnit.Enable)
         {
           object missing = System.Reflection.Missing.Value;
-          var choose = ((RAINBOWOBJECTHANDLERSRVLib.IRainbowObjectHandler7)_obh).ReadDataPropertyMember(objectId.ToString(), -1, -1, 0, default(RAINBOWOBJECTHANDLERSRVLib.RainbowUnitSystemType_t), ref missing);
-          data = RainbowComponents.Functions.CreateMemberInstanceData((RAINBOWOBJECTHANDLERSRVLib.IRainbowMemberInstanceData2)choose);
+          var choose = _obh.ReadDataPropertyMember(objectId.ToString(), -1, -1, 0, default(RAINBOWOBJECTHANDLERSRVLib.RainbowUnitSystemType_t), ref missing);
+          data = RainbowComponents.Functions.CreateMemberInstanceData(choose);
           if (Marshal.IsComObject(choose)) Marshal.FinalReleaseComObject(choose);
         }
         // Use DP db table if offline

@@ -29,9 +29,9 @@ namespace QuanoZa
 
 			List<Tuple<bool, ObjectId, List<ObjectId>>> configTarget = rtc.Cast<RainbowArchiveTrendConfiguration>()
 				.Select(t => new Tuple<bool, ObjectId, List<ObjectId>>(
-					((IRainbowArchiveTrendConfiguration)t).TrendState == RainbowArchiveTrendState_t.RainbowArchiveTrendState_Undefined, 
-					new ObjectId(((IRainbowArchiveTrendConfiguration)t).TrendObject),
-					ArchiveManager.ConvertObjects(((IRainbowArchiveTrendConfiguration)t).Objects))).ToList();	
+					t.TrendState == RainbowArchiveTrendState_t.RainbowArchiveTrendState_Undefined, 
+					new ObjectId(t.TrendObject),
+					ArchiveManager.ConvertObjects(t.Objects))).ToList();	
 
 			// profile is already configured
 			bool isConfigured = configTarget.All(t => t.Item1);

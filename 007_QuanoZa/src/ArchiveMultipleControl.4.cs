@@ -758,7 +758,7 @@ namespace QuanoZa {
         String password;
 
         ProjectInfo.GetFtpLogingCredentials(this._obh, this._info, this.Language, out username, out password);
-        String[] parts = ((RAINBOWCOMHANDLERLib.IRainbowComConfiguration2)this._com).InterfaceParameter.Split(new Char[] { ',' });
+        String[] parts = this._com.InterfaceParameter.Split(new Char[] { ',' });
         // The device address is the first comma-separated field of the interface parameter.
         String ip = (parts.Length > 0) ? parts[0] : String.Empty;
 

@@ -687,7 +687,7 @@ namespace QuanoZa
 
                 var xmlAttributeMemberId = xmlRcRoot.Attributes.Append(xmlDoc.CreateAttribute("memberid"));
                 // "X4" writes four upper-case hex digits, so 0x8007 becomes "8007".
-                xmlAttributeMemberId.InnerText = ((ushort) MemberIdLte).ToString("X4");
+                xmlAttributeMemberId.InnerText = MemberIdLte.ToString("X4");
                 var xmlAttributeLanguage = xmlRcRoot.Attributes.Append(xmlDoc.CreateAttribute("language"));
                 // The language attribute is written as the hex text "4000".
                 xmlAttributeLanguage.InnerText = ((short) 0x4000).ToString("X4");
@@ -858,7 +858,7 @@ namespace QuanoZa
                 ObjectId objectId = null;
                 if (dp != null)
                 {
-                    objectId = new ObjectId(dp.ObjId, (int)dp.MemId);
+                    objectId = new ObjectId(dp.ObjId, dp.MemId);
                     if (objectId.Valid && ObjectInstanceDataDefault != null)
                     {
                         objectId = new ObjectId(objectId, ObjectInstanceDataDefault.BuildName(objectId));

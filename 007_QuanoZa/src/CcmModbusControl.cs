@@ -571,8 +571,8 @@ namespace QuanoZa
 							xmlObj.Attributes.Append(xmlDoc.CreateAttribute("variable")).InnerText = setgrpvar[2];
 							// Joins the stored object id, which has no member, with the separately
 							// stored MemberId to form the full id text.
-							ObjectId id = new ObjectId(dp.ObjectId, (int)dp.MemberId);
-							xmlObj.InnerText = ObjectId.Build(id.Type, id.UniqueId, (int)id.MemberId);
+							ObjectId id = new ObjectId(dp.ObjectId, dp.MemberId);
+							xmlObj.InnerText = ObjectId.Build(id.Type, id.UniqueId, id.MemberId);
 						}
 					}
 
@@ -1060,7 +1060,7 @@ namespace QuanoZa
 
 					foreach (CcmModbusData.Datapoint dp in dps)
 					{
-						objectId = new ObjectId(dp.ObjectId, (int)dp.MemberId);
+						objectId = new ObjectId(dp.ObjectId, dp.MemberId);
 						// If the stored id has no name, a name is built from
 						// ObjectInstanceDataDefault.
 						if (string.IsNullOrEmpty(objectId.Name))

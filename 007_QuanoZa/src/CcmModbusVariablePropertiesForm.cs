@@ -352,7 +352,7 @@ namespace QuanoZa
 
         // A datatype narrower than the register fits in one register, so the end equals the start.
         // For example, a Bit on a 16-bit Holding register at 7 ends at 7.
-        if ((int)_selectedRegisterDatatype.DatatypeBitLength < (int)_selectedRegisterType.RegisterBitLength)
+        if (_selectedRegisterDatatype.DatatypeBitLength < _selectedRegisterType.RegisterBitLength)
         {
           RegisterEndNumber = _registerStartnumber;
         }
@@ -361,8 +361,8 @@ namespace QuanoZa
           // This is the number of registers spanned, minus one. An IEEE float (32 bits) on Holding
           // (16) at 5 ends at 6. A String 40 (320 bits) at 5 ends at 24.
           RegisterEndNumber = _registerStartnumber +
-                                (int)_selectedRegisterDatatype.DatatypeBitLength /
-                                  (int)_selectedRegisterType.RegisterBitLength - 1;
+                                _selectedRegisterDatatype.DatatypeBitLength /
+                                  _selectedRegisterType.RegisterBitLength - 1;
         }
 
         return _registerStartnumber;

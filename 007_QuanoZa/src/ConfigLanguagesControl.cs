@@ -521,7 +521,7 @@ namespace QuanoZa {
 				int nLangId = (int)item.Tag;
 				// Each entry is written as "id|name[|globalIndex][|enabled]", the same format
 				// SetLanguages parses.
-				string sLang = ((int)nLangId).ToString(CultureInfo.InvariantCulture) + '|';
+				string sLang = nLangId.ToString(CultureInfo.InvariantCulture) + '|';
 				if (Mapping.IsUserLang(nLangId)) {
 					sLang += item.Text;
 				} else {
@@ -540,7 +540,7 @@ namespace QuanoZa {
 					if (iGlobal >= 0) {
 						iGlobal--;
 					}
-					sLang += '|' + ((int)iGlobal).ToString(CultureInfo.InvariantCulture);
+					sLang += '|' + iGlobal.ToString(CultureInfo.InvariantCulture);
 				}
 				if (Mapping.IsUserLang(nLangId)) {
 					// Only unchecked (state image 0) is stored as 0; any other state is stored as

@@ -178,8 +178,8 @@ namespace QuanoZa
             for (int i = 0; i < members.GetLength(0); i++)
             {
                 object error = null;
-                object value = ((IRainbowObjectHandler7)_obh).ReadMember("0x24 0x1", Convert.ToInt32(members[i, 1], 16), ref error);
-                string text = Convert.ToInt32(error) == 0 ? Convert.ToString(value) : ((IRainbowInformationSecurity)_info).GetErrorText(Convert.ToInt32(error), -1);
+                object value = _obh.ReadMember("0x24 0x1", Convert.ToInt32(members[i, 1], 16), ref error);
+                string text = Convert.ToInt32(error) == 0 ? Convert.ToString(value) : _info.GetErrorText(Convert.ToInt32(error), -1);
                 lvDiag.Items.Add(new ListViewItem(new string[] { members[i, 0], text }));
             }
         }

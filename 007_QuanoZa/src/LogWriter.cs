@@ -13,14 +13,14 @@ namespace QuanoZa
         public LogWriter()
         {
             _log = new RAINBOWUTILITYSRVLib.RainbowLoggingClass();
-            ((RAINBOWUTILITYSRVLib.IRainbowLogging)_log).Open("QuanoZa");
+            _log.Open("QuanoZa");
         }
 
         public void Dispose()
         {
             if (_log != null)
             {
-                ((RAINBOWUTILITYSRVLib.IRainbowLogging)_log).Close();
+                _log.Close();
                 Marshal.FinalReleaseComObject(_log);
                 _log = null;
             }
@@ -59,14 +59,14 @@ namespace QuanoZa
             {
                 case LogLevel.Error:
                 case LogLevel.Fatal:
-                    ((RAINBOWUTILITYSRVLib.IRainbowLogging)_log).Error(message);
+                    _log.Error(message);
                     break;
                 case LogLevel.Info:
                 case LogLevel.Warn:
-                    ((RAINBOWUTILITYSRVLib.IRainbowLogging)_log).History(message);
+                    _log.History(message);
                     break;
                 case LogLevel.Debug:
-                    ((RAINBOWUTILITYSRVLib.IRainbowLogging)_log).Trace(message);
+                    _log.Trace(message);
                     break;
             }
             OnLogging(level, message, logger, s);

@@ -34,7 +34,7 @@ namespace QuanoZa
             // are not saved at all.
             TD.SandDock.DockControl dockItem = GetTabbedDocuments().FirstOrDefault(t => !SaveDoc(t));
             bool ret = ReferenceEquals(dockItem, null);
-            foreach (var item in ((IEnumerable)lvFiles.Items).Cast<ListViewItem>().Where(i => i.Checked))
+            foreach (var item in lvFiles.Items.Cast<ListViewItem>().Where(i => i.Checked))
             {
                 var file = item.SubItems[colFileConf.Index].Text;
                 var loctype = GetLocationType(item);
@@ -117,7 +117,7 @@ namespace QuanoZa
             var docs = GetTabbedDocuments();
             foreach (var doc in docs)
             {
-                foreach (var control in ((IEnumerable)doc.Controls).Cast<Control>())
+                foreach (var control in doc.Controls.Cast<Control>())
                 {
                     var mappingCtrl = control as MappingEditControl;
                     if (!ReferenceEquals(mappingCtrl, null) && mappingCtrl.LangFile == langFile)
@@ -267,7 +267,7 @@ namespace QuanoZa
             var docs = GetTabbedDocuments();
             foreach (var doc in docs)
             {
-                foreach (var control in ((IEnumerable)doc.Controls).Cast<Control>())
+                foreach (var control in doc.Controls.Cast<Control>())
                 {
                     var mappingCtrl = control as MappingEditControl;
                     if (!ReferenceEquals(mappingCtrl, null))
@@ -371,7 +371,7 @@ namespace QuanoZa
                     {
                         _virtualMemberList.Clear();
                         var memberNodes = memListNode.GetElementsByTagName("member");
-                        foreach (var memberNode in ((IEnumerable)memberNodes).Cast<XmlElement>())
+                        foreach (var memberNode in memberNodes.Cast<XmlElement>())
                         {
                             // A member without an id or name attribute throws a
                             // NullReferenceException here, which ends loading through the outer
@@ -412,7 +412,7 @@ namespace QuanoZa
                     if (objListNode != null)
                     {
                         var objectNodes = objListNode.GetElementsByTagName("object");
-                        foreach (var objectNode in ((IEnumerable)objectNodes).Cast<XmlElement>())
+                        foreach (var objectNode in objectNodes.Cast<XmlElement>())
                         {
                             string objId = objectNode.Attributes["id"].Value;
                             string objName = objectNode.Attributes["name"].Value;
@@ -513,7 +513,7 @@ namespace QuanoZa
             string[] list = memVirtual.Split(',');
             var varList = list.Where(id => !string.IsNullOrEmpty(id)).Select(id => ConvertString.ToInt32(id)).ToList();
 
-            foreach (var item in ((IEnumerable)lvMem.Items).Cast<ListViewItem>())
+            foreach (var item in lvMem.Items.Cast<ListViewItem>())
             {
                 string id = item.SubItems[colMemRead.Index].Text;
                 int num = ConvertString.ToInt32(id);
@@ -523,7 +523,7 @@ namespace QuanoZa
 
         private string GetCheckMembers()
         {
-            var varList = ((IEnumerable)lvMem.Items).Cast<ListViewItem>().Where(it => it.Checked).Select(it => it.SubItems[colMemRead.Index].Text);
+            var varList = lvMem.Items.Cast<ListViewItem>().Where(it => it.Checked).Select(it => it.SubItems[colMemRead.Index].Text);
             return string.Join(','.ToString(CultureInfo.InvariantCulture), varList);
         }
 
@@ -538,7 +538,7 @@ namespace QuanoZa
             }
 
             var objList = virtObj.Split(',').ToList();
-            foreach (var item in ((IEnumerable)lvObj.Items).Cast<ListViewItem>())
+            foreach (var item in lvObj.Items.Cast<ListViewItem>())
             {
                 string objId = item.SubItems[colObjRead.Index].Text;
                 item.Checked = !string.IsNullOrEmpty(objId) && objList.Contains(objId);
@@ -547,7 +547,7 @@ namespace QuanoZa
 
         private string GetCheckObjects()
         {
-            var memList = ((IEnumerable)lvObj.Items).Cast<ListViewItem>().Where(it => it.Checked).Select(it => it.SubItems[colObjRead.Index].Text);
+            var memList = lvObj.Items.Cast<ListViewItem>().Where(it => it.Checked).Select(it => it.SubItems[colObjRead.Index].Text);
             return string.Join(','.ToString(CultureInfo.InvariantCulture), memList);
         }
 
@@ -639,7 +639,7 @@ namespace QuanoZa
                 int count = lvFiles.Items.Count;
                 var memories = new List<string>(count);
                 var symbols = new List<string>(count);
-                foreach (var item in ((IEnumerable)lvFiles.Items).Cast<ListViewItem>().Where(i => i.Checked))
+                foreach (var item in lvFiles.Items.Cast<ListViewItem>().Where(i => i.Checked))
                 {
                     var file = item.SubItems[colFileConf.Index].Text;
                     var configInfo = item.Tag as ConfigurationInfo;

@@ -968,7 +968,7 @@ namespace QuanoZa
 
                 // Only a .bin extension makes a Normal entry. Every other extension, including
                 // .ucf and unknown ones, is treated as Image.
-                var type = (ParameterUpAndDownloadVersion)(string.Equals(extType, ".bin", StringComparison.OrdinalIgnoreCase) ?
+                var type = (string.Equals(extType, ".bin", StringComparison.OrdinalIgnoreCase) ?
                     ParameterUpAndDownloadVersion.Normal : ParameterUpAndDownloadVersion.Image);
 
                 var restrictExtensions = type == ParameterUpAndDownloadVersion.Image ? new[] { ".par", ".ucf" } : null;

@@ -341,7 +341,7 @@ namespace QuanoZa
                     Connect();
                     break;
                 case ScopeConnectionStates.Cancel:
-                    (_com as IRainbowComConfiguration2).Cancel();
+                    _com.Cancel();
                     break;
                 case ScopeConnectionStates.Connected:
                     Disconnect();

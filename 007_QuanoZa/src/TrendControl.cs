@@ -1932,7 +1932,7 @@ namespace QuanoZa
                 var timer = sender as Timer;
                 if (timer != null)
                 {
-                    this.UpdateValues((double)timer.Interval);
+                    this.UpdateValues(timer.Interval);
                 }
             }
         }
@@ -1944,7 +1944,7 @@ namespace QuanoZa
                 var timer = sender as Timer;
                 if (timer != null)
                 {
-                    this.UpdateLastValues((double)timer.Interval);
+                    this.UpdateLastValues(timer.Interval);
                 }
             }
         }

@@ -58,9 +58,9 @@ namespace QuanoZa
 			// unchanged.
 			UniqueId = ( uint ) rd.GetInt32( i++ );
 			MemberId = ( ushort ) rd.GetInt16( i++ );
-			Description = ( string ) rd.GetString( i++ );
+			Description = rd.GetString( i++ );
 			Datatype = ( MDT_DATATYPES ) rd.GetByte( i++ );
-			Dimension = ( string ) rd.GetString( i++ );
+			Dimension = rd.GetString( i++ );
 			Cov1 = rd.GetFloat( i++ );
 			Cov2 = rd.GetFloat( i++ );
 			Covtype = ( EvveDex.CovType ) rd.GetByte( i++ );
