@@ -428,8 +428,7 @@ namespace QuanoZa
             {
                 // Only items whose Tag is an int are counted. LoadAlarmList stores the server
                 // number there, and the value is narrowed to short.
-                var id = lvServer.Items.Cast<ListViewItem>().Where(i => i.Checked && (i.Tag is int)).Select(i => Convert.ToInt16(i.Tag)).ToList();
-                return id;
+                return lvServer.Items.Cast<ListViewItem>().Where(i => i.Checked && (i.Tag is int)).Select(i => Convert.ToInt16(i.Tag)).ToList();
             }
             set
             {

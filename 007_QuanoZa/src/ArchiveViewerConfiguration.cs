@@ -63,8 +63,7 @@ namespace QuanoZa
 
 		public object Clone()
 		{
-			ArchiveViewerConfiguration newconfig = new ArchiveViewerConfiguration(this);
-			return newconfig;
+			return new ArchiveViewerConfiguration(this);
 		}
 
 		#endregion

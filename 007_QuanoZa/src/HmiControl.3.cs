@@ -413,8 +413,7 @@ namespace QuanoZa
                     td.Activate();
                     td.Focus();
 
-                    var uc = GetEditFromTab(td);
-                    return uc;
+                    return GetEditFromTab(td);
                 }
 
                 // open a new edit control

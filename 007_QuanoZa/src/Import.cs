@@ -312,8 +312,7 @@ namespace QuanoZa
         private static Color GetColorFromHex(string value)
         {
             var intColor = ConvertString.ToInt32(value);
-            var colorTrend = Color.FromArgb(intColor);
-            return colorTrend;
+            return Color.FromArgb(intColor);
         }
 
         /// <summary>
@@ -844,8 +843,7 @@ namespace QuanoZa
                     // extension.
                     var segments = c.Split('|');
                     var name = segments[2];
-                    var ret = !mapob.Any(f => string.Equals(f, name, StringComparison.OrdinalIgnoreCase));
-                    return ret;
+                    return !mapob.Any(f => string.Equals(f, name, StringComparison.OrdinalIgnoreCase));
                 }).ToArray();
                 oemFile.Mapping.Configuration = configs;
             }

@@ -1030,8 +1030,7 @@ namespace QuanoZa
         private bool WebOnline()
         {
             string transp = _projMgmt.ProjectFile.Communication.IfType;
-            bool online = _conState > 0 && _appRun > 0 && ("TCP" == transp || "USB" == transp);
-            return online;
+            return _conState > 0 && _appRun > 0 && ("TCP" == transp || "USB" == transp);
         }
 
         private void StateChanged(bool bIsRunning)

@@ -630,9 +630,7 @@ namespace QuanoZa {
 		    var dt = zero.AddSeconds(secondsSince1970);
 
 		    var tzi = target ?? TimeZoneInfo.Local;
-		    var localTime = TimeZoneInfo.ConvertTimeFromUtc(dt, tzi);
-
-		    return localTime;
+		    return TimeZoneInfo.ConvertTimeFromUtc(dt, tzi);
 		}
 		#endregion
 
