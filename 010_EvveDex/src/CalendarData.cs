@@ -613,11 +613,11 @@ namespace EvveDex
 			{ // available members
 				// Keys are the calendar object ids with member 0x1100, so they can be compared
 				// with the entries returned by GetCalendar.
-				List<ObjectId> keys = _calendars.Select(cal => new ObjectId(cal.ObjectId, 0x1100)).ToList();
+				List<ObjectId> keys = _calendars.Select(cal => new ObjectId(cal.ObjectId, ObjectId.MemberDisplayName)).ToList();
 				List<ObjectId> avail = new List<ObjectId>();
-				avail.AddRange(oidl.GetCalendar(8713));
-				avail.AddRange(oidl.GetCalendar(8714));
-				avail.AddRange(oidl.GetCalendar(8715));
+				avail.AddRange(oidl.GetCalendar(ObjectId.TypeCalendar));
+				avail.AddRange(oidl.GetCalendar(ObjectId.TypeSchedulerReal));
+				avail.AddRange(oidl.GetCalendar(ObjectId.TypeSchedulerWord));
 				// add missing members
 				if (!service)
 				{
@@ -664,7 +664,7 @@ namespace EvveDex
 				if (!string.IsNullOrEmpty(memberName))
 				{
 					cal.DisplayName = memberName;
-					cal.InstanceName = Objects.GetObjectName(cal.ObjectId, 269, oidl, oida);
+					cal.InstanceName = Objects.GetObjectName(cal.ObjectId, ObjectId.MemberInstanceName, oidl, oida);
 					cal.IsCalendar = oidl.Contains(new ObjectId(cal.ObjectId, 0x215));
 				}
 			}

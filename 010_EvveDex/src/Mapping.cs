@@ -287,11 +287,11 @@ namespace EvveDex {
             if (IsObjectLocal()) {
                 string[] names = null;
                 if (instance == true) {
-                    ObjectId instanceid = new ObjectId(objectId, 0x010D);
+                    ObjectId instanceid = new ObjectId(objectId, ObjectId.MemberInstanceName);
                     _obj.TryGetValue(instanceid, out names);
                 }
                 if (ReferenceEquals(names, null)) {
-                    ObjectId namekey = new ObjectId(objectId, 0x1100);
+                    ObjectId namekey = new ObjectId(objectId, ObjectId.MemberDisplayName);
                     _obj.TryGetValue(namekey, out names);
                 }
                 if (ReferenceEquals(names, null)) {
@@ -305,7 +305,7 @@ namespace EvveDex {
                 }
             } else if (!ReferenceEquals(ObjectInstanceData, null)) {
                 if (instance) {
-                    ObjectId instanceid = new ObjectId(objectId, 0x010D);
+                    ObjectId instanceid = new ObjectId(objectId, ObjectId.MemberInstanceName);
                     MemberInstanceData data = ObjectInstanceData.Get(instanceid);
                     if (!ReferenceEquals(data, null)) {
                         result = data.Value.ToString();
@@ -322,7 +322,7 @@ namespace EvveDex {
                     }
                 }
                 if (string.IsNullOrEmpty(result)) {
-                    ObjectId namekey = new ObjectId(objectId, 0x1100);
+                    ObjectId namekey = new ObjectId(objectId, ObjectId.MemberDisplayName);
                     MemberInstanceData data = ObjectInstanceData.Get(namekey);
                     if (!ReferenceEquals(data, null)) {
                         result = data.Value.ToString();

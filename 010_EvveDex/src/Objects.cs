@@ -31,14 +31,14 @@ namespace EvveDex
 
         public static string GetDisplayName(ObjectId objectid, ObjectInstanceData oidl, ObjectInstanceData oida)
         {
-            return Objects.GetObjectName(objectid, 0x1100, oidl, oida);
+            return Objects.GetObjectName(objectid, ObjectId.MemberDisplayName, oidl, oida);
         } // end function GetDisplayName
 
         public static string GetInstanceName(ObjectId objectid, ObjectInstanceData oidl, ObjectInstanceData oida, string name = null)
         {
             string sname = string.Empty;
             if (ReferenceEquals(oidl, null)) return sname;
-            ObjectId objidnameid = new ObjectId(objectid, 0x010D);
+            ObjectId objidnameid = new ObjectId(objectid, ObjectId.MemberInstanceName);
             MemberInstanceData midnameid = oidl.Get(objidnameid);
             // When the member is missing altogether, the name supplied by the caller, or else the
             // display name, is used; an empty value falls through to oida instead.
@@ -1130,13 +1130,13 @@ namespace EvveDex
             {
                 if (ReferenceEquals(oid, null)) return string.Empty;
                 MemberInstanceData nameid;
-                ObjectId objnameid = new ObjectId(objectId, 0x010D);
+                ObjectId objnameid = new ObjectId(objectId, ObjectId.MemberInstanceName);
                 // The name is looked up in member 0x010D first, then in member 0x1100.
                 if (!oid.TryGetValue(objnameid, out nameid))
                 {
                     // The new id keeps the type and unique id but leaves out the name, so the
                     // lookup depends on how ObjectId equality treats that name.
-                    objnameid = new ObjectId(objnameid.Type, objnameid.UniqueId, 0x1100);
+                    objnameid = new ObjectId(objnameid.Type, objnameid.UniqueId, ObjectId.MemberDisplayName);
                     oid.TryGetValue(objnameid, out nameid);
                 } // end if 
                 if (ReferenceEquals(nameid, null)) return string.Empty;
@@ -1146,7 +1146,7 @@ namespace EvveDex
                 ushort i = Convert.ToUInt16((objnameid.UniqueId >> 16) & 0xFFFF);
                 // Records of type 0x1000 or 0x2309 name themselves with their unit number in hex,
                 // for example "0x0005".
-                if ((objnameid.Type == 0x1000) || (objnameid.Type == 0x2309))
+                if ((objnameid.Type == ObjectId.TypeUnit) || (objnameid.Type == ObjectId.TypeAoUnit))
                 {
                     string id = "0x" + i.ToString("X04");
                     label = ObjectId.BuildObjectName(id, label);
@@ -1156,11 +1156,11 @@ namespace EvveDex
                 {
                     // The unit name is taken from member 0x1100 of object 0x1000, falling back to
                     // member 0x010D of object 0x2309.
-                    ObjectId objUnit = new ObjectId(0x1000, i, 0x1100);
+                    ObjectId objUnit = new ObjectId(ObjectId.TypeUnit, i, ObjectId.MemberDisplayName);
                     MemberInstanceData mid = oid.Where(on => on.Key.Equals(objUnit)).Select(on => on.Value).FirstOrDefault();
                     if (ReferenceEquals(mid, null))
                     {
-                        objUnit = new ObjectId(0x2309, i, 0x010D);
+                        objUnit = new ObjectId(ObjectId.TypeAoUnit, i, 0x010D);
                         mid = oid.Where(on => on.Key.Equals(objUnit)).Select(on => on.Value).FirstOrDefault();
                     } // end if
                     if (ReferenceEquals(mid, null) || string.IsNullOrEmpty(label)) return string.Empty;
@@ -1199,7 +1199,7 @@ namespace EvveDex
             public IDictionary<ushort, string> GetUnitNames()
             {
                 var result = new Dictionary<ushort, string>();
-                ushort[] types = new ushort[] { 0x2309, 0x1000 };
+                ushort[] types = new ushort[] { ObjectId.TypeAoUnit, ObjectId.TypeUnit };
                 foreach (var tu in types)
                 {
                     // Data must not be null; unlike Get and Contains, this method does not check
@@ -1208,7 +1208,7 @@ namespace EvveDex
                     foreach (var o in keys)
                     {
                         // Get record name
-                        ObjectId objname = new ObjectId(o, 0x1100);
+                        ObjectId objname = new ObjectId(o, ObjectId.MemberDisplayName);
                         MemberInstanceData mid = Data.FirstOrDefault(k => k.Key.Equals(objname)).Value;
                         if (!ReferenceEquals(mid, null))
                         {
@@ -1226,13 +1226,13 @@ namespace EvveDex
             #region GetScheduler
             public IEnumerable<ObjectId> GetScheduler(ushort type)
             {
-                return Data.Where(i => i.Key.Type == type && i.Key.MemberId == 0x1100).Select(i => i.Key).ToList();
+                return Data.Where(i => i.Key.Type == type && i.Key.MemberId == ObjectId.MemberDisplayName).Select(i => i.Key).ToList();
             } // end function GetScheduler
             #endregion
             #region GetCalendar
             public IEnumerable<ObjectId> GetCalendar(ushort type)
             {
-                List<ObjectId> coll = Data.Where(i => i.Key.Type == type && i.Key.MemberId == 0x1100).Select(i => i.Key).ToList();
+                List<ObjectId> coll = Data.Where(i => i.Key.Type == type && i.Key.MemberId == ObjectId.MemberDisplayName).Select(i => i.Key).ToList();
                 List<ObjectId> list = new List<ObjectId>(coll.Count);
                 foreach (var id in coll)
                 {

@@ -234,12 +234,12 @@ namespace EvveDex
             // Member 4352 is taken from each known scheduler's ObjectId so that it matches the ids
             // returned by GetScheduler.
             var avail = _schedulers
-                .Select( sched => new ObjectId( sched.ObjectId , 4352 ) )
+                .Select( sched => new ObjectId( sched.ObjectId , ObjectId.MemberDisplayName ) )
                 .ToList();
 
             var sched2 = new List<ObjectId>();
-            sched2.AddRange( oidl.GetScheduler( 8714 ) );
-            sched2.AddRange( oidl.GetScheduler( 8715 ) );
+            sched2.AddRange( oidl.GetScheduler( ObjectId.TypeSchedulerReal ) );
+            sched2.AddRange( oidl.GetScheduler( ObjectId.TypeSchedulerWord ) );
 
             bool modified = false;
 

@@ -1881,8 +1881,8 @@ namespace EvveDex
 			if(!ObjectId.IsValid(obj) || !text.Contains("%T"))
 				return text;
 
-			ObjectId o1 = new ObjectId(obj, 269);
-			ObjectId o2 = new ObjectId(obj, 4352);
+			ObjectId o1 = new ObjectId(obj, ObjectId.MemberInstanceName);
+			ObjectId o2 = new ObjectId(obj, ObjectId.MemberDisplayName);
 
 			bool b1 = oid.Contains(o1);
 			bool b2 = oid.Contains(o2);
@@ -2325,8 +2325,8 @@ namespace EvveDex
 									string txt = GlobalText.RemoveKeysFromText(page.ObjectText);
 									if(txt.Contains("%T"))
 										{
-										ObjectId o1 = new ObjectId(page.ObjectId, 269);
-										ObjectId o2 = new ObjectId(page.ObjectId, 4352);
+										ObjectId o1 = new ObjectId(page.ObjectId, ObjectId.MemberInstanceName);
+										ObjectId o2 = new ObjectId(page.ObjectId, ObjectId.MemberDisplayName);
 										if(col.Contains(o2) && !col.Contains(o1))
 											{
 											type = "Error";
@@ -2474,8 +2474,8 @@ namespace EvveDex
 											string txt0 = GlobalText.RemoveKeysFromText(item.ObjectText);
 											if(txt0.Contains("%T"))
 												{
-												ObjectId o1 = new ObjectId(wi.ObjectId, 269);
-												ObjectId o2 = new ObjectId(wi.ObjectId, 4352);
+												ObjectId o1 = new ObjectId(wi.ObjectId, ObjectId.MemberInstanceName);
+												ObjectId o2 = new ObjectId(wi.ObjectId, ObjectId.MemberDisplayName);
 												if(col.Contains(o2) && !col.Contains(o1))
 													{
 													type = "Error";
@@ -2549,8 +2549,8 @@ namespace EvveDex
 											string txt0 = GlobalText.RemoveKeysFromText(item.ObjectText);
 											if(txt0.Contains("%T"))
 												{
-												ObjectId o1 = new ObjectId(wt.ObjectId, 269);
-												ObjectId o2 = new ObjectId(wt.ObjectId, 4352);
+												ObjectId o1 = new ObjectId(wt.ObjectId, ObjectId.MemberInstanceName);
+												ObjectId o2 = new ObjectId(wt.ObjectId, ObjectId.MemberDisplayName);
 												if(col.Contains(o2) && !col.Contains(o1))
 													{
 													type = "Error";

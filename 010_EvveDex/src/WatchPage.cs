@@ -430,10 +430,10 @@ namespace EvveDex
       XmlAttribute enobjattr = attrs["enableobjectid"];
       if ( enobjattr != null )
       {
-        // A full id is kept as read; otherwise it is rebuilt with 256 as its second argument.
+        // A full id is kept as read; otherwise it is rebuilt with MemberPresentValue as its member.
         ObjectId eoi = new ObjectId( enobjattr.InnerText, -1 );
         if ( !eoi.IsValidFull() )
-          eoi = new ObjectId( eoi, 256 );
+          eoi = new ObjectId( eoi, ObjectId.MemberPresentValue );
         EnableObjectId = eoi;
       }
       XmlAttribute txtattr = attrs["objecttext"];

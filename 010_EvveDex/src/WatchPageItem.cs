@@ -89,10 +89,10 @@ namespace EvveDex
             var attEnableObjectId = atts["enableobjectid"];
             if (attEnableObjectId != null)
             {
-                // An id that is not complete is rebuilt with 256, so an enable object read from
-                // XML always has that value filled in.
+                // An id that is not complete is rebuilt with MemberPresentValue, so an enable object
+                // read from XML always has that member filled in.
                 var oid = new ObjectId(attEnableObjectId.InnerText, -1);
-                if (!oid.IsValidFull()) oid = new ObjectId(oid, 256);
+                if (!oid.IsValidFull()) oid = new ObjectId(oid, ObjectId.MemberPresentValue);
                 EnableObjectId = oid;
             }
 
