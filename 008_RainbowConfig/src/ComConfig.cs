@@ -114,7 +114,7 @@ namespace RainbowConfig
                     {
                         // Otherwise the whole text is converted as a number. Non-numeric text
                         // throws and ends in "FFFF".
-                        hex = Conversion.Hex((object)address);
+                        hex = Conversion.Hex(address);
                     }
                 }
                 // Left-pads to at least four digits, so "3" becomes "0003". Longer results are not

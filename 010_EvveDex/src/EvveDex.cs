@@ -621,7 +621,7 @@ namespace EvveDex
       EnumType enummid = EnumType.Unknown;
       if (!ReferenceEquals(oida, null))
       {
-        ObjectId memberid = new ObjectId(objid, (int)wi.MemberRead);
+        ObjectId memberid = new ObjectId(objid, wi.MemberRead);
         Objects.MemberInstanceData mid = oida.Get(memberid);
         if (!ReferenceEquals(mid, null)) enummid = Objects.MemberInstanceData.GetEnumType(mid.EnumType);
       }

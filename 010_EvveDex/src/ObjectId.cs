@@ -325,9 +325,9 @@ namespace EvveDex
                 return null;
             }
 
-            UInt16 type = (UInt16)BitConverter.ToUInt16(bArray, 0);
-            UInt32 uniqueId = (UInt32)BitConverter.ToUInt32(bArray, 2);
-            UInt16 memberId = bArray.Length >= 8 ? (UInt16)BitConverter.ToUInt16(bArray, 6) : UInt16.MaxValue;
+            UInt16 type = BitConverter.ToUInt16(bArray, 0);
+            UInt32 uniqueId = BitConverter.ToUInt32(bArray, 2);
+            UInt16 memberId = bArray.Length >= 8 ? BitConverter.ToUInt16(bArray, 6) : UInt16.MaxValue;
 
             // This always passes a member, so a 6-byte input gets 0xFFFF explicitly, which has the
             // same effect as having no member.
@@ -359,7 +359,7 @@ namespace EvveDex
                 }
                 // A unit-type object keeps its own high word and takes the new unit id in the low
                 // word. Example: 0x12340005 with id 7 becomes 0x12340007.
-                domainaddr = (UniqueId & 0xFFFF0000) | (uint)id;
+                domainaddr = (UniqueId & 0xFFFF0000) | id;
             }
             else
             {
@@ -851,7 +851,7 @@ namespace EvveDex
                     // get the actual id for that unit
                     ushort namecrc = CheckSum.Build(name);
                     ushort unitnamecrc = CheckSum.Build(unit);
-                    uint domainaddr = (uint)Convert.ToUInt32(namecrc) | (uint)(Convert.ToUInt32(unitnamecrc) << 16);
+                    uint domainaddr = Convert.ToUInt32(namecrc) | (Convert.ToUInt32(unitnamecrc) << 16);
 
                     // if this is the right unit, the namecrc matches the address in the unit range
                     if (objectId.UniqueId == domainaddr)

@@ -692,13 +692,13 @@ namespace EvveDex
                 if (ReferenceEquals(ats, null)) return;
                 XmlAttribute ot = ats["t"];
                 // A missing attribute defaults to all bits set, which is 0xFFFF or 0xFFFFFFFF.
-                ushort ty = ReferenceEquals(ot, null) ? (ushort)0xFFFF : (ushort)ConvertString.ToUInt16(ot.InnerText);
+                ushort ty = ReferenceEquals(ot, null) ? (ushort)0xFFFF : ConvertString.ToUInt16(ot.InnerText);
                 XmlAttribute ui = ats["i"];
-                uint id = ReferenceEquals(ui, null) ? 0xFFFFFFFF : (uint)ConvertString.ToUInt32(ui.InnerText);
+                uint id = ReferenceEquals(ui, null) ? 0xFFFFFFFF : ConvertString.ToUInt32(ui.InnerText);
                 XmlAttribute un = ats["n"];
                 string nm = ReferenceEquals(un, null) ? string.Empty : un.InnerText;
                 XmlAttribute mi = ats["m"];
-                ushort mm = ReferenceEquals(mi, null) ? (ushort)0xFFFF : (ushort)ConvertString.ToUInt16(mi.InnerText);
+                ushort mm = ReferenceEquals(mi, null) ? (ushort)0xFFFF : ConvertString.ToUInt16(mi.InnerText);
                 ObjectId = new ObjectId(ty, id, nm, mm);
             } // end constructor
 
@@ -1392,9 +1392,9 @@ namespace EvveDex
                 {
                     XmlAttributeCollection ats = ele.Attributes;
                     XmlAttribute ot = ats["t"];
-                    ushort ty = ReferenceEquals(ot, null) ? (ushort)0xFFFF : (ushort)ConvertString.ToUInt16(ot.InnerText);
+                    ushort ty = ReferenceEquals(ot, null) ? (ushort)0xFFFF : ConvertString.ToUInt16(ot.InnerText);
                     XmlAttribute ui = ats["i"];
-                    uint id = ReferenceEquals(ui, null) ? 0xFFFFFFFF : (uint)ConvertString.ToUInt32(ui.InnerText);
+                    uint id = ReferenceEquals(ui, null) ? 0xFFFFFFFF : ConvertString.ToUInt32(ui.InnerText);
                     XmlAttribute un = ats["n"];
                     string nm = ReferenceEquals(un, null) ? string.Empty : un.InnerText;
                     // The object's name comes from attribute n; a missing name reads as empty.
@@ -1405,7 +1405,7 @@ namespace EvveDex
                         {
                             XmlAttributeCollection ats2 = ele2.Attributes;
                             XmlAttribute mi = ats2["id"];
-                            ushort mm = ReferenceEquals(mi, null) ? (ushort)0xFFFF : (ushort)ConvertString.ToUInt16(mi.InnerText);
+                            ushort mm = ReferenceEquals(mi, null) ? (ushort)0xFFFF : ConvertString.ToUInt16(mi.InnerText);
                             ObjectId objid = new ObjectId(ty, id, nm, mm);
                             list.Add(new MemberInstanceData(objid, ele2, hierarchy));
                         } // end foreach

@@ -47,7 +47,7 @@ namespace EvveDex
 		    {
 			    // Only 7 is remapped. A wildcard 0xFF passes straight through the cast and comes
 			    // back as an undefined System.DayOfWeek value.
-			    var day = (byte) 7 == dow ? System.DayOfWeek.Sunday : (System.DayOfWeek) dow;
+			    var day = 7 == dow ? System.DayOfWeek.Sunday : (System.DayOfWeek) dow;
 			    return day;
 		    }
 

@@ -244,7 +244,7 @@ namespace EvveDex
                     {
                         // The length byte counts UTF-16 chars, so the byte count is twice that.
                         // For example, 3 gives 6 bytes.
-                        valRead = (int)b[0] * 2;
+                        valRead = b[0] * 2;
                         toRead = s.Read(b, 0, valRead);
                         if (toRead >= valRead)
                             return Encoding.Unicode.GetString(b, 0, valRead);

@@ -1934,7 +1934,7 @@ namespace EvveDex
 				if(!ReferenceEquals(mcd, null))
 					{
 					wt.ValueRead = mcd.Value;
-					wt.TextValue = Functions.EvalPrintValue(wt.ValueRead, wt.EnumType, wt.EnumText, wt.DataType, format, false).TrimStart((char[])null);
+					wt.TextValue = Functions.EvalPrintValue(wt.ValueRead, wt.EnumType, wt.EnumText, wt.DataType, format, false).TrimStart(null);
 					oida.ReplaceValue(moli, mcd.Value);
 					}
 

@@ -281,7 +281,7 @@ namespace System.Data.SqlServerCe
 			Updatable();
 			if (_current == null) throw new InvalidOperationException("No current row.");
 			if (ordinal < 0 || ordinal + _offset >= _current.Length) throw new ArgumentOutOfRangeException("ordinal");
-			_current[ordinal + _offset] = value ?? (object)DBNull.Value;
+			_current[ordinal + _offset] = value ?? DBNull.Value;
 			_changed[ordinal + _offset] = true;
 		}
 
@@ -403,7 +403,7 @@ namespace System.Data.SqlServerCe
 		private void Put(int ordinal, object value)
 		{
 			if (ordinal < 0 || ordinal >= _names.Length) throw new ArgumentOutOfRangeException("ordinal");
-			_values[ordinal] = value ?? (object)DBNull.Value;
+			_values[ordinal] = value ?? DBNull.Value;
 			_set[ordinal] = true;
 		}
 	}

@@ -343,7 +343,7 @@ namespace AxTrView20Lib
         public double get_YScActualRangeMax(enumYScaleNumber ScaleNumber) { return Y(ScaleNumber).ActualMax; }
         public void set_YScActualRangeMin(enumYScaleNumber ScaleNumber, double p1) { SetYRange(ScaleNumber, Clamp(Y(ScaleNumber), p1), Y(ScaleNumber).ActualMax); }
         public void set_YScActualRangeMax(enumYScaleNumber ScaleNumber, double p1) { SetYRange(ScaleNumber, Y(ScaleNumber).ActualMin, Clamp(Y(ScaleNumber), p1)); }
-        public enumScaleGroupNumber get_YScDefaultGroup(enumYScaleNumber ScaleNumber) { return (enumScaleGroupNumber)0; }
+        public enumScaleGroupNumber get_YScDefaultGroup(enumYScaleNumber ScaleNumber) { return 0; }
         public enumScaleColumnNumber get_YScDefaultColumn(enumYScaleNumber ScaleNumber) { return (enumScaleColumnNumber)((int)ScaleNumber % 2); }
         public void set_YScEnabled(enumYScaleNumber ScaleNumber, int p1) { Y(ScaleNumber).Enabled = p1 != 0; Redraw(); }
         public void set_YScVisible(enumYScaleNumber ScaleNumber, int p1) { Y(ScaleNumber).Visible = p1 != 0; Redraw(); }
