@@ -331,8 +331,7 @@ namespace EvveDex
 
             // This always passes a member, so a 6-byte input gets 0xFFFF explicitly, which has the
             // same effect as having no member.
-            ObjectId bc = new ObjectId(type, uniqueId, memberId);
-            return bc;
+            return new ObjectId(type, uniqueId, memberId);
         }
 
         /// <summary>

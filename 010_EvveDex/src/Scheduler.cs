@@ -1582,8 +1582,7 @@ namespace EvveDex
                     uint value2 = Convert.ToUInt32( Minute ) << 8;
                     uint value3 = Convert.ToUInt32( Hour == 255 ? 255 : 0 ) << 16;
                     uint value4 = Convert.ToUInt32( 4278190080u );
-                    uint value = value1 | value2 | value3 | value4;
-                    return value;
+                    return value1 | value2 | value3 | value4;
                 }
                 // Only the low two bytes are read back, so bytes 2 and 3 of a stored value never
                 // reach Hour or Minute.

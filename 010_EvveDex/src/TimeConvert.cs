@@ -15,14 +15,12 @@ namespace EvveDex
 	    /// </summary>
 	    public static uint ToTimeBacNet(this DateTime time)
 	    {
-		    var tb = Time.Get(time);
-		    return tb;
+		    return Time.Get(time);
 	    }
 
 	    public static uint ToDateBacNet(this DateTime date)
 	    {
-		    var db = Date.Get(date, false);
-		    return db;
+		    return Date.Get(date, false);
 	    }
 
 	    #endregion
@@ -39,16 +37,14 @@ namespace EvveDex
 		    {
 			    // Sunday is the only day whose number changes. Every other System.DayOfWeek value
 			    // already matches 1..6.
-			    var day = dow == System.DayOfWeek.Sunday ? (byte) 7 : (byte) dow;
-			    return day;
+			    return dow == System.DayOfWeek.Sunday ? (byte) 7 : (byte) dow;
 		    }
 
 		    public static System.DayOfWeek Get(byte dow)
 		    {
 			    // Only 7 is remapped. A wildcard 0xFF passes straight through the cast and comes
 			    // back as an undefined System.DayOfWeek value.
-			    var day = 7 == dow ? System.DayOfWeek.Sunday : (System.DayOfWeek) dow;
-			    return day;
+			    return 7 == dow ? System.DayOfWeek.Sunday : (System.DayOfWeek) dow;
 		    }
 
 		    /// <summary>
@@ -59,8 +55,7 @@ namespace EvveDex
 		    public static int Compare(byte dow, System.DayOfWeek dowsys)
 		    {
 			    var dows = Get(dowsys);
-			    var cmp = dow - dows;
-			    return cmp;
+			    return dow - dows;
 		    }
 	    }
 
@@ -125,8 +120,7 @@ namespace EvveDex
 			    var m = Convert.ToUInt32(month) << 8;
 			    var d = Convert.ToUInt32(day) << 16;
 			    var t = Convert.ToUInt32(dow) << 24;
-			    var ret = y | m | d | t;
-			    return ret;
+			    return y | m | d | t;
 		    }
 
 		    public static uint Get(DateTime date, bool dowwc)
@@ -254,8 +248,7 @@ namespace EvveDex
 			    var m = Convert.ToUInt32(minute) << 8;
 			    var s = Convert.ToUInt32(second) << 16;
 			    var d = Convert.ToUInt32(cms) << 24;
-			    var ret = h | m | s | d;
-			    return ret;
+			    return h | m | s | d;
 		    }
 
 		    public static uint Get(DateTime time)
@@ -344,8 +337,7 @@ namespace EvveDex
 			    var d = Convert.ToUInt32(dow) << 16;
 			    // The unused fourth byte is always written as 0xFF.
 			    var t = Convert.ToUInt32(0xFF) << 24;
-			    var ret = y | m | d | t;
-			    return ret;
+			    return y | m | d | t;
 		    }
 
 		    #region Properties
@@ -405,8 +397,7 @@ namespace EvveDex
 		    var t = new Time(uTime);
 		    var d = new Date(uDate);
 		    // Hundredths are scaled back to milliseconds. For example, 56 becomes 560 ms.
-		    var dt = new DateTime(d.Year + 1900, d.Month, d.Day, t.Hour, t.Minute, t.Second, t.CentiMilliSecond * 10);
-		    return dt;
+		    return new DateTime(d.Year + 1900, d.Month, d.Day, t.Hour, t.Minute, t.Second, t.CentiMilliSecond * 10);
 	    }
 
 	    #endregion
@@ -978,8 +969,7 @@ namespace EvveDex
 
 		    // The result is the shortest weekday name, or "Any", followed by a comma and the date.
 		    // For example: "Fr,15.03.2024".
-		    var ret = dows + ',' + sdf;
-		    return ret;
+		    return dows + ',' + sdf;
 	    }
 
 	    public static string GetBacNetWeek(uint uWeek, bool fullMonth = false)
@@ -1006,8 +996,7 @@ namespace EvveDex
 
 		    var mon = CreateMonth(week.Month, dtf, fullMonth);
 
-		    var ret = day + ',' + dows + ',' + mon;
-		    return ret;
+		    return day + ',' + dows + ',' + mon;
 	    }
 
 	    #endregion
@@ -1042,8 +1031,7 @@ namespace EvveDex
 		    var lst = CreateMonthList(dtf, bFullMonth, true);
 		    // Any value past the end of the list, such as 0xFF, falls back to index 0, which is
 		    // "Any".
-		    var s = lst[byMon < lst.Count ? byMon : 0];
-		    return s;
+		    return lst[byMon < lst.Count ? byMon : 0];
 	    }
 
 		/// <summary>
@@ -1069,8 +1057,7 @@ namespace EvveDex
 		    var lst = CreateDayList(true);
 		    // Days 33 and 34 and the wildcard 0xFF are past the end of the list, so they display
 		    // as "Any".
-		    var s = lst[byDay < lst.Count ? byDay : 0];
-		    return s;
+		    return lst[byDay < lst.Count ? byDay : 0];
 	    }
 
 	    public static List<ListItem> FillDow(DateTimeFormatInfo dtf, bool haswc)
@@ -1239,8 +1226,7 @@ namespace EvveDex
 		    var dt = DateTime.FromOADate(time);
 		    var offset = TimeZone.CurrentTimeZone.GetUtcOffset(dt);
 		    var ticks = (double)offset.Ticks;
-		    var offsetD = ticks / TimeSpan.TicksPerDay;
-		    return offsetD;
+		    return ticks / TimeSpan.TicksPerDay;
 	    }
 
 	    private static double _OleTimeToTvTime(double time)

@@ -1187,8 +1187,7 @@ namespace EvveDex
 			if(ReferenceEquals(fd, null))
 				return null;
 
-			List<WatchItemMap> map = BuildMapping(Pages.ToList(), fd.MappingJson > 0, fd.MappingCloud > 0, fd.SecurityVisible, fd.SecurityWrite, Items.Count);
-			return map;
+			return BuildMapping(Pages.ToList(), fd.MappingJson > 0, fd.MappingCloud > 0, fd.SecurityVisible, fd.SecurityWrite, Items.Count);
 			}
 
 		/// <summary>
