@@ -1,5 +1,5 @@
 // Part of the stand-in for Microsoft SQL Server Compact (System.Data.SqlServerCe): commands run
-// on SQLite. Text commands are mended from the SQL Server Compact dialect (see SqlCeDialect);
+// on SQLite. Text commands are translated from the SQL Server Compact dialect (see SqlCeDialect);
 // CommandType.TableDirect opens the whole table named by the command text; ExecuteResultSet gives
 // a scrollable, updatable result set.
 using System.Collections;
@@ -160,7 +160,7 @@ namespace System.Data.SqlServerCe
 		}
 
 		/// <summary>
-		/// The SQL for SQLite: the table's rows for TableDirect, else the mended command text.
+		/// The SQL for SQLite: the table's rows for TableDirect, else the translated command text.
 		/// </summary>
 		internal string Sql()
 		{
@@ -173,7 +173,7 @@ namespace System.Data.SqlServerCe
 				return "SELECT * FROM " + TableName + ";";
 			}
 			var notes = new List<string>();
-			string sql = SqlCeDialect.Mend(_text, notes);
+			string sql = SqlCeDialect.Translate(_text, notes);
 			foreach (string note in notes)
 			{
 				Connection.OnInfoMessage(note);

@@ -33,7 +33,7 @@ namespace System.Data.SqlServerCe
 		}
 
 		/// <summary>
-		/// Raised with the notes of the SQL that the database mends for SQLite.
+		/// Raised with the notes of the SQL that the database translates for SQLite.
 		/// </summary>
 		public event SqlCeInfoMessageEventHandler InfoMessage;
 

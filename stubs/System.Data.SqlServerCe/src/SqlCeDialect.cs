@@ -1,6 +1,6 @@
-// Part of the stand-in for Microsoft SQL Server Compact (System.Data.SqlServerCe): mends the SQL
+// Part of the stand-in for Microsoft SQL Server Compact (System.Data.SqlServerCe): translates the SQL
 // Server Compact dialect of the given SQL where SQLite reads it otherwise. The program's SQL stays
-// as written; each statement is mended here before SQLite runs it:
+// as written; each statement is translated here before SQLite runs it:
 // - IDENTITY(seed, increment) columns become INTEGER PRIMARY KEY AUTOINCREMENT, seeded as given;
 // - ALTER TABLE ... ALTER COLUMN ... IDENTITY (seed, increment) sets the next identity value;
 // - constraints and column changes that SQLite cannot add to an existing table become indexes or
@@ -22,23 +22,23 @@ namespace System.Data.SqlServerCe
 		/// <summary>
 		/// The SQL for SQLite; notes tell what was left out or changed in meaning.
 		/// </summary>
-		internal static string Mend(string sql, List<string> notes)
+		internal static string Translate(string sql, List<string> notes)
 		{
 			var result = new StringBuilder();
 			foreach (string statement in SplitStatements(sql))
 			{
-				string mended = MendStatement(statement, notes);
-				if (mended.Trim().Length > 0)
+				string translated = TranslateStatement(statement, notes);
+				if (translated.Trim().Length > 0)
 				{
 					if (result.Length > 0) result.Append(' ');
-					result.Append(mended.TrimEnd());
-					if (!mended.TrimEnd().EndsWith(";", StringComparison.Ordinal)) result.Append(';');
+					result.Append(translated.TrimEnd());
+					if (!translated.TrimEnd().EndsWith(";", StringComparison.Ordinal)) result.Append(';');
 				}
 			}
 			return result.ToString();
 		}
 
-		private static string MendStatement(string statement, List<string> notes)
+		private static string TranslateStatement(string statement, List<string> notes)
 		{
 			string s = StripUnicodePrefix(statement).Trim();
 			string body = s.TrimEnd(';').Trim();
@@ -91,7 +91,7 @@ namespace System.Data.SqlServerCe
 
 			s = Regex.Replace(s, @"\bFROM\s+INFORMATION_SCHEMA\.COLUMNS\s+WHERE\s*\(?\s*TABLE_NAME\s*=\s*(?<v>@\w+|'(?:[^']|'')*')\s*\)?", "FROM pragma_table_info(${v})", Options);
 			s = Regex.Replace(s, @"\bFROM\s+INFORMATION_SCHEMA\.TABLES\s+WHERE\s*\(?\s*TABLE_NAME\s*=\s*(?<v>@\w+|'(?:[^']|'')*')\s*\)?", "FROM sqlite_master WHERE (type = 'table') AND (name = ${v})", Options);
-			return MendDefaults(s);
+			return TranslateDefaults(s);
 		}
 
 		private static string CreateTable(string table, string body)
@@ -112,7 +112,7 @@ namespace System.Data.SqlServerCe
 					columns.Add(identity + " INTEGER PRIMARY KEY AUTOINCREMENT" + notNull);
 					continue;
 				}
-				columns.Add(MendDefaults(part));
+				columns.Add(TranslateDefaults(part));
 			}
 			if (identity != null)
 			{
@@ -139,7 +139,7 @@ namespace System.Data.SqlServerCe
 			return sql;
 		}
 
-		private static string MendDefaults(string s)
+		private static string TranslateDefaults(string s)
 		{
 			s = Regex.Replace(s, @"\bDEFAULT\s*\(*\s*GETDATE\s*\(\s*\)\s*\)*", "DEFAULT CURRENT_TIMESTAMP", Options);
 			s = Regex.Replace(s, @"\bDEFAULT\s*\(*\s*NEWID\s*\(\s*\)\s*\)*", "DEFAULT (lower(hex(randomblob(16))))", Options);
