@@ -801,7 +801,7 @@ namespace EvveDex
         // given an ObjectId and a dictionary of all object names, return the display name
         static public string BuildName(ObjectId objectId, IDictionary<ObjectId, string> objNames)
         {
-            // step 1: build or retrieve the name to use
+            // build or retrieve the name to use
             string name;
 
             // get instance name if we don't have one
