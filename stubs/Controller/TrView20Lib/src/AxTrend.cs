@@ -204,7 +204,7 @@ namespace AxTrView20Lib
             return true;
         }
 
-        private Curve C(enumCurveNumber n)
+        private Curve CurveOf(enumCurveNumber n)
         {
             Curve c;
             if (!_curves.TryGetValue((int)n, out c))
@@ -214,7 +214,7 @@ namespace AxTrView20Lib
             return c;
         }
 
-        private Scale Y(enumYScaleNumber n)
+        private Scale YScaleOf(enumYScaleNumber n)
         {
             Scale s;
             if (!_yScales.TryGetValue((int)n, out s))
@@ -224,7 +224,7 @@ namespace AxTrView20Lib
             return s;
         }
 
-        private Scale X(enumXScaleNumber n)
+        private Scale XScaleOf(enumXScaleNumber n)
         {
             Scale s;
             if (!_xScales.TryGetValue((int)n, out s))
@@ -243,41 +243,41 @@ namespace AxTrView20Lib
         }
 
         // Curves.
-        public string get_CurveText(enumCurveNumber CurveNumber) { return C(CurveNumber).Text; }
-        public void set_CurveText(enumCurveNumber CurveNumber, string p1) { C(CurveNumber).Text = p1 ?? string.Empty; Redraw(); }
-        public Color get_CurveColor(enumCurveNumber CurveNumber) { return ColorTranslator.FromOle((int)C(CurveNumber).Color); }
-        public void set_CurveColor(enumCurveNumber CurveNumber, uint p1) { C(CurveNumber).Color = p1; Redraw(); }
-        public double get_CurveAuxLine1(enumCurveNumber CurveNumber) { return C(CurveNumber).AuxLine1; }
-        public void set_CurveAuxLine1(enumCurveNumber CurveNumber, double p1) { C(CurveNumber).AuxLine1 = p1; Redraw(); }
-        public double get_CurveAuxLine2(enumCurveNumber CurveNumber) { return C(CurveNumber).AuxLine2; }
-        public void set_CurveAuxLine2(enumCurveNumber CurveNumber, double p1) { C(CurveNumber).AuxLine2 = p1; Redraw(); }
-        public bool get_CurveAuxLinesVisible(enumCurveNumber CurveNumber) { return C(CurveNumber).AuxLinesVisible; }
-        public void set_CurveAuxLinesVisible(enumCurveNumber CurveNumber, int p1) { C(CurveNumber).AuxLinesVisible = p1 != 0; Redraw(); }
-        public void set_CurveVisible(enumCurveNumber CurveNumber, int p1) { C(CurveNumber).Visible = p1 != 0; Redraw(); }
-        public bool get_CurveEnabled(enumCurveNumber CurveNumber) { return C(CurveNumber).Enabled; }
-        public void set_CurveEnabled(enumCurveNumber CurveNumber, int p1) { C(CurveNumber).Enabled = p1 != 0; Redraw(); }
-        public enumXScaleNumber get_CurveRelatedXScale(enumCurveNumber CurveNumber) { return C(CurveNumber).XScale; }
-        public void set_CurveRelatedXScale(enumCurveNumber CurveNumber, enumXScaleNumber p1) { C(CurveNumber).XScale = p1; Redraw(); }
-        public enumYScaleNumber get_CurveRelatedYScale(enumCurveNumber CurveNumber) { return C(CurveNumber).YScale; }
-        public void set_CurveRelatedYScale(enumCurveNumber CurveNumber, enumYScaleNumber p1) { C(CurveNumber).YScale = p1; Redraw(); }
-        public enumSymbolNumber get_CurveSymbol(enumCurveNumber CurveNumber) { return C(CurveNumber).Symbol; }
-        public void set_CurveSymbol(enumCurveNumber CurveNumber, enumSymbolNumber p1) { C(CurveNumber).Symbol = p1; Redraw(); }
-        public void set_CurveSymbolStep(enumCurveNumber CurveNumber, int p1) { C(CurveNumber).SymbolStep = p1; Redraw(); }
-        public enumCurveInterpolStyle get_CurveInterpolStyle(enumCurveNumber CurveNumber) { return C(CurveNumber).Interpol; }
-        public void set_CurveInterpolStyle(enumCurveNumber CurveNumber, enumCurveInterpolStyle p1) { C(CurveNumber).Interpol = p1; Redraw(); }
-        public void set_CurveDispRangeComp(enumCurveNumber CurveNumber, int p1) { C(CurveNumber).DispRange = p1 != 0; Redraw(); }
-        public void set_CurveDispAverageComp(enumCurveNumber CurveNumber, int p1) { C(CurveNumber).DispAverage = p1 != 0; Redraw(); }
+        public string get_CurveText(enumCurveNumber CurveNumber) { return CurveOf(CurveNumber).Text; }
+        public void set_CurveText(enumCurveNumber CurveNumber, string p1) { CurveOf(CurveNumber).Text = p1 ?? string.Empty; Redraw(); }
+        public Color get_CurveColor(enumCurveNumber CurveNumber) { return ColorTranslator.FromOle((int)CurveOf(CurveNumber).Color); }
+        public void set_CurveColor(enumCurveNumber CurveNumber, uint p1) { CurveOf(CurveNumber).Color = p1; Redraw(); }
+        public double get_CurveAuxLine1(enumCurveNumber CurveNumber) { return CurveOf(CurveNumber).AuxLine1; }
+        public void set_CurveAuxLine1(enumCurveNumber CurveNumber, double p1) { CurveOf(CurveNumber).AuxLine1 = p1; Redraw(); }
+        public double get_CurveAuxLine2(enumCurveNumber CurveNumber) { return CurveOf(CurveNumber).AuxLine2; }
+        public void set_CurveAuxLine2(enumCurveNumber CurveNumber, double p1) { CurveOf(CurveNumber).AuxLine2 = p1; Redraw(); }
+        public bool get_CurveAuxLinesVisible(enumCurveNumber CurveNumber) { return CurveOf(CurveNumber).AuxLinesVisible; }
+        public void set_CurveAuxLinesVisible(enumCurveNumber CurveNumber, int p1) { CurveOf(CurveNumber).AuxLinesVisible = p1 != 0; Redraw(); }
+        public void set_CurveVisible(enumCurveNumber CurveNumber, int p1) { CurveOf(CurveNumber).Visible = p1 != 0; Redraw(); }
+        public bool get_CurveEnabled(enumCurveNumber CurveNumber) { return CurveOf(CurveNumber).Enabled; }
+        public void set_CurveEnabled(enumCurveNumber CurveNumber, int p1) { CurveOf(CurveNumber).Enabled = p1 != 0; Redraw(); }
+        public enumXScaleNumber get_CurveRelatedXScale(enumCurveNumber CurveNumber) { return CurveOf(CurveNumber).XScale; }
+        public void set_CurveRelatedXScale(enumCurveNumber CurveNumber, enumXScaleNumber p1) { CurveOf(CurveNumber).XScale = p1; Redraw(); }
+        public enumYScaleNumber get_CurveRelatedYScale(enumCurveNumber CurveNumber) { return CurveOf(CurveNumber).YScale; }
+        public void set_CurveRelatedYScale(enumCurveNumber CurveNumber, enumYScaleNumber p1) { CurveOf(CurveNumber).YScale = p1; Redraw(); }
+        public enumSymbolNumber get_CurveSymbol(enumCurveNumber CurveNumber) { return CurveOf(CurveNumber).Symbol; }
+        public void set_CurveSymbol(enumCurveNumber CurveNumber, enumSymbolNumber p1) { CurveOf(CurveNumber).Symbol = p1; Redraw(); }
+        public void set_CurveSymbolStep(enumCurveNumber CurveNumber, int p1) { CurveOf(CurveNumber).SymbolStep = p1; Redraw(); }
+        public enumCurveInterpolStyle get_CurveInterpolStyle(enumCurveNumber CurveNumber) { return CurveOf(CurveNumber).Interpol; }
+        public void set_CurveInterpolStyle(enumCurveNumber CurveNumber, enumCurveInterpolStyle p1) { CurveOf(CurveNumber).Interpol = p1; Redraw(); }
+        public void set_CurveDispRangeComp(enumCurveNumber CurveNumber, int p1) { CurveOf(CurveNumber).DispRange = p1 != 0; Redraw(); }
+        public void set_CurveDispAverageComp(enumCurveNumber CurveNumber, int p1) { CurveOf(CurveNumber).DispAverage = p1 != 0; Redraw(); }
 
         /// <summary>Sets the x value of the curve's next point; set_CurveYValue completes it.</summary>
         public void set_CurveXValue(enumCurveNumber CurveNumber, double p1)
         {
-            C(CurveNumber).PendingX = p1;
+            CurveOf(CurveNumber).PendingX = p1;
         }
 
         /// <summary>Adds a point: the x value set before (or the next index) and this y value.</summary>
         public void set_CurveYValue(enumCurveNumber CurveNumber, double p1)
         {
-            Curve c = C(CurveNumber);
+            Curve c = CurveOf(CurveNumber);
             c.X.Add(c.PendingX ?? c.X.Count);
             c.Y.Add(p1);
             c.PendingX = null;
@@ -287,14 +287,14 @@ namespace AxTrView20Lib
 
         public int AddXDataSA(enumCurveNumber CurveNumber, object XValues, int DataCount)
         {
-            Curve c = C(CurveNumber);
+            Curve c = CurveOf(CurveNumber);
             c.X.AddRange(((IEnumerable)XValues).Cast<object>().Take(DataCount).Select(v => Convert.ToDouble(v, CultureInfo.InvariantCulture)));
             return DataCount;
         }
 
         public int AddYDataSA(enumCurveNumber CurveNumber, object YValues, object Errors, int bAddErrors, int DataCount)
         {
-            Curve c = C(CurveNumber);
+            Curve c = CurveOf(CurveNumber);
             c.Y.AddRange(((IEnumerable)YValues).Cast<object>().Take(DataCount).Select(v => Convert.ToDouble(v, CultureInfo.InvariantCulture)));
             while (c.X.Count < c.Y.Count)
             {
@@ -310,7 +310,7 @@ namespace AxTrView20Lib
 
         public void DeleteData(enumCurveNumber CurveNumber)
         {
-            Curve c = C(CurveNumber);
+            Curve c = CurveOf(CurveNumber);
             c.X.Clear();
             c.Y.Clear();
             c.PendingX = null;
@@ -320,7 +320,7 @@ namespace AxTrView20Lib
         /// <summary>The range of the curve's values; false when it has none.</summary>
         public bool GetDataRange(enumCurveNumber CurveNumber, ref double pXMin, ref double pXMax, ref double pYMin, ref double pYMax)
         {
-            Curve c = C(CurveNumber);
+            Curve c = CurveOf(CurveNumber);
             var points = Enumerable.Range(0, Math.Min(c.X.Count, c.Y.Count)).Where(i => !double.IsNaN(c.Y[i])).ToList();
             if (points.Count == 0)
             {
@@ -334,26 +334,26 @@ namespace AxTrView20Lib
         }
 
         // Y scales.
-        public Color get_YScForeColor(enumYScaleNumber ScaleNumber) { return ColorTranslator.FromOle((int)Y(ScaleNumber).ForeColor); }
-        public void set_YScForeColor(enumYScaleNumber ScaleNumber, uint p1) { Y(ScaleNumber).ForeColor = p1; Redraw(); }
-        public void set_YScRangeMin(enumYScaleNumber ScaleNumber, double p1) { Y(ScaleNumber).RangeMin = p1; }
-        public void set_YScRangeMax(enumYScaleNumber ScaleNumber, double p1) { Y(ScaleNumber).RangeMax = p1; }
-        public void set_YScRangeRes(enumYScaleNumber ScaleNumber, double p1) { Y(ScaleNumber).RangeRes = p1; }
-        public double get_YScActualRangeMin(enumYScaleNumber ScaleNumber) { return Y(ScaleNumber).ActualMin; }
-        public double get_YScActualRangeMax(enumYScaleNumber ScaleNumber) { return Y(ScaleNumber).ActualMax; }
-        public void set_YScActualRangeMin(enumYScaleNumber ScaleNumber, double p1) { SetYRange(ScaleNumber, Clamp(Y(ScaleNumber), p1), Y(ScaleNumber).ActualMax); }
-        public void set_YScActualRangeMax(enumYScaleNumber ScaleNumber, double p1) { SetYRange(ScaleNumber, Y(ScaleNumber).ActualMin, Clamp(Y(ScaleNumber), p1)); }
+        public Color get_YScForeColor(enumYScaleNumber ScaleNumber) { return ColorTranslator.FromOle((int)YScaleOf(ScaleNumber).ForeColor); }
+        public void set_YScForeColor(enumYScaleNumber ScaleNumber, uint p1) { YScaleOf(ScaleNumber).ForeColor = p1; Redraw(); }
+        public void set_YScRangeMin(enumYScaleNumber ScaleNumber, double p1) { YScaleOf(ScaleNumber).RangeMin = p1; }
+        public void set_YScRangeMax(enumYScaleNumber ScaleNumber, double p1) { YScaleOf(ScaleNumber).RangeMax = p1; }
+        public void set_YScRangeRes(enumYScaleNumber ScaleNumber, double p1) { YScaleOf(ScaleNumber).RangeRes = p1; }
+        public double get_YScActualRangeMin(enumYScaleNumber ScaleNumber) { return YScaleOf(ScaleNumber).ActualMin; }
+        public double get_YScActualRangeMax(enumYScaleNumber ScaleNumber) { return YScaleOf(ScaleNumber).ActualMax; }
+        public void set_YScActualRangeMin(enumYScaleNumber ScaleNumber, double p1) { SetYRange(ScaleNumber, Clamp(YScaleOf(ScaleNumber), p1), YScaleOf(ScaleNumber).ActualMax); }
+        public void set_YScActualRangeMax(enumYScaleNumber ScaleNumber, double p1) { SetYRange(ScaleNumber, YScaleOf(ScaleNumber).ActualMin, Clamp(YScaleOf(ScaleNumber), p1)); }
         public enumScaleGroupNumber get_YScDefaultGroup(enumYScaleNumber ScaleNumber) { return 0; }
         public enumScaleColumnNumber get_YScDefaultColumn(enumYScaleNumber ScaleNumber) { return (enumScaleColumnNumber)((int)ScaleNumber % 2); }
-        public void set_YScEnabled(enumYScaleNumber ScaleNumber, int p1) { Y(ScaleNumber).Enabled = p1 != 0; Redraw(); }
-        public void set_YScVisible(enumYScaleNumber ScaleNumber, int p1) { Y(ScaleNumber).Visible = p1 != 0; Redraw(); }
-        public void set_YScInteractive(enumYScaleNumber ScaleNumber, int p1) { Y(ScaleNumber).Interactive = p1 != 0; }
-        public void set_YScDlgForeColor(enumYScaleNumber ScaleNumber, int p1) { Y(ScaleNumber).DlgForeColor = p1 != 0; }
-        public void set_YScText(enumYScaleNumber ScaleNumber, string p1) { Y(ScaleNumber).Text = p1 ?? string.Empty; Redraw(); }
+        public void set_YScEnabled(enumYScaleNumber ScaleNumber, int p1) { YScaleOf(ScaleNumber).Enabled = p1 != 0; Redraw(); }
+        public void set_YScVisible(enumYScaleNumber ScaleNumber, int p1) { YScaleOf(ScaleNumber).Visible = p1 != 0; Redraw(); }
+        public void set_YScInteractive(enumYScaleNumber ScaleNumber, int p1) { YScaleOf(ScaleNumber).Interactive = p1 != 0; }
+        public void set_YScDlgForeColor(enumYScaleNumber ScaleNumber, int p1) { YScaleOf(ScaleNumber).DlgForeColor = p1 != 0; }
+        public void set_YScText(enumYScaleNumber ScaleNumber, string p1) { YScaleOf(ScaleNumber).Text = p1 ?? string.Empty; Redraw(); }
 
         public bool YScGetPosition(enumYScaleNumber ScaleNumber, ref short pGroup, ref short pColumn, ref short pRow, ref short pSize)
         {
-            Scale s = Y(ScaleNumber);
+            Scale s = YScaleOf(ScaleNumber);
             pGroup = s.Group;
             pColumn = s.Column;
             pRow = s.Row;
@@ -367,7 +367,7 @@ namespace AxTrView20Lib
             {
                 return false;
             }
-            Scale s = Y(ScaleNumber);
+            Scale s = YScaleOf(ScaleNumber);
             s.Group = (short)Group;
             s.Column = (short)Column;
             s.Row = (short)Row;
@@ -381,7 +381,7 @@ namespace AxTrView20Lib
         public bool YScCalculatePoint(enumYScaleNumber ScaleNumber, int hWnd, double Value, ref int pX, ref int pY)
         {
             Rectangle plot = Plot(ClientRectangle);
-            Scale s = Y(ScaleNumber);
+            Scale s = YScaleOf(ScaleNumber);
             if (s.ActualMax <= s.ActualMin)
             {
                 return false;
@@ -400,7 +400,7 @@ namespace AxTrView20Lib
 
         private void SetYRange(enumYScaleNumber n, double min, double max)
         {
-            Scale s = Y(n);
+            Scale s = YScaleOf(n);
             double oldMin = s.ActualMin, oldMax = s.ActualMax;
             s.ActualMin = min;
             s.ActualMax = max;
@@ -415,28 +415,28 @@ namespace AxTrView20Lib
         }
 
         // X scales.
-        public void set_XScText(enumXScaleNumber ScaleNumber, string p1) { X(ScaleNumber).Text = p1 ?? string.Empty; Redraw(); }
-        public void set_XScForeColor(enumXScaleNumber ScaleNumber, uint p1) { X(ScaleNumber).ForeColor = p1; Redraw(); }
-        public double get_XScActualRangeMin(enumXScaleNumber ScaleNumber) { return X(ScaleNumber).ActualMin; }
-        public double get_XScActualRangeMax(enumXScaleNumber ScaleNumber) { return X(ScaleNumber).ActualMax; }
-        public void set_XScActualRangeMin(enumXScaleNumber ScaleNumber, double p1) { SetXRange(ScaleNumber, p1, X(ScaleNumber).ActualMax); }
-        public void set_XScActualRangeMax(enumXScaleNumber ScaleNumber, double p1) { SetXRange(ScaleNumber, X(ScaleNumber).ActualMin, p1); }
-        public enumScaleType get_XScScaleType(enumXScaleNumber ScaleNumber) { return X(ScaleNumber).Type; }
-        public void set_XScScaleType(enumXScaleNumber ScaleNumber, enumScaleType p1) { X(ScaleNumber).Type = p1; Redraw(); }
-        public void set_XScVisible(enumYScaleNumber ScaleNumber, int p1) { X((enumXScaleNumber)(int)ScaleNumber).Visible = p1 != 0; Redraw(); }
-        public void set_XScGroup(enumXScaleNumber ScaleNumber, enumScaleGroupNumber p1) { X(ScaleNumber).Group = (short)p1; }
-        public void set_XScColumn(enumXScaleNumber ScaleNumber, enumScaleColumnNumber p1) { X(ScaleNumber).Column = (short)p1; }
-        public bool get_XScFollowMode(enumXScaleNumber ScaleNumber) { return X(ScaleNumber).FollowMode; }
-        public void set_XScFollowMode(enumXScaleNumber ScaleNumber, int p1) { X(ScaleNumber).FollowMode = p1 != 0; }
-        public void set_XScAutoFollowMode(enumXScaleNumber ScaleNumber, int p1) { X(ScaleNumber).AutoFollowMode = p1 != 0; }
-        public void set_XScAuxLinesNumber(enumXScaleNumber ScaleNumber, int p1) { X(ScaleNumber).AuxLinesNumber = p1; Redraw(); }
-        public void set_XScAuxLinesStep(enumXScaleNumber ScaleNumber, double p1) { X(ScaleNumber).AuxLinesStep = p1; Redraw(); }
+        public void set_XScText(enumXScaleNumber ScaleNumber, string p1) { XScaleOf(ScaleNumber).Text = p1 ?? string.Empty; Redraw(); }
+        public void set_XScForeColor(enumXScaleNumber ScaleNumber, uint p1) { XScaleOf(ScaleNumber).ForeColor = p1; Redraw(); }
+        public double get_XScActualRangeMin(enumXScaleNumber ScaleNumber) { return XScaleOf(ScaleNumber).ActualMin; }
+        public double get_XScActualRangeMax(enumXScaleNumber ScaleNumber) { return XScaleOf(ScaleNumber).ActualMax; }
+        public void set_XScActualRangeMin(enumXScaleNumber ScaleNumber, double p1) { SetXRange(ScaleNumber, p1, XScaleOf(ScaleNumber).ActualMax); }
+        public void set_XScActualRangeMax(enumXScaleNumber ScaleNumber, double p1) { SetXRange(ScaleNumber, XScaleOf(ScaleNumber).ActualMin, p1); }
+        public enumScaleType get_XScScaleType(enumXScaleNumber ScaleNumber) { return XScaleOf(ScaleNumber).Type; }
+        public void set_XScScaleType(enumXScaleNumber ScaleNumber, enumScaleType p1) { XScaleOf(ScaleNumber).Type = p1; Redraw(); }
+        public void set_XScVisible(enumYScaleNumber ScaleNumber, int p1) { XScaleOf((enumXScaleNumber)(int)ScaleNumber).Visible = p1 != 0; Redraw(); }
+        public void set_XScGroup(enumXScaleNumber ScaleNumber, enumScaleGroupNumber p1) { XScaleOf(ScaleNumber).Group = (short)p1; }
+        public void set_XScColumn(enumXScaleNumber ScaleNumber, enumScaleColumnNumber p1) { XScaleOf(ScaleNumber).Column = (short)p1; }
+        public bool get_XScFollowMode(enumXScaleNumber ScaleNumber) { return XScaleOf(ScaleNumber).FollowMode; }
+        public void set_XScFollowMode(enumXScaleNumber ScaleNumber, int p1) { XScaleOf(ScaleNumber).FollowMode = p1 != 0; }
+        public void set_XScAutoFollowMode(enumXScaleNumber ScaleNumber, int p1) { XScaleOf(ScaleNumber).AutoFollowMode = p1 != 0; }
+        public void set_XScAuxLinesNumber(enumXScaleNumber ScaleNumber, int p1) { XScaleOf(ScaleNumber).AuxLinesNumber = p1; Redraw(); }
+        public void set_XScAuxLinesStep(enumXScaleNumber ScaleNumber, double p1) { XScaleOf(ScaleNumber).AuxLinesStep = p1; Redraw(); }
 
         /// <summary>The pixel of a value on the X scale, in the chart's client area.</summary>
         public bool XScCalculatePoint(enumXScaleNumber ScaleNumber, int hWnd, double Value, ref int pX, ref int pY)
         {
             Rectangle plot = Plot(ClientRectangle);
-            Scale s = X(ScaleNumber);
+            Scale s = XScaleOf(ScaleNumber);
             if (s.ActualMax <= s.ActualMin)
             {
                 return false;
@@ -449,7 +449,7 @@ namespace AxTrView20Lib
 
         private void SetXRange(enumXScaleNumber n, double min, double max)
         {
-            Scale s = X(n);
+            Scale s = XScaleOf(n);
             double oldMin = s.ActualMin, oldMax = s.ActualMax;
             s.ActualMin = min;
             s.ActualMax = max;
@@ -466,7 +466,7 @@ namespace AxTrView20Lib
         /// <summary>In follow mode the X range moves along so that the newest value stays in view.</summary>
         private void Follow(enumXScaleNumber n, double x)
         {
-            Scale s = X(n);
+            Scale s = XScaleOf(n);
             if ((s.FollowMode || s.AutoFollowMode) && x > s.ActualMax)
             {
                 SetXRange(n, x - (s.ActualMax - s.ActualMin), x);
@@ -593,7 +593,7 @@ namespace AxTrView20Lib
                 g.FillRectangle(back, area);
                 g.FillRectangle(dw, plot);
                 g.DrawRectangle(frame, plot);
-                Scale xs = X(0);
+                Scale xs = XScaleOf(0);
                 // Auxiliary lines of the X scale, at its step (or none when switched off).
                 if (xs.AuxLinesNumber != 0 && xs.AuxLinesStep > 0 && xs.ActualMax > xs.ActualMin && (xs.ActualMax - xs.ActualMin) / xs.AuxLinesStep < 500)
                 {
@@ -645,7 +645,7 @@ namespace AxTrView20Lib
 
         private void DrawCurve(Graphics g, Rectangle plot, Curve c)
         {
-            Scale xs = X(c.XScale), ys = Y(c.YScale);
+            Scale xs = XScaleOf(c.XScale), ys = YScaleOf(c.YScale);
             if (xs.ActualMax <= xs.ActualMin || ys.ActualMax <= ys.ActualMin)
             {
                 return;
