@@ -1,6 +1,6 @@
 // Stand-in for the COM interop assembly Interop.EVVEDEXMANAGERSRVLib (the controller's EvveDex
-// manager server: HMI generation, language files and the documentation object handler). The first
-// commit does not hold it; these are its declarations in the tlbimp pattern, with only the members
+// manager server: HMI generation, language files and the documentation object handler). The project
+// does not hold it; these are its declarations in the tlbimp pattern, with only the members
 // the program calls. The server itself is stood in for by stubs/Controller (ControllerStandIn).
 using System;
 using System.Runtime.CompilerServices;
