@@ -29,7 +29,7 @@ namespace QuanoZa.Tests
         }
 
         /// <summary>The targets file the program ships in its template folder.</summary>
-        private static string TemplateFile => Path.GetFullPath(Path.Combine(Path.GetDirectoryName(new Uri(typeof(RainbowConfigTests).Assembly.CodeBase).LocalPath), "..", "..", "..", "007_QuanoZa", "Templates", "ComConfig.xml"));
+        private static string TemplateFile => Path.GetFullPath(Path.Combine(Path.GetDirectoryName(new Uri(typeof(RainbowConfigTests).Assembly.CodeBase).LocalPath), "..", "..", "..", "QuanoZa", "Templates", "ComConfig.xml"));
 
         /// <summary>Targets with no serial or modem bit, so showing them needs no COM server.</summary>
         private string ConfigFile(params (string Name, int Id, int Mask)[] targets)
