@@ -34,70 +34,70 @@ namespace QuanoZa
             Init = true;
             try
             {
-            lvTarget.Items.Clear();
-            lvTarget.Enabled = true;
-            tsbTargetCheckAll.Checked = false;
+                lvTarget.Items.Clear();
+                lvTarget.Enabled = true;
+                tsbTargetCheckAll.Checked = false;
             
-            List<Tuple<ArchiveDatapoint, short, string>> targetItems = ReadTargetData();
+                List<Tuple<ArchiveDatapoint, short, string>> targetItems = ReadTargetData();
 
-            lvTarget.BeginUpdate();
+                lvTarget.BeginUpdate();
 
-            foreach (Tuple<ArchiveDatapoint, short, string> tpl in targetItems)
-            {
-                ArchiveDatapoint dp = tpl.Item1;
-                short operatingState = tpl.Item2;
-                string archiveDpName = tpl.Item3;
-                ObjectId objectId = dp.ObjectId;
-                // The id gets a readable name only when a name builder is available. Otherwise the
-                // raw id is shown.
-                if (objectId.Valid && ObjectInstanceDataDefault != null)
+                foreach (Tuple<ArchiveDatapoint, short, string> tpl in targetItems)
                 {
-                    objectId = new ObjectId(objectId,
-                                            ObjectInstanceDataDefault.BuildName(objectId));
-                }
-                ListViewItem lvi = new ListViewItem(dp.Description)
-                {
-                    Tag = dp,
-                    Checked = false
-                };
-                lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, archiveDpName));
-                lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, objectId.BuildNoMember())); // Path
-                lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, ObjectId.Build(objectId.MemberId))); // Index
-                lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, dp.UpdateMethod.ToString())); // Update
-                lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, dp.BufferUpdateMethod.ToString())); // BufferUpdateMethod
-                lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, ConvertString.ToString(dp.Cov))); // COV
-                lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, ConvertString.ToString(dp.AutoStoreCycle))); // Cycle
-                lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, Enum.GetName(typeof(ArchiveTrendObjectStateEnum), operatingState))); // Operating State
-                lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, ConvertString.ToString(dp.TotalNumberOfValues)));
-                lvTarget.Items.Add(lvi);
-                // Only datapoints that already exist in the profile are synced. Device datapoints
-                // missing from the profile are not added.
-                if (!Object.ReferenceEquals(DbConnection, null))
-                {
-                    ArchiveDatapoint dpDb = new ArchiveDatapoint()
+                    ArchiveDatapoint dp = tpl.Item1;
+                    short operatingState = tpl.Item2;
+                    string archiveDpName = tpl.Item3;
+                    ObjectId objectId = dp.ObjectId;
+                    // The id gets a readable name only when a name builder is available. Otherwise the
+                    // raw id is shown.
+                    if (objectId.Valid && ObjectInstanceDataDefault != null)
                     {
-                        ObjectType = dp.ObjectType,
-                        ObjectUniqueId = dp.ObjectUniqueId,
-                        MemberId = dp.MemberId
+                        objectId = new ObjectId(objectId,
+                                                ObjectInstanceDataDefault.BuildName(objectId));
+                    }
+                    ListViewItem lvi = new ListViewItem(dp.Description)
+                    {
+                        Tag = dp,
+                        Checked = false
                     };
-                    if (dpDb.GetByObjectId(DbConnection))
+                    lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, archiveDpName));
+                    lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, objectId.BuildNoMember())); // Path
+                    lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, ObjectId.Build(objectId.MemberId))); // Index
+                    lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, dp.UpdateMethod.ToString())); // Update
+                    lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, dp.BufferUpdateMethod.ToString())); // BufferUpdateMethod
+                    lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, ConvertString.ToString(dp.Cov))); // COV
+                    lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, ConvertString.ToString(dp.AutoStoreCycle))); // Cycle
+                    lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, Enum.GetName(typeof(ArchiveTrendObjectStateEnum), operatingState))); // Operating State
+                    lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, ConvertString.ToString(dp.TotalNumberOfValues)));
+                    lvTarget.Items.Add(lvi);
+                    // Only datapoints that already exist in the profile are synced. Device datapoints
+                    // missing from the profile are not added.
+                    if (!Object.ReferenceEquals(DbConnection, null))
                     {
-                        dpDb.UpdateMethod = dp.UpdateMethod;
-                        dpDb.BufferUpdateMethod = dp.BufferUpdateMethod;
-                        dpDb.Cov = dp.Cov;
-                        dpDb.AutoStoreCycle = dp.AutoStoreCycle;
-                        dpDb.Update(DbConnection);
+                        ArchiveDatapoint dpDb = new ArchiveDatapoint()
+                        {
+                            ObjectType = dp.ObjectType,
+                            ObjectUniqueId = dp.ObjectUniqueId,
+                            MemberId = dp.MemberId
+                        };
+                        if (dpDb.GetByObjectId(DbConnection))
+                        {
+                            dpDb.UpdateMethod = dp.UpdateMethod;
+                            dpDb.BufferUpdateMethod = dp.BufferUpdateMethod;
+                            dpDb.Cov = dp.Cov;
+                            dpDb.AutoStoreCycle = dp.AutoStoreCycle;
+                            dpDb.Update(DbConnection);
+                        }
                     }
                 }
-            }
-            lvTarget.EndUpdate();
+                lvTarget.EndUpdate();
 
-            // The profile list is refreshed only when the device returned entries, so it picks up
-            // the values just synced.
-            if (targetItems.Count > 0)
-            {
-                UpdateProfileDatapoint();
-            }
+                // The profile list is refreshed only when the device returned entries, so it picks up
+                // the values just synced.
+                if (targetItems.Count > 0)
+                {
+                    UpdateProfileDatapoint();
+                }
             }
             finally
             {
@@ -481,27 +481,27 @@ namespace QuanoZa
             Init = true;
             try
             {
-            ArchiveConfig config = cbxProfile.SelectedItem as ArchiveConfig;
-            if (!Object.ReferenceEquals(config, null))
-            {
-                string strConfig = GetNewProfileName("Configuration{0}");
-                string strPath = GetNewProfileFilePath();
-                // The file is copied only when the chosen path is free. A duplicate keeps the
-                // source's Id because the copied database already holds that configuration row.
-                if (!File.Exists(strPath))
+                ArchiveConfig config = cbxProfile.SelectedItem as ArchiveConfig;
+                if (!Object.ReferenceEquals(config, null))
                 {
-                    File.Copy(config.Path, strPath);
-                    ArchiveConfig newConfig = new ArchiveConfig(strPath, strConfig)
+                    string strConfig = GetNewProfileName("Configuration{0}");
+                    string strPath = GetNewProfileFilePath();
+                    // The file is copied only when the chosen path is free. A duplicate keeps the
+                    // source's Id because the copied database already holds that configuration row.
+                    if (!File.Exists(strPath))
                     {
-                        Id = config.Id
-                    };
-                    Profile = cbxProfile.Items.Add(newConfig);
-                    cbxProfile.SelectedIndex = Profile;
-                    SetDatabase(strPath);
-                    UpdateProfileDatapoint();
-                    UpdateTrendScales();
+                        File.Copy(config.Path, strPath);
+                        ArchiveConfig newConfig = new ArchiveConfig(strPath, strConfig)
+                        {
+                            Id = config.Id
+                        };
+                        Profile = cbxProfile.Items.Add(newConfig);
+                        cbxProfile.SelectedIndex = Profile;
+                        SetDatabase(strPath);
+                        UpdateProfileDatapoint();
+                        UpdateTrendScales();
+                    }
                 }
-            }
             }
             finally
             {

@@ -137,17 +137,19 @@ namespace QuanoZa
 
             // unsubscribe service bus
             if (retVal)
-            foreach (object o in dc.Controls)
             {
-                if (o != null && o is INotifiable)
+                foreach (object o in dc.Controls)
                 {
-                    INotifiable notifiable = o as INotifiable;
-                    if (notifiable != null)
+                    if (o != null && o is INotifiable)
                     {
-                        // The handler is detached before unsubscribing so that a notification
-                        // raised in between cannot reach a control that is being removed.
-                        notifiable.SendNotification -= _notificationServiceBus.RecieveNotification;
-                        _notificationServiceBus.Unsubscribe(notifiable);
+                        INotifiable notifiable = o as INotifiable;
+                        if (notifiable != null)
+                        {
+                            // The handler is detached before unsubscribing so that a notification
+                            // raised in between cannot reach a control that is being removed.
+                            notifiable.SendNotification -= _notificationServiceBus.RecieveNotification;
+                            _notificationServiceBus.Unsubscribe(notifiable);
+                        }
                     }
                 }
             }
