@@ -600,6 +600,40 @@ namespace QuanoZa.Tests
             }
         }
 
+        [Fact]
+        public void TrendProfileFileMakesOnlyTheTypesOfTheConfigurations()
+        {
+            // A profile file as the configurations serialize themselves is read.
+            var config = new TrendConfiguration();
+            typeof(TrendConfiguration).GetProperty("Curves").SetValue(config, new[] { new TrendCurveData(null) { YdataPoint = new DataPoint(null), Yscale = new TrendYScale() } });
+            string file = Path.Combine(_dir, "Input", "TrendCurveProfile.xml");
+            using (var fs = File.Create(file))
+            {
+                new System.Runtime.Serialization.Formatters.Soap.SoapFormatter().Serialize(fs, new[] { config });
+            }
+            Assert.Single(TrendConfiguration.ReadTrendConfigurations(file)[0].Curves);
+
+            // A file holding another type is refused, as are an archive file and the cache settings
+            // of an imported zip holding one; the cache settings that the export writes are read.
+            using (var fs = File.Create(file))
+            {
+                new System.Runtime.Serialization.Formatters.Soap.SoapFormatter().Serialize(fs, new Uri("http://localhost/"));
+            }
+            Assert.Throws<System.Runtime.Serialization.SerializationException>(() => TrendConfiguration.ReadTrendConfigurations(file));
+            var stream = new MemoryStream();
+            new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, new Uri("http://localhost/"));
+            File.WriteAllBytes(file, stream.ToArray());
+            Assembly program = typeof(ProjectManagement).Assembly;
+            var archive = Assert.Throws<TargetInvocationException>(() => program.GetType("QuanoZa.ArchiveConfiguration").GetMethod("ReadConfigFromFile").Invoke(null, new object[] { file }));
+            Assert.IsType<System.Runtime.Serialization.SerializationException>(archive.InnerException);
+            Type serializer = program.GetType("QuanoZa.Utils.BinarySerializer");
+            MethodInfo read = serializer.GetMethod("DeserializeFromStream").MakeGenericMethod(typeof(MemoryStream));
+            var settings = Assert.Throws<TargetInvocationException>(() => read.Invoke(null, new object[] { stream }));
+            Assert.IsType<System.Runtime.Serialization.SerializationException>(settings.InnerException);
+            object written = serializer.GetMethod("SerializeToStream").Invoke(null, new object[] { new ProjectFile.cParamUpAndDown() });
+            Assert.IsType<ProjectFile.cParamUpAndDown>(read.Invoke(null, new[] { written }));
+        }
+
         #endregion
 
         #region Archive

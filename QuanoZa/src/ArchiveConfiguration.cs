@@ -6,6 +6,8 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.Serialization.Formatters.Soap;
 using System.Runtime.Serialization;
 using System.Collections.Generic;
+using System.Drawing;
+using TrView20Lib;
 
 namespace QuanoZa
 {
@@ -54,6 +56,11 @@ namespace QuanoZa
 			{
 				// open file
 				IFormatter formatter = new BinaryFormatter();
+				// Only the types that the configuration holds are made from the file.
+				formatter.Binder = new AllowedTypesBinder(typeof(ArchiveConfiguration), typeof(ArchiveDatapoint), typeof(ArchiveViewerConfiguration),
+					typeof(DatapointValue), typeof(TrendYScale), typeof(Color), typeof(RainbowObjectTypeEnum), typeof(ArchiveUpdateMethodEnum),
+					typeof(ArchiveBufferUpdateMethodEnum), typeof(enumCurveInterpolStyle), typeof(enumScaleColumnNumber), typeof(enumScaleGroupNumber),
+					typeof(enumScaleRowNumber), typeof(enumYScaleNumber));
 				using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.Read))
 				{
 					ArchiveConfiguration result = formatter.Deserialize(fs) as ArchiveConfiguration;

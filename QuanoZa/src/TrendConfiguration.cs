@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Soap;
 using System.IO;
+using TrView20Lib;
 
 namespace QuanoZa
 {
@@ -165,6 +166,10 @@ namespace QuanoZa
             SoapFormatter formatter;
 
             formatter = new SoapFormatter();
+            // Only the types that the configurations hold are made from the file.
+            formatter.Binder = new AllowedTypesBinder(typeof(TrendConfiguration), typeof(DataPoint), typeof(TrendCurveData),
+                typeof(TrendXScale), typeof(TrendYScale), typeof(Color), typeof(RainbowObjectTypeEnum), typeof(enumCurveInterpolStyle),
+                typeof(enumCurveNumber), typeof(enumScaleColumnNumber), typeof(enumScaleGroupNumber), typeof(enumScaleRowNumber), typeof(enumYScaleNumber));
             using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.Write))
             {
                 retVal = formatter.Deserialize(fs) as TrendConfiguration[];

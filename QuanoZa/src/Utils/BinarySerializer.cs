@@ -36,6 +36,8 @@ namespace QuanoZa.Utils
                     
 
             IFormatter formatter = new BinaryFormatter();
+            // Only the types of the cache settings, the one object read back, are made from the stream.
+            formatter.Binder = new AllowedTypesBinder(typeof(ProjectFile.cParamUpAndDown), typeof(ParameterUpAndDownloadVersion));
             tmp.Seek(0, SeekOrigin.Begin);
             o = formatter.Deserialize(tmp);
             return o;
