@@ -524,6 +524,15 @@ namespace QuanoZa.Tests
                 // Force read each 30 s, kept in the profile.
                 Field<TextBox>(uc, "txtForceUpdateEach").Text = "30";
                 Field<CheckBox>(uc, "chkForceUpdateEach").Checked = true;
+                // The Y scale's interpolation, picked from its list: Step is kept and shown.
+                var scales = Field<ListViewEx.ListViewEx>(uc, "lvYScales");
+                var styles = Field<ComboBox>(uc, "_cbxEditing");
+                int column = Field<ColumnHeader>(uc, "colYScaleInterpolStyle").Index;
+                Call(uc, "lvYScales_SubItemClicked", scales, new ListViewEx.SubItemEventArgs(scales.Items[0], column));
+                Assert.Equal(new[] { "Linear", "Step" }, styles.Items.Cast<string>());
+                styles.SelectedIndex = 1;
+                Call(scales, "EndEditing", true);
+                Assert.Equal("Step", Rows(scales, column)[0]);
                 var viewer = Field<UserControl>(uc, "_viewer");
                 var chart = Field<AxTrView20Lib.AxTrend>(viewer, "axTrend");
                 double x0 = 0, x1 = 0, y0 = 0, y1 = 0;

@@ -12,12 +12,14 @@ namespace TrView20Lib
     }
 
     /// <summary>
-    /// The program lists these names without their three-letter prefix and stores the value.
+    /// The program lists these names without their three-letter prefix, leaving out the third
+    /// (dotted), and stores the value.
     /// </summary>
     public enum enumCurveInterpolStyle
     {
         triLinear = 0,
         triStep = 1,
+        triDotted = 2,
     }
 
     /// <summary>
