@@ -171,6 +171,17 @@ namespace QuanoZa.Tests
         }
 
         [Fact]
+        public void WatchFileUpdatePageReplacesTheOldPage()
+        {
+            var file = new WatchFileData();
+            var old = new WatchPage { Name = "P1" };
+            file.AddPage(old);
+            file.AddPage(new WatchPage { Name = "P2" });
+            Assert.True(file.UpdatePage(old, new WatchPage { Name = "P3" }));
+            Assert.Equal(new[] { "P3", "P2" }, file.Pages.Select(p => p.Name));
+        }
+
+        [Fact]
         public void UcfHeaderRemovalLeavesTheWrappedBytes()
         {
             string dir = Path.Combine(Path.GetTempPath(), "Ucf" + Guid.NewGuid().ToString("N"));

@@ -137,12 +137,13 @@ namespace EvveDex
 	        var pos = _pages.IndexOf(wpOld);
 		    if (pos >= 0)
 		    {
+		        _pages.RemoveAt(pos);
 		        _pages.Insert(pos, wpNew);
-		        return false;
+		        return true;
 		    }
 
 	        _pages.Add(wpNew);
-	        return true;
+	        return false;
 	    }
 
 		public WatchPage CreatePage (string data)
