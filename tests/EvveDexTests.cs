@@ -71,6 +71,8 @@ namespace QuanoZa.Tests
         {
             Assert.Equal("001", ConvertString.ToBase(new byte[] { 1 }, 10, 3));
             Assert.Equal(new byte[] { 1 }, ConvertString.FromBase("001", 10));
+            Assert.Equal((byte)7, ConvertString.ToUInt8("300", 7));
+            Assert.Equal(5, ConvertString.ToInt32("99999999999", 5));
         }
 
         [Fact]

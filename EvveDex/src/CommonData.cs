@@ -502,8 +502,9 @@ namespace EvveDex
 				// Otherwise the decimal digits at the start of the string are used, with an
 				// optional plus sign; "12abc" gives 12, and 300 fails to parse as a byte.
 				m = System.Text.RegularExpressions.Regex.Match(value, @"^[+]?[0-9]+");
-				if (m.Success)
-					done = byte.TryParse(m.Value, out result);
+				byte parsed;
+				if (m.Success && (done = byte.TryParse(m.Value, out parsed)))
+					result = parsed;
 			}
 			return done;
 		}
@@ -555,8 +556,9 @@ namespace EvveDex
 			else
 			{
 				m = System.Text.RegularExpressions.Regex.Match(value, @"^[+]?[0-9]+");
-				if (m.Success)
-					done = ushort.TryParse(m.Value, out result);
+				ushort parsed;
+				if (m.Success && (done = ushort.TryParse(m.Value, out parsed)))
+					result = parsed;
 			}
 			return done;
 		}
@@ -605,8 +607,9 @@ namespace EvveDex
 			else
 			{
 				m = System.Text.RegularExpressions.Regex.Match(value, @"^[+]?[0-9]+");
-				if (m.Success)
-					done = uint.TryParse(m.Value, out result);
+				uint parsed;
+				if (m.Success && (done = uint.TryParse(m.Value, out parsed)))
+					result = parsed;
 			}
 			return done;
 		}
@@ -655,8 +658,9 @@ namespace EvveDex
 			else
 			{
 				m = System.Text.RegularExpressions.Regex.Match(value, @"^[+]?[0-9]+");
-				if (m.Success)
-					done = ulong.TryParse(m.Value, out result);
+				ulong parsed;
+				if (m.Success && (done = ulong.TryParse(m.Value, out parsed)))
+					result = parsed;
 			}
 			return done;
 		}
@@ -710,8 +714,9 @@ namespace EvveDex
 			else
 			{
 				m = System.Text.RegularExpressions.Regex.Match(value, @"^[-+]?[0-9]+");
-				if (m.Success)
-					done = sbyte.TryParse(m.Value, out result);
+				sbyte parsed;
+				if (m.Success && (done = sbyte.TryParse(m.Value, out parsed)))
+					result = parsed;
 			}
 			return done;
 		}
@@ -760,8 +765,9 @@ namespace EvveDex
 			else
 			{
 				m = System.Text.RegularExpressions.Regex.Match(value, @"^[-+]?[0-9]+");
-				if (m.Success)
-					done = short.TryParse(m.Value, out result);
+				short parsed;
+				if (m.Success && (done = short.TryParse(m.Value, out parsed)))
+					result = parsed;
 			}
 			return done;
 		}
@@ -810,8 +816,9 @@ namespace EvveDex
 			else
 			{
 				m = System.Text.RegularExpressions.Regex.Match(value, @"^[-+]?[0-9]+");
-				if (m.Success)
-					done = int.TryParse(m.Value, out result);
+				int parsed;
+				if (m.Success && (done = int.TryParse(m.Value, out parsed)))
+					result = parsed;
 			}
 			return done;
 		}
@@ -860,8 +867,9 @@ namespace EvveDex
 			else
 			{
 				m = System.Text.RegularExpressions.Regex.Match(value, @"^[-+]?[0-9]+");
-				if (m.Success)
-					done = long.TryParse(m.Value, out result);
+				long parsed;
+				if (m.Success && (done = long.TryParse(m.Value, out parsed)))
+					result = parsed;
 			}
 			return done;
 		}
