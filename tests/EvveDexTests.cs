@@ -110,6 +110,9 @@ namespace QuanoZa.Tests
             Assert.False(CalendarData.Rule.EvalRuleCalendar(dt.AddDays(10), rule));
             rule.Choice = CalendarData.Choice.Cal;
             Assert.False(CalendarData.Rule.EvalRuleCalendar(dt, rule));
+            var wrapped = new CalendarData.Rule { Choice = CalendarData.Choice.Range, DateStart = new TimeConvert.Date(0xFF, 11, 15, 0xFF).Get(), DateEnd = new TimeConvert.Date(0xFF, 2, 10, 0xFF).Get() };
+            Assert.True(CalendarData.Rule.EvalRuleCalendar(new DateTime(2025, 2, 5), wrapped));
+            Assert.False(CalendarData.Rule.EvalRuleCalendar(new DateTime(2025, 2, 20), wrapped));
         }
 
         [Fact]

@@ -578,9 +578,9 @@ namespace EvveDex
 							    {
 								    return false;
 							    }
-							    // In a wrapped range, any month other than the start month cannot
-							    // sit on date2's day boundary through this path.
-							    if (m != date1.Month)
+							    // In a wrapped range, any month other than the end month cannot
+							    // sit on date2's day boundary.
+							    if (m != date2.Month)
 							    {
 								    chk2 = false;
 							    }
