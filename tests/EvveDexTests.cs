@@ -99,6 +99,8 @@ namespace QuanoZa.Tests
             read.Load(dir);
             Directory.Delete(dir, true);
             Assert.Equal(new[] { "Heating times" }, read.GetVisibleSchedulers(2).Select(w => w.DisplayName));
+            var data = new Objects.ObjectInstanceData(new[] { new Objects.MemberInstanceData(0x220A, 1, ObjectId.MemberDisplayName, "Heating", 0, 0, 0, string.Empty, 0) });
+            Assert.Equal("Heating", new Scheduler.Week(new ObjectId(0x220A, 1u)).GetObjectName(ObjectId.MemberDisplayName, data, data));
         }
 
         [Fact]

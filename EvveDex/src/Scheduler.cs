@@ -1309,6 +1309,7 @@ namespace EvveDex
                     if ( ReferenceEquals( minst , null ) ) {
                         return value;
                     }
+                    value = minst.Value.ToString();
                 }
                 if ( String.IsNullOrEmpty( value ) && !ReferenceEquals( oidl , oida ) ) {
                     var minst = oida.Get( objid );
