@@ -16,6 +16,8 @@ namespace QuanoZa.Tests
             Assert.Equal(new[] { "a", "b\tc", "d" }, csv.ParseLine("a\t\"b\tc\"\td"));
             Assert.Equal("\t\ta", csv.BuildLine(new[] { "", "", "a" }));
             Assert.Equal(new[] { "", "x", "" }, csv.ParseLine(csv.BuildLine(new[] { "", "x", "" })));
+            var plain = new Csv();
+            Assert.Equal(new[] { "a", "b" }, plain.ParseLine("a\t\"b\"#note"));
         }
 
         [Fact]

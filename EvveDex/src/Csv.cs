@@ -107,6 +107,11 @@ namespace EvveDex
                             parse = false;
                             continue;
                         case State.Plain:
+                        case State.QuotedEnd:
+                            if (state == State.QuotedEnd)
+                            {
+                                ++extra;
+                            }
                             parse = false;
                             state = State.None;
                             string d = line.Substring(linePos, pos - extra - linePos);
