@@ -18,6 +18,8 @@ namespace QuanoZa.Tests
             Assert.Equal(new[] { "", "x", "" }, csv.ParseLine(csv.BuildLine(new[] { "", "x", "" })));
             var plain = new Csv();
             Assert.Equal(new[] { "a", "b" }, plain.ParseLine("a\t\"b\"#note"));
+            var items = new[] { "a,b", "c#d", "\"e\" f", "g" };
+            Assert.Equal(items, plain.ParseLine(plain.BuildLine(items)));
         }
 
         [Fact]

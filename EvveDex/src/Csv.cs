@@ -114,7 +114,8 @@ namespace EvveDex
                             }
                             parse = false;
                             state = State.None;
-                            string d = line.Substring(linePos, pos - extra - linePos);
+                            string d = line.Substring(linePos, pos - extra - linePos)
+                                .Replace(new string(quoteChar, 2), quoteChar.ToString());
                             lines.Add(d);
                             sb.Clear();
                             continue;
@@ -138,17 +139,18 @@ namespace EvveDex
                             if (state == State.QuotedEnd)
                             {
                                 ++extra;
-                                quoteChar = '\0';
                             }
                             state = State.None;
                             // For "x",y the quoted item starts after the opening quote and extra=1
-                            // removes the closing quote, giving x. A doubled quote inside is kept
-                            // as two characters in the result.
-                            string item = line.Substring(linePos, pos - extra - linePos);
+                            // removes the closing quote, giving x. A doubled quote inside is read
+                            // as one quote, as BuildLine writes it.
+                            string item = line.Substring(linePos, pos - extra - linePos)
+                                .Replace(new string(quoteChar, 2), quoteChar.ToString());
                             lines.Add(item);
                             sb.Clear();
                             linePos = pos + 1;
                             extra = 0;
+                            quoteChar = '\0';
                             break;
                     }
                     continue;
@@ -199,7 +201,8 @@ namespace EvveDex
                 {
                     ++extra;
                 }
-                string a = line.Substring(linePos, pos - extra - linePos);
+                string a = line.Substring(linePos, pos - extra - linePos)
+                    .Replace(new string(quoteChar, 2), quoteChar.ToString());
                 lines.Add(a);
             }
             return lines;
@@ -227,9 +230,10 @@ namespace EvveDex
                 if (!first) { sb.Append(delimit); }
                 first = false;
 
-                // Only items containing the delimiter are quoted, doubling each embedded quote.
-                // Items that hold a quote but no delimiter are written unchanged.
-                if (item.Contains(delimit))
+                // Items that ParseLine would split, cut or unquote are quoted: those holding a
+                // delimiter or comment character, or starting with a quote. Each embedded quote
+                // is doubled. Other items, also those with a quote further on, stay unchanged.
+                if (item.Any(c => Delimiter.Contains(c) || Comment.Contains(c)) || Quotes.Contains(item.FirstOrDefault()))
                 {
                     sb.Append(quote);
                     foreach (char c in item)
