@@ -176,6 +176,13 @@ namespace QuanoZa.Tests
         }
 
         [Fact]
+        public void GlobalTextMappingLengthCountsTheTextAfterTheLastPlaceholder()
+        {
+            Assert.Equal(8, GlobalText.EvalMappingLength("ab<%X%>c"));
+            Assert.Equal(4, GlobalText.EvalMappingLength("text"));
+        }
+
+        [Fact]
         public void WatchPageDataReadsBackItsInstance()
         {
             Assert.Equal(3, new WatchPage(new WatchPage { Name = "P", Instance = 3 }.Data).Instance);

@@ -497,8 +497,12 @@ namespace EvveDex
             while (true)
             {
                 int start = text.IndexOf(KeyStartPattern, pos, StringComparison.InvariantCultureIgnoreCase);
+                // Plain text after the last placeholder, or a text without one, is counted in full.
                 if (start < 0)
+                {
+                    len += text.Length - pos;
                     break;
+                }
                 // Plain text between placeholders is counted in full.
                 len += start - pos;
                 start += KeyStartPattern.Length;
