@@ -183,6 +183,14 @@ namespace QuanoZa.Tests
         }
 
         [Fact]
+        public void GlobalTextFindsAndSetsTheKeyAtTheCursor()
+        {
+            var text = "<%A%> x <%B%> y";
+            Assert.Equal("", GlobalText.EvalKeyFromText(6, text));
+            Assert.Equal("B", GlobalText.EvalKeyFromText(11, text));
+        }
+
+        [Fact]
         public void WatchPageDataReadsBackItsInstance()
         {
             Assert.Equal(3, new WatchPage(new WatchPage { Name = "P", Instance = 3 }.Data).Instance);

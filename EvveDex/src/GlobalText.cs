@@ -628,8 +628,8 @@ namespace EvveDex
             start += KeyStartPattern.Length;
             var tail = text.Substring(pos);
 
-            // The end pattern is searched from the cursor onward; if there is none, an earlier one
-            // after the start means the cursor is outside a placeholder.
+            // The end pattern is searched from the cursor onward; an end pattern between the start
+            // and the cursor means the cursor is outside a placeholder.
             var len = tail.IndexOf(KeyEndPattern, StringComparison.InvariantCultureIgnoreCase);
             if (len < 0)
             {
@@ -637,7 +637,7 @@ namespace EvveDex
                 if (len < 0)
                     key = text.Substring(start);
             }
-            else
+            else if (head.IndexOf(KeyEndPattern, start, StringComparison.InvariantCultureIgnoreCase) < 0)
                 key = text.Substring(start, len + pos - start);
             return key;
         }
