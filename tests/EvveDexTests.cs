@@ -188,6 +188,7 @@ namespace QuanoZa.Tests
             var text = "<%A%> x <%B%> y";
             Assert.Equal("", GlobalText.EvalKeyFromText(6, text));
             Assert.Equal("B", GlobalText.EvalKeyFromText(11, text));
+            Assert.Equal("<%A%> x <%K%> y", GlobalText.SetKeyIntoText(11, text, "K"));
         }
 
         [Fact]

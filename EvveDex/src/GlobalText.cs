@@ -663,9 +663,9 @@ namespace EvveDex
             if (start >= 0)
             {
                 head = text.Substring(0, start);
-                // An end pattern between the start pattern and pos is meant to leave the cursor
-                // outside a placeholder; then tail stays empty and the text after pos is dropped.
-                var end = head1.LastIndexOf(KeyEndPattern, start, StringComparison.InvariantCultureIgnoreCase);
+                // An end pattern between the start pattern and pos leaves the cursor outside a
+                // placeholder; then tail stays empty and the text after pos is dropped.
+                var end = head1.IndexOf(KeyEndPattern, start, StringComparison.InvariantCultureIgnoreCase);
                 if (end < 0)
                 {
                     var tail1 = text.Substring(pos);
