@@ -192,6 +192,28 @@ namespace QuanoZa.Tests
         }
 
         [Fact]
+        public void GlobalTextReadsAndUpdatesPastBlankLinesAndOddRows()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllLines(file, new[] { "", "Key\tComment\tEnglish", "A\tc\tHello", "B\tc\tBye", "B\tc\tBye now" });
+                var text = new GlobalText { LanguageDescriptions = new[] { "0|English" }, Content = GlobalText.ReadFile(file).Item1 };
+                Assert.Equal(new[] { "Key", "Comment", "English" }, text.Content[GlobalText.TextHeaderKey]);
+                Assert.Equal(new[] { "B", "c", "Bye now" }, text.Content["B"]);
+                text.EvalLangGlobal();
+                File.WriteAllLines(file, new[] { "", "Nr\tComment\tEnglish", "8\tc\tEight" });
+                text.UpdateFromHmi(file);
+                Assert.Equal(new[] { "Key1.0008", "c", "Eight" }, text.Content["Key1.0008"]);
+                Assert.Equal(4, text.Content.Count);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void WatchPageDataReadsBackItsInstance()
         {
             Assert.Equal(3, new WatchPage(new WatchPage { Name = "P", Instance = 3 }.Data).Instance);

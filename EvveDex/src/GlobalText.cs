@@ -899,13 +899,9 @@ namespace EvveDex
                         {
                             var items = csv.ParseLine(line);
                             if (items.Count == 0)
-                            {
-                                counter++;
                                 continue;
-                            }
-                            // Only the first non-empty line of a file is its header. counter also
-                            // counts empty parsed lines, so such a line before the header makes
-                            // the real header be read as data.
+                            // Only the first non-empty line of a file is its header; counter counts
+                            // only lines with cells, so empty lines before the header are skipped.
                             if (counter == 0)
                             {
                                 BuildHeader(head, items, map);
@@ -917,8 +913,8 @@ namespace EvveDex
                             // columns go past the known width.
                             if (AddText(dictLang, nKey, items, head.Count, map))
                                 modified = true;
+                            counter++;
                         }
-                        counter++;
                     }
                 }
             }
@@ -969,10 +965,7 @@ namespace EvveDex
                     {
                         var items = csv.ParseLine(line);
                         if (items.Count == 0)
-                        {
-                            counter++;
                             continue;
-                        }
                         if (counter == 0)
                         {
                             BuildHeader(head, items, map);
@@ -982,8 +975,8 @@ namespace EvveDex
                         var nKey = items[0];
                         if (AddText(langDict, nKey, items, head.Count, map))
                             modified = true;
+                        counter++;
                     }
-                    counter++;
                 }
             }
             var columnAdd = head.ToList();
@@ -1559,12 +1552,12 @@ namespace EvveDex
                     if (!File.Exists(n))
                         continue;
                     bool firstLine = true;
-                    // The first line of each file is a header and is skipped.
+                    // The first non-empty line of each file is a header and is skipped.
                     foreach (var line in File.ReadAllLines(n))
                     {
                         if (firstLine)
                         {
-                            firstLine = false;
+                            firstLine = string.IsNullOrEmpty(line);
                             continue;
                         } 
 
