@@ -197,7 +197,7 @@ namespace QuanoZa.Tests
             string file = Path.GetTempFileName();
             try
             {
-                File.WriteAllLines(file, new[] { "", "Key\tComment\tEnglish", "A\tc\tHello", "B\tc\tBye", "B\tc\tBye now" });
+                File.WriteAllLines(file, new[] { "", "Key\tComment\tEnglish", "A\tc\tHello", "B\tc\tBye\t", "B\tc\tBye now\t" });
                 var text = new GlobalText { LanguageDescriptions = new[] { "0|English" }, Content = GlobalText.ReadFile(file).Item1 };
                 Assert.Equal(new[] { "Key", "Comment", "English" }, text.Content[GlobalText.TextHeaderKey]);
                 Assert.Equal(new[] { "B", "c", "Bye now" }, text.Content["B"]);

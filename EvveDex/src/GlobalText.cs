@@ -1396,12 +1396,12 @@ namespace EvveDex
                 if (items.Count >= StartLanguage)
                 {
                     var newLine = line.ToList();
-                    for (var pos = 0; pos < items.Count - StartLanguage; pos++)
+                    for (var pos = 0; pos < items.Count - StartLanguage && pos < map.Count; pos++)
                     {
                         var o = items[pos + StartLanguage];
-                        // map[pos] is the target column for source language column pos; map must
-                        // have been filled by BuildHeader from this source's header, with at least
-                        // items.Count - 2 entries, or the indexer throws.
+                        // map[pos] is the target column for source language column pos; map is
+                        // filled by BuildHeader from this source's header, and cells past the
+                        // header's columns, such as after a trailing tab, are left out.
                         var p = map[pos] + StartLanguage;
                         if (p >= newLine.Count)
                         {
@@ -1426,7 +1426,7 @@ namespace EvveDex
                 {
                     newLine[0] = items[0];
                     newLine[1] = items[1];
-                    for (var pos = 0; pos < items.Count - StartLanguage; pos++)
+                    for (var pos = 0; pos < items.Count - StartLanguage && pos < map.Count; pos++)
                     {
                         var o = items[pos + StartLanguage];
                         var p = map[pos] + StartLanguage;
