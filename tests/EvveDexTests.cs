@@ -202,10 +202,13 @@ namespace QuanoZa.Tests
                 Assert.Equal(new[] { "Key", "Comment", "English" }, text.Content[GlobalText.TextHeaderKey]);
                 Assert.Equal(new[] { "B", "c", "Bye now" }, text.Content["B"]);
                 text.EvalLangGlobal();
-                File.WriteAllLines(file, new[] { "", "Nr\tComment\tEnglish", "8\tc\tEight" });
+                File.WriteAllLines(file, new[] { "", "Nr\tComment\tEnglish", "7", "8\tc\tEight" });
                 text.UpdateFromHmi(file);
                 Assert.Equal(new[] { "Key1.0008", "c", "Eight" }, text.Content["Key1.0008"]);
                 Assert.Equal(4, text.Content.Count);
+                File.WriteAllLines(file, new[] { "A\tAlpha", "", "B", "C\tGamma" });
+                text.UpdateFromPlain(file);
+                Assert.Equal(new[] { "C", "Gamma", "Gamma" }, text.Content["C"]);
             }
             finally
             {

@@ -1562,7 +1562,9 @@ namespace EvveDex
                         } 
 
                         var items = csv.ParseLine(line);
-                        if (items.Count <= 0)
+                        // A row needs the number and the comment; an empty or one-cell row is
+                        // skipped.
+                        if (items.Count < 2)
                             continue;
                         var nr = ConvertString.ToInt32(items[0].Trim());
                         // Keys have the form "Key{file}.{nr:0000}"; example: the second file with
@@ -1571,8 +1573,7 @@ namespace EvveDex
                         if (Content.ContainsKey(key))
                             continue;
                         var data = Enumerable.Repeat(key, header.Length).ToArray();
-                        // Needs a header with at least two columns and a row with at least two
-                        // cells.
+                        // Needs a header with at least two columns.
                         data[1] = items[1];
 
                         foreach (var entry in MappingGlobal)
@@ -1619,8 +1620,10 @@ namespace EvveDex
                 foreach (var line in lines)
                 {
                     var items = csv.ParseLine(line);
-                    // Every line must have at least two cells; there is no header skip, so a first
-                    // line is taken as an entry.
+                    // A line with fewer than two cells, a blank one too, is skipped; there is no
+                    // header skip, so a first line is taken as an entry.
+                    if (items.Count < 2)
+                        continue;
                     var key = items[0].Trim();
                     var text = items[1];
                     if (Content.ContainsKey(key))
