@@ -163,6 +163,12 @@ namespace QuanoZa.Tests
             Pump(() => erased != null);
             Assert.Equal(ChangeLogStatus.Succeeded, erased.State);
             Assert.Single(device.ChangeLog);
+            // A malformed UUID is refused by the controller and reported as an error.
+            Get<TextBox>(form, "txtUUID").Text = "not a uuid";
+            erased = null;
+            Click(form, "btnEraseChangeLog_Click");
+            Assert.Equal(ChangeLogStatus.Error, erased.State);
+            Assert.Single(device.ChangeLog);
             form.SetInterface(null);
             form.Dispose();
             Click(window, "disconnectMenu_Click");

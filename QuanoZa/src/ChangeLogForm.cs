@@ -887,6 +887,10 @@ namespace QuanoZa
                 if (MessageBox.Show("Delete the entire change log?", this.Text, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation, System.Windows.Forms.MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
                     short result = this._changeLog.Erase(this.txtUUID.Text.Trim());
+                    // Erasing doesn't validate the UUID first, so a text that isn't one is
+                    // reported with the empty GUID.
+                    Guid guid;
+                    Guid.TryParse(this.txtUUID.Text.Trim(), out guid);
 
                     switch (result)
                     {
@@ -894,33 +898,31 @@ namespace QuanoZa
                         // Erase codes 0 to 5 map to fixed messages, and only 0 counts as success.
                         // Every outcome is reported through EraseFinished.
                         case 0:
-                            // The UUID is parsed again from the text box here, because erasing
-                            // doesn't validate it first.
-                            this.OnEraseFinished(new Guid(this.txtUUID.Text), ChangeLogStatus.Succeeded, "Erasing Change Log successfully.");
+                            this.OnEraseFinished(guid, ChangeLogStatus.Succeeded, "Erasing Change Log successfully.");
                             break;
 
                         case 1:
-                            this.OnEraseFinished(new Guid(this.txtUUID.Text), ChangeLogStatus.Error, "Given UUID is wrong.");
+                            this.OnEraseFinished(guid, ChangeLogStatus.Error, "Given UUID is wrong.");
                             break;
 
                         case 2:
-                            this.OnEraseFinished(new Guid(this.txtUUID.Text), ChangeLogStatus.Error, "Archive is busy.");
+                            this.OnEraseFinished(guid, ChangeLogStatus.Error, "Archive is busy.");
                             break;
 
                         case 3:
-                            this.OnEraseFinished(new Guid(this.txtUUID.Text), ChangeLogStatus.Error, "Flash error.");
+                            this.OnEraseFinished(guid, ChangeLogStatus.Error, "Flash error.");
                             break;
 
                         case 4:
-                            this.OnEraseFinished(new Guid(this.txtUUID.Text), ChangeLogStatus.Error, "Invalid requested value.");
+                            this.OnEraseFinished(guid, ChangeLogStatus.Error, "Invalid requested value.");
                             break;
 
                         case 5:
-                            this.OnEraseFinished(new Guid(this.txtUUID.Text), ChangeLogStatus.Error, "Archive not in running state.");
+                            this.OnEraseFinished(guid, ChangeLogStatus.Error, "Archive not in running state.");
                             break;
 
                         default:
-                            this.OnEraseFinished(new Guid(this.txtUUID.Text), ChangeLogStatus.Error, "Unknown error");
+                            this.OnEraseFinished(guid, ChangeLogStatus.Error, "Unknown error");
                             break;
                             #endregion
                     }
