@@ -171,6 +171,25 @@ namespace QuanoZa.Tests
             Assert.Single(device.ChangeLog);
             form.SetInterface(null);
             form.Dispose();
+
+            // The first read of a new form finds an empty change log: the CSV holds its header only.
+            lock (device.Sync)
+            {
+                device.ChangeLog.Clear();
+            }
+            form = new ChangeLogForm();
+            form.ProjectPath = project;
+            form.SetInterface(Get<object>(window, "_com"));
+            form.Show();
+            Get<TextBox>(form, "txtUUID").Text = device.SecurityId;
+            read = null;
+            form.ReadingFinished += (s, e) => read = e;
+            Click(form, "btnReadChangeLog_Click");
+            Pump(() => read != null);
+            Assert.Equal(ChangeLogStatus.Succeeded, read.State);
+            Assert.Single(File.ReadAllLines(Path.ChangeExtension(read.Filename, ".csv")));
+            form.SetInterface(null);
+            form.Dispose();
             Click(window, "disconnectMenu_Click");
         }
 

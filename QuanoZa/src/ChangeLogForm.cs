@@ -942,14 +942,14 @@ namespace QuanoZa
         private void ochangeLog_ReadStarted(int number)
         {
             // The previous entries are cleared first so a new read doesn't append to an earlier
-            // one. A new list is only created when the device announces a positive count;
-            // otherwise the cleared list is reused.
+            // one. A new list is created when the device announces a positive count or when
+            // there is none yet; otherwise the cleared list is reused.
             if (!ReferenceEquals(null, this._entries))
             {
                 this._entries.Clear();
             }
 
-            if (number > 0)
+            if (number > 0 || ReferenceEquals(null, this._entries))
             {
                 this._entries = new List<ChangeLogEntry>(number);
             }
