@@ -278,6 +278,23 @@ namespace QuanoZa.Tests
         }
 
         [Fact]
+        public void ATextDocumentWithEmptyLinesKeepsEachLineOnItsPageAboveTheFooter()
+        {
+            string txt = Path.Combine(_dir, "Output", "Docu_Empty.txt");
+            File.WriteAllLines(txt, Enumerable.Range(1, 150).SelectMany(k => new[] { string.Empty, "Line " + k }));
+            using (var uc = Documentation(new RAINBOWCOMHANDLERLib.RainbowCommunicationClass(), false))
+            {
+                object docData = Field<object>(uc, "_docData");
+                object type = Enum.ToObject(docData.GetType().GetNestedType("TypeEnum", BindingFlags.NonPublic), 0);
+                string pdf = (string)Call(docData, "CreatePdf", "Empty", txt, type, MappingControl.ConfigurationType.MappingNone, string.Empty);
+                // Each page's body lines stand above its footer, none is lost past the page's end.
+                string[] pages = PdfText(pdf).Split('\f').Where(p => p.Trim().Length > 0).ToArray();
+                Assert.Equal(Enumerable.Range(1, 150).Select(k => "Line " + k),
+                    pages.SelectMany(p => p.Split('\n').Select(l => l.Trim()).TakeWhile(l => l.Length == 0 || l.StartsWith("Line ", StringComparison.Ordinal)).Where(l => l.Length > 0)));
+            }
+        }
+
+        [Fact]
         public void TargetToPcReadsTheControllersObjectsIntoANewParameterFile()
         {
             using (var uc = Documentation(Connect(), true))

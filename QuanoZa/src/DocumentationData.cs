@@ -600,12 +600,11 @@ namespace QuanoZa
                               if (strLineDoc.Length == 0)
                               {
                                   fX = marginLeft;
-                                  fY += fHeight;
                               }
                               // A page break happens only when the source line index reaches a
-                              // multiple of iMaxRow, so the blank-line advance above and lines
-                              // taller than fHeight do not shift the break. With iMaxRow 60, rows
-                              // 60, 120 and 180 each open a new page.
+                              // multiple of iMaxRow, so lines taller than fHeight do not shift
+                              // the break. With iMaxRow 60, rows 60, 120 and 180 each open a new
+                              // page.
                               if (iRow >= iMaxRow && iRow % iMaxRow == 0) // set new page if
                               {
                                   fX = marginLeft;
@@ -694,8 +693,7 @@ namespace QuanoZa
                                   }
                               }
                               // The row advance uses the measured height of the whole line, not
-                              // fHeight. An empty line advances by fHeight above and then again by
-                              // its measured height here.
+                              // fHeight. An empty line advances by its measured height here as well.
                               fY += XSizeLine.Height;
                               iCell = 0;
                           }
