@@ -184,9 +184,12 @@ namespace QuanoZa.Tests
             Get<TextBox>(form, "txtUUID").Text = device.SecurityId;
             read = null;
             form.ReadingFinished += (s, e) => read = e;
-            Click(form, "btnReadChangeLog_Click");
+            Call(form, "btnReadChangeLog_Click", form, EventArgs.Empty);
+            // The UUID box edited while the read runs: the read reports the UUID it was started with.
+            Get<TextBox>(form, "txtUUID").Text = "not a uuid";
             Pump(() => read != null);
             Assert.Equal(ChangeLogStatus.Succeeded, read.State);
+            Assert.Equal(new Guid(device.SecurityId), read.Uuid);
             Assert.Single(File.ReadAllLines(Path.ChangeExtension(read.Filename, ".csv")));
             form.SetInterface(null);
             form.Dispose();

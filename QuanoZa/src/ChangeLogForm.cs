@@ -956,7 +956,7 @@ namespace QuanoZa
 
             // The start event always reports index 0 with Succeeded status, and passes the report
             // file name chosen at click time.
-            this.OnReadingStarted(new Guid(this.txtUUID.Text), 0, ChangeLogStatus.Succeeded, this._description, this._docFilename, String.Empty);
+            this.OnReadingStarted(this._guid, 0, ChangeLogStatus.Succeeded, this._description, this._docFilename, String.Empty);
         }
 
         private void ochangeLog_ReadProgress(RainbowChangeLogEntry entry, int index)
@@ -1007,41 +1007,41 @@ namespace QuanoZa
                     // Write XML documentation...
                     WriteXmlDocumentationFile(this._entries);
 
-                    this.OnReadingFinished(new Guid(this.txtUUID.Text), 0, ChangeLogStatus.Succeeded, this._description, this._docFilename, errorText);
+                    this.OnReadingFinished(this._guid, 0, ChangeLogStatus.Succeeded, this._description, this._docFilename, errorText);
                     break;
 
                 // Result 1 means the read was cancelled. No files are written in that case, and
                 // the file name is still reported.
                 case 1:
-                    this.OnReadingFinished(new Guid(this.txtUUID.Text), 0, ChangeLogStatus.Cancelled, this._description, this._docFilename, errorText);
+                    this.OnReadingFinished(this._guid, 0, ChangeLogStatus.Cancelled, this._description, this._docFilename, errorText);
                     break;
 
                 // The texts for 257 to 261 match the erase codes 1 to 5 used below, each raised by
                 // 256. For example, 257 is 256 + 1, "Given UUID is wrong".
                 case 257:
-                    this.OnReadingFinished(new Guid(this.txtUUID.Text), 0, ChangeLogStatus.Error, this._description, this._docFilename, "Given UUID is wrong.");
+                    this.OnReadingFinished(this._guid, 0, ChangeLogStatus.Error, this._description, this._docFilename, "Given UUID is wrong.");
                     break;
 
                 case 258:
-                    this.OnReadingFinished(new Guid(this.txtUUID.Text), 0, ChangeLogStatus.Error, this._description, this._docFilename, String.Format("Change log is busy!{0}Try again.", Environment.NewLine));
+                    this.OnReadingFinished(this._guid, 0, ChangeLogStatus.Error, this._description, this._docFilename, String.Format("Change log is busy!{0}Try again.", Environment.NewLine));
                     break;
 
                 case 259:
-                    this.OnReadingFinished(new Guid(this.txtUUID.Text), 0, ChangeLogStatus.Error, this._description, this._docFilename, String.Format("Change log Write/Read error (Flash)!{0}Erase change log and try again.", Environment.NewLine));
+                    this.OnReadingFinished(this._guid, 0, ChangeLogStatus.Error, this._description, this._docFilename, String.Format("Change log Write/Read error (Flash)!{0}Erase change log and try again.", Environment.NewLine));
                     break;
 
                 case 260:
-                    this.OnReadingFinished(new Guid(this.txtUUID.Text), 0, ChangeLogStatus.Error, this._description, this._docFilename, String.Format("Invalid requested value!{0}Erase change log and try again.", Environment.NewLine));
+                    this.OnReadingFinished(this._guid, 0, ChangeLogStatus.Error, this._description, this._docFilename, String.Format("Invalid requested value!{0}Erase change log and try again.", Environment.NewLine));
                     break;
 
                 case 261:
-                    this.OnReadingFinished(new Guid(this.txtUUID.Text), 0, ChangeLogStatus.Error, this._description, this._docFilename, String.Format("Change log not in running state!{0}Erase change log and try again.", Environment.NewLine));
+                    this.OnReadingFinished(this._guid, 0, ChangeLogStatus.Error, this._description, this._docFilename, String.Format("Change log not in running state!{0}Erase change log and try again.", Environment.NewLine));
                     break;
 
                 // Any unlisted code passes the text delivered with the result through to
                 // subscribers unchanged.
                 default:
-                    this.OnReadingFinished(new Guid(this.txtUUID.Text), 0, ChangeLogStatus.Error, this._description, this._docFilename, errorText);
+                    this.OnReadingFinished(this._guid, 0, ChangeLogStatus.Error, this._description, this._docFilename, errorText);
                     break;
             }
         }
