@@ -539,6 +539,16 @@ namespace QuanoZa.Tests
                 Click(uc, "btnRecoverVersion_Click");
                 Assert.Equal("first", File.ReadAllText(input));
             }
+
+            // A project file that cannot be read is kept beside its place; a version of the project
+            // with an OEM folder is then refused and leaves no temporary Config.xml.
+            string file = Path.Combine(_dir, "Project.rnp");
+            File.WriteAllText(file, "<ProjectFile");
+            Assert.Null(_pm.LoadProject(file));
+            Assert.Equal("<ProjectFile", File.ReadAllText(file + ".bak"));
+            string version;
+            Assert.False(_pm.SaveVersion("2020-01-01_10-00-00", "Broken", _dir, Oem(), false, out version));
+            Assert.False(File.Exists(Path.Combine(_dir, "Version", "Config.xml")));
         }
 
         [Fact]

@@ -236,8 +236,10 @@ namespace QuanoZa
             catch (Exception e)
             {
                 _log.WriteLog(string.Format(Errors.ErrUnableToLoadProject, path, e.Message), LogLevel.Error, Text);
-                // A project file that cannot be read or deserialized is deleted, so a later
-                // CheckProject recreates a default project from the template.
+                // A project file that cannot be read or deserialized is moved aside to
+                // Project.rnp.bak, so a later CheckProject recreates a default project from the
+                // template while the user's file is kept.
+                File.Copy(path, path + ".bak", true);
                 File.Delete(path);
             }
 
@@ -541,6 +543,13 @@ namespace QuanoZa
 
             // modify project file
             var prj = LoadProject(Path.Combine(project, "Project.rnp"));
+            // A missing or unreadable project file cannot be redirected: no version is made, and
+            // the temporary Config.xml is removed.
+            if (useOem && prj == null)
+            {
+                File.Delete(config);
+                return false;
+            }
             // Inside the archive the OEM files sit under "OEM", so the archived project file is
             // redirected to that relative folder. The project file on disk is left unchanged.
             if (useOem)
