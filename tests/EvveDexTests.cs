@@ -217,6 +217,18 @@ namespace QuanoZa.Tests
         }
 
         [Fact]
+        public void GlobalTextLoadedFromXmlWithoutAHeadSavesItsKeys()
+        {
+            var input = new System.Xml.XmlDocument();
+            input.LoadXml("<data><languages><language><text>A</text><text>Hi</text></language></languages></data>");
+            var text = new GlobalText { Content = GlobalText.Load(input.DocumentElement, "languages") };
+            var output = new System.Xml.XmlDocument();
+            var root = output.AppendChild(output.CreateElement("data"));
+            text.Save(output, root, new[] { "A" });
+            Assert.Equal(new[] { "A", "Hi" }, GlobalText.Load(root, "languages")["A"]);
+        }
+
+        [Fact]
         public void WatchPageDataReadsBackItsInstance()
         {
             Assert.Equal(3, new WatchPage(new WatchPage { Name = "P", Instance = 3 }.Data).Instance);

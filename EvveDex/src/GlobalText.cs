@@ -1104,9 +1104,8 @@ namespace EvveDex
         {
             var languages = item.AppendChild(doc.CreateElement("languages"));
             var header = GetContent(TextHeaderKey);
-            // GetContent returns null when there is no header entry, so header.Length needs a
-            // header to be present.
-            if (header.Length > 0)
+            // GetContent returns null when there is no header entry; then no head is written.
+            if (!ReferenceEquals(header, null) && header.Length > 0)
             {
                 var head = languages.AppendChild(doc.CreateElement("head"));
                 foreach (var tmp in header)
